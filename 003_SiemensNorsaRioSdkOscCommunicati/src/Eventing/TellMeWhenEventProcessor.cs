@@ -1,0 +1,12 @@
+namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Eventing
+{
+    /// <summary>
+    /// Behaviour comes only from AbstractEventProcessor; this type adds no members.
+    /// </summary>
+    internal class TellMeWhenEventProcessor : AbstractEventProcessor
+    {
+        public TellMeWhenEventProcessor()
+        {
+        }
+    }
+}

@@ -1,0 +1,118 @@
+namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle
+{
+    /// <summary>
+    /// Add-in features, numbered from zero in declaration order.
+    /// </summary>
+    public enum FEATUREIDS
+    {
+        /// <summary>
+        /// The explicit zero fixes the start; every later member is one more than the one before
+        /// it.
+        /// </summary>
+        CALLCONTROL_SHOWCALLCONTROLWINDOW = 0,
+        CALLCONTROL_SHOWDIRECTORYSEARCHWINDOW,
+        CALLCONTROL_SHOWVOICEMAILACCESSWINDOW,
+        CALLCONTROL_VOICEMAILINDICATION,
+
+        /// <summary>
+        /// Inserting, removing or reordering a member shifts the value of every member after it, so
+        /// any stored or exchanged numbers would then name a different feature.
+        /// </summary>
+        CONFERENCE_CREATECONFERENCE,
+        CONFERENCE_SHOWCONFERENCEWINDOW,
+        CONFERENCE_STARTADHOCCONFERENCE,
+        CONFERENCE_WEBCONFERENCE,
+
+        CONTACT_SHOWCONTACTLISTWINDOW,
+
+        ENDPOINT_CALLRECORDING,
+        ENDPOINT_VIDEOCAMERA,
+        ENDPOINT_DND,
+        ENDPOINT_MUTE,
+        ENDPOINT_SECONDCALL,
+        ENDPOINT_SECONDSET,
+        ENDPOINT_SILENCE,
+        ENDPOINT_ANSWERANDRELEASECALL,
+        ENDPOINT_AUDIOSETTINGS,
+        ENDPOINT_DIRECTEDCALLPICKUP,
+        ENDPOINT_SHOWEXTERNALSOFTPHONECTRL,
+
+        IM_CREATEIMSESSION,
+        IM_SHOWIMWINDOW,
+        IM_ALWAYSCHATABLE,
+
+        JOURNAL_GETJOURNALRECORD,
+        JOURNAL_SHOWJOURNALINDICATOR,
+        JOURNAL_SHOWJOURNALWINDOW,
+
+        PEARL_SHOWPEARL,
+        PEARL_SHOWHELP,
+        PEARL_SHOWINFODIALOG,
+        PEARL_SHOWERRORSANDWARNINGS,
+        PEARL_UPDATE,
+
+        PRESENCE_SETLOCATION,
+        PRESENCE_SETNOTE,
+        PRESENCE_SETPRESENCESTATE,
+        PRESENCE_SETTIMEZONE,
+        PRESENCE_SHOWACLWINDOW,
+        PRESENCE_SHOWSETTINGSWINDOW,
+        PRESENCE_SHOWPROFILES,
+        PRESENCE_CALLCOMMAND,
+        PRESENCE_CALLCOMMAND_TEXT,
+        PRESENCE_CALLCOMMAND_TEXT_VALUE,
+
+        RULES_SETRULE,
+        RULES_SHOWRULECONFIGURATIONWINDOW,
+
+        TARGET_SETPREFERREDTARGET,
+        TARGET_SHOWTARGETCONFIGURATIONWINDOW,
+
+        TMW_CREATEOBSERVATION,
+        UIGROUP_PRIDALORFUSION,
+        UIGROUP_PRESENCESELFMANAGEMENT,
+        UIGROUP_UCFEATURE,
+        UIGROUP_CONTACT_INSPECTOR,
+        UIGROUP_MAILREAD_INSPECTOR,
+        UIGROUP_MEETING_INSPECTOR,
+        UIGROUP_APPOINTMENT_INSPECTOR,
+        /// <summary>
+        /// This member sits among the real features and counts toward the numbering like any other.
+        /// </summary>
+        GENERIC_NOCHECK,
+        OUTLOOK_PRESENCEAUTOMATION,
+
+        BACKSTAGE_ABOUT,
+        BACKSTAGE_ABOUTLICENSE,
+        BACKSTAGE_ABOUTOFCVERSION,
+        BACKSTAGE_ABOUTOFOVERSION,
+        BACKSTAGE_MAINTENANCE,
+        BACKSTAGE_MAINTENANCE_HELP,
+        BACKSTAGE_MAINTENANCE_UPDATE,
+        BACKSTAGE_MAINTENANCE_INFO,
+        BACKSTAGE_MAINTENANCE_STATUS_MESSAGES,
+        BACKSTAGE_OFC,
+        BACKSTAGE_OFC_START,
+        BACKSTAGE_OFO,
+        BACKSTAGE_OFO_SUBSCRIBE,
+        BACKSTAGE_TOOLBAR,
+        BACKSTAGE_TOOLBAR_DISPLAYTEXT,
+        BACKSTAGE_TOOLBAR_INDICATION,
+        BACKSTAGE_VOICEMAIL,
+        BACKSTAGE_VOICEMAIL_ACCESS,
+        BACKSTAGE_CONFERENCE,
+        TEAM_SHOWTEAMWINDOW,
+
+        /// <summary>
+        /// New members go at the end so existing values keep their numbers.
+        /// </summary>
+        BACKSTAGE_DOCKMODE,
+        BACKSTAGE_WEBCLIENTADDRESS,
+        PRIDALORPANE,
+        PRIDALORPANE_SET_LAYOUT,
+
+        BACKSTAGE_SHOWWEBCOLLABORATION,
+
+        SURVEYS_SHOWSURVEYSWINDOW
+    }
+}

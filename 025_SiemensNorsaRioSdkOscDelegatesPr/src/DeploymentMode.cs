@@ -1,0 +1,16 @@
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
+
+namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
+{
+    /* DeploymentMode enum */
+    public enum DeploymentMode {
+        /// <summary>
+        /// The first member has the value 0, the default, so an unset DeploymentMode reads as
+        /// MODE_UNKNOWN.
+        /// </summary>
+        MODE_UNKNOWN,
+        MODE_PRIDALOR,
+        MODE_OCS,
+        MODE_SAMETIME
+    }
+}

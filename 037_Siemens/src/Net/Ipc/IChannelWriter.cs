@@ -1,0 +1,7 @@
+namespace Siemens.Net.Ipc
+{
+    public interface IChannelWriter
+    {
+        void  Write(string xmlMsg);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Siemens.Net.Ipc
+{
+    public interface IConnectionStateListener
+    {
+        void onConnectionStateChanged(ConnectionState state);
+    }
+}

@@ -1,0 +1,11 @@
+using Siemens.Net.Ipc;
+
+
+namespace Siemens.Net.Ipc.NamedPipeServer
+{
+    public interface IServerConnectionObserver
+    {
+		void OnClientConnected(IChannelWriter channel);
+		void OnClientDisconnected(IChannelWriter channel);
+    }
+}

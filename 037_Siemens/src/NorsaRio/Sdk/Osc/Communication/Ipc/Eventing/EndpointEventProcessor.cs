@@ -1,0 +1,10 @@
+using Siemens.OptiClient.RemoteControlObjects;
+
+
+namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Eventing
+{
+    internal class EndpointEventProcessor : AbstractEventProcessor
+    {
+
+    }
+}

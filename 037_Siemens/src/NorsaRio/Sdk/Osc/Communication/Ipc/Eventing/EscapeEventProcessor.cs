@@ -1,0 +1,8 @@
+using Siemens.OptiClient.RemoteControlObjects;
+
+namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Eventing
+{
+    internal class EscapeEventProcessor : AbstractEventProcessor
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Siemens.OptiClient.RemoteControlObjects;
+using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
+
+namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc
+{
+    public interface InterProcessCommunication
+    {
+        RequestHandle sendRequest(Siemens.OptiClient.RemoteControlObjects.Request request,
+            CallbackListener listener, RequestParams reqParams);
+    }
+}

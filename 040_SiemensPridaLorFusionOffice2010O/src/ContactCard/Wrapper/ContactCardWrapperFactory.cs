@@ -1,0 +1,13 @@
+namespace Siemens.PridaLor.Fusion.Office2010.Outlook.ContactCard.Wrapper
+{
+    /// <summary>
+    /// Always returns a new ContactCardWrapper.
+    /// </summary>
+    public class ContactCardWrapperFactory
+    {
+        public static AbstractContactCardWrapper getWrapper()
+        {
+            return new ContactCardWrapper();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using ServletConnector.net.pridalor.clientapi.ServletConnector;
+using System.Net;
+
+namespace ServletConnector.Exceptions
+{
+    /// <summary>
+    /// Catch this type to handle a missing resource; ErrorCodes may be null with any constructor.
+    /// </summary>
+    public class NotFoundException : IxdefenServletConnectorException
+    {
+        public List<ErrorCode> ErrorCodes { get; private set; }
+        public object ErrorObject { get; private set; }
+
+        public NotFoundException(List<ErrorCode> errorCodes, object errorObject)
+        {
+            this.ErrorCodes = errorCodes;
+            this.ErrorObject = errorObject;
+        }
+
+        public NotFoundException(string message, List<ErrorCode> errorCodes, object errorObject) : base(message)
+        {
+            this.ErrorCodes = errorCodes;
+            this.ErrorObject = errorObject;
+        }
+
+        /// <summary>
+        /// The inner exception must be a WebException.
+        /// </summary>
+        public NotFoundException(string message, List<ErrorCode> errorCodes, object errorObject, WebException innerException) : base(message, innerException)
+        {
+            this.ErrorCodes = errorCodes;
+            this.ErrorObject = errorObject;
+        }
+    }
+}

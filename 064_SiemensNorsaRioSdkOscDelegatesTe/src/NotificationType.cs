@@ -1,0 +1,13 @@
+namespace Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen
+{
+    /// <summary>
+    /// The numeric values are fixed, so keep them when adding members.
+    /// </summary>
+    public enum NotificationType
+    {
+        NOTIFICATION_TYPE_UNKNOWN = 0,
+        NOTIFICATION_TYPE_EMAIL = 1,
+        NOTIFICATION_TYPE_POPUP = 2,
+        NOTIFICATION_TYPE_CALL_USER = 3
+    }
+}

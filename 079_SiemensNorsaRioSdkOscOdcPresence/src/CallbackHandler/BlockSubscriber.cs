@@ -1,0 +1,34 @@
+using PridaLor.Logger;
+using Siemens.NorsaRio.Sdk.Osc.Common;
+using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
+using Siemens.OptiClient.RemoteControlObjects;
+namespace Siemens.NorsaRio.Sdk.Osc.Odc.Presence.CallbackHandler
+{
+    /// <summary>
+    /// One-shot handler for the reply to blocking a presence subscriber. It carries only the result
+    /// and the context.
+    /// </summary>
+    public sealed class BlockSubscriber : AbstractCallbackHandler
+    {
+        private static readonly LogDispatcher log = LogDispatcher.Instance;
+        public BlockSubscriber(PresenceCallbackListener listener) : base(listener)
+        {
+        }
+        public override sealed void onResult(ExecutionResult result, Reply reply, object context)
+        {
+            var localListener = (PresenceCallbackListener)listener;
+            // A mismatched or null reply is logged, and the listener gets no callback.
+            if (reply is BlockSubscriberReply)
+            {
+                localListener.onBlockSubscriber(result, context);
+            }
+            else
+            {
+                log.warning("Received unknown Reply: " + reply, new object[0]);
+            }
+            // Releases the listener after one use. A later matching reply would throw on null.
+            listener = null;
+        }
+    }
+}

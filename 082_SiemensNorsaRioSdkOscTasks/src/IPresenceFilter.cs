@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+namespace Siemens.NorsaRio.Sdk.Osc.Tasks
+{
+    /// <summary>
+    /// Receives a list of presence filter strings.
+    /// </summary>
+    public interface IPresenceFilter
+    {
+        void onPresenceFilter(List<string> presenceFilters);
+    }
+}

@@ -1,0 +1,12 @@
+namespace Siemens.NorsaRio.Sdk.Osc.Windows
+{
+    /// <summary>
+    /// Registry hives that the registry read helpers in Utils support.
+    /// </summary>
+    public enum RegistryRoots
+    {
+        LOCAL_MACHINE,
+        CURRENT_USER,
+        CLASSES_ROOT
+    }
+}

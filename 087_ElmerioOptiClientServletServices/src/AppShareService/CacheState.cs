@@ -1,0 +1,8 @@
+namespace Elmerio.OptiClient.ServletServices.AppShareService
+{
+  public enum CacheState
+  {
+    Dirty = 0,
+    Clean = 1,
+  }
+}

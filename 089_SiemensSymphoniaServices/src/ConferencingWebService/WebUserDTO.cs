@@ -1,0 +1,69 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.example/conferencing/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class WebUserDTO {
+        
+        private int[] changeMaskField;
+
+        private string userIdField;
+
+        private int stateField;
+
+        private string linkField;
+
+        private string webLinkField;
+
+        [System.Xml.Serialization.XmlElementAttribute("changeMask")]
+        public int[] changeMask {
+            get {
+                return this.changeMaskField;
+            }
+            set {
+                this.changeMaskField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+
+        public int state {
+            get {
+                return this.stateField;
+            }
+            set {
+                this.stateField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string link {
+            get {
+                return this.linkField;
+            }
+            set {
+                this.linkField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string webLink {
+            get {
+                return this.webLinkField;
+            }
+            set {
+                this.webLinkField = value;
+            }
+        }
+    }
+}
