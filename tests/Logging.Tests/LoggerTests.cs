@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using PridaLor.Logger;
+using Xunit;
+
+namespace Logging.Tests
+{
+    public class LoggerTests
+    {
+        static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "logtests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void DefaultFileSinkWritesAtAndAboveTheVerbosityFromTheIniFile()
+        {
+            var installDir = NewDir();
+            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
+            var config = "sink-" + Guid.NewGuid().ToString("N") + ".ini";
+            File.WriteAllLines(Path.Combine(installDir, "logconfig", config),
+                new[] { "# factory defaults", "WriteLog: yes", "Verbosity: warning" });
+
+            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            Assert.Equal(Level.W, settings.Verbosity);
+
+            var sink = new DefaultFileSink(settings);
+            LogDispatcher.Instance.error("an error {0}", 1);
+            LogDispatcher.Instance.warning("a warning");
+            LogDispatcher.Instance.info("an info");
+            LogDispatcher.Instance.debug("a debug");
+            sink.Stop();
+
+            var text = File.ReadAllText(settings.FullPath);
+            Assert.Contains("an error 1", text);
+            Assert.Contains("a warning", text);
+            Assert.DoesNotContain("an info", text);
+            Assert.DoesNotContain("a debug", text);
+        }
+
+        [Fact]
+        public void IniSettingsWithLoggingOffOpenNoFile()
+        {
+            var installDir = NewDir();
+            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
+            var config = "off-" + Guid.NewGuid().ToString("N") + ".ini";
+            File.WriteAllLines(Path.Combine(installDir, "logconfig", config), new[] { "WriteLog: 0", "Verbosity: heroic" });
+
+            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            var sink = new DefaultFileSink(settings);
+            LogDispatcher.Instance.fatal("not written");
+
+            Assert.False(settings.WriteLog);
+            Assert.False(File.Exists(settings.FullPath));
+        }
+
+        [Fact]
+        public void Log4netLoggerFromTheFactoryWritesToItsFile()
+        {
+            var file = "renterio-" + Guid.NewGuid().ToString("N") + ".log";
+            renteRio.Logging.LoggerFactory.SetCurrentClassLogger(file);
+            var log = renteRio.Logging.LoggerFactory.getInstance("tests");
+            renteRio.Logging.LoggerFactory.getInstance().info("hello from the factory");
+            log.Warn("a log4net warning");
+            log4net.LogManager.Shutdown();
+
+            // The same expression LoggerFactory uses for its folder (backslashes as written).
+            var logDir = Path.GetTempPath() + "Fabrikam" + @"\" + "contactcardapplication" + @"\log";
+            // Not a static file name: log4net adds the date before the extension.
+            var written = Directory.GetFiles(logDir, Path.GetFileNameWithoutExtension(file) + "*");
+            var text = File.ReadAllText(Assert.Single(written));
+            Assert.Contains("Logging.Tests.LoggerTests :hello from the factory", text);
+            Assert.Contains("a log4net warning", text);
+        }
+    }
+}
