@@ -193,7 +193,7 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         private int correlationIdField;
 
-        private Exception exceptionOccuredField;
+        private RemoteException exceptionOccuredField;
 
         public int correlationId {
             get {
@@ -205,7 +205,7 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         }
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public Exception exceptionOccured {
+        public RemoteException exceptionOccured {
             get {
                 return this.exceptionOccuredField;
             }

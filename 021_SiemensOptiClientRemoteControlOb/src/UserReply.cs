@@ -13,6 +13,8 @@ namespace Siemens.OptiClient.RemoteControlObjects {
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByExternalIdReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByExternalSystemReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByONSReply))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetSurveyEnableReply))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetMakeCallFromSoftphoneReply))]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
     public partial class UserReply : Reply {
     }

@@ -1,0 +1,27 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public enum CallType {
+        
+        INT_NORMAL,
+        
+        INT_REDIRECTED,
+        
+        LOCAL,
+        
+        LOCAL_CONFERENCE,
+        
+        PUBLIC_INCOMING,
+        
+        PUBLIC_OUTGOING,
+        
+        PUBSIGNALED,
+        
+        QBE,
+        
+        QUEUE
+    }
+}

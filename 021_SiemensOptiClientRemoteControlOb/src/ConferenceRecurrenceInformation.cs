@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public class ConferenceRecurrenceInformation {
+        
+        private byte[] calendarDataField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("calendarData")]
+        public byte[] calendarData {
+            get {
+                return this.calendarDataField;
+            }
+            set {
+                this.calendarDataField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public enum ConferenceRecurrenceType {
+        
+        DAILY,
+        
+        MONTHLY_WEEKS,
+        
+        YEARLY_WEEKS,
+        
+        NONE,
+        
+        WEEKLY,
+        
+        MONTHLY_MONTH
+    }
+}

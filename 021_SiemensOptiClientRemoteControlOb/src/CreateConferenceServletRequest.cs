@@ -1,0 +1,33 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class CreateConferenceServletRequest : Request {
+        
+        private bool preventEMailNotificationField;
+        
+        private ConferenceData conferenceDataField;
+        
+        public bool preventEMailNotification {
+            get {
+                return this.preventEMailNotificationField;
+            }
+            set {
+                this.preventEMailNotificationField = value;
+            }
+        }
+        
+        public ConferenceData conferenceData {
+            get {
+                return this.conferenceDataField;
+            }
+            set {
+                this.conferenceDataField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public class DeviceCapabilityStatus {
+        
+        private bool isEnabledField;
+        
+        private DeviceCapability capabilityField;
+        
+        public bool isEnabled {
+            get {
+                return this.isEnabledField;
+            }
+            set {
+                this.isEnabledField = value;
+            }
+        }
+        
+        public DeviceCapability capability {
+            get {
+                return this.capabilityField;
+            }
+            set {
+                this.capabilityField = value;
+            }
+        }
+    }
+}

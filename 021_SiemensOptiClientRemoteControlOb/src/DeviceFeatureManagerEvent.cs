@@ -1,0 +1,18 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureTextChangedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureEnabledChangedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureDescriptionChangedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureCheckedChangedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureRemovedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureAddedEvent))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class DeviceFeatureManagerEvent : Event {
+    }
+}

@@ -1,0 +1,33 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public class DeviceFeatureStatus {
+        
+        private DeviceFeatureEnum featureField;
+        
+        private bool statusField;
+        
+        public DeviceFeatureEnum feature {
+            get {
+                return this.featureField;
+            }
+            set {
+                this.featureField = value;
+            }
+        }
+        
+        public bool status {
+            get {
+                return this.statusField;
+            }
+            set {
+                this.statusField = value;
+            }
+        }
+    }
+}

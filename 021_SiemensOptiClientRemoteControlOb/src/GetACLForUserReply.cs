@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetACLForUserReply : PresenceReply {
+        
+        private ACLInfo[] infosField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("infos")]
+        public ACLInfo[] infos {
+            get {
+                return this.infosField;
+            }
+            set {
+                this.infosField = value;
+            }
+        }
+    }
+}

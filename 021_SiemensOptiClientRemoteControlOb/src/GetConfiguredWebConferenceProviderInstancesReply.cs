@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetConfiguredWebConferenceProviderInstancesReply : ConferenceReply {
+        
+        private WebConferenceProvider[] webConferenceProvidersField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("webConferenceProviders")]
+        public WebConferenceProvider[] webConferenceProviders {
+            get {
+                return this.webConferenceProvidersField;
+            }
+            set {
+                this.webConferenceProvidersField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetGroupReply : ContactListReply {
+        
+        private ExtendedContactGroup extendedGroupField;
+        
+        public ExtendedContactGroup extendedGroup {
+            get {
+                return this.extendedGroupField;
+            }
+            set {
+                this.extendedGroupField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetGroupRequest : Request {
+        
+        private int maxResultsField;
+        
+        private ContactId groupIdField;
+        
+        public int maxResults {
+            get {
+                return this.maxResultsField;
+            }
+            set {
+                this.maxResultsField = value;
+            }
+        }
+        
+        public ContactId groupId {
+            get {
+                return this.groupIdField;
+            }
+            set {
+                this.groupIdField = value;
+            }
+        }
+    }
+}

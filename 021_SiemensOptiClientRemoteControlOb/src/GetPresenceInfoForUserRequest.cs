@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetPresenceInfoForUserRequest : Request {
+        
+        private Address[] addressField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("address")]
+        public Address[] address {
+            get {
+                return this.addressField;
+            }
+            set {
+                this.addressField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class GetTransmittedSubscriptionsReply : PresenceReply {
+        
+        private Subscription[] subscriptionsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("subscriptions")]
+        public Subscription[] subscriptions {
+            get {
+                return this.subscriptionsField;
+            }
+            set {
+                this.subscriptionsField = value;
+            }
+        }
+    }
+}

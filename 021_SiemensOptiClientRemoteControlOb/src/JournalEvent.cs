@@ -1,0 +1,14 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(OnNumberOfUnreadMissedCallsChangedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(OnJournalRecordDeletedEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(OnJournalRecordAddedEvent))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class JournalEvent : Event {
+    }
+}

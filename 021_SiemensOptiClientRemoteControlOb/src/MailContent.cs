@@ -1,0 +1,23 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public class MailContent {
+        
+        private string[] bodyField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("body")]
+        public string[] body {
+            get {
+                return this.bodyField;
+            }
+            set {
+                this.bodyField = value;
+            }
+        }
+    }
+}

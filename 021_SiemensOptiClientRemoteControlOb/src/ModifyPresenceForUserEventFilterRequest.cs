@@ -1,0 +1,34 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class ModifyPresenceForUserEventFilterRequest : Request {
+        
+        private string filterIdField;
+        
+        private string[] userIdsField;
+        
+        public string filterId {
+            get {
+                return this.filterIdField;
+            }
+            set {
+                this.filterIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("userIds")]
+        public string[] userIds {
+            get {
+                return this.userIdsField;
+            }
+            set {
+                this.userIdsField = value;
+            }
+        }
+    }
+}

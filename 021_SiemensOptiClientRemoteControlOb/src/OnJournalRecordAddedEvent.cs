@@ -1,0 +1,22 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class OnJournalRecordAddedEvent : JournalEvent {
+        
+        private JournalRecord recordField;
+        
+        public JournalRecord record {
+            get {
+                return this.recordField;
+            }
+            set {
+                this.recordField = value;
+            }
+        }
+    }
+}

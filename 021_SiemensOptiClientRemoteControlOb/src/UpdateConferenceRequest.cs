@@ -1,0 +1,44 @@
+namespace Siemens.OptiClient.RemoteControlObjects {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.2558.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+    public partial class UpdateConferenceRequest : Request {
+        
+        private bool preventEMailNotificationField;
+        
+        private ConferenceData conferenceDataField;
+        
+        private string conferenceIdField;
+        
+        public bool preventEMailNotification {
+            get {
+                return this.preventEMailNotificationField;
+            }
+            set {
+                this.preventEMailNotificationField = value;
+            }
+        }
+        
+        public ConferenceData conferenceData {
+            get {
+                return this.conferenceDataField;
+            }
+            set {
+                this.conferenceDataField = value;
+            }
+        }
+        
+        public string conferenceId {
+            get {
+                return this.conferenceIdField;
+            }
+            set {
+                this.conferenceIdField = value;
+            }
+        }
+    }
+}
