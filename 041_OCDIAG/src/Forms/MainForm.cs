@@ -13,6 +13,7 @@ using System.Text.RegularExpressions;
 using System.Security.Principal;
 using Siemens.Diagnostics.Logging;
 using System.Reflection;
+using OCDIAG.Properties;
 
 namespace OCDIAG.Forms
 {
@@ -1253,7 +1254,7 @@ namespace OCDIAG.Forms
                 CorrectRegistryKeys();
 
                 SetFilePaths sfp = new SetFilePaths(true);
-                RegistryUtils registryHKCU = new RegistryUtils("CurrrentUser");
+                RegistryUtils registryHKCU = new RegistryUtils("CurrentUser");
                 RegistryUtils registryHKLM = new RegistryUtils("LocalMachine");
                 // The default root is a subfolder of %TEMP%. The text box shows only %TEMP%, in
                 // line with the display rule used when the folder is changed.
@@ -2787,12 +2788,16 @@ namespace OCDIAG.Forms
             this.defaultTraceOnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeTraceSettingFromRegistryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.changeRootFolderForLogFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.adjustTraceSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.monitorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Menu_ODC = new System.Windows.Forms.ToolStripMenuItem();
             this.oDCRegistryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Menu_Outlook = new System.Windows.Forms.ToolStripMenuItem();
             this.installedAddinsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disabledItemsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.personaMenuToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.registryToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.executorRegistryMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Menu_LotusNotes = new System.Windows.Forms.ToolStripMenuItem();
             this.LNInstallationMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.LNPluginMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -3342,7 +3347,9 @@ namespace OCDIAG.Forms
             this.Menu_Trace.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.defaultTraceOnToolStripMenuItem,
             this.removeTraceSettingFromRegistryToolStripMenuItem,
-            this.changeRootFolderForLogFilesToolStripMenuItem});
+            this.changeRootFolderForLogFilesToolStripMenuItem,
+            this.adjustTraceSettingsToolStripMenuItem,
+            this.monitorToolStripMenuItem});
             this.Menu_Trace.Name = "Menu_Trace";
             this.Menu_Trace.Size = new System.Drawing.Size(48, 20);
             this.Menu_Trace.Text = "Trace";
@@ -3368,6 +3375,20 @@ namespace OCDIAG.Forms
             this.changeRootFolderForLogFilesToolStripMenuItem.Text = "Change trace folder";
             this.changeRootFolderForLogFilesToolStripMenuItem.Click += new System.EventHandler(this.menuItem_ChangeTraceRootFolder_Click);
             // 
+            // adjustTraceSettingsToolStripMenuItem
+            // 
+            this.adjustTraceSettingsToolStripMenuItem.Name = "adjustTraceSettingsToolStripMenuItem";
+            this.adjustTraceSettingsToolStripMenuItem.Size = new System.Drawing.Size(206, 22);
+            this.adjustTraceSettingsToolStripMenuItem.Text = "Adjust trace settings";
+            this.adjustTraceSettingsToolStripMenuItem.Click += new System.EventHandler(this.menuItem_adjustTraceSettings_Click);
+            // 
+            // monitorToolStripMenuItem
+            // 
+            this.monitorToolStripMenuItem.Name = "monitorToolStripMenuItem";
+            this.monitorToolStripMenuItem.Size = new System.Drawing.Size(206, 22);
+            this.monitorToolStripMenuItem.Text = "Trace monitor";
+            this.monitorToolStripMenuItem.Click += new System.EventHandler(this.monitorToolStripMenuItem_Click);
+            // 
             // Menu_ODC
             // 
             this.Menu_ODC.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -3388,7 +3409,9 @@ namespace OCDIAG.Forms
             this.Menu_Outlook.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.installedAddinsToolStripMenuItem,
             this.disabledItemsToolStripMenuItem,
-            this.personaMenuToolStripMenuItem});
+            this.personaMenuToolStripMenuItem,
+            this.registryToolStripMenuItem1,
+            this.executorRegistryMenuItem});
             this.Menu_Outlook.Name = "Menu_Outlook";
             this.Menu_Outlook.Size = new System.Drawing.Size(62, 20);
             this.Menu_Outlook.Text = "Outlook";
@@ -3413,6 +3436,20 @@ namespace OCDIAG.Forms
             this.personaMenuToolStripMenuItem.Size = new System.Drawing.Size(158, 22);
             this.personaMenuToolStripMenuItem.Text = "Smart Tags";
             this.personaMenuToolStripMenuItem.Click += new System.EventHandler(this.smartTagsMenuToolStripMenuItem_Click);
+            // 
+            // registryToolStripMenuItem1
+            // 
+            this.registryToolStripMenuItem1.Name = "registryToolStripMenuItem1";
+            this.registryToolStripMenuItem1.Size = new System.Drawing.Size(158, 22);
+            this.registryToolStripMenuItem1.Text = "Registry";
+            this.registryToolStripMenuItem1.Click += new System.EventHandler(this.registryToolStripMenuItem1_Click);
+            // 
+            // executorRegistryMenuItem
+            // 
+            this.executorRegistryMenuItem.Name = "executorRegistryMenuItem";
+            this.executorRegistryMenuItem.Size = new System.Drawing.Size(158, 22);
+            this.executorRegistryMenuItem.Text = "Executor Registry";
+            this.executorRegistryMenuItem.Click += new System.EventHandler(this.executorRegistryMenuItem_Click);
             // 
             // Menu_LotusNotes
             // 
@@ -3549,6 +3586,7 @@ namespace OCDIAG.Forms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MainMenuStrip = this.menuStrip_Main;
             this.Name = "MainForm";
+            this.Load += new System.EventHandler(this.MainForm_Load);
             tabPageOutlook.ResumeLayout(false);
             this.tabControl.ResumeLayout(false);
             this.mainTab.ResumeLayout(false);
@@ -3651,5 +3689,9 @@ namespace OCDIAG.Forms
         private System.Windows.Forms.Button TabButton_CollectDump;
         private System.Windows.Forms.ToolStripMenuItem collectDumpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deleteDumpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem adjustTraceSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem monitorToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem registryToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem executorRegistryMenuItem;
     }
 }

@@ -30,6 +30,10 @@ namespace OCDIAG.Provider
             {
                 if (file != null)
                 {
+                    // .NET on Windows rejects wildcards in a path with ArgumentException, which
+                    // leads to the wildcard handling below; Mono accepts them, so it is thrown here.
+                    if (file.IndexOfAny(new char[] { '*', '?' }) >= 0)
+                        throw new ArgumentException("wildcards in path: " + file);
                     System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(file);
                     if (dir.Exists)
                     {

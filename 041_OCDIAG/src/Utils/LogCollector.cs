@@ -380,12 +380,12 @@ namespace OCDIAG.Utils
             }
             saveFileDialog1.Dispose();
             saveFileDialog1 = null;
-            // Remembers the chosen folder for next time. The path is cut at the last backslash, so
-            // "C:\tmp\a.zip" stores "C:\tmp".
+            // Remembers the chosen folder for next time. The path is cut at the last backslash (or
+            // slash, as Mono's dialog gives), so "C:\tmp\a.zip" stores "C:\tmp".
             if (zipName != null)
             {
                 // remember path :
-                int idx = zipName.LastIndexOf(@"\");
+                int idx = zipName.LastIndexOfAny(new char[] { '\\', '/' });
                 string path1 = zipName.Substring(0, idx);
                 regutils.Write(@"Software\Siemens\NorsaRio\", "SavePath", path1, true);
             }

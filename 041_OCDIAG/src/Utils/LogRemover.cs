@@ -202,7 +202,7 @@ namespace OCDIAG.Utils
                 // directories themselves are kept.
                 try // Elmerio
                 {
-                    var path = Path.Combine(Environment.GetEnvironmentVariable("temp"), "elmerio");
+                    var path = Path.Combine(Environment.GetEnvironmentVariable("TEMP"), "Elmerio");
                     log.Debug("try delete files on " + path);
                     files = Directory.GetFiles(path, "*", SearchOption.AllDirectories);
                     deleteFiles(files, null);

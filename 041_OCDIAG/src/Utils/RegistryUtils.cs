@@ -92,7 +92,7 @@ namespace OCDIAG.Utils
                     return null;
                 }
 
-                object o = sk1.GetValue(KeyName);
+                object o = getValueIgnoreCase(sk1, KeyName);
 
                 if (o != null)
                 {
@@ -177,9 +177,9 @@ namespace OCDIAG.Utils
                 // Registry value names are not case sensitive, so later reads with any casing
                 // still find it.
                 if (Upper)
-                    sk1.SetValue(KeyName.ToUpper(), Value);
+                    sk1.SetValue(getValueNameIgnoreCase(sk1, KeyName.ToUpper()), Value);
                 else
-                    sk1.SetValue(KeyName, Value);
+                    sk1.SetValue(getValueNameIgnoreCase(sk1, KeyName), Value);
                 log.Info("Write HKCU SubKey: " + subKey + ", KeyName: " + KeyName + " = " + Value);
 
                 sk1.Close();
@@ -486,7 +486,7 @@ namespace OCDIAG.Utils
                     return false;
                 }
 
-                object o = sk1.GetValue(KeyName);
+                object o = getValueIgnoreCase(sk1, KeyName);
 
                 if (o != null)
                 {
@@ -501,6 +501,37 @@ namespace OCDIAG.Utils
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Value names are case-insensitive in the Windows registry, and Write stores them
+        /// upper-cased. Mono's file-backed registry matches names exactly, so a name that is not
+        /// found as given is looked up without regard to case.
+        /// </summary>
+        private static object getValueIgnoreCase(RegistryKey key, string name)
+        {
+            object o = key.GetValue(name);
+            if (o == null && name != null)
+            {
+                o = key.GetValue(getValueNameIgnoreCase(key, name));
+            }
+            return o;
+        }
+
+        /// <summary>
+        /// The name of an existing value that matches name without regard to case, else name, so
+        /// that a write replaces the value instead of adding a second one under Mono.
+        /// </summary>
+        private static string getValueNameIgnoreCase(RegistryKey key, string name)
+        {
+            foreach (string valueName in key.GetValueNames())
+            {
+                if (string.Equals(valueName, name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return valueName;
+                }
+            }
+            return name;
         }
 
         public bool checkIfSubKeyExist(string subKey)
