@@ -7,6 +7,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Windows
     {
         LOCAL_MACHINE,
         CURRENT_USER,
-        CLASSES_ROOT
+        CLASSES_ROOT,
+        HKEY_LOCAL_MACHINE = LOCAL_MACHINE
     }
 }

@@ -309,13 +309,14 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling
         {
             //http://referencesource.microsoft.com/#System/compmod/microsoft/win32/UnsafeNativeMethods.cs,69ed098229034715
             //http://referencesource.microsoft.com/#System/compmod/microsoft/win32/UnsafeNativeMethods.cs,dd6bd63c9249499f
-            if (!LockSetForegroundWindow(LSFW_UNLOCK))
-            {
-                var errorCode = Marshal.GetLastWin32Error();
-            }
-
+            // user32 exists only on Windows: elsewhere the call throws DllNotFoundException, caught below.
             try
             {
+                if (!LockSetForegroundWindow(LSFW_UNLOCK))
+                {
+                    var errorCode = Marshal.GetLastWin32Error();
+                }
+
                 //http://referencesource.microsoft.com/#System/compmod/microsoft/win32/UnsafeNativeMethods.cs,c13f6f20892d0a7a
                 //http://referencesource.microsoft.com/#System/compmod/microsoft/win32/UnsafeNativeMethods.cs,36ff787e52280914
                 if (!AllowSetForegroundWindow(getProcessId(ODC_PROCESS_NAME)))
