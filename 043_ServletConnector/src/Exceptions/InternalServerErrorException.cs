@@ -12,6 +12,10 @@ namespace ServletConnector.Exceptions
         public List<ErrorCode> ErrorCodes { get; private set; }
         public object ErrorObject { get; private set; }
 
+        public InternalServerErrorException(List<ErrorCode> errorCodes) : this(errorCodes, null)
+        {
+        }
+
         public InternalServerErrorException(List<ErrorCode> errorCodes, object errorObject)
         {
             this.ErrorCodes = errorCodes;

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using NLog;
 using ServletConnector.Exceptions;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
-using ServletConnector.net.pridalor.clientapi.ServletConnector.proto.federation.enterprise.tapi3.common;
 
 namespace ServletConnector.net.pridalor.clientapi.ServletConnector
 {

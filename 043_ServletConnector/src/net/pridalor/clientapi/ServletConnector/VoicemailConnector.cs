@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using NLog;
 using ServletConnector.Exceptions;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
-using ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserAction;
+using static ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserAction;
 
 namespace ServletConnector.net.pridalor.clientapi.ServletConnector
 {

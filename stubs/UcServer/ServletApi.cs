@@ -1,0 +1,269 @@
+// Stand-in for the UC server (ixdefen-servlets REST API and its WebSocket) that ServletConnector (043) talks to.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Newtonsoft.Json.Linq;
+
+namespace UcServer
+{
+    /// <summary>
+    /// The servlet endpoints, answered from in-memory state for the one user the server holds.
+    /// Every request but login needs the session cookie that login sets; every change that the
+    /// real server announces is pushed as an event.
+    /// </summary>
+    public partial class ServletApi
+    {
+        private readonly string _userId;
+        private readonly string _password;
+        private readonly Action<string, JToken> _push;
+        private readonly HashSet<string> _sessions = new HashSet<string>();
+        private readonly object _lock = new object();
+
+        private readonly JObject _user;
+        private readonly Dictionary<string, JToken> _documents = new Dictionary<string, JToken>();
+        private readonly Store _devices = new Store("id", "device-");
+        private readonly Store _deviceLists = new Store("id", "devicelist-");
+        private readonly string[] _presenceStates = { "AVAILABLE", "BUSY", "DND", "BE_RIGHT_BACK", "IN_MEETING", "UNAVAILABLE" };
+
+        public ServletApi(string userId, string password, Action<string, JToken> push)
+        {
+            _userId = userId;
+            _password = password;
+            _push = push;
+            _user = new JObject
+            {
+                ["userId"] = userId,
+                ["displayName"] = userId,
+                ["contactId"] = "contact-" + userId,
+                ["imAddress"] = userId + "@uc.local",
+                ["mailAddress"] = userId + "@uc.local",
+                ["businessphone"] = "+4989700100",
+                ["hasVoiceMail"] = true,
+                ["state"] = new JObject
+                {
+                    ["userPresence"] = new JObject { ["state"] = "AVAILABLE", ["isUserSelectable"] = true },
+                    ["combinedPresence"] = new JObject { ["state"] = "AVAILABLE", ["isUserSelectable"] = true },
+                    ["stateMessage"] = ""
+                }
+            };
+            foreach (string document in new[] { "user/settings", "user/extendedsettings", "user/userId/device", "user/mobile/timezone", "rules/forwarding" })
+            {
+                _documents[document] = new JObject();
+            }
+            _documents["client/config"] = new JObject
+            {
+                ["configuration"] = new JArray(new JObject { ["key"] = "server.user", ["value"] = userId })
+            };
+        }
+
+        public bool IsSession(string sessionId)
+        {
+            lock (_lock) return sessionId != null && _sessions.Contains(sessionId);
+        }
+
+        public ApiReply Handle(ApiRequest r)
+        {
+            lock (_lock)
+            {
+                string area = r.Segments.Length == 0 ? "" : r.Segments[0];
+                if (area == "login" && r.Method == "POST") return Login(r);
+                if (!_sessions.Contains(r.SessionId ?? "")) return ApiReply.With(401);
+                switch (area)
+                {
+                    case "logoff":
+                        _sessions.Remove(r.SessionId);
+                        return ApiReply.Ok(null);
+                    case "": return ApiReply.Ok(new JObject { ["version"] = "UcServer stand-in", ["buildTime"] = StartTime });
+                    case "status":
+                        return ApiReply.Ok(new JObject
+                        {
+                            ["status"] = new JArray(new[] { "CONTACT", "JOURNAL", "PRESENCE", "CALLCONTROL", "VOICEMAIL" }
+                                .Select(s => new JObject { ["service"] = s, ["status"] = true, ["connectedTimestamp"] = StartMillis }))
+                        });
+                    case "client": return Client(r);
+                    case "user": return User(r);
+                    case "rules": return Rules(r);
+                    case "tellmewhen": return TellMeWhen(r);
+                    case "contacts": return Contacts(r);
+                    case "team": return Team(r);
+                    case "callcontrol": return CallControl(r);
+                    case "journal": return Journal(r);
+                    case "voicemail": return Voicemail(r);
+                    case "imchat": return Chat(r);
+                }
+                return NotServed(r);
+            }
+        }
+
+        private static readonly DateTime Started = DateTime.UtcNow;
+        private static string StartTime { get { return Started.ToString("o"); } }
+        private static long StartMillis { get { return (long)(Started - new DateTime(1970, 1, 1)).TotalMilliseconds; } }
+        private static long Now { get { return (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds; } }
+
+        private static ApiReply NotServed(ApiRequest r)
+        {
+            return ApiReply.Error(404, "_error.Global-NotFound_");
+        }
+
+        /// <summary>The password arrives as Base64 of its UTF-8 bytes.</summary>
+        private ApiReply Login(ApiRequest r)
+        {
+            var body = (JObject)r.Json;
+            string password;
+            try
+            {
+                password = Encoding.UTF8.GetString(Convert.FromBase64String((string)body["password"] ?? ""));
+            }
+            catch (FormatException)
+            {
+                return ApiReply.Error(400, "_error.Global-BadRequest_");
+            }
+            if ((string)body["userId"] != _userId || password != _password)
+            {
+                return ApiReply.Error(401, "LOGIN_AUTH_PASSWORD_WRONG");
+            }
+            string session = Guid.NewGuid().ToString("N");
+            _sessions.Add(session);
+            var reply = ApiReply.Ok(null);
+            reply.SetSession = session;
+            return reply;
+        }
+
+        private ApiReply Client(ApiRequest r)
+        {
+            switch (r.Method + " " + r.Path)
+            {
+                case "GET client/config": return ApiReply.Ok(_documents["client/config"]);
+                case "POST client/report":
+                    Console.WriteLine("client report: {0}", r.Text);
+                    return ApiReply.Ok(null);
+                case "GET client/download/addins-version": return ApiReply.Text("1.0.0");
+            }
+            return NotServed(r);
+        }
+
+        private ApiReply User(ApiRequest r)
+        {
+            string path = r.Path;
+            if (path == "user" && r.Method == "GET") return ApiReply.Ok(_user);
+            if (path == "user/presence/states" && r.Method == "GET")
+            {
+                return ApiReply.Ok(new JArray(_presenceStates.Select(s =>
+                    new JObject { ["userPresence"] = new JObject { ["state"] = s, ["isUserSelectable"] = true } })));
+            }
+            if (path == "user/presence" && r.Method == "PUT") return SetPresence((JObject)r.Json);
+            if (path == "user/presence/statustext")
+            {
+                var state = (JObject)_user["state"];
+                if (r.Method == "GET") return ApiReply.Text((string)state["stateMessage"]);
+                if (r.Method == "PUT")
+                {
+                    state["stateMessage"] = r.Text;
+                    PushPresence();
+                    return ApiReply.Ok(null);
+                }
+            }
+            if (_documents.ContainsKey(path)) return Document(r, path);
+            if (path.StartsWith("user/device"))
+            {
+                bool list = r.Segments.Length > 2 && r.Segments[2] == "list";
+                return Collection(r, list ? _deviceLists : _devices, list ? 3 : 2, list ? 3 : 2, list ? "user/device/list" : "user/device", null);
+            }
+            return NotServed(r);
+        }
+
+        /// <summary>
+        /// Stores the new user presence (the combined presence follows it) and pushes
+        /// USER_PRESENCE_CHANGE.
+        /// </summary>
+        private ApiReply SetPresence(JObject presence)
+        {
+            var state = (JObject)_user["state"];
+            var userPresence = presence["userPresence"] as JObject;
+            if (userPresence == null || !_presenceStates.Contains((string)userPresence["state"]))
+            {
+                return ApiReply.Error(400, "_error.User-InvalidPresenceState_");
+            }
+            state["userPresence"] = userPresence.DeepClone();
+            state["combinedPresence"] = userPresence.DeepClone();
+            if (presence["stateMessage"] != null) state["stateMessage"] = presence["stateMessage"];
+            PushPresence();
+            return ApiReply.Ok(null);
+        }
+
+        private void PushPresence()
+        {
+            _push("User", new JObject
+            {
+                ["type"] = "USER_PRESENCE_CHANGE",
+                ["presenceChangedEvent"] = new JObject
+                {
+                    ["presenceuid"] = _userId,
+                    ["imaddress"] = _user["imAddress"],
+                    ["newState"] = _user["state"].DeepClone(),
+                    ["eventType"] = "USER_PRESENCE_CHANGE"
+                }
+            });
+        }
+
+        /// <summary>A single settings object: PUT replaces it, GET reads it back.</summary>
+        private ApiReply Document(ApiRequest r, string path)
+        {
+            if (r.Method == "GET") return ApiReply.Ok(_documents[path]);
+            if (r.Method == "PUT")
+            {
+                _documents[path] = r.Json ?? new JObject();
+                return ApiReply.Ok(null);
+            }
+            return NotServed(r);
+        }
+
+        /// <summary>
+        /// CRUD on a store: GET/POST/DELETE on the collection path (listLength segments), GET/PUT/
+        /// DELETE on an item whose id stands at segment idIndex. A new item is answered 201 with its
+        /// Location (location + "/" + id) and itself.
+        /// </summary>
+        private ApiReply Collection(ApiRequest r, Store store, int listLength, int idIndex, string location, Action<string, JObject> changed)
+        {
+            if (r.Segments.Length == listLength)
+            {
+                switch (r.Method)
+                {
+                    case "GET": return store.EmptyIsNoContent ? ApiReply.List(store.Items) : ApiReply.Ok(new JArray(store.Items));
+                    case "POST":
+                        JObject added = store.Add((JObject)r.Json ?? new JObject());
+                        string id = (string)added[store.IdKey];
+                        if (changed != null) changed("added", added);
+                        return ApiReply.Created(location + "/" + id, added);
+                    case "DELETE":
+                        foreach (JObject item in store.Items) if (changed != null) changed("removed", item);
+                        store.Clear();
+                        return ApiReply.Ok(null);
+                }
+            }
+            else if (r.Segments.Length == idIndex + 1)
+            {
+                string id = r.Segments[idIndex];
+                JObject item;
+                switch (r.Method)
+                {
+                    case "GET":
+                        item = store.Get(id);
+                        return item == null ? ApiReply.Error(404, "_error.Global-NotFound_") : ApiReply.Ok(item);
+                    case "PUT":
+                        item = store.Replace(id, (JObject)r.Json ?? new JObject());
+                        if (item == null) return ApiReply.Error(404, "_error.Global-NotFound_");
+                        if (changed != null) changed("changed", item);
+                        return ApiReply.Ok(item);
+                    case "DELETE":
+                        item = store.Remove(id);
+                        if (item == null) return ApiReply.Error(404, "_error.Global-NotFound_");
+                        if (changed != null) changed("removed", item);
+                        return ApiReply.Ok(null);
+                }
+            }
+            return NotServed(r);
+        }
+    }
+}
