@@ -1,0 +1,22 @@
+namespace Siemens.OptiClient.EventBroker
+{
+  using System;
+
+  /// <summary>
+  /// Marks a method (object sender, EventArgs e) that is called when the topic is published, on
+  /// the thread the option names.
+  /// </summary>
+  [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+  public sealed class EventSubscriptionAttribute : Attribute
+  {
+    public EventSubscriptionAttribute(string topic, ThreadOption threadOption)
+    {
+      Topic = topic;
+      Thread = threadOption;
+    }
+
+    public string Topic { get; private set; }
+
+    public ThreadOption Thread { get; private set; }
+  }
+}

@@ -1,0 +1,44 @@
+namespace Siemens.OptiClient.Runtime
+{
+  using System;
+  using Microsoft.Win32;
+
+  /// <summary>
+  /// Reads the client's settings from its registry key, the user's value first (HKCU), then the
+  /// machine's (HKLM).
+  /// </summary>
+  public static class Registry
+  {
+    /// <summary>
+    /// The value sName under the client's key as a number; iDefault when neither hive has it or
+    /// it is no number. DWORD and string values are both read.
+    /// </summary>
+    public static int ReadInt32(string sName, int iDefault)
+    {
+      object value = ReadValue(Microsoft.Win32.Registry.CurrentUser, sName);
+      if (value == null)
+        value = ReadValue(Microsoft.Win32.Registry.LocalMachine, sName);
+
+      int iValue;
+      if (value != null && Int32.TryParse(value.ToString(), out iValue))
+        return iValue;
+      return iDefault;
+    }
+
+    private static object ReadValue(RegistryKey root, string sName)
+    {
+      try
+      {
+        using (RegistryKey key = root.OpenSubKey(Application.RegistryKeyPath))
+        {
+          return key != null ? key.GetValue(sName) : null;
+        }
+      }
+      catch (Exception)
+      {
+        // a key that can't be read counts as a missing value
+        return null;
+      }
+    }
+  }
+}
