@@ -1,5 +1,5 @@
 using PridaLor.Connector.Dto;
-using PridaLor.Connector.Dto.PresenceManagement31;
+using static PridaLor.Connector.Dto.PresenceManagement31;
 using PridaLor.Logger;
 using Siemens.OptiClient.RemoteControlObjects;
 using System;
@@ -358,7 +358,7 @@ namespace PridaLor.Connector
                             // Web links are copied only for a present, non-None web state.
                             // Otherwise an empty WebUserDTO is still attached, so users never
                             // carry a null webData here.
-                            bool doWebData = confData.webConferenceState != null && confData.webConferenceState != null && confData.webConferenceState != net.pridalor.clientapi.ServletConnector.proto.ConferenceState.None;
+                            bool doWebData = confData.webConferenceState != null && confData.webConferenceState != null && confData.webConferenceState != net.pridalor.clientapi.ServletConnector.proto.ConferenceState.UNKNOWN;
 
                             //pre-check for participant User (added to solve issue with COMVM feature)
                             string tmpUsername = null;
@@ -482,7 +482,7 @@ namespace PridaLor.Connector
                         isModerated = confDto.isModerated,
                         nameRecordingRequested = confDto.voiceData != null ? confDto.voiceData.hasNameRecording : false,
                         videoEnabled = confDto.videoData != null,
-                        webState = confDto.webData != null ? net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.asWebConferenceStateActive : net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.asWebConferenceStateNone,
+                        webState = confDto.webData != null ? net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.ENABLED : net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.DISABLED,
                         participants = participants.ToArray()
                     };
                 }
@@ -541,7 +541,7 @@ namespace PridaLor.Connector
                     }
 
                     confData.videoEnabled = confDto.videoData != null;
-                    confData.webState = confDto.webData != null ? net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.asWebConferenceStateActive : net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.asWebConferenceStateNone; //will only do "webState = 1" or "webState = 0"
+                    confData.webState = confDto.webData != null ? net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.ENABLED : net.pridalor.clientapi.ServletConnector.proto.WebConferenceState.DISABLED; //will only do "webState = 1" or "webState = 0"
                     confData.title = confDto.subject;
                     confData.isModerated = confDto.isModerated;
                     net.pridalor.clientapi.ServletConnector.proto.ConferenceRecurrenceInformation rci = new net.pridalor.clientapi.ServletConnector.proto.ConferenceRecurrenceInformation() { calendarData = confDto.recurrenceInfo.calendarData };
@@ -676,31 +676,31 @@ namespace PridaLor.Connector
                 // identical numbers for the same state.
                 switch (conferenceState)
                 {
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.None:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.UNKNOWN:
                         result = 0;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.Prepared:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.CREATED:
                         result = 1001;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.InProgress:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.RUNNING:
                         result = 1003;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.Finished:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.ACTIVE:
                         result = 1004;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.Running:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.SCHEDULED:
                         result = 1002;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.InDelete:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.TERMINATED:
                         result = 1006;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.InUpdate:
+                    case net.pridalor.clientapi.ServletConnector.proto.ConferenceState.FAILED:
                         result = 1007;
                         break;
 
@@ -768,15 +768,15 @@ namespace PridaLor.Connector
             {
                 switch (callState)
                 {
-                    case net.pridalor.clientapi.ServletConnector.proto.CallState.oc_Queued:
+                    case net.pridalor.clientapi.ServletConnector.proto.CallState.ALERTING:
                         result = (int)ConferenceUserStateDTO.cUSQueuing; //const int cUSQueuing = 1305;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.CallState.oc_Connected:
+                    case net.pridalor.clientapi.ServletConnector.proto.CallState.CONNECTED:
                         result = (int)ConferenceUserStateDTO.cUSPresent; //const int cUSPresent = 1301;
                         break;
 
-                    case net.pridalor.clientapi.ServletConnector.proto.CallState.oc_Terminated:
+                    case net.pridalor.clientapi.ServletConnector.proto.CallState.FAILED:
                         result = (int)ConferenceUserStateDTO.cUSInactive;
                         break;
 
@@ -902,7 +902,7 @@ namespace PridaLor.Connector
             UserStatus result = UserStatus.OSC_Unavailable;
             try
             {
-                // OnPhone is reported as busy.
+                // InACall is reported as busy.
                 switch (presenceState)
                 {
                     case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Available:
@@ -917,11 +917,11 @@ namespace PridaLor.Connector
                         result = UserStatus.OSC_Busy;
                         break;
 
-                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.DoNotDisturb:
+                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Dnd:
                         result = UserStatus.OSC_DoNotDisturb;
                         break;
 
-                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Unknown:
+                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.BeRightBack:
                         result = UserStatus.OSC_BeRightBack;
                         break;
 
@@ -937,7 +937,7 @@ namespace PridaLor.Connector
                         result = UserStatus.OSC_Away;
                         break;
 
-                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.OnPhone:
+                    case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.InACall:
                         result = UserStatus.OCS_Busy;
                         break;
 
@@ -971,7 +971,7 @@ namespace PridaLor.Connector
             global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.PresenceState result = null;
             try
             {
-                // BeRightBack maps back to the backend's Unknown, mirroring the forward mapping.
+                // BeRightBack maps back to the backend's BeRightBack, mirroring the forward mapping.
                 // OSC_Unknown and any other status have no case of their own and become
                 // Unavailable, not Unknown.
                 global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState p = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Unavailable; //default
@@ -990,11 +990,11 @@ namespace PridaLor.Connector
                         break;
 
                     case UserStatus.OSC_DoNotDisturb:
-                        p = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.DoNotDisturb;
+                        p = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Dnd;
                         break;
 
                     case UserStatus.OSC_BeRightBack:
-                        p = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Unknown;
+                        p = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.BeRightBack;
                         break;
 
                     case UserStatus.OSC_InMeeting:

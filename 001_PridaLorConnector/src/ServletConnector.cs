@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using ipc;
 using PridaLor.Connector.Dto;
-using PridaLor.Connector.Dto.PresenceManagement31;
-using PridaLor.Utilities;
-using PridaLor.Connector.Dto.CallbackMuteLog;
+using static PridaLor.Connector.Dto.PresenceManagement31;
 using PridaLor.Logger;
-using PridaLor.Connector.Connector;
 
 namespace PridaLor.Connector
 {
@@ -217,7 +213,7 @@ namespace PridaLor.Connector
             ConferenceDataDTO confdata = null;
             // Reads may be served from the short-lived cache, so changes made on the server can
             // show up late. Null means the conference was not found or the request failed.
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData =  GetConferenceCache(conferenceId);
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData =  GetConferenceCache(conferenceId);
             if (confData != null)
                 confdata = DataMapper.mapConferenceDataToConferenceDataDTO(confData);
             else
@@ -360,8 +356,8 @@ namespace PridaLor.Connector
                 }
             }
 
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confdata = DataMapper.mapConferenceDataDTOToConferenceData(dtoConference);
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData newconfdata = ServletConnectorRequest.Instance.CreateConference(confdata, dtoConference.preventEmailNotification);
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confdata = DataMapper.mapConferenceDataDTOToConferenceData(dtoConference);
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData newconfdata = ServletConnectorRequest.Instance.CreateConference(confdata, dtoConference.preventEmailNotification);
 
             if (newconfdata != null)
             {
@@ -438,13 +434,13 @@ namespace PridaLor.Connector
         {
             log.debug("UpdateConference with the ID " + dtoConference.conferenceId, new object[] { });       
             ConferenceDtoResultArgs result = null;
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confCache = GetConferenceCache(dtoConference.conferenceId);
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confCache = GetConferenceCache(dtoConference.conferenceId);
 
             
             // The cached or fetched server copy is passed to the mapper along with the DTO, so the
             // mapping can start from the existing server data.
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData = DataMapper.mapConferenceDataDTOToConferenceData(dtoConference,confCache);           
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData newconfData = ServletConnectorRequest.Instance.UpdateConference(confData,dtoConference.preventEmailNotification);
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData = DataMapper.mapConferenceDataDTOToConferenceData(dtoConference,confCache);           
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData newconfData = ServletConnectorRequest.Instance.UpdateConference(confData,dtoConference.preventEmailNotification);
 
             if (newconfData != null)
             {
@@ -520,7 +516,7 @@ namespace PridaLor.Connector
             log.debug("GetConferenceNotification with the ID " + conferenceId, new object[] { });
             // Only the given locale is requested. A null mail content throws below, and the result
             // is always marked successful.
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.MailContent mailContent = ServletConnectorRequest.Instance.GetMailContent(conferenceId, new string[] { locale }); 
+            global::net.pridalor.clientapi.ServletConnector.proto.MailContent mailContent = ServletConnectorRequest.Instance.GetMailContent(conferenceId, new string[] { locale }); 
             return new GetConferenceNotificationResultArgs() { ConferenceNotification = new GetConferenceNotificationReply() { conferenceId = conferenceId, notification = new NotificationDTO() { locale = locale, body = mailContent.body }}, Successful = true };
         }
 
@@ -680,14 +676,14 @@ namespace PridaLor.Connector
         /// retrieves a Conference from servlet. if cesult is found, it is added to the cache
         /// </summary>
         /// <param name="conferenceId"> id of the conference </param>
-        private global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData GetConferenceCache(string conferenceId)
+        private global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData GetConferenceCache(string conferenceId)
         {
             log.debug("GetConferenceCache with the ID " + conferenceId, new object[] { });
-            global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData = null;
+            global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData = null;
             if (_getConferenceCache[conferenceId] != null)
             {
                 log.debug("GetConferenceCache with the ID " + conferenceId + ", using cache", new object[] { });
-                confData = (global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData)_getConferenceCache[conferenceId];
+                confData = (global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData)_getConferenceCache[conferenceId];
             }
             else
             {
@@ -710,7 +706,7 @@ namespace PridaLor.Connector
         /// </summary>
         /// <param name="conferenceId">the conference id</param>
         /// <param name="confData">the conference data</param>
-        private void UpdateConferenceCache(string conferenceId, global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData)
+        private void UpdateConferenceCache(string conferenceId, global::net.pridalor.clientapi.ServletConnector.proto.ConferenceData confData)
         {
             log.debug("UpdateConferenceCache with the ID " + conferenceId, new object[] { });
             if (confData != null)

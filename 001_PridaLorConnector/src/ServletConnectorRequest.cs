@@ -120,12 +120,12 @@ namespace PridaLor.Connector
                     // setting is exactly those three flags. Any other mix, including one that adds
                     // TLS 1.3, falls back to TLS 1.2 alone.
                     if (ServicePointManager.SecurityProtocol == (SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12))
-                        sslProtocols = IxdefenServletConnector.SslProtocolsType.TLS101112;
-                    else sslProtocols = IxdefenServletConnector.SslProtocolsType.TLS12;
+                        sslProtocols = IxdefenServletConnector.SslProtocolsType.Tls | IxdefenServletConnector.SslProtocolsType.Tls11 | IxdefenServletConnector.SslProtocolsType.Tls12;
+                    else sslProtocols = IxdefenServletConnector.SslProtocolsType.Tls12;
 
                     // The trailing 300L is passed to the connector unchanged on every
                     // construction, in both login paths.
-                    _connector = new IxdefenServletConnector(userId, serverAddress, (https ? IxdefenServletConnector.EncryptionType.SSL : IxdefenServletConnector.EncryptionType.NONE), _clientName, _clientVersion, sslProtocols, 300L);
+                    _connector = new IxdefenServletConnector(userId, serverAddress, (https ? IxdefenServletConnector.EncryptionType.Ssl : IxdefenServletConnector.EncryptionType.NoEncryption), _clientName, _clientVersion, sslProtocols, 300L);
                     _handler = new ServletConnectorEventHandler(_connector);
                     _userConnector = _connector.GetUserConnector();
                     _contactConnector = _connector.GetContactConnector();
@@ -188,10 +188,10 @@ namespace PridaLor.Connector
                 {
                     IxdefenServletConnector.SslProtocolsType sslProtocols;
                     if (ServicePointManager.SecurityProtocol == (SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12))
-                        sslProtocols = IxdefenServletConnector.SslProtocolsType.TLS101112;
-                    else sslProtocols = IxdefenServletConnector.SslProtocolsType.TLS12;
+                        sslProtocols = IxdefenServletConnector.SslProtocolsType.Tls | IxdefenServletConnector.SslProtocolsType.Tls11 | IxdefenServletConnector.SslProtocolsType.Tls12;
+                    else sslProtocols = IxdefenServletConnector.SslProtocolsType.Tls12;
 
-                    _connector = new IxdefenServletConnector("", serverAddress, (https ? IxdefenServletConnector.EncryptionType.SSL : IxdefenServletConnector.EncryptionType.NONE), _clientName, _clientVersion, sslProtocols, 300L);
+                    _connector = new IxdefenServletConnector("", serverAddress, (https ? IxdefenServletConnector.EncryptionType.Ssl : IxdefenServletConnector.EncryptionType.NoEncryption), _clientName, _clientVersion, sslProtocols, 300L);
                     _handler = new ServletConnectorEventHandler(_connector);
                     _userConnector = _connector.GetUserConnector();
                     _contactConnector = _connector.GetContactConnector();

@@ -65,7 +65,7 @@ namespace Siemens.OptiClient.RemoteControlObjects {
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowScheduleConferenceWindowReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowCreateAdHocConferenceWindowReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetWebConnectorUserPropertiesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebConnectorUserPropertiesReplyt))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebConnectorUserPropertiesReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferencesReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferenceReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(StopConferenceReply))]

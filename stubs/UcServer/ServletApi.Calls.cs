@@ -146,6 +146,7 @@ namespace UcServer
                     var conference = (JObject)r.Json;
                     conference["creator"] = new JObject { ["userId"] = _userId };
                     conference["isDeletable"] = true;
+                    conference["state"] = "CREATED";
                 }
                 return Collection(r, _conferences, 2, 2, "callcontrol/conf", (change, conference) =>
                     _push("Conferences", new JObject

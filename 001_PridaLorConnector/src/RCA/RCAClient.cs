@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using Siemens.NorsaRio.Sdk.Osc.Communication.Ipc;
 using Siemens.OptiClient.RemoteControlObjects;
-using Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.ErrorHandling;
-using Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Messaging;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Eventing;
 using Microsoft.Win32;
 using PridaLor.Logger;
@@ -84,11 +82,11 @@ namespace PridaLor.Connector.RCA
         }
 
         /// <summary>
-        /// Only UP counts as connected; INITIALIZING and every other state report false.
+        /// Only CONNECTED counts as connected; every other state reports false.
         /// </summary>
         public bool PipeConnected =>
                 //if the connection is just going up (INITIALIZING), we treat it as down for the moment.
-                lifecycle.ConnectionStatus == Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.UP;
+                lifecycle.ConnectionStatus == Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.CONNECTED;
 
         public bool ConnectionStatusOK => OdcWebClientStatus != ComponentStatus.DOWN;
 
@@ -146,13 +144,13 @@ namespace PridaLor.Connector.RCA
                     RequestReplyManagerFactory.getInstance().setReplyTimeout(RCATimeout);
 
                     //wait for pipe to be up. 
-                    for (int i = 0; i < 50 && lifecycle.ConnectionStatus != Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.UP; i++)
+                    for (int i = 0; i < 50 && lifecycle.ConnectionStatus != Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.CONNECTED; i++)
                     {
                         System.Threading.Thread.Sleep(100);
                     }
 
                     //if no connection to server, we do not perform the startup handshake
-                    if (lifecycle.ConnectionStatus != Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.UP)
+                    if (lifecycle.ConnectionStatus != Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionState.CONNECTED)
                     {
                         // Tear-down mirrors OnPipeBroken so that a later StartPipe call starts
                         // from the same clean state: no processor registered, no system id and the
@@ -631,7 +629,7 @@ namespace PridaLor.Connector.RCA
             r.locale = locale;
             r.userid = userId;
 
-            GetWebConnectorUserPropertiesReplyt reply = SendRequest<GetWebConnectorUserPropertiesRequest, GetWebConnectorUserPropertiesReplyt>(r, timeout);
+            GetWebConnectorUserPropertiesReply reply = SendRequest<GetWebConnectorUserPropertiesRequest, GetWebConnectorUserPropertiesReply>(r, timeout);
             // Invalid connectors, missing properties and failed requests all yield an empty
             // configuration object instead of null.
             if (reply == null || reply.configurationProperty == null || !reply.isConnectorValid)

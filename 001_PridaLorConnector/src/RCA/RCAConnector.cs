@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using PridaLor.Connector.Dto;
 using PridaLor.Logger;
-using PridaLor.Retriever;
 using Siemens.OptiClient.RemoteControlObjects;
 
 namespace PridaLor.Connector.RCA

@@ -141,7 +141,7 @@ namespace PridaLor.Connector.RCA
         private void dispatch_reply_dynamically(SetWebConnectorUserPropertiesReply reply)
         {
         }
-        private void dispatch_reply_dynamically(GetWebConnectorUserPropertiesReplyt reply)
+        private void dispatch_reply_dynamically(GetWebConnectorUserPropertiesReply reply)
         {
         }
         private void dispatch_reply_dynamically(GetConferencesReply reply)

@@ -18,7 +18,7 @@ namespace Odc
     /// - any other request gets an ErrorReply with SDKUnsupportedOperationException.
     /// To answer a further request type, add a method "Reply Answer(XxxRequest request)".
     /// </summary>
-    public class OdcRequestHandler : IRequestHandler, IServerConnectionObserver
+    public partial class OdcRequestHandler : IRequestHandler, IServerConnectionObserver
     {
         private readonly OdcState state;
         private readonly List<IChannelWriter> clients = new List<IChannelWriter>();

@@ -7,7 +7,7 @@ namespace Odc
     /// What the stand-in knows about its user. Requests read and change it; a change of the own
     /// presence is pushed to every client as an event.
     /// </summary>
-    public class OdcState
+    public partial class OdcState
     {
         private readonly object stateLock = new object();
         private int eventSequenceNumber = 0;

@@ -23,7 +23,7 @@ namespace PridaLor.Connector.RCA.EventListener
 			{
 				// Any exception, including a missing matching overload, is caught and reported as
 				// an unknown event type.
-				dispatch_event_dynamically(typeof(ConnectionListener), l);
+				ConnectionListener.dispatch_event_dynamically(l);
 			}
 			catch
 			{

@@ -42,7 +42,7 @@ namespace PridaLor.Connector.RCA.Lifecycle
 				connection.disconnect();
 				// The state is reset by hand, since no state change is expected after the listener
 				// is removed.
-				connectionListener.ConnectionState = ConnectionState.NOT_CONNECTED;
+				connectionListener.ConnectionState = ConnectionState.DISCONNECTED;
 				connection.removeConnectionStateListener(connectionListener);
 				connection.removeMessageListener(connectionListener);
 			}
