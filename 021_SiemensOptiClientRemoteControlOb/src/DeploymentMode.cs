@@ -20,6 +20,12 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         Peer,
         
-        Active
+        Active,
+        
+        ST_OSC,
+        
+        OCS,
+        
+        OPEN_OSC
     }
 }

@@ -32,9 +32,9 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         private string intDevCField;
         
-        private CallerInfo callerInfoBField;
+        private CallerInfo[] callerInfoBField;
         
-        private CallerInfo callerInfoCField;
+        private CallerInfo[] callerInfoCField;
         
         public string callGroupId {
             get {
@@ -144,7 +144,8 @@ namespace Siemens.OptiClient.RemoteControlObjects {
             }
         }
         
-        public CallerInfo callerInfoB {
+        [System.Xml.Serialization.XmlElementAttribute("callerInfoB")]
+        public CallerInfo[] callerInfoB {
             get {
                 return this.callerInfoBField;
             }
@@ -153,7 +154,8 @@ namespace Siemens.OptiClient.RemoteControlObjects {
             }
         }
         
-        public CallerInfo callerInfoC {
+        [System.Xml.Serialization.XmlElementAttribute("callerInfoC")]
+        public CallerInfo[] callerInfoC {
             get {
                 return this.callerInfoCField;
             }

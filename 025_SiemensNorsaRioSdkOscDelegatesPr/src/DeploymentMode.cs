@@ -11,6 +11,14 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         MODE_UNKNOWN,
         MODE_PRIDALOR,
         MODE_OCS,
-        MODE_SAMETIME
+        MODE_SAMETIME,
+        Inactive,
+        Peer,
+        Active,
+        CORPORATE,
+        NONCORPORATE,
+        MIXED,
+        Unknown = MODE_UNKNOWN,
+        UNKNOWN = MODE_UNKNOWN
     }
 }

@@ -11,6 +11,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         ALLOWED,
         BLOCKED,
         PENDING,
-        NONE
+        NONE,
+        Reject,
+        Allow = ALLOWED,
+        Deny = BLOCKED,
+        Undefined = NONE
     }
 }

@@ -9,7 +9,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
 	      /// </summary>
 	      public enum Direction {
 		      TRANSMITTED,
-		      RECEIVED
+		      RECEIVED,
+		      TRANSMIT = TRANSMITTED
 	      }
 			
 	      private SubscriptionStatus status;

@@ -9,6 +9,9 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         /// </summary>
         USER_PREFERENCE_BLOCK,
         USER_PREFERENCE_ALLOW,
-        USER_PREFERENCE_PROMPT
+        USER_PREFERENCE_PROMPT,
+        Direct,
+        OnlyIfSubscribed,
+        Task
     }
 }

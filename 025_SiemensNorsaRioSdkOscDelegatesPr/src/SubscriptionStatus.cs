@@ -11,6 +11,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         SUBSCRIPTION_STATUS_ACTIVE,
         SUBSCRIPTION_STATUS_BLOCKED,
         SUBSCRIPTION_STATUS_PENDING,
-        SUBSCRIPTION_STATUS_ALL
+        SUBSCRIPTION_STATUS_ALL,
+        Cancel,
+        Unsubscribe,
+        Subscribe = SUBSCRIPTION_STATUS_ACTIVE,
+        Block = SUBSCRIPTION_STATUS_BLOCKED
     }
 }

@@ -6,6 +6,7 @@ using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Common;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.TellMeWhen
 {

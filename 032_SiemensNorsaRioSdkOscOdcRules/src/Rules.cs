@@ -5,6 +5,8 @@ using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Rules;
+using RuleSet = Siemens.NorsaRio.Sdk.Osc.Delegates.Rules.RuleSet;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Rules
 {

@@ -8,5 +8,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Journal
         DIRECTION_UNKNOWN ,
         DIRECTION_INCOMING,
         DIRECTION_OUTGOING,
+        Internal,
+        Incoming = DIRECTION_INCOMING,
+        Outgoing = DIRECTION_OUTGOING,
     }
 }

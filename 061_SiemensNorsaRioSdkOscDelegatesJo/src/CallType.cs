@@ -16,5 +16,15 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Journal
         CALLTYPE_ISPICKED,
         CALLTYPE_HASPICKED,
         CALLTYPE_NO,
+        Internal,
+        InternalRedirected,
+        Local,
+        LocalConference,
+        PublicIncoming,
+        PublicOutgoing,
+        PublicIncomingSignaled,
+        QBE,
+        Queue,
+        Unknown = CALLTYPE_UNKNOWN,
     }
 }

@@ -8,5 +8,6 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Journal
         DELETIONSCOPE_LIST ,
         DELETIONSCOPE_FILTER,
         DELETIONSCOPE_ALL,
+        Unknown,
     }
 }

@@ -10,5 +10,9 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Journal
         FILTER_INCOMING_CALLS,
         FILTER_OUTGOING_CALLS,
         FILTER_MISSED_CALLS,
+        All = FILTER_ALL_CALLS,
+        Called = FILTER_INCOMING_CALLS,
+        Outgoing = FILTER_OUTGOING_CALLS,
+        Missed = FILTER_MISSED_CALLS,
     }
 }

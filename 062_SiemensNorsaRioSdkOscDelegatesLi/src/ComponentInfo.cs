@@ -18,7 +18,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle
             STATUS_UNKNOWN, // Status is not set
 			STATUS_WARN, // Status is warning
 			STATUS_ERROR, // Status is error
-			STATUS_OK // Status is ok
+			STATUS_OK, // Status is ok
+			UNDEFINED = STATUS_UNKNOWN, // Component reported no known status
+			QUESTIONED = STATUS_WARN, // Component is being questioned
+			UNRESPONSIVE = STATUS_ERROR, // Component does not respond
+			RESPONSIVE = STATUS_OK, // Component responds
+			RUNNING = STATUS_OK // Component is running
 		}
 
         private string idField;

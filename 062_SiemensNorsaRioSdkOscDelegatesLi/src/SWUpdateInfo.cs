@@ -11,7 +11,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle
         {
             NONE,
             STARTUP,
-            INTERVAL
+            INTERVAL,
+            PROCESS,
+            REMIND,
+            OFF = NONE
         }
 
        private readonly UpdateMode modeField;

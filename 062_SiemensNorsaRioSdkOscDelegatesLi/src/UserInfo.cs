@@ -12,7 +12,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle
             STATUS_UNKNOWN, // Status is not set
             STATUS_WARN, // Status is warning
             STATUS_ERROR, // Status is error
-            STATUS_OK // Status is ok
+            STATUS_OK, // Status is ok
+            ERROR = STATUS_ERROR, // Information is an error
+            WARNING = STATUS_WARN, // Information is a warning
+            INFO = STATUS_OK // Information only
         }
 
         private readonly String titleField;

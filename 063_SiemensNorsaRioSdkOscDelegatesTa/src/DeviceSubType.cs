@@ -14,6 +14,20 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Target
         SUBTYPE_PC,
         SUBTYPE_MOBILE,
         SUBTYPE_MOBILECELLULAR,
-        SUBTYPE_AUTOPILOT
+        SUBTYPE_AUTOPILOT,
+        USERDEFINED,
+        AUTO_ANSWER,
+        FORWARDED,
+        LOCAL,
+        PHONE,
+        RECENT_FORWARDING,
+        DECTAPP,
+        UNIFIED,
+        NONE = SUBTYPE_UNKNOWN,
+        MOBILE = SUBTYPE_MOBILE,
+        AUTOPILOT = SUBTYPE_AUTOPILOT,
+        CALL_FORWARD_DESTINATION = FORWARDED,
+        ENDPOINT = LOCAL,
+        PHONE_NUMBER = PHONE
     }
 }

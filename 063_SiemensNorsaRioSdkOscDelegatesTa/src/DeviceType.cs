@@ -13,6 +13,16 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Target
         TYPE_VOICEMAIL,
         TYPE_VIRTUAL,
         TYPE_CALLQUEUE,
-        TYPE_OSMO
+        TYPE_OSMO,
+        FIXED,
+        WORKPOINT,
+        MOBILE,
+        OTHER,
+        HOTELING,
+        PUBLIC,
+        NAMED_DEVICE_LIST,
+        BUILT_IN,
+        UNKNOWN = TYPE_UNKNOWN,
+        VOICEMAIL = TYPE_VOICEMAIL
     }
 }

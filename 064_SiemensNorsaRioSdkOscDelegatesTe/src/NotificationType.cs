@@ -8,6 +8,9 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen
         NOTIFICATION_TYPE_UNKNOWN = 0,
         NOTIFICATION_TYPE_EMAIL = 1,
         NOTIFICATION_TYPE_POPUP = 2,
-        NOTIFICATION_TYPE_CALL_USER = 3
+        NOTIFICATION_TYPE_CALL_USER = 3,
+        MESSAGE_BASED = 4,
+        SYNCHRONOUS = 5,
+        HYBRID = 6
     }
 }

@@ -5,6 +5,7 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.License;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Common;
 using Siemens.OptiClient.RemoteControlObjects;
 using PridaLor.Logger;
+using HLMConfiguration = Siemens.NorsaRio.Sdk.Osc.Delegates.License.HLMConfiguration;
 
 namespace Siemens.NorsaRio.Sdk.Osc.License.Ofc
 {

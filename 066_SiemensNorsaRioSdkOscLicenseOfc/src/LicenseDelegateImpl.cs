@@ -6,6 +6,9 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.License;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Common;
 using Siemens.OptiClient.RemoteControlObjects;
 using PridaLor.Logger;
+using LicenseType = Siemens.NorsaRio.Sdk.Osc.Delegates.License.LicenseType;
+using LicenseProfile = Siemens.NorsaRio.Sdk.Osc.Delegates.License.LicenseProfile;
+using UserPermission = Siemens.NorsaRio.Sdk.Osc.Delegates.License.UserPermission;
 
 namespace Siemens.NorsaRio.Sdk.Osc.License.Ofc
 {

@@ -4,6 +4,7 @@ using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle;
 using Siemens.NorsaRio.Sdk.Osc.Windows;
+using LANAdapter = Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle.LANAdapter;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Common 
 {

@@ -2,6 +2,7 @@ using PridaLor.Logger;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using Siemens.OptiClient.RemoteControlObjects;
+using DeploymentMode = Siemens.OptiClient.RemoteControlObjects.DeploymentMode;
 using System;
 using System.Collections.Generic;
 

@@ -9,6 +9,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Journal
     using System;
 
     using Siemens.NorsaRio.Sdk.Osc.Delegates.Journal;
+    using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
     using PridaLor.Logger;
 

@@ -13,6 +13,11 @@ using Siemens.NorsaRio.Sdk.Osc.Windows;
 using System;
 using System.IO;
 using ConnectionHandler = Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling.ConnectionHandler;
+using EventHandler = Siemens.NorsaRio.Sdk.Osc.Common.EventHandler;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
+using ComponentInfo = Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle.ComponentInfo;
+using SWUpdateInfo = Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle.SWUpdateInfo;
+using LANAdapter = Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle.LANAdapter;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Lifecycle
 {
@@ -480,7 +485,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Lifecycle
             // Connection-state changes reach the listener through onConnectionStateChanged, and
             // endpoint events reach it through handleEvent.
             ConnectionHandlerFactory.getInstance().getConnection().addConnectionStateListener(this);
-            subscription = subscribe(typeof(LifecycleEvent), this);
+            subscription = subscribe(typeof(Siemens.OptiClient.RemoteControlObjects.LifecycleEvent), this);
         }
 
         public void removeLifecycleEventListener(LifecycleEventListener listener)
@@ -624,7 +629,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Lifecycle
         {
             // Ties this delegate to the LifecycleEvent group handled by the AbstractDelegate
             // subscription.
-            return typeof(LifecycleEvent);
+            return typeof(Siemens.OptiClient.RemoteControlObjects.LifecycleEvent);
         }
 
         public void onConnectionStateChanged(ConnectionState connectionState)

@@ -6,6 +6,12 @@ using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Presence.CallbackHandler;
 using Subscription = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.Subscription;
+using ACLInfo = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.ACLInfo;
+using SubscriptionPreference = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.SubscriptionPreference;
+using DeploymentMode = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.DeploymentMode;
+using UserPresenceInfo = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.UserPresenceInfo;
+using UserPresenceInfo2 = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.UserPresenceInfo2;
+using SubscriptionStatus = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.SubscriptionStatus;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Presence
 {
