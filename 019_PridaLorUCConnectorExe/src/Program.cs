@@ -104,7 +104,7 @@ namespace PridaLor.UCConnector.Exe
           // never the current process.
           List<Process> rgProcesses = new List<Process>();
           Process currentProcess = Process.GetCurrentProcess();
-          foreach (Process process in Siemens.OptiClient.Compatibility.Processes.GetProcessesByName(currentProcess.ProcessName))
+          foreach (Process process in Siemens.Diagnostics.Processes.GetProcessesByName(currentProcess.ProcessName))
           {
             if (process.SessionId == currentProcess.SessionId && process.Id != currentProcess.Id)
             {

@@ -104,8 +104,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Windows
             domain = domain.ToLower();
 
             // GetProcessesByName expects the name without extension, which is why the suffix is
-            // removed above.
-            System.Diagnostics.Process[] procs = System.Diagnostics.Process.GetProcessesByName(processName);
+            // removed above. Under Mono a program's process is found by its command line.
+            System.Diagnostics.Process[] procs = Siemens.Diagnostics.Processes.GetProcessesByName(processName);
             log.debug("Number of processes found: " + procs.Length);
             foreach (System.Diagnostics.Process p in procs)
             {

@@ -22,6 +22,8 @@ namespace DelegatesFirst.Tests
         {
             Assert.True(client.Events.Connected.IsSet, "no CONNECTED connection status event");
             Assert.Equal(ConnectionStatus.CONNECTED, client.Lifecycle.getConnectionStatus());
+            // the watcher of the LifecycleManager relaunches the client when this says STOPPED
+            Assert.Equal(ProcessStatus.STARTED, client.Lifecycle.getProcessStatus());
             Assert.Single(DesktopClient.DesktopClientProcesses().FindAll(pid => !client.RunningBefore.Contains(pid)));
 
             Assert.Equal(1, client.Lifecycle.getClientsConnected());

@@ -51,7 +51,7 @@ namespace Siemens.OptiClient.Compatibility
     internal static void Post()
     {
       Process current = Process.GetCurrentProcess();
-      foreach (Process process in Processes.GetProcessesByName(current.ProcessName))
+      foreach (Process process in Siemens.Diagnostics.Processes.GetProcessesByName(current.ProcessName))
       {
         if (process.Id == current.Id || process.SessionId != current.SessionId)
           continue;

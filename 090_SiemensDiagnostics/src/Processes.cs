@@ -1,4 +1,4 @@
-namespace Siemens.OptiClient.Compatibility
+namespace Siemens.Diagnostics
 {
   using System;
   using System.Collections.Generic;
