@@ -49,7 +49,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.BCom
         /// <summary>
         /// Unknown Call feature.
         /// </summary>
-        UNKNOWN
+        NONE
 
     }
 }

@@ -6,6 +6,7 @@ namespace Siemens.OptiClient.RemoteControlObjects {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(BComEscapeEvent))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ConnectionEvent))]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
     public partial class BComEvent : Event {
     }

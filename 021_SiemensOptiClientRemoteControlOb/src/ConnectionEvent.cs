@@ -6,7 +6,7 @@ namespace Siemens.OptiClient.RemoteControlObjects {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public partial class ConnectionEvent : Event {
+    public partial class ConnectionEvent : BComEvent {
         
         private Property[] featuresField;
         

@@ -52,21 +52,36 @@ namespace Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings
         {
             PlaceCall,
             Email,
-            Popup
+            Popup,
+            SendIM,
+            BlinkingState,
+            ACTION_CALLME = PlaceCall,
+            ACTION_EMAILME = Email,
+            ACTION_IMMESSAGEME = SendIM,
+            POP_UP = Popup,
+            SEND_EMAIL = Email,
+            SEND_AN_IM = SendIM
         }
 
         public enum AvailabilitySelection
         {
             VoiceAvailabilty,
             PresenceAvailabilty,
-            VoicePresenceAvailabilty
+            VoicePresenceAvailabilty,
+            ON = VoiceAvailabilty,
+            AWAY = VoicePresenceAvailabilty,
+            all = VoicePresenceAvailabilty
         }
 
         public enum IntegrationScenario
         {
             PridaLor,
             OCS,
-            STU
+            STU,
+            BUSINESS = PridaLor,
+            ENTERPRISE = OCS,
+            OPTSTANDARD = STU,
+            OlkOnly = PridaLor
         }
 
         public enum PresenceStatus
@@ -93,14 +108,47 @@ namespace Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings
             OCSDoNotDisturb,
             OCSBeRightBack,
             OCSAway,
-            OCSOffline
+            OCSOffline,
+            PRIDALOR_STATUS_BUSY = PridaLorBusy,
+            PRIDALOR_STATUS_INMEETING = PridaLorInMeeting,
+            PRIDALOR_STATUS_BERIGHTBACK = PridaLorBeRightBack,
+            PRIDALOR_STATUS_NOINTERRUPTION = PridaLorDoNotDisturb,
+            PRIDALOR_STATUS_AVAILABLE = PridaLorAvailable,
+            PRIDALOR_STATUS_UNAVAILABLE = PridaLorUnavailable,
+            XMPP_STATUS_INMEETING = STUInMeeting,
+            XMPP_STATUS_DND = STUDoNotDisturb,
+            XMPP_STATUS_OFFLINE = STUOffline,
+            XMPP_STATUS_ACTIVE = STUActive,
+            XMPP_STATUS_NOT_USING = STUNotUsing,
+            XMPP_STATUS_AWAY = STUAway,
+            XMPP_STATUS_MOBILE = STUMobile,
+            XMPP_STATUS_ACTIVE_MOBILE = STUActiveMobile,
+            XMPP_STATUS_DONTCARE = STUDontCare,
+            LYNC_STATUS_ONLINE = OCSOnline,
+            LYNC_STATUS_IDLEONLINE = OCSIdleOnline,
+            LYNC_STATUS_BUSY = OCSBusy,
+            LYNC_STATUS_IDLEBUSY = OCSIdleBusy,
+            LYNC_STATUS_DND = OCSDoNotDisturb,
+            LYNC_STATUS_BERIGHTBACK = OCSBeRightBack,
+            LYNC_STATUS_AWAY = OCSAway,
+            LYNC_STATUS_OFFLINE = OCSOffline,
+            Available = PridaLorAvailable,
+            BeRightBack = PridaLorBeRightBack,
+            Busy = PridaLorBusy,
+            DoNotDisturb = PridaLorDoNotDisturb,
+            IsInAMeeting = PridaLorInMeeting,
+            Unavailable = PridaLorUnavailable
         }
 
         public enum VoiceStatus
         {
             Available,
             Busy,
-            Offline
+            Offline,
+            VOICE_STATUS_AVAILABLE = Available,
+            VOICE_STATUS_BUSY = Busy,
+            VOICE_STATUS_OFFLINE = Offline,
+            Idle = Offline
         }
 
         public FormTellMeWhenSettings(String user, String locale, IntegrationScenario integrationMode, AvailabilitySelection availabilityMode, TellMeWhenSettingsCallback callback, object context)

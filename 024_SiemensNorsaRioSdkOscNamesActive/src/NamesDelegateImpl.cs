@@ -236,6 +236,117 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
         }
 
         /// <summary>
+        /// Returns every user and contact object whose name, display name, mail or account name
+        /// contains the search text, searched like findContact in the domain of the running
+        /// account. Returns an empty array when nothing matches or the lookup fails; throws only
+        /// for null or empty input.
+        /// </summary>
+        public Contact[] findContacts(string searchString)
+        {
+            log.info("findContacts() Executing Active Directory Operation findContacts(" + searchString + ")");
+            if (string.IsNullOrEmpty(searchString))
+            {
+                if (searchString == null)
+                    throw new ArgumentNullException("Search string must not be null.");
+                throw new ArgumentException("Search string must not be empty.");
+            }
+
+            List<Contact> contacts = new List<Contact>();
+            try
+            {
+                // The escaped text is wrapped in wildcards, so it matches anywhere in the value.
+                string filterValue = EscapeLdapFilterValue(searchString);
+                string strFilter = string.Format(
+                    "(&(|(ObjectClass=user)(ObjectClass=contact))(|(name=*{0}*)(displayName=*{0}*)(mail=*{0}*)(sAMAccountName=*{0}*)))",
+                    filterValue);
+
+                string domainName = Environment.UserDomainName;
+                DirectoryEntry rootEntry = new DirectoryEntry("LDAP://" + domainName, null, null,
+                    AuthenticationTypes.Secure);
+                log.info("findContacts() looking for= " + searchString + ", domain=" + domainName + ", using filter=" +
+                         strFilter);
+
+                DirectorySearcher mySearcher = new DirectorySearcher(rootEntry)
+                {
+                    SearchScope = SearchScope.Subtree,
+                    ReferralChasing = ReferralChasingOption.All
+                };
+                mySearcher.Filter = strFilter;
+
+                foreach (SearchResult result in mySearcher.FindAll())
+                {
+                    DirectoryEntry entry = result.GetDirectoryEntry();
+
+                    string displayName = getFirstValue(entry, "displayName");
+                    string email = getFirstValue(entry, "mail");
+
+                    List<PhoneAddress> phones = new List<PhoneAddress>();
+                    List<EmailAddress> emails = new List<EmailAddress>();
+
+                    // Same order and types as findContact: business, mobile, home, other.
+                    string phone = getFirstValue(entry, "telephoneNumber");
+                    if (!string.IsNullOrEmpty(phone))
+                    {
+                        phones.Add(new PhoneAddress(CommunicationAddress.AddressType.BIZ, "Business", phone));
+                    }
+                    phone = getFirstValue(entry, "mobile");
+                    if (!string.IsNullOrEmpty(phone))
+                    {
+                        phones.Add(new PhoneAddress(CommunicationAddress.AddressType.MOBILE, "Mobile", phone));
+                    }
+                    phone = getFirstValue(entry, "homephone");
+                    if (!string.IsNullOrEmpty(phone))
+                    {
+                        phones.Add(new PhoneAddress(CommunicationAddress.AddressType.HOME, "Home", phone));
+                    }
+                    phone = getFirstValue(entry, "ipPhone");
+                    if (!string.IsNullOrEmpty(phone))
+                    {
+                        phones.Add(new PhoneAddress(CommunicationAddress.AddressType.OTHER, "Custom", phone));
+                    }
+                    if (!string.IsNullOrEmpty(email))
+                    {
+                        emails.Add(new EmailAddress(CommunicationAddress.AddressType.ALL, "All", email));
+                    }
+
+                    // Each entry is identified by its mail address, else by its account or name.
+                    string contactId = email;
+                    if (string.IsNullOrEmpty(contactId))
+                    {
+                        contactId = getFirstValue(entry, "sAMAccountName") ?? getFirstValue(entry, "name");
+                    }
+
+                    Contact contact = new Contact(new ContactId(contactId, null), "", "", "", "", null,
+                        new Person(displayName), null, null, emails, phones, null, null);
+                    log.info("findContacts() found entry " + contact + " for " + searchString);
+                    contacts.Add(contact);
+                }
+            }
+            catch (Exception e)
+            {
+                log.error("Error accessing Active Directory: " + e, e);
+            }
+
+            return contacts.ToArray();
+        }
+
+        /// <summary>
+        /// The first value of an attribute of the entry, or null if it has none.
+        /// </summary>
+        private static string getFirstValue(DirectoryEntry entry, string name)
+        {
+            if (entry.Properties.Contains(name))
+            {
+                PropertyValueCollection values = entry.Properties[name];
+                if (values != null && values.Count > 0)
+                {
+                    return values[0].ToString();
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Escapes a value for use inside an RFC 4515 LDAP search filter by replacing each special
         /// character with a backslash and its two-digit hex code, e.g. "a(b)" becomes "a\28b\29".
         /// All other characters pass through unchanged. The backslash case is handled per

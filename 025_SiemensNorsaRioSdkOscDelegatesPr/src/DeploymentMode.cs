@@ -19,6 +19,9 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         NONCORPORATE,
         MIXED,
         Unknown = MODE_UNKNOWN,
-        UNKNOWN = MODE_UNKNOWN
+        UNKNOWN = MODE_UNKNOWN,
+        BUSINESS = MODE_PRIDALOR,
+        ENTERPRISE = MODE_OCS,
+        OPTISTANDARD = MODE_SAMETIME
     }
 }

@@ -15,6 +15,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         Cancel,
         Unsubscribe,
         Subscribe = SUBSCRIPTION_STATUS_ACTIVE,
-        Block = SUBSCRIPTION_STATUS_BLOCKED
+        Block = SUBSCRIPTION_STATUS_BLOCKED,
+        ACTIVE = SUBSCRIPTION_STATUS_ACTIVE,
+        PENDING = SUBSCRIPTION_STATUS_PENDING,
+        SUBSCRIBED = SUBSCRIPTION_STATUS_ACTIVE,
+        NONE = SUBSCRIPTION_STATUS_ALL
     }
 }

@@ -8,6 +8,7 @@ using Siemens.NorsaRio.Sdk.Osc.Odc.Escape.CallbackHandler;
 using Siemens.OptiClient.RemoteControlObjects;
 using System;
 using EventHandler = Siemens.NorsaRio.Sdk.Osc.Common.EventHandler;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Escape
 {

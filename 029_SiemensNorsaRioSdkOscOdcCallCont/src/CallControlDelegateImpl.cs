@@ -24,7 +24,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.CallControl
     /// </ul>
     /// </p>
     /// </summary>
-    public sealed class CallControlDelegateImpl : AbstractDelegate, CallControlDelegate, EventHandler
+    public sealed class CallControlDelegateImpl : AbstractDelegate, CallControlDelegate, Siemens.NorsaRio.Sdk.Osc.Common.EventHandler
     {
         /// <summary>
         /// Shows the VoiceMail access window.

@@ -30,7 +30,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
             // An empty argument never reaches the license-gated callback.
             if (!string.IsNullOrEmpty(getCmdArg()))
             {
-                executeWithFusion(License.LicenseType.CAP_COLLABORATION);
+                executeWithFusion(Delegates.License.LicenseType.CAP_COLLABORATION);
             }
             else
             {

@@ -46,11 +46,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
 
                         switch (contactList.getContact(0).getContentInfo())
                         {
-                            case Contact.ContentInfo.CONTACT_WITH_SINGLE_PHONE_NUMBER:
+                            case Contact.ContentInfo.SINGLE_ADDRESS:
                                 log.info("Execute make call pickup for " + contactList.getContact(0));
                                 pickupCall(contactList.getContact(0).getPhoneAddress(0).getNumber());
                                 break;
-                            case Contact.ContentInfo.CONTACT_WITH_MULTIPLE_PHONE_NUMBERS:
+                            case Contact.ContentInfo.MULTIPLE_ADDRESSES:
                                 log.info("Execute make call pickup for " + contactList.getContact(0));
                                 UIManagerWinForms.getInstance().showPhoneNumberSelectionDialog(bigFormat, Properties.Resources.OkButtonText, contactList.getContact(0), this);
                                 break;

@@ -80,13 +80,13 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                             case ContactList.ContentInfo.SINGLE_CONTACT:
                                 switch (contactList.getContact(0).getContentInfo())
                                 {
-                                    case Contact.ContentInfo.SINGLE_PHONE_NUMBER:
+                                    case Contact.ContentInfo.SINGLE_ADDRESS:
                                         log.info("Execute make call for " + contactList.getContact(0).getPhoneAddress(0).getNumber());
                                         string phoneNumber = contactList.getContact(0).getPhoneAddress(0).getNumber();
                                         setupCall(phoneNumber);
                                         break;
 
-                                    case Contact.ContentInfo.SELECT_PHONE_NUMBER:
+                                    case Contact.ContentInfo.MULTIPLE_ADDRESSES:
                                         UIManagerWinForms.getInstance().showPhoneNumberSelectionDialog(withAcceptDialog, Siemens.NorsaRio.Sdk.Osc.Executor.Properties.Resources.DialButtonText, contactList.getContact(0), this);
                                         break;
 

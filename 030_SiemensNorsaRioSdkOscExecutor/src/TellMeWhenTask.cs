@@ -10,7 +10,7 @@ using Pre1 = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using TMW1 = Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
 using TMW2 = Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings;
 
-using FusionClient = Siemens.NorsaRio.Sdk.Osc.Tasks.FusionClient;
+using FusionClient = Siemens.NorsaRio.Sdk.Osc.Executor.FusionClient;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Executor
 {

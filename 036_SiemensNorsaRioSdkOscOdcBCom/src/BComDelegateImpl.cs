@@ -13,7 +13,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.BCom
     /// sends filter requests and turns incoming connection events into calls on a single registered
     /// listener.
     /// </summary>
-    public sealed class BComDelegateImpl: AbstractDelegate, BComDelegate, EventHandler
+    public sealed class BComDelegateImpl: AbstractDelegate, BComDelegate, Siemens.NorsaRio.Sdk.Osc.Common.EventHandler
     {
         private static LogDispatcher log = LogDispatcher.Instance;
         /// <summary>

@@ -31,7 +31,45 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Common
 			TYPE_PRIVATE,       // Main telephone number. 
 			TYPE_PRIVATE2,      // Second telephone number. 
 			TYPE_CUSTOM,    	// Main telephone number.
-			TYPE_CUSTOM2    	// second telephone number.
+			TYPE_CUSTOM2,    	// second telephone number.
+			TYPE_FAX,			// Fax number.
+			TYPE_FULL,			// Complete number that needs no further resolution.
+			TYPE_PREFERRED_CALL,	// Number chosen for calls in preference to the others.
+			TYPE_IM,			// Address taken from an instant messaging contact.
+
+			// The names the callers use: AddressResolver and the phone number lists
+			ALL = TYPE_ALL,
+			UNKNOWN = TYPE_UNKNOWN,
+			BUSINESS = TYPE_BUSINESS,
+			BUSINESS2 = TYPE_BUSINESS2,
+			HOME = TYPE_HOME,
+			HOME2 = TYPE_HOME2,
+			MOBILE = TYPE_MOBILE,
+			MOBILE2 = TYPE_MOBILE2,
+			PRIVATE = TYPE_PRIVATE,
+			PRIVATE2 = TYPE_PRIVATE2,
+			CUSTOM = TYPE_CUSTOM,
+			FAX = TYPE_FAX,
+			FULL = TYPE_FULL,
+			// the phone number selection dialog
+			AllType = TYPE_ALL,
+			NoAddressType = TYPE_NOADDRESS,
+			Unknown = TYPE_UNKNOWN,
+			Business = TYPE_BUSINESS,
+			Business2 = TYPE_BUSINESS2,
+			Home = TYPE_HOME,
+			Home2 = TYPE_HOME2,
+			Mobile = TYPE_MOBILE,
+			Mobile2 = TYPE_MOBILE2,
+			Private = TYPE_PRIVATE,
+			Private2 = TYPE_PRIVATE2,
+			Custom = TYPE_CUSTOM,
+			UseAsPreferredCall = TYPE_PREFERRED_CALL,
+			// the names delegates
+			BIZ = TYPE_BUSINESS,
+			WORK = TYPE_BUSINESS,
+			OTHER = TYPE_CUSTOM,
+			Instant_Messaging = TYPE_IM
 		}
 
 		private static LogDispatcher log = LogDispatcher.Instance;

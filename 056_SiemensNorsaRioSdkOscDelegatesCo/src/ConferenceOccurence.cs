@@ -98,7 +98,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 			ONCE= 2,
 			CONSTANT = 3,
 			MONTHLY = 4,
-			YEARLY = 5
+			YEARLY = 5,
+			MONTHLY_WEEKS = 6,
+			NONE = ONCE,
+			MONTHLY_MONTH = MONTHLY,
+			YEARLY_WEEKS = YEARLY
 		}
 		/// <summary>
 		/// SUNDAY through SATURDAY map to 0 through 6, the same order as System.DayOfWeek. A cast

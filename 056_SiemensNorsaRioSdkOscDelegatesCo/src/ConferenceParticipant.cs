@@ -120,14 +120,18 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 		/// </summary>
 		public enum ParticipantRole
 		{			
-			MODERATOR = 0, PARTICIPANT = 1
+			MODERATOR = 0, PARTICIPANT = 1,
+			STANDARD = PARTICIPANT,
+			HOST = MODERATOR, EXTENDED_PARTICIPANT = PARTICIPANT
 		}
 		/// <summary>
 		/// DOMAIN_USER is 0 and so is the default. EXTERNAL_USER marks someone outside the domain.
 		/// </summary>
 		public enum ParticipantType
 		{
-			DOMAIN_USER = 0, EXTERNAL_USER = 1
+			DOMAIN_USER = 0, EXTERNAL_USER = 1,
+			NORMAL = DOMAIN_USER, GUEST = EXTERNAL_USER,
+			INITIAL_PARTICIPANT = DOMAIN_USER, MEMBER = DOMAIN_USER
 		}
 	}
 }

@@ -70,14 +70,18 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 		/// </summary>
 		public enum ConferenceState
 		{
-			IS_ACTIVE = 0, IS_CREATED = 1, IS_SCHEDULED = 2, IS_TERMINATED = 3, HAS_FAILED = 4
+			IS_ACTIVE = 0, IS_CREATED = 1, IS_SCHEDULED = 2, IS_TERMINATED = 3, HAS_FAILED = 4,
+			Locked = 5, Unknown = 6,
+			Active = IS_ACTIVE, Idle = IS_CREATED, Ready = IS_SCHEDULED
 		}
 		/// <summary>
 		/// ACCEPT_REJECT is 0 and so is the default call-out mode.
 		/// </summary>
 		public enum CallOutMode
 		{
-			ACCEPT_REJECT = 0, ADD_ON_ANSWER = 1
+			ACCEPT_REJECT = 0, ADD_ON_ANSWER = 1,
+			RecordableCallOut = 2, NonRecordableCallOut = 3,
+			MODETYPE_SEQUENTIAL = ACCEPT_REJECT
 		}
 
 	}

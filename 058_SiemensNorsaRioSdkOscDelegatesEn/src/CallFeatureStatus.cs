@@ -36,7 +36,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint
         }
 
         /// <summary>
-        /// Example: Feature="CALL_FEATURE_MUTE" isActive="False".
+        /// Example: Feature="MUTE" isActive="False".
         /// </summary>
         override public String ToString()
         {

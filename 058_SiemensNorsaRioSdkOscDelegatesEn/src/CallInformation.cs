@@ -11,7 +11,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint
     {
         public enum Reason
         {
-            UNKNOWN,
+            NONE,
             GROUP_PICKUP
         }
 

@@ -36,7 +36,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint
         }
 
         /// <summary>
-        /// Example: Feature="DEVICE_FEATURE_SILENCE" isActive="True".
+        /// Example: Feature="SILENCE" isActive="True".
         /// </summary>
         override public String ToString()
         {

@@ -11,6 +11,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen
         NOTIFICATION_TYPE_CALL_USER = 3,
         MESSAGE_BASED = 4,
         SYNCHRONOUS = 5,
-        HYBRID = 6
+        HYBRID = 6,
+        NOTIFICATION_TYPE_IM = 7,
+        CALLBACK = NOTIFICATION_TYPE_CALL_USER,
+        EMAIL = NOTIFICATION_TYPE_EMAIL,
+        IM = NOTIFICATION_TYPE_IM,
+        NONE = NOTIFICATION_TYPE_UNKNOWN
     }
 }

@@ -184,7 +184,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ConfigFile
                     // Missing displayName, user id or e-mail elements leave their values as empty
                     // strings, so a listed contact always yields a Contact even with no child
                     // data.
-                    return new Contact(new ContactId(uri),
+                    return new Contact(new ContactId(uri, null),
                             userId,
                             "",
                             "",

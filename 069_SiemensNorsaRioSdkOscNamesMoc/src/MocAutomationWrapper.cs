@@ -126,7 +126,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
         /// </summary>
         private static void ReleaseComObject(Object comObject)
         {
-            if (comObject != null)
+            if (comObject != null && System.Runtime.InteropServices.Marshal.IsComObject(comObject))
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);
             }
@@ -600,6 +600,41 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
                 ReleaseComObject(contact);
             }
             return result;
+        }
+
+        /**
+         * getContacts collects every Contact found for a given search text by the lookups of
+         * FindContacts. A contact found by several lookups is returned once; contacts without
+         * a phone number are left out.
+         *
+         * @param searchString; sip URI, display name or e-mail address
+         * @return contacts, empty if none was found
+         */
+        public Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Contact[] getContacts(string searchString)
+        {
+            log.info("getContacts(searchString=" + searchString + ")");
+            List<Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Contact> result = new List<Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Contact>();
+            List<string> signinNames = new List<string>();
+
+            if (_connected)
+            {
+                foreach (IMessengerContactAdvanced messengerContact in FindContacts(searchString))
+                {
+                    string signinName = messengerContact.SigninName;
+                    if (!signinNames.Contains(signinName))
+                    {
+                        signinNames.Add(signinName);
+                        Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Contact contact = createEnhanceContactWithPhoneNumbers(
+                            null, signinName, messengerContact, new List<Siemens.NorsaRio.Sdk.Osc.Delegates.Common.PhoneAddress>());
+                        if (contact != null)
+                        {
+                            result.Add(contact);
+                        }
+                    }
+                    ReleaseComObject(messengerContact);
+                }
+            }
+            return result.ToArray();
         }
 
         /**

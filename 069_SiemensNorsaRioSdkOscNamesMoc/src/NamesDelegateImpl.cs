@@ -43,5 +43,33 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
 
             return contact;
         }
+
+        /// <summary>
+        /// Returns every contact Communicator finds for the search text (sign-in name, display
+        /// name or e-mail address) that has at least one phone number; an empty array if none.
+        /// </summary>
+        public Contact[] findContacts(string searchString)
+        {
+            log.info($"findContacts({searchString})");
+
+            if (String.IsNullOrEmpty(searchString)) {
+                if (searchString == null) {
+                    throw new ArgumentNullException("findContacts() search string must not be null.");
+                }
+
+                throw new ArgumentException("findContacts() search string must not be empty.");
+            }
+
+            try {
+                Contact[] contacts = MocAutomationWrapper.getInstance().getContacts(searchString);
+                log.info("findContacts() Received " + contacts.Length + " Contacts for " + searchString + " from MOC Automation API.");
+                return contacts;
+            }
+            catch (Exception e){
+                String message = "Unable to retrieve Contacts using MS Office Communicator API";
+                log.error($"findContacts() {message}", e);
+                throw new SDKRequestFailedException(message, e);
+            }
+        }
     }
 }

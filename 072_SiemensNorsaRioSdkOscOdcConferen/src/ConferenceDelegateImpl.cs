@@ -4,6 +4,13 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.Conference;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using PridaLor.Logger;
+using ConferenceAttributes = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.ConferenceAttributes;
+using ConferenceCreatorAttributes = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.ConferenceCreatorAttributes;
+using ConferenceParticipant = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.ConferenceParticipant;
+using ConferenceRecord = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.ConferenceRecord;
+using VoiceConference = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.VoiceConference;
+using WebConference = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.WebConference;
+using WebConferenceProvider = Siemens.NorsaRio.Sdk.Osc.Delegates.Conference.WebConferenceProvider;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Conference
 {

@@ -5,6 +5,7 @@ using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Configuration;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Configuration

@@ -1,11 +1,11 @@
 using PridaLor.Logger;
 using Siemens.OptiClient.RemoteControlObjects;
-using Siemens.NorsaRio.SDK.OSC.ODC.Common;
+using Siemens.NorsaRio.Sdk.Osc.Odc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Contact;
-using Siemens.NorsaRio.Sdk.Osc.Exception;
+using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using Siemens.NorsaRio.Sdk.Osc.Odc.Contact.CallbackHandler;
 using System;
 using Connector = Siemens.NorsaRio.Sdk.Osc.Delegates.Contact.Connector;

@@ -28,15 +28,15 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Contact
 
         /// <summary>
         /// A missing person still yields a Person, with every string set to empty and gender set to
-        /// invalid. This lets invalid act as a marker for "no person supplied".
+        /// UNKNOWN.
         /// </summary>
         internal Person mapToAPIObject(OdcPerson odcPerson)
         {
-            Person.Gender gender = Person.Gender.notGiven;
+            Person.Gender gender = Person.Gender.UNKNOWN;
 
             if (odcPerson == null)
             {
-                gender = Person.Gender.invalid;
+                gender = Person.Gender.UNKNOWN;
                 odcPerson = new OdcPerson();
                 odcPerson.alias = "";
                 odcPerson.description = "";
@@ -48,11 +48,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Contact
                 odcPerson.title = "";
                 odcPerson.gender = OptiClient.RemoteControlObjects.Gender.notGiven;
             }
-            // Only male is carried across. Any other client gender becomes notGiven, or invalid
-            // when no person was supplied.
+            // Only male is carried across. Any other client gender becomes UNKNOWN.
             if (odcPerson.gender == OptiClient.RemoteControlObjects.Gender.male)
             {
-                gender = Person.Gender.male;
+                gender = Person.Gender.MALE;
             }
             return new Person(
                 gender,
@@ -66,7 +65,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Contact
         }
 
         /// <summary>
-        /// Gender maps male to male and everything else to notGiven, so any other API gender is
+        /// Gender maps MALE to male and everything else to notGiven, so any other API gender is
         /// lost on a round trip. The argument must not be null.
         /// </summary>
         internal OdcPerson mapToODCObject(Person apiPerson)
@@ -74,7 +73,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Contact
             OdcPerson odcPerson = new OdcPerson();
             OptiClient.RemoteControlObjects.Gender gender = OptiClient.RemoteControlObjects.Gender.notGiven;
 
-            if (apiPerson.getGender() == Person.Gender.male)
+            if (apiPerson.getGender() == Person.Gender.MALE)
             {
                 gender = OptiClient.RemoteControlObjects.Gender.male;
             }

@@ -12,6 +12,7 @@ using DeviceFeatureStatus = Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint.DeviceFe
 using Volume = Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint.Volume;
 using RequestParams = Siemens.NorsaRio.Sdk.Osc.Communication.Request.RequestParams;
 using EventHandler = Siemens.NorsaRio.Sdk.Osc.Common.EventHandler;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Common.Subscription;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Odc.Endpoint
 {

@@ -7,6 +7,7 @@ using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
+using Subscription = Siemens.NorsaRio.Sdk.Osc.Delegates.Presence.Subscription;
 
 namespace Siemens.NorsaRio.Sdk.Osc.Tasks
 {

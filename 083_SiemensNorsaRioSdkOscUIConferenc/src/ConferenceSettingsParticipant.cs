@@ -1,4 +1,4 @@
-using Logger;
+using PridaLor.Logger;
 using System;
 using System.Linq;
 
@@ -6,7 +6,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.UI.ConferenceSettings
 {
     public class ConferenceSettingsParticipant
     {
-        public enum ParticipantRole { PARTICIPANT, MODERATOR, CREATOR };
+        public enum ParticipantRole { PARTICIPANT, MODERATOR, CREATOR, PARTICIPANT_ROLE_DEFAULT = PARTICIPANT, HOST = MODERATOR, MANDATORY = PARTICIPANT, OPTIONAL };
 
         public string name;
         public string[] phoneNumbers;
