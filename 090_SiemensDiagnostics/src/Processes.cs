@@ -9,8 +9,9 @@ namespace Siemens.Diagnostics
   /// <summary>
   /// Finds the processes of a program where Process.GetProcessesByName can't: Mono names another
   /// process after its runtime ("mono-sgen"), not after the program it runs, and only its own
-  /// process after the program. There a program's processes are told by the program file in their
-  /// command line.
+  /// process after the program. There a program's processes are told by their command line: the
+  /// runtime this process runs on, then the program file (a wrapper such as timeout or xvfb-run
+  /// that names the program further on is not one of them).
   /// </summary>
   public static class Processes
   {
@@ -24,12 +25,13 @@ namespace Siemens.Diagnostics
       if (Type.GetType("Mono.Runtime") == null || !Directory.Exists("/proc"))
         return processes.ToArray();
 
+      string runtime = GetCommandLine("self")[0];
       HashSet<int> found = new HashSet<int>();
       foreach (Process process in processes)
         found.Add(process.Id);
       foreach (Process process in Process.GetProcesses())
       {
-        if (!found.Contains(process.Id) && string.Equals(GetProgramName(process.Id), sProcessName, StringComparison.OrdinalIgnoreCase))
+        if (!found.Contains(process.Id) && string.Equals(GetProgramName(process.Id, runtime), sProcessName, StringComparison.OrdinalIgnoreCase))
         {
           found.Add(process.Id);
           processes.Add(process);
@@ -39,25 +41,37 @@ namespace Siemens.Diagnostics
     }
 
     /// <summary>
-    /// The name of the first ".exe" in the process's command line, without extension; null when it
-    /// has none or has ended.
+    /// The name of the first ".exe" in the process's command line, without extension, when the process
+    /// runs on the runtime (its first argument names the same file as runtime); null when it does not,
+    /// has no ".exe" or has ended.
     /// </summary>
-    private static string GetProgramName(int processId)
+    private static string GetProgramName(int processId, string runtime)
+    {
+      string[] args = GetCommandLine(processId.ToString());
+      if (Path.GetFileName(args[0]) != Path.GetFileName(runtime))
+        return null;
+      foreach (string arg in args)
+      {
+        if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+          return Path.GetFileNameWithoutExtension(arg.Replace('\\', '/'));
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// The arguments of the process's command line ("self" for this process); one empty argument when
+    /// the process has ended or is not ours to read.
+    /// </summary>
+    private static string[] GetCommandLine(string process)
     {
       try
       {
-        string commandLine = File.ReadAllText("/proc/" + processId.ToString() + "/cmdline", Encoding.UTF8);
-        foreach (string arg in commandLine.Split('\0'))
-        {
-          if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
-            return Path.GetFileNameWithoutExtension(arg.Replace('\\', '/'));
-        }
+        return File.ReadAllText("/proc/" + process + "/cmdline", Encoding.UTF8).Split('\0');
       }
       catch (Exception)
       {
-        // the process has ended or is not ours to read
+        return new string[] { "" };
       }
-      return null;
     }
   }
 }

@@ -71,8 +71,9 @@ namespace UCClient.Tests
             }
         }
 
-        // A second start with -close ends the running instance (another process) and exits;
-        // the instance's own log shows it started with its sink. Needs a display.
+        // A second start with -close, under a wrapper whose command line names the exe too, ends the
+        // running instance (another process) and exits at once, without taking the wrapper for
+        // an instance; the instance's own log shows it started with its sink. Needs a display.
         [Fact]
         public void CloseEndsTheRunningInstance()
         {
@@ -86,9 +87,9 @@ namespace UCClient.Tests
                 try
                 {
                     Assert.True(WaitFor(() => File.Exists(log) && ReadShared(log).Contains("Run - state Running"), 20000), "the instance did not start");
-                    using (Process closer = Start(exe, "-close", temp))
+                    using (Process closer = Start(exe, "-close", temp, "timeout 60"))
                     {
-                        Assert.True(closer.WaitForExit(25000), "-close did not exit");
+                        Assert.True(closer.WaitForExit(15000), "-close did not exit");
                         Assert.Equal(0, closer.ExitCode);
                     }
                     Assert.True(first.WaitForExit(5000), "the instance still runs");
@@ -213,10 +214,12 @@ namespace UCClient.Tests
             return condition();
         }
 
-        private static Process Start(string exe, string args, string temp)
+        private static Process Start(string exe, string args, string temp, string wrapper = null)
         {
             bool mono = Type.GetType("Mono.Runtime") != null;
             var info = new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args);
+            if (mono && wrapper != null)
+                info = new ProcessStartInfo("sh", "-c '" + wrapper + " mono \"" + exe + "\" " + args + "'");
             info.UseShellExecute = false;
             info.EnvironmentVariables["TMPDIR"] = temp;
             info.EnvironmentVariables["TEMP"] = temp;
