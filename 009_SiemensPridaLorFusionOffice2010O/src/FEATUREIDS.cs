@@ -113,6 +113,31 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle
 
         BACKSTAGE_SHOWWEBCOLLABORATION,
 
-        SURVEYS_SHOWSURVEYSWINDOW
+        SURVEYS_SHOWSURVEYSWINDOW,
+
+        // ribbon, context-menu and pane controls of the add-in
+        ADHOC_CONFERENCE_BUTTON,
+        APPSHARE,
+        CALL,
+        CONFERENCE,
+        CONFERENCE_FEATURE,
+        CONFERENCE_WEB,
+        ConferencingVoiceVideo,
+        CROSS_PLATFORM_TAB,
+        ExtendedViewMenu,
+        FEATURE_CLICK_TO_TELLMEWHEN,
+        GROUP_CHAT_BUTTON,
+        INSTANTMESSAGING,
+        INSTANT_MESSAGING,
+        OUTLOOK_OLFOU_CONNECT_TO,
+        OUTLOOK_OLFOU_REQUIRE_RIBBONGROUP,
+        OUTLOOK_SHOW_QUICK_CONFERENCE,
+        PRESENCE_FEATURE,
+        PRESENSE_STATE_MENU,
+        PRIDALOR_PANE_MENU_FEATURE,
+        RESOURCE_MENU_CALL_FEATURE,
+        TARGETCONFIG,
+        TARGETS,
+        VOICE_MAIL_FEATURE
     }
 }

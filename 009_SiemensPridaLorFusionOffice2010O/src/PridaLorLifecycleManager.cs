@@ -1,6 +1,7 @@
 using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.License;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle;
+using WebClientAddressInfo = Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle.WebClientAddressInfo;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
 using Siemens.NorsaRio.Sdk.Osc.Lifecycle;

@@ -25,6 +25,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle
         WC_TMW,
         WC_TEAM,
         WC_HOME,
-        WC_SURVEYS
+        WC_SURVEYS,
+        // the e-mail page of the web client, for Exchange-only mail (the Outlook add-in's mail task pane)
+        e_mail_ex_cha_only
     }
 }

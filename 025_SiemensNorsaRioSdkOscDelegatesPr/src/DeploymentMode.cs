@@ -22,6 +22,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         UNKNOWN = MODE_UNKNOWN,
         BUSINESS = MODE_PRIDALOR,
         ENTERPRISE = MODE_OCS,
-        OPTISTANDARD = MODE_SAMETIME
+        OPTISTANDARD = MODE_SAMETIME,
+        // the Outlook add-in's names (040)
+        FreeStanding = MODE_PRIDALOR, CM = MODE_OCS, Xpressions = MODE_SAMETIME
     }
 }

@@ -15,6 +15,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         Reject,
         Allow = ALLOWED,
         Deny = BLOCKED,
-        Undefined = NONE
+        Undefined = NONE,
+        PRESENCE_ACL_ALLOW = ALLOWED // the Outlook add-in's name (040)
     }
 }

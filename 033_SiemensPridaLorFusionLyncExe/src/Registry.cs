@@ -514,11 +514,11 @@ namespace Siemens.PridaLorFusion.Lync.Exe
         public static void setLanguageLync2010(string country)
         {
             //Version specific language override
-            Menu call = ConfigurationManager.readConfiguration().getCallMenu();
+            Menu call = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getCallMenu();
             // The configuration is read once for each menu. Each call returns its own Menu object,
             // which is edited below.
-            Menu adhoc = ConfigurationManager.readConfiguration().getAdHocConfMenu();
-            Menu startconf = ConfigurationManager.readConfiguration().getSchedConfMenu();
+            Menu adhoc = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getAdHocConfMenu();
+            Menu startconf = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getSchedConfMenu();
             log.debug("setLanguageLync2010 entry");
 
             try
@@ -615,9 +615,9 @@ namespace Siemens.PridaLorFusion.Lync.Exe
             try
             {
                 //Version specific language override
-                call = ConfigurationManager.readConfiguration().getCallMenu();
-                adhoc = ConfigurationManager.readConfiguration().getAdHocConfMenu();
-                startconf = ConfigurationManager.readConfiguration().getSchedConfMenu();
+                call = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getCallMenu();
+                adhoc = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getAdHocConfMenu();
+                startconf = Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.ConfigurationManager.readConfiguration().getSchedConfMenu();
 
                 //Load language strings from resource file if not manually defined config.xml
                 if (string.IsNullOrEmpty(call.text))

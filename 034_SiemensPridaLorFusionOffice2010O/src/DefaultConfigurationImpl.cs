@@ -99,6 +99,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
             this.odcSavedField = odcSaved;
         }
 
+        private Menu CallMenu = new Menu(), AdHocConfMenu = new Menu(), SchedConfMenu = new Menu();
+        public Menu getCallMenu() { return CallMenu; }
+        public Menu getAdHocConfMenu() { return AdHocConfMenu; }
+        public Menu getSchedConfMenu() { return SchedConfMenu; }
+
         public bool getDlsSaved()
         {
             return this.dlsSaved;

@@ -38,6 +38,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
         /// </summary>
         void setVersion(string newVersion);
 
+        // custom menu entries of Lync (033 writes them into Lync's registry)
+        Menu getCallMenu();
+        Menu getAdHocConfMenu();
+        Menu getSchedConfMenu();
+
         // available locations (work, mobile, home...)
         string[] getLocations();
 

@@ -1536,7 +1536,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
                 // The deployment prefix is placed in front of each file name. For example, a
                 // prefix "X" gives the explorer resource "...Explorer.Ribbons.XExplorer2013.xml"
                 // on versions 15 and 16.
-                string deploymentName = DeploymentFactory.getDeploymentConfiguration(Resources.OutlookDeployment).getRibbonXMLDeclarationPrefix();
+                string deploymentName = DeploymentFactory.getDeploymentConfiguration(Properties.Resources.OutlookDeployment).getRibbonXMLDeclarationPrefix();
                 // With an empty prefix, no source name is assigned and the method still returns
                 // true. The caller therefore treats the resources as prepared.
                 if (!String.IsNullOrEmpty(deploymentName))

@@ -29,7 +29,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
     /// listener registrations, syncs with the server through throttled GetObservations calls, and
     /// shows popups when a condition is met.
     /// </summary>
-    public class TellMeWhenProvider : IProvider, IPridaLorLifecycleEventListener
+    public class TellMeWhenProvider : IProvider, IPridaLorLifecycleEventListener, TellMeWhenSettingsCallback
     {
         /// <summary>
         /// Single shared instance. The private constructor means callers must use getInstance().

@@ -5,7 +5,6 @@ using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Resources;
 using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
-using Siemens.NorsaRio.Sdk.Osc.Common.Util;
 using Siemens.NorsaRio.Sdk.Osc.Communication;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;

@@ -385,8 +385,9 @@ namespace Siemens.NorsaRio.Office.Common
                     try
                     {
                         log.verbose("saving new configuration to file, attempt: {0}", count);
-                        // Truncate erases all the contents of the file when it is overwritten.
-                        using (FileStream writeStream = new FileStream(ConfigurationFile, FileMode.Truncate, FileAccess.Write, FileShare.None))
+                        // Create makes the file on the first save (no installed copy) and otherwise erases its contents.
+                        Directory.CreateDirectory(Path.GetDirectoryName(ConfigurationFile));
+                        using (FileStream writeStream = new FileStream(ConfigurationFile, FileMode.Create, FileAccess.Write, FileShare.None))
                         {
                             using (writer = new StreamWriter(writeStream))
                             {

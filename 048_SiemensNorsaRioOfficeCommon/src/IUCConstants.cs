@@ -18,7 +18,12 @@ namespace Siemens.NorsaRio.Office.Common
         /// <summary>
         /// represents blank option.
         /// </summary>
-        BLANK = 2
+        BLANK = 2,
+
+        // the names the options dialog uses
+        None = NUMBERPIN,
+        NumberOrPin = PIN,
+        Empty = BLANK
     }
 
     /// <summary>

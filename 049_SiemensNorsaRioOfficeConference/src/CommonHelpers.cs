@@ -11,7 +11,10 @@ namespace Siemens.NorsaRio.Office.Conference
     {
         PAST,
         FUTURE,
-        ONTIME
+        ONTIME,
+        // not asked yet; the inspector's buttons name the past "expired"
+        UNKNOWN,
+        TIME_EXPIRED = PAST
     }
 
 

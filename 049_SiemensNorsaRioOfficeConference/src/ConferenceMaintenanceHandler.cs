@@ -167,6 +167,18 @@ namespace Siemens.NorsaRio.Office.Conference {
             return conferenceIsAdded;
         }
 
+        /// <summary>
+        /// Deleting the appointment deletes its conference (itemEvents_10_BeforeDelete). The item is
+        /// kept by conference id, so its events stay hooked.
+        /// </summary>
+        private void addToBeforeDelete(AppointmentItem appointmentItem) {
+            String conferenceId = Common.AppointmentUserPropertyManager.checkAppointmentForAlreadyIssuedConference(appointmentItem);
+            if (!appointmentsWithPridaLorConferenceHashTable.ContainsKey(conferenceId)) {
+                appointmentItem.BeforeDelete += itemEvents_10_BeforeDelete;
+                appointmentsWithPridaLorConferenceHashTable[conferenceId] = appointmentItem;
+            }
+        }
+
         public void setConferenceManager(ConferenceManager cfgManager) {
             this.confManager = cfgManager;
         }

@@ -134,5 +134,21 @@ namespace Siemens.NorsaRio.Office.Conference {
         internal void setIsManager(bool isManager) {
             this.isManagerWhoAssistantIsCreatingConferenceFor = isManager;
         }
+
+        /// <summary>
+        /// Whether the participant is invited (the calendar invitation lists only those).
+        /// </summary>
+        public bool check = true;
+
+        public string getHandle() {
+            return userId ?? "";
+        }
+
+        /// <summary>
+        /// The participant's addresses in order; "" past the last one.
+        /// </summary>
+        public string getUri(int index) {
+            return eMails != null && index < eMails.Count ? eMails[index] : "";
+        }
     }
 }

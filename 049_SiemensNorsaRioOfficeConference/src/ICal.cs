@@ -8,7 +8,6 @@ using Ical.Net.Serialization;
 using Ical.Net.CalendarComponents;
 using Ical.Net.DataTypes;
 using Microsoft.Office.Interop.Outlook;
-using OScUCMsOut.CSTATSAPI.Connector;
 using Exception = System.Exception;
 using RecurrencePattern = Ical.Net.DataTypes.RecurrencePattern;
 
@@ -108,6 +107,16 @@ namespace Siemens.NorsaRio.Office.Conference
 		}
 
 		/// <summary>
+		/// Ical.Net 5's CalDateTime(value, tzId), built by reflection: the compiler cannot choose among
+		/// its constructors, as others take System.DateOnly of a strong-named assembly (not served;
+		/// stubs/DateTimeOnly stands in for it at run time).
+		/// </summary>
+		private static CalDateTime NewCalDateTime(string value, string tzId)
+		{
+			return (CalDateTime)Activator.CreateInstance(typeof(CalDateTime), value, tzId);
+		}
+
+		/// <summary>
 		/// Run of the mill serialization of a CalendarEvent object provided by Outlook.
 		/// </summary>
 		internal static string Create(_AppointmentItem appointmentItem, List<ConferenceSettingsParticipant> attendees)
@@ -117,13 +126,11 @@ namespace Siemens.NorsaRio.Office.Conference
 			try
 			{
 				// Create the event
-				CalDateTime startTime = new CalDateTime(DateTime2iCalString(appointmentItem.StartInStartTimeZone));
-				startTime.TzId = appointmentItem.StartTimeZone.ID;
-				CalDateTime endTime = new CalDateTime(DateTime2iCalString(appointmentItem.EndInEndTimeZone));
-				endTime.TzId = appointmentItem.EndTimeZone.ID;
+				CalDateTime startTime = NewCalDateTime(DateTime2iCalString(appointmentItem.StartInStartTimeZone), appointmentItem.StartTimeZone.ID);
+				CalDateTime endTime = NewCalDateTime(DateTime2iCalString(appointmentItem.EndInEndTimeZone), appointmentItem.EndTimeZone.ID);
 				CalendarEvent evt = new CalendarEvent
 				{
-					DtStamp = new CalDateTime(DateTime2iCalString(DateTime.Now.ToUniversalTime())),
+					DtStamp = NewCalDateTime(DateTime2iCalString(DateTime.Now.ToUniversalTime()), null),
 					DtStart = startTime,
 					DtEnd = endTime,
 					Location = appointmentItem.Location
@@ -193,8 +200,7 @@ namespace Siemens.NorsaRio.Office.Conference
 						// The replace time is read as UTC and converted to the machine's local
 						// time before StartTimeZone's TZID is applied. If the property is missing,
 						// the cast of null throws, and Create then returns null.
-						CalDateTime recurrenceId = new CalDateTime(DateTime2iCalString(dt.ToLocalTime()));
-						recurrenceId.TzId = appointmentItem.StartTimeZone.ID;
+						CalDateTime recurrenceId = NewCalDateTime(DateTime2iCalString(dt.ToLocalTime()), appointmentItem.StartTimeZone.ID);
 						evt.RecurrenceId = recurrenceId;
 					}
 					else

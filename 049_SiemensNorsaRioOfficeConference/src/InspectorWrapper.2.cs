@@ -196,6 +196,31 @@ namespace Siemens.NorsaRio.Office.Conference
             this.initOutlook();
         }
 
+        /// <summary>
+        /// Every inspector Outlook opens from now on is wrapped (InspectorsEvents_NewInspectorEventHandler).
+        /// </summary>
+        private void initOutlook()
+        {
+            InspectorTable.Instance.Initialize();
+            applicationInspectors = AddinUtil.OutlookInstance.Inspectors;
+            applicationInspectors.NewInspector += InspectorsEvents_NewInspectorEventHandler;
+            InspectorTable.Instance.NewInspectorEventRegistered = true;
+        }
+
+        /// <summary>
+        /// New inspectors are no longer wrapped; the windows wrapped already keep their wrappers
+        /// until they close.
+        /// </summary>
+        public override void stop()
+        {
+            log.info("stop");
+            if (applicationInspectors != null && InspectorTable.Instance.NewInspectorEventRegistered)
+            {
+                applicationInspectors.NewInspector -= InspectorsEvents_NewInspectorEventHandler;
+                InspectorTable.Instance.NewInspectorEventRegistered = false;
+            }
+        }
+
         public static bool getFindAdditionalPhoneNumbersEnabled()
         {
             return bFindAdditionalPhoneNumbers;

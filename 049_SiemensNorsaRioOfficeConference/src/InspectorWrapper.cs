@@ -11,8 +11,9 @@ using Redemption;
 
 namespace Siemens.NorsaRio.Office.Conference
 {
-    static partial class InspectorWrapper
+    partial class InspectorWrapper
     {
+#if false // log and CreateParticipant stand in InspectorWrapper.3.cs too, which is built (PLAN.md: each member once)
         private static LogDispatcher log = LogDispatcher.Instance;
 
 
@@ -92,6 +93,7 @@ namespace Siemens.NorsaRio.Office.Conference
             return participant;
         }
 
+#endif
         #region private funcs
 
         private static void async_AnalyzeAddress(RDOSession session, Recipient address, RDOAddressEntry addrAdEn, AppointmentItem inspecItem, ConferenceSettingsParticipant participant)

@@ -18,6 +18,9 @@ namespace Siemens.NorsaRio.Office.Conference {
         /// A phone number with its kind; for the custom kind only the label is shown, not the
         /// number.
         /// </summary>
+        public PhoneNumber(string number) : this(PhoneType.custom, number) {
+        }
+
         public PhoneNumber(PhoneNumber.PhoneType kind, string number) {
             this.kind = kind;
             this.number = number;

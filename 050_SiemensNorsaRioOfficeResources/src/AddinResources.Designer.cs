@@ -1006,6 +1006,15 @@ namespace Siemens.NorsaRio.Office.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to OUTLOOKEUCDATAFILENAME.
+        /// </summary>
+        public static string OUTLOOKEUCDATAFILENAME {
+            get {
+                return ResourceManager.GetString("OUTLOOKEUCDATAFILENAME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Create Conference.
         /// </summary>
         public static string OneClickConferenceForm_Text {

@@ -69,7 +69,28 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Common
 			BIZ = TYPE_BUSINESS,
 			WORK = TYPE_BUSINESS,
 			OTHER = TYPE_CUSTOM,
-			Instant_Messaging = TYPE_IM
+			Instant_Messaging = TYPE_IM,
+			// the names of the Outlook add-in's tell-me-when provider
+			OfficePhone = TYPE_BUSINESS,
+			WorkPhone1 = TYPE_BUSINESS,
+			WorkPhone2 = TYPE_BUSINESS2,
+			HomePhone = TYPE_HOME,
+			CellPhone1 = TYPE_MOBILE,
+			CellPhone2 = TYPE_MOBILE2,
+			MobilePhone1 = TYPE_MOBILE,
+			Fax = TYPE_FAX,
+			ATA_TelNbr1 = TYPE_CUSTOM,
+			ATA_TelNbr2 = TYPE_CUSTOM2,
+			ATA_TelNbr4 = TYPE_FAX,
+			// the UC directory's names in the Outlook add-in's address resolvers (044); no own type for pager, voicemail and inbox
+			WorkPhone = TYPE_BUSINESS,
+			MobilePhone = TYPE_MOBILE,
+			Pager = TYPE_CUSTOM,
+			VoicemailPhone = TYPE_CUSTOM2,
+			UnifiedInbox = TYPE_CUSTOM2,
+			// the Outlook add-in's speed dial (040), each its own type
+			BusinessFax = TYPE_FAX, BusinessMobile = TYPE_MOBILE, BusinessPrimaryFax = TYPE_CUSTOM, BusinessSecondary = TYPE_BUSINESS2,
+			BusinessSecondaryFax = TYPE_CUSTOM2, HomeFax = TYPE_PRIVATE2, HomeMobile = TYPE_MOBILE2, HomeSecondary = TYPE_HOME2
 		}
 
 		private static LogDispatcher log = LogDispatcher.Instance;

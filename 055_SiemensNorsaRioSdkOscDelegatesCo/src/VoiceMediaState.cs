@@ -22,6 +22,9 @@ public class VoiceMediaState : MediaState
 
     public static VoiceMediaState VOICE_MEDIA_STATE_OFFLINE = new VoiceMediaState(1003, "VOICE_MEDIA_STATE_OFFLINE");
 
+    /// <summary>The state ids by name (the Outlook add-in's call buttons).</summary>
+    public enum States { UNKNOWN = 1000, AVAILABLE = 1001, BUSY = 1002, NOT_AVAILABLE = 1003 }
+
     private VoiceMediaState(int id, string name)
         : base(id, name)
     {

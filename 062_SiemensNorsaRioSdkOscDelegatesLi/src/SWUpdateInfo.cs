@@ -14,7 +14,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle
             INTERVAL,
             PROCESS,
             REMIND,
-            OFF = NONE
+            OFF = NONE,
+            PERIODIC = INTERVAL // the Outlook add-in's name (044)
         }
 
        private readonly UpdateMode modeField;

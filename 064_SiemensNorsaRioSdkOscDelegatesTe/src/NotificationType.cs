@@ -16,6 +16,15 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen
         CALLBACK = NOTIFICATION_TYPE_CALL_USER,
         EMAIL = NOTIFICATION_TYPE_EMAIL,
         IM = NOTIFICATION_TYPE_IM,
-        NONE = NOTIFICATION_TYPE_UNKNOWN
+        NONE = NOTIFICATION_TYPE_UNKNOWN,
+        BlinkingState = 8, // the presence icon blinks
+        // the names the Outlook add-in's tell-me-when providers use
+        Event = NOTIFICATION_TYPE_POPUP,
+        Popup = NOTIFICATION_TYPE_POPUP,
+        POPUP = NOTIFICATION_TYPE_POPUP,
+        Email = NOTIFICATION_TYPE_EMAIL,
+        None = NOTIFICATION_TYPE_UNKNOWN,
+        UNKNOWN = NOTIFICATION_TYPE_UNKNOWN,
+        STATUS_AVAILABLE = NOTIFICATION_TYPE_UNKNOWN // an observation known only from its event (040)
     }
 }

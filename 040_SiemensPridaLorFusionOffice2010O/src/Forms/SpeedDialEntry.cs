@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Redemption;
+using CommunicationAddress = Siemens.NorsaRio.Sdk.Osc.Delegates.Common.CommunicationAddress;
 
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Forms

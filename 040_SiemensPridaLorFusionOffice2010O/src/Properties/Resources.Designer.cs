@@ -50,7 +50,9 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Properties
 
         private static Bitmap GetBitmap(string name)
         {
-            return (Bitmap)ResourceManager.GetObject(name, resourceCulture);
+            // Pictures are kept as image file bytes.
+            byte[] picture = ResourceManager.GetObject(name, resourceCulture) as byte[];
+            return picture == null ? null : new Bitmap(new System.IO.MemoryStream(picture));
         }
 
         private static string GetText(string name)

@@ -17,7 +17,6 @@ using Siemens.NorsaRio.Sdk.Osc.Communication;
 using Siemens.NorsaRio.Sdk.Osc.Tasks;
 using Siemens.NorsaRio.Sdk.Osc.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Target;
-using CommonDevice = Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Device;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Resources;
 
@@ -63,7 +62,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 		}
 		#endregion
 
-		private Explorer explorer;
+		private Microsoft.Office.Interop.Outlook.Explorer explorer;
 		[DllImport("USER32.DLL")]
 		public static extern bool SetForegroundWindow(System.IntPtr hWnd);
 		private static string currentUserAddress;
@@ -1588,7 +1587,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 			try {
 				if (explorer == null) {
 					// it's an inspector if the explorer doesn't not exist
-					Inspector inspector = (Inspector)InspectorObj;
+					Microsoft.Office.Interop.Outlook.Inspector inspector = (Microsoft.Office.Interop.Outlook.Inspector)InspectorObj;
 					if (inspector != null) {
 						mailItem = (MailItem)inspector.CurrentItem;  // Outlook.MailItem
 					}
@@ -1610,7 +1609,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 
 			try {
 				if (explorer != null) {
-					Inspector inspector = Globals.ThisAddIn.Application.ActiveInspector();
+					Microsoft.Office.Interop.Outlook.Inspector inspector = Globals.ThisAddIn.Application.ActiveInspector();
 					if (inspector != null) {
 						appItem = (AppointmentItem)inspector.CurrentItem;
 					}
@@ -1681,7 +1680,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 			bool hasNumber = false;
 
 
-			Dictionary <string, Device> devices = targetProvider.getDevices();
+			SortedList <string, Device> devices = targetProvider.getDevices();
 			
 			callMenu.ItemClicked += new ToolStripItemClickedEventHandler(devPlayMenu_ItemClicked);
 

@@ -300,7 +300,14 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
             StringBuilder user_agent_string = new StringBuilder(user_agent);
 
             // Length is in characters, not bytes.
-            UrlMkSetSessionOption((int)URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
+            try
+            {
+                UrlMkSetSessionOption((int)URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No Internet Explorer URL moniker library (not Windows): the browser keeps its own user agent.
+            }
         }
         
 		/// <summary>

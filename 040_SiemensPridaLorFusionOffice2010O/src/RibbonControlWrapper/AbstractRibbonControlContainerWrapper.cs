@@ -32,7 +32,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
     /// <summary>
     /// The outlook explorer window.
     /// </summary>
-    protected Explorer explorer;
+    protected Microsoft.Office.Interop.Outlook.Explorer explorer;
 
     /// <summary>
     /// This map contains all ribbon control wrappers that should be hold by
@@ -101,12 +101,12 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
     /// <see cref="IRibbonControlWrapper.set_explorer(Explorer)"/>
     /// </summary>
     /// <param name="explorer"></param>
-    public virtual void set_explorer(Explorer explorer)
+    public virtual void set_explorer(Microsoft.Office.Interop.Outlook.Explorer explorer)
     {
       this.explorer = explorer;
     }
 
-    public virtual Explorer get_explorer()
+    public virtual Microsoft.Office.Interop.Outlook.Explorer get_explorer()
     {
       return this.explorer;
     }

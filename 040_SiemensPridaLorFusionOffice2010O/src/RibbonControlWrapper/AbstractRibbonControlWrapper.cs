@@ -35,7 +35,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
     /// <summary>
     /// The outlook explorer window.
     /// </summary>
-    protected Explorer explorer;
+    protected Microsoft.Office.Interop.Outlook.Explorer explorer;
 
 
     /// <summary>
@@ -103,7 +103,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
     /// <see cref="IRibbonControlWrapper.set_explorer(Explorer)"/>
     /// </summary>
     /// <param name="explorer"></param>
-    public virtual void set_explorer(Explorer explorer)
+    public virtual void set_explorer(Microsoft.Office.Interop.Outlook.Explorer explorer)
     {
       this.explorer = explorer;
     }
@@ -111,7 +111,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
     /// <summary>
     /// This may return null until set_explorer has been called.
     /// </summary>
-    public virtual Explorer get_explorer()
+    public virtual Microsoft.Office.Interop.Outlook.Explorer get_explorer()
     {
       return this.explorer;
     }

@@ -11,6 +11,8 @@ using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Resources;
 using Siemens.PridaLor.Fusion.Office2010.RibbonControls;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration;
+using Menu = Siemens.PridaLor.Fusion.Office2010.RibbonControls.Menu;
+using Button = Siemens.PridaLor.Fusion.Office2010.RibbonControls.Button;
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
 {
@@ -314,7 +316,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
 
                 // Without Lync for calls, the chosen phone number replaces the mail address as the
                 // target of the extra button.
-                if(!Tools.Registry.CanUseLyncForCall && !string.IsNullOrEmpty(vSFTmailAddress))
+                if(!Common.Tools.Registry.CanUseLyncForCall && !string.IsNullOrEmpty(vSFTmailAddress))
                 {
                     mail = vSFTmailAddress;
                 }

@@ -231,7 +231,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
             String chatAddressToUse = null;
             if (communicationAddress != null)
             {
-                chatAddressToUse = Tools.Registry.UseLyncForChat ? communicationAddress.getEmailAddress() : communicationAddress.getChatAddress();
+                chatAddressToUse = Common.Tools.Registry.UseLyncForChat ? communicationAddress.getEmailAddress() : communicationAddress.getChatAddress();
             }
             if (chatAddressToUse == null)
             {

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Resources;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
-using Microsoft.Office.Tools.Ribbon;
 using PridaLor.Logger;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Forms;

@@ -9,11 +9,8 @@ using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Resources;
 using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
 using Siemens.NorsaRio.Sdk.Osc.Tasks;
-using Siemens.NorsaRio.Sdk.Osc.Common.Configuration.App.Desktop.Visibleinclientsconfig.Version11;
 using System.Collections.Generic;
 using PridaLor.Logger;
-using Siemens.NorsaRio.Sdk.Osc.Common.Configuration.App.Desktop;
-using Siemens.NorsaRio.Sdk.Osc.Common.Configuration.Client;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.User;
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper

@@ -155,7 +155,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         {
             List<ICommunicationAddress> list = new List<ICommunicationAddress>();
             List<ICommunicationAddress> list2 = new List<ICommunicationAddress>();
-            Explorer explorer = get_explorer();
+            Microsoft.Office.Interop.Outlook.Explorer explorer = get_explorer();
             Selection selection = explorer.Selection;
             if (selection.Count > 0)
             {
@@ -168,7 +168,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                         {
                             try
                             {
-                                ICommunicationAddress communicationAddress = communicationAddressResolver.resolve(PhoneNumber.FindMode.UNKNOWN, withInformation: false);
+                                ICommunicationAddress communicationAddress = communicationAddressResolver.resolve(PhoneNumber.FindMode.UNKNOWN, false);
                                 if (!communicationAddressResolver.isMyOwnAddress())
                                 {
                                     list.Add(communicationAddress);
@@ -206,7 +206,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                             if (resolver != null)
                             {
                                 resolver.setRightClick(false);
-                                ICommunicationAddress ica = resolver.resolve(PhoneNumber.FindMode.UNKNOWN, withInformation: true);
+                                ICommunicationAddress ica = resolver.resolve(PhoneNumber.FindMode.UNKNOWN, true);
                                 if (ica != null)
                                 {
                                     list2.Add(ica);

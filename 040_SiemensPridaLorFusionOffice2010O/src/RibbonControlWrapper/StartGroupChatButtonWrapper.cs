@@ -203,7 +203,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                         {
                             try
                             {
-                                ICommunicationAddress communicationAddress = communicationAddressResolver.resolve(PhoneNumber.FindMode.UNKNOWN, withInformation: false);
+                                ICommunicationAddress communicationAddress = communicationAddressResolver.resolve(PhoneNumber.FindMode.UNKNOWN, false);
                                 if (!communicationAddressResolver.isMyOwnAddress())
                                 {
                                     list.Add(communicationAddress);
@@ -226,7 +226,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                                 AddressEntryAccessor addressEntryAccessor = new AddressEntryAccessor(((Recipient)recipient).AddressEntry);
                                 if (!addressEntryAccessor.isMyOwn())
                                 {
-                                    ICommunicationAddress recipientAddress = new CommunicationAddress(addressEntryAccessor.getPhoneNumbers(PhoneNumber.FindMode.UNKNOWN), null, null, null, addressEntryAccessor.getName());
+                                    ICommunicationAddress recipientAddress = new Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress(addressEntryAccessor.getPhoneNumbers(PhoneNumber.FindMode.UNKNOWN), null, null, null, addressEntryAccessor.getName());
                                     communicationAddresses.Add(recipientAddress);
                                 }
                             }

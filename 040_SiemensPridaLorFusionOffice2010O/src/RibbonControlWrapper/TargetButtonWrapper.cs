@@ -113,7 +113,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
 
         
 
-        public override void onClick (IRibbonControl control)
+        public override void onClick (Microsoft.Office.Core.IRibbonControl control)
         {
             if (controlId.EndsWith (".Settings"))
             {

@@ -248,7 +248,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         /// </summary>
         private void createTargetButtons (Menu menu, string sufix)
         {
-            Dictionary<string, Device> devices = targetProvider.getDevices ();
+            SortedList<string, Device> devices = targetProvider.getDevices ();
             // A null device map leaves the submenu empty, without the "same as incoming" entry or
             // any device lists.
             if (devices == null)

@@ -24,7 +24,11 @@ namespace Odc
         private readonly Dictionary<CallFeature, bool> callFeatures = new Dictionary<CallFeature, bool>();
         private readonly Dictionary<DeviceFeatureEnum, bool> deviceFeatures = new Dictionary<DeviceFeatureEnum, bool>();
         private readonly Dictionary<AudioChannel, int> volumes = new Dictionary<AudioChannel, int>();
-        private int unhearedVoiceMails = 0;
+        /// <summary>
+        /// The mailbox holds two messages nobody has listened to yet, until the voicemail access
+        /// window is opened.
+        /// </summary>
+        private int unhearedVoiceMails = 2;
         private int lastWindowHandle = 0x1000;
 
         /// <summary>
@@ -450,8 +454,16 @@ namespace Odc
             }
         }
 
+        /// <summary>
+        /// The user listens to the mailbox: every message is heard, and the clients are told.
+        /// </summary>
         private Reply Answer(ShowVoiceMailAccessWindowRequest request)
         {
+            lock (lineLock)
+            {
+                unhearedVoiceMails = 0;
+            }
+            SendEvent(new NumberOfUnhearedVoiceMailsChanged { numberOfUnhearedVoiceMails = 0 });
             return new ShowVoiceMailAccessWindowReply();
         }
 

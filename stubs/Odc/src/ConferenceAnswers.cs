@@ -149,8 +149,15 @@ namespace Odc
             return new ShowConferenceWindowReply();
         }
 
+        /// <summary>
+        /// Without its window the client starts the ad-hoc conference with the participants given.
+        /// </summary>
         private Reply Answer(ShowCreateAdHocConferenceWindowRequest request)
         {
+            if (request.tryWithoutWindow)
+            {
+                Answer(new StartAdHocConferenceRequest { participants = request.participants });
+            }
             return new ShowCreateAdHocConferenceWindowReply();
         }
 

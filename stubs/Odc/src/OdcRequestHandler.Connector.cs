@@ -22,11 +22,11 @@ namespace Odc
         private int lastServletConferenceNumber = 0;
 
         /// <summary>
-        /// The stand-in is connected to its server, so it is never in limited mode.
+        /// Whether the stand-in serves in limited mode (its console command "limited on").
         /// </summary>
         private Reply Answer(GetLimitedModeServiceStatusRequest request)
         {
-            return new GetLimitedModeServiceStatusReply { connected = false };
+            return new GetLimitedModeServiceStatusReply { connected = state.LimitedMode };
         }
 
         private Reply Answer(GetDeploymentModeRequest request)

@@ -40,6 +40,15 @@ namespace Odc
 
         private string webClientAuthId = Guid.NewGuid().ToString("N");
 
+        /// <summary>
+        /// The client loses or regains its UC server: every client is told the new limited mode.
+        /// </summary>
+        public void SetLimitedMode(bool limitedMode)
+        {
+            state.LimitedMode = limitedMode;
+            SendEvent(new OnLimitedModeStateChangedEvent { limitedmode = limitedMode });
+        }
+
         private Reply Answer(GetComponentInfoRequest request)
         {
             return new GetComponentInfoReply { componentInfos = components };

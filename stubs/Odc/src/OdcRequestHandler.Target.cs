@@ -74,6 +74,11 @@ namespace Odc
             return new SetPreferredTargetReply();
         }
 
+        private Reply Answer(ShowTargetConfigWindowRequest request)
+        {
+            return new ShowTargetConfigWindowReply();
+        }
+
         private void CheckTarget(PreferredTarget target)
         {
             if (target == null)

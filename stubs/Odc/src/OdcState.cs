@@ -21,6 +21,11 @@ namespace Odc
         public string OwnUserId { get; set; }
 
         /// <summary>
+        /// Whether the client has lost its UC server and serves in limited mode.
+        /// </summary>
+        public bool LimitedMode { get; set; }
+
+        /// <summary>
         /// The own presence: state, note, location and time zone.
         /// </summary>
         public PresenceStatus Presence { get; private set; }

@@ -7,7 +7,8 @@ namespace Odc
 {
     /// <summary>
     /// Starts the ODC request pipe and serves SDK clients until "quit" is read from the console or
-    /// the process is ended.
+    /// the process is ended. "limited on" / "limited off" on the console: the client loses / regains
+    /// its UC server.
     /// Arguments: [--user &lt;own user id&gt;]
     /// </summary>
     public static class Program
@@ -42,6 +43,10 @@ namespace Odc
                 {
                     pipeManager.Stop();
                     return 0;
+                }
+                if (line.Trim().StartsWith("limited "))
+                {
+                    handler.SetLimitedMode(line.Trim() == "limited on");
                 }
             }
             // No console input (started in the background): serve until the process is ended.

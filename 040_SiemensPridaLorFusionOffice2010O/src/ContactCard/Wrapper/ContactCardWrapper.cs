@@ -8,7 +8,6 @@ using Siemens.PridaLor.Fusion.Office2010.Outlook.Properties;
 using Siemens.NorsaRio.Sdk.Osc.Communication;
 using System;
 using System.Collections.Generic;
-using Siemens.NorsaRio.Sdk.Osc.Communication.Exception;
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.ContactCard.Wrapper
 {
@@ -51,7 +50,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.ContactCard.Wrapper
             log.info("initialize");
             try
             {
-                IDeploymentConfiguration dc = DeploymentFactory.getDeploymentConfiguration(Resources.OutlookDeployment);
+                IDeploymentConfiguration dc = DeploymentFactory.getDeploymentConfiguration(Properties.Resources.OutlookDeployment);
                 if (dc != null)
                 {
                     log.info("Create and register RibbonControlWrapper read from deployment.");

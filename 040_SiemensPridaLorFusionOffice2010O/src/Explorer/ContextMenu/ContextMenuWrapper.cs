@@ -157,7 +157,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Explorer.ContextMenu
                                                         var deviceList = new System.Collections.Generic.List<PhoneNumber>();
                                                         if (!string.IsNullOrEmpty(contact.BusinessTelephoneNumber))
                                                         {
-                                                            deviceList.Add(new PhoneNumber(PhoneNumber.Types.Busines, contact.BusinessTelephoneNumber));
+                                                            deviceList.Add(new PhoneNumber(PhoneNumber.Types.Business, contact.BusinessTelephoneNumber));
                                                         }
                                                         if (!string.IsNullOrEmpty(contact.Business2TelephoneNumber))
                                                         {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Outlook;
-using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Signals;
-using Siemens.PridaLor.Fusion.Office2010.Outlook.Delegates;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
 using PridaLor.Logger;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Resources;

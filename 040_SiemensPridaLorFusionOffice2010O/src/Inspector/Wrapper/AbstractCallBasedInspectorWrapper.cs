@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Microsoft.Office.Interop.Outlook;
-using AddinExpress.Outlook;
 using System.Runtime.InteropServices;
 
 using Siemens.PridaLor.Fusion.Office2010.Outlook;

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 
 using Microsoft.Office.Interop.Outlook;
-using AddinExpress.Outlook;
 
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.Deployment;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper;
-using Siemens.PridaLor.Fusion.Office2010.Outlook.Observers;
 using ContactItem = Microsoft.Office.Interop.Outlook.ContactItem;
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Inspector.Wrapper
@@ -14,7 +12,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Inspector.Wrapper
     /// <summary>
     /// Contact window wrapper; its address comes from the contact's fields.
     /// </summary>
-    public class ContactInspectorWrapper : AbstractCallBasedInspectorWrapper
+    public partial class ContactInspectorWrapper : AbstractCallBasedInspectorWrapper
     {
         List<WrappedControlDescription> wrappers = null;
         protected ContactItem Item = null;

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Microsoft.Office.Interop.Outlook;
-using AddinExpress.Outlook;
 using System.Reflection;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.Deployment;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Properties;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
-using Siemens.PridaLor.Fusion.Office2010.Outlook.Observers;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.ProviderHelper;
 using Microsoft.Office.Core;
 
@@ -41,6 +39,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Inspector.Wrapper
             // The base call must run first so communicationAddress and isMyOwn are ready before
             // the wrappers get them.
             base.Item_Open(ref Cancel);
+            Item = getInspector().CurrentItem as MailItem;
           
             try
             {

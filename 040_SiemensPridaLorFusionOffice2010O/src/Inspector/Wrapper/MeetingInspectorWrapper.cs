@@ -51,7 +51,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Inspector.Wrapper
             {
                 // A null configuration or any exception leaves the inspector with only the
                 // controls it already had; opening the item is never cancelled here.
-                IDeploymentConfiguration configuration = DeploymentFactory.getDeploymentConfiguration(Resources.OutlookDeployment);
+                IDeploymentConfiguration configuration = DeploymentFactory.getDeploymentConfiguration(Properties.Resources.OutlookDeployment);
 
                 if (configuration != null)
                 {

@@ -112,14 +112,14 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
                             phoneNumbers = ucPhoneNumbers;
                         }
 
-                        ContactInformation ret = new ContactInformation();
-                        ret.EmailAddress = emailAddress;
-                        ret.Name = name;
-                        ret.ChatAddress = chatAddress;
-                        ret.PridaLorAddress = pridaLorAddress;
-                        ret.PhoneNumbers = phoneNumbers;
-                        ret.UcPhoneNumbers = ucPhoneNumbers;
-                        Fusion4Office.Outlook.Common.Cache.Instance.UpdateContact(emailAddress, ret);
+                        ContactInformation ucInfo = new ContactInformation();
+                        ucInfo.EmailAddress = emailAddress;
+                        ucInfo.Name = name;
+                        ucInfo.ChatAddress = chatAddress;
+                        ucInfo.PridaLorAddress = pridaLorAddress;
+                        ucInfo.PhoneNumbers = phoneNumbers;
+                        ucInfo.UcPhoneNumbers = ucPhoneNumbers;
+                        Fusion4Office.Outlook.Common.Cache.Instance.UpdateContact(emailAddress, ucInfo);
 
 
                         addr = new Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress(phoneNumbers, ucPhoneNumbers, emailAddress, chatAddress, pridaLorAddress, name);

@@ -1,0 +1,50 @@
+// Does Outlook's part for the Outlook add-in (040): asks it for each ribbon and calls ribbon callbacks on a selection, printing each result.
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace OutlookAddIn
+{
+    public static class Program
+    {
+        private static readonly string[] RibbonIds =
+        {
+            "Microsoft.Outlook.Explorer", "Microsoft.Outlook.Mail.Read", "Microsoft.Outlook.MeetingRequest.Read",
+            "Microsoft.Outlook.Contact", "Microsoft.Outlook.Appointment", "Microsoft.Mso.IMLayerUI"
+        };
+
+        /// <summary>
+        /// Arguments: none, or callbacks to make, each "ribbonId controlId attribute" (e.g.
+        /// "Microsoft.Outlook.Explorer ContextMenuContactCallMenu getContent"), after selecting Bob's contact.
+        /// </summary>
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            // The add-in's lifecycle starts the desktop client found in the current folder.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            OutlookHost host = new OutlookHost();
+            host.Start();
+            foreach (string ribbonId in RibbonIds)
+            {
+                string ui = host.Ribbon.GetCustomUI(ribbonId);
+                Console.WriteLine(ribbonId + ": " + (ui == null ? "none" : ui.Length + " characters"));
+            }
+            host.Explorer.Select(host.Bob);
+            string[] calls = args.Length > 0 ? args : new[]
+            {
+                "Microsoft.Outlook.Explorer ContextMenuContactCallMenu getContent",
+                "Microsoft.Outlook.Explorer PresenceMenu getContent",
+                "Microsoft.Outlook.Explorer TargetMenu getContent",
+                "Microsoft.Outlook.Explorer StartAdhocConferenceButton getEnabled"
+            };
+            foreach (string call in calls)
+            {
+                string[] part = call.Split(' ');
+                Console.WriteLine(call + " -> " + host.Call(part[0], part[1], part[2]));
+            }
+            Application.DoEvents();
+            host.Stop();
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Microsoft.Office.Interop.Outlook.StandIn;
+using PridaLor.Logger;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OutlookLifecycle.Tests
+{
+    /// <summary>
+    /// Does the host's part, as the add-in sees it at start-up: Outlook runs (the stand-in, connected
+    /// to Exchange, reached where the add-in asks COM for it), the user's add-in configuration starts
+    /// the desktop client automatically, the desktop client runs (stubs/Odc, with its console kept to
+    /// steer it), and the add-in's PridaLorLifecycleManager is started and connected.
+    /// </summary>
+    public sealed class Host : IDisposable
+    {
+        public readonly OutlookApplication Outlook = new OutlookApplication("Alice", "alice@example.com");
+        public readonly Listener Listener = new Listener();
+        public readonly List<Exception> Faults = new List<Exception>();
+        public readonly List<string> Log = new List<string>();
+        public PridaLorLifecycleManager Manager;
+        public Process DesktopClient;
+
+        public Host()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Siemens", "Fusion", "Outlook");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "PridaLor4Outlook.Configuration.xml"),
+                "<ConfigurationData xmlns=\"http://www.siemens.com/Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration\">"
+                + "<OdcAutomaticStartup>true</OdcAutomaticStartup><OdcSaved>true</OdcSaved></ConfigurationData>");
+            typeof(ExchangeServerEx).GetField("outlook", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Outlook);
+            LogDispatcher.Instance.LogError += (prefix, msg, va) => Record(msg, va, true);
+            LogDispatcher.Instance.LogWarning += (prefix, msg, va) => Record(msg, va, false);
+            LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Record(msg, va, false);
+
+            DesktopClient = Process.Start(new ProcessStartInfo("mono", "Elmerio.PridaLor.exe")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            Assert.StartsWith("ODC stand-in ready", DesktopClient.StandardOutput.ReadLine());
+
+            Manager = PridaLorLifecycleManager.getInstance();
+            Manager.addLifecycleEventListener(Listener);
+            Assert.True(Manager.start());
+            WaitFor(() => Manager.IsStatusConnected());
+        }
+
+        private void Record(string msg, object[] va, bool fault)
+        {
+            lock (Log)
+            {
+                try { System.IO.File.AppendAllText("/tmp/lc_log.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + msg + " | " + string.Join(" ; ", (va ?? new object[0]).Select(v => "" + v)) + "\n"); } catch { } // DEBUG
+                Log.Add(msg);
+                if (fault && va != null && va.Length > 0 && va[0] is Exception)
+                {
+                    Faults.Add((Exception)va[0]);
+                }
+            }
+        }
+
+        public int Logged(string text)
+        {
+            lock (Log)
+            {
+                return Log.Count(line => line == text);
+            }
+        }
+
+        public static void WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Thread.Sleep(100);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                LifecycleDelegateFactory.getInstance().stop(true);
+                Manager.stop(true);
+            }
+            catch (Exception)
+            {
+                // the desktop client may be gone already
+            }
+            if (!DesktopClient.HasExited)
+            {
+                DesktopClient.Kill();
+            }
+        }
+    }
+
+    /// <summary>
+    /// What the add-in's parts hear from the lifecycle manager.
+    /// </summary>
+    public class Listener : IPridaLorLifecycleEventListener
+    {
+        public int Available, Unavailable, LimitedModeChanges;
+
+        public void onPridaLorAvailable() { Interlocked.Increment(ref Available); }
+
+        public void onPridaLorUnavailable() { Interlocked.Increment(ref Unavailable); }
+
+        public void onLimitedModeChangedStatus() { Interlocked.Increment(ref LimitedModeChanges); }
+    }
+
+    [CollectionDefinition("Host")]
+    public class HostCollection : ICollectionFixture<Host>
+    {
+    }
+}

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
+using Siemens.NorsaRio.Sdk.Osc.Communication;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.CallControl;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Conference;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Target;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
+using Siemens.NorsaRio.Sdk.Osc.Tasks;
+using Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms;
+using Xunit;
+
+namespace OutlookLifecycle.Tests
+{
+    /// <summary>
+    /// The providers the add-in's buttons and menus use. Each is started as the add-in starts it and
+    /// told that the desktop client is available, which the lifecycle manager tells it once the
+    /// licence is granted (the stand-in refuses it): what follows is the provider's work behind the
+    /// licence check.
+    /// </summary>
+    [Collection("Host")]
+    public class ProviderTests
+    {
+        private readonly Host host;
+
+        public ProviderTests(Host host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void OwnPresenceStateLocationAndTextAreSet()
+        {
+            PresenceProvider presence = PresenceProvider.getInstance();
+            presence.start();
+            presence.onPridaLorAvailable();
+            Host.WaitFor(() => presence.getUserPresenceInfo() != null);
+
+            presence.setUserPresenceState(PridaLorUserPresenceState.USER_STATUS_BUSY);
+            Host.WaitFor(() => presence.getUserPresenceState().getID() == PridaLorUserPresenceState.USER_STATUS_BUSY_ID);
+            presence.setUserPresenceLocation("Lab");
+            Host.WaitFor(() => presence.getUserPresenceLocation() == "Lab");
+            presence.setUserPresenceStatusText("Back at three");
+            Host.WaitFor(() => presence.getUserPresenceStatusText() == "Back at three");
+        }
+
+        [Fact]
+        public void TargetsAreListedSelectedAndConfigured()
+        {
+            TargetProvider targets = TargetProvider.getInstance();
+            targets.start();
+            targets.onPridaLorAvailable();
+            Host.WaitFor(() => targets.isTargetInfoAvailable());
+            Assert.Equal(new[] { "Desk phone", "Mobile", "Softphone" }, targets.getDevices().Keys);
+
+            string mobile = targets.getTargetId("Mobile");
+            targets.setPreferredTarget(new PreferredTarget(mobile, true, mobile, true));
+            Host.WaitFor(() => targets.getPreferredTarget().getIncomingTargetID() == mobile);
+
+            // The target configuration button's task: the desktop client opens its window.
+            Outcome configured = new Outcome();
+            new ShowTargetConfigWindowTask(configured).run();
+            Assert.True(configured.Succeeded.Wait(10000));
+        }
+
+        [Fact]
+        public void TellMeWhenObservationIsCreatedListedAndDeleted()
+        {
+            TellMeWhenProvider tellMeWhen = TellMeWhenProvider.getInstance();
+            tellMeWhen.start();
+            tellMeWhen.onPridaLorAvailable();
+            ICommunicationAddress bob = new Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress(new List<PhoneNumber>(), "bob@example.com", "bob@example.com", "bob", "Bob");
+
+            // The dialog asks what to watch for; the user confirms its defaults.
+            Thread dialogThread = new Thread(() => tellMeWhen.createObservation("bob", bob));
+            dialogThread.SetApartmentState(ApartmentState.STA);
+            dialogThread.Start();
+            Form dialog = null;
+            Host.WaitFor(() => (dialog = Application.OpenForms.OfType<FormTellMeWhenSettings>().FirstOrDefault()) != null);
+            dialog.Invoke((Action)(() => ((Button)dialog.AcceptButton).PerformClick()));
+            dialogThread.Join();
+
+            Host.WaitFor(() => tellMeWhen.getObservations() != null && tellMeWhen.getObservations().Any(o => o.getObservedUser() == "bob"));
+            string id = tellMeWhen.getObservations().First(o => o.getObservedUser() == "bob").getId();
+            tellMeWhen.deleteObservations(new[] { id });
+            Assert.DoesNotContain(TellMeWhenDelegateFactory.getInstance().getObservations() ?? new Observation[0], o => o.getId() == id);
+        }
+
+        [Fact]
+        public void TellMeWhenPopupCallsAndCloses()
+        {
+            TellMeWhenPopupForm popup = new TellMeWhenPopupForm();
+            new TellMeWhenPopupProvider(popup).makeCall("+49 89 7007 200");
+            Host.WaitFor(() => popup.IsDisposed);
+        }
+
+        [Fact]
+        public void ActiveRuleSetIsChosen()
+        {
+            RulesProvider rules = RulesProvider.getInstance();
+            rules.start();
+            rules.onPridaLorAvailable();
+            Host.WaitFor(() => rules.getAllRuleSets() != null && rules.getAllRuleSets().Count == 3);
+
+            rules.setActiveRuleSet(rules.getAllRuleSets().Values.First(r => r.getDisplayName() == "Away"));
+            Host.WaitFor(() => rules.getActiveRuleSet() != null && rules.getActiveRuleSet().getDisplayName() == "Away");
+        }
+
+        [Fact]
+        public void VoicemailsAreCountedUntilListenedTo()
+        {
+            VoicemailProvider voicemail = VoicemailProvider.getInstance();
+            voicemail.start();
+            int waiting = CallControlDelegateFactory.getInstance().getNumberOfUnhearedVoiceMails();
+            voicemail.onPridaLorAvailable();
+            Host.WaitFor(() => voicemail.getNumberOfUnheardVoicemails() == waiting && waiting > 0);
+
+            voicemail.showVoicemailWindow();
+            Host.WaitFor(() => voicemail.getNumberOfUnheardVoicemails() == 0);
+        }
+
+        [Fact]
+        public void ConfigurationOpensTheAudioSchemeWindow()
+        {
+            ConfigurationProvider configuration = ConfigurationProvider.getInstance();
+            configuration.start();
+            configuration.onPridaLorAvailable();
+            Host.WaitFor(() => host.Logged("Configuration information successfully retrieved") > 0);
+            Assert.Equal(CallControlDelegateFactory.getInstance().getNumberOfUnhearedVoiceMails(), configuration.getNumberOfUnheardVoicemails());
+
+            int succeeded = host.Logged("The task has succeeded");
+            configuration.showAudioSchemeWindow();
+            Host.WaitFor(() => host.Logged("The task has succeeded") > succeeded);
+        }
+
+        [Fact]
+        public void AdHocConferenceStartsWithTheParticipants()
+        {
+            AdHocConferenceProvider adHoc = AdHocConferenceProvider.getInstance();
+            adHoc.start();
+            adHoc.showCreateAdHocConferenceWindow(new[] { new AdHocConferenceParticipant("Carol", "+49 89 7007 300") }, true);
+
+            ConferenceDelegate conferences = ConferenceDelegateFactory.getInstance();
+            Host.WaitFor(() => (conferences.getConferences() ?? new ConferenceRecord[0])
+                .Any(c => c.getAttributes().isAdhoc() && c.getParticipant().Any(p => p.getDisplayName() == "Carol")));
+        }
+
+        /// <summary>
+        /// The outcome of a task, as a button wrapper hears it.
+        /// </summary>
+        private class Outcome : TaskExecutionListener
+        {
+            public readonly ManualResetEventSlim Succeeded = new ManualResetEventSlim(false);
+
+            public void onExecutionSucceeded(object result) { Succeeded.Set(); }
+
+            public void onExecutionFailed(Exception e) { }
+
+            public void onExecutionStopped(int attempts) { }
+        }
+    }
+}
