@@ -34,7 +34,15 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport
 
             // A zero HRESULT means the filter is installed; only then is the previous filter
             // restored by Revoke.
-            saveSuccessful = (CoRegisterMessageFilter(myFilter, out savedFilter) == 0);
+            try
+            {
+                saveSuccessful = (CoRegisterMessageFilter(myFilter, out savedFilter) == 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No COM here (Mono on Linux): there is no filter to install.
+                saveSuccessful = false;
+            }
         }
 
         // Restore the filter with which we were originally

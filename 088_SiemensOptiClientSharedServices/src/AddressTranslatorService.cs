@@ -1,5 +1,4 @@
 using Siemens.OptiClient.ConferenceService;
-using Siemens.OptiClient.Serialization.Attributes;
 using Siemens.Runtime;
 using Siemens.Symphonia.Services;
 using Siemens.Runtime.Threading;

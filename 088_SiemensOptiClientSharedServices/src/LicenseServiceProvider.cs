@@ -8,12 +8,14 @@ using Siemens.Platform.Services;
 using Siemens.Runtime;
 using Siemens.Runtime.Threading;
 using Siemens.Symphonia.Services;
+using Service = Siemens.Symphonia.Services.Service;
 using Siemens.Symphonia.Services.DomainLicenceService;
 using Siemens.Symphonia.Services.DomainLicenseWebService;
 using Siemens.Symphonia.Services.Exceptions;
 using Siemens.Symphonia.Services.LicenseGrantingService;
 using Siemens.Symphonia.Services.LicenseGrantingWebService;
 using Siemens.OptiClient.Runtime;
+using Registry = Siemens.OptiClient.Runtime.Registry;
 
 namespace Siemens.OptiClient.SharedServices
 {

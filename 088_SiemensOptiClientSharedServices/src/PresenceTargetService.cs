@@ -20,16 +20,16 @@ namespace Siemens.OptiClient.SharedServices {
   /// <summary>
   /// Class to manage the symphonia server , test or abort services, receive updates (n,s,p) or events (e), present error messages.
   /// </summary>
-  public class PresenceTargetService : OptiClient.PresenceTargetService.PresenceTargetService {
+  public class PresenceTargetService : Siemens.OptiClient.PresenceTargetService.PresenceTargetService {
 
     //------ beg --------------------------------     Infos       ---------------------------------
     #region infos
 
-    private static readonly string l_sDisconnectText = Runtime.Lng.GetString("PresenceTargetService", "DisconnectText.Text", "PresenceTargetService is not connected");
-    private static readonly string l_sDisconnectSolutionText = Runtime.Lng.GetString("PresenceTargetService", "DisconnectSolutionText.Text", "Reconnect for this service is started");
-    private static readonly string l_sConnectionProblemText = Runtime.Lng.GetString("PresenceTargetService", "ConnectionProblemText.Text", "PresenceTargetService service has lost the connection to the PridaLor server.");
-    private static readonly string l_presenceTargetCreateUpdateError = Runtime.Lng.GetString("PresenceTargetService", "presenceTargetCreateUpdateError", "server error, can not create/update the presence target device/named device list.");
-    private static readonly string l_presenceTargetRetrieveError = Runtime.Lng.GetString("PresenceTargetService", "presenceTargetRetrieveError", "server error, can not get the presence target device/named device list.");
+    private static readonly string l_sDisconnectText = Siemens.Runtime.Lng.GetString("PresenceTargetService", "DisconnectText.Text", "PresenceTargetService is not connected");
+    private static readonly string l_sDisconnectSolutionText = Siemens.Runtime.Lng.GetString("PresenceTargetService", "DisconnectSolutionText.Text", "Reconnect for this service is started");
+    private static readonly string l_sConnectionProblemText = Siemens.Runtime.Lng.GetString("PresenceTargetService", "ConnectionProblemText.Text", "PresenceTargetService service has lost the connection to the PridaLor server.");
+    private static readonly string l_presenceTargetCreateUpdateError = Siemens.Runtime.Lng.GetString("PresenceTargetService", "presenceTargetCreateUpdateError", "server error, can not create/update the presence target device/named device list.");
+    private static readonly string l_presenceTargetRetrieveError = Siemens.Runtime.Lng.GetString("PresenceTargetService", "presenceTargetRetrieveError", "server error, can not get the presence target device/named device list.");
 
     /// <summary>
     /// Replaced with a new instance on every connect attempt in StartServiceTask; null until the
@@ -66,29 +66,29 @@ namespace Siemens.OptiClient.SharedServices {
     /// Runs Start, started each time the provider reports Connected.
     /// </summary>
     private StartDelegateThread m_StartDelegateThread = null;
-    private OptiClient.SharedServices.PresenceService.UserStatusService m_userStatusService = null;
+    private Siemens.OptiClient.SharedServices.PresenceService.UserStatusService m_userStatusService = null;
 
     /// <summary>
     /// Never set to true in the shown code, so PresenceLicense always returns false.
     /// </summary>
     private bool m_bLicensed=false;
     private static string
-       l_sErrorNoLicensePluginText = Runtime.Lng.GetString("PresenceTargetService", "errorNoLicensePlugin.Text", "Das Lizensierungsmodul konnte nicht gefunden werden."),
-       l_sErrorNoLicensePluginSolution = Runtime.Lng.GetString("PresenceTargetService", "errorNoLicensePlugin.Solution", "Fügen Sie das Lizensierungsmodul hinzu.");
+       l_sErrorNoLicensePluginText = Siemens.Runtime.Lng.GetString("PresenceTargetService", "errorNoLicensePlugin.Text", "Das Lizensierungsmodul konnte nicht gefunden werden."),
+       l_sErrorNoLicensePluginSolution = Siemens.Runtime.Lng.GetString("PresenceTargetService", "errorNoLicensePlugin.Solution", "Fügen Sie das Lizensierungsmodul hinzu.");
     private static string
-       l_sErrorNoLicenseText = Runtime.Lng.GetString("PresenceTargetService", "errorNoLicense.Text", "Die Lizenz ist nicht verfügbar oder gültig.");
+       l_sErrorNoLicenseText = Siemens.Runtime.Lng.GetString("PresenceTargetService", "errorNoLicense.Text", "Die Lizenz ist nicht verfügbar oder gültig.");
 
     /// <summary>
     /// Handlers are attached last so a failure above leaves no subscription; if the provider is not
     /// a SharedServicesProvider the cast gives null and the exception is only reported.
     /// </summary>
-    public PresenceTargetService(Provider provider, OptiClient.SharedServices.PresenceService.UserStatusService userStatusService) : base(provider, "", "") {
+    public PresenceTargetService(Provider provider, Siemens.OptiClient.SharedServices.PresenceService.UserStatusService userStatusService) : base(provider, "", "") {
       TWE("PresenceTargetService._ctor", "");
       try {
         m_providerSharedService = provider as SharedServicesProvider;
         m_userStatusService = userStatusService;
-        m_StartServiceTaskThread = new StartDelegateThread("PresenceTargetServiceStartServiceTaskThread",System.Threading.ThreadPriority.BelowNormal,5500, new Runtime.Threading.MethodDelegate(StartServiceTask),null);
-        m_StartDelegateThread = new StartDelegateThread("PresenceTargetServiceStartDelegateThread",System.Threading.ThreadPriority.BelowNormal,3000,new Runtime.Threading.MethodDelegate(Start),null);
+        m_StartServiceTaskThread = new StartDelegateThread("PresenceTargetServiceStartServiceTaskThread",System.Threading.ThreadPriority.BelowNormal,5500, new Siemens.Runtime.Threading.MethodDelegate(StartServiceTask),null);
+        m_StartDelegateThread = new StartDelegateThread("PresenceTargetServiceStartDelegateThread",System.Threading.ThreadPriority.BelowNormal,3000,new Siemens.Runtime.Threading.MethodDelegate(Start),null);
         m_providerSharedService.Connected += new EventHandler(ProviderSharedService_Connected);
         m_providerSharedService.Disconnected += new EventHandler(ProviderSharedService_Disconnected);
       }

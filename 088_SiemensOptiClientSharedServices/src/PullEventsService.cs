@@ -10,11 +10,9 @@ namespace Siemens.OptiClient.SharedServices
 	using System.Timers;
 
 	using Siemens.Diagnostics;
-	using Siemens.OptiClient.Common.CommonProvider;
 	using Siemens.OptiClient.Common.ComponentInfo;
 	using Siemens.OptiClient.Plugins.Services;
 	using Siemens.Symphonia.Services.EventBrokerService;
-	using Siemens.Symphonia.Services.ServiceInvoker;
 	using Siemens.Runtime.Threading;
 		
 	using Siemens.Symphonia.Services.EventBrokerWebService;

@@ -488,13 +488,13 @@ namespace Siemens.OptiClient.SharedServices
             // remove registered event
             m_serviceUserStatus.Connected -= ServiceUserStatus_Connected;
 
-            int iChangeToBusyWhenInCall = OptiClient.Runtime.Registry.ReadInt32( "SharedServicesProvider.ChangeToBusyWhenInCall", 0 );
+            int iChangeToBusyWhenInCall = Siemens.OptiClient.Runtime.Registry.ReadInt32( "SharedServicesProvider.ChangeToBusyWhenInCall", 0 );
             // A value of 1 always enables busy-in-call. A value of -1 enables it only when the
             // deployment mode is not Standard. The default of 0 disables it.
             if( iChangeToBusyWhenInCall == 1 || iChangeToBusyWhenInCall == -1 && m_serviceUserStatus.DeploymentMode != Siemens.Symphonia.Services.PresenceService.PresenceManagement31.DeploymentMode.Standard )
             {
-                OptiClient.Base.ConnectionManager.ConnectionAdded += new ConnectionEventHandler( ConnectionManager_ConnectionAdded );
-                OptiClient.Base.ConnectionManager.ConnectionRemoved += new ConnectionEventHandler( ConnectionManager_ConnectionRemoved );
+                Siemens.OptiClient.Base.ConnectionManager.ConnectionAdded += new ConnectionEventHandler( ConnectionManager_ConnectionAdded );
+                Siemens.OptiClient.Base.ConnectionManager.ConnectionRemoved += new ConnectionEventHandler( ConnectionManager_ConnectionRemoved );
             }
         }
 
@@ -605,7 +605,7 @@ namespace Siemens.OptiClient.SharedServices
         #endregion
 
         #region PowerEvents_PowerModeChanged
-        private void PowerEvents_PowerModeChanged( PowerModeChangedEventArgs e )
+        private void PowerEvents_PowerModeChanged( Microsoft.Win32.PowerModeChangedEventArgs e )
         {
             if( TraceActive )
             {

@@ -11,7 +11,7 @@ using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.ContactWebService;
 using Siemens.Symphonia.Services.EventBrokerService;
 using Siemens.Symphonia.Services.EventBrokerWebService;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using Siemens.Symphonia.Services.TellMeWhenService;
 using Siemens.Symphonia.Services.TellMeWhenWebService;
 using System;

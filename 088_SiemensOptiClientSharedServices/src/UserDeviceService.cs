@@ -7,28 +7,21 @@ using System.Data;
 using Siemens.Runtime;
 using Siemens.Runtime.Threading;
 using Siemens.Diagnostics;
-using Siemens.Diagnostics.Exceptions;
 
 using Siemens.Symphonia.Services;
-using Siemens.Symphonia.Common;
-using Siemens.Symphonia.Common.Events;
 using Siemens.Symphonia.Services.UserService;
 using Siemens.Symphonia.Services.UserWebService;
-using Siemens.Symphonia.Services.DirectoryWebService;
-using Siemens.Symphonia.Services.PBX;
+using NamedDeviceListDTO = Siemens.Symphonia.Services.UserWebService.NamedDeviceListDTO;
 using Siemens.Symphonia.Services.EventBrokerWebService;
 using Siemens.Symphonia.Services.EventBrokerService;
-using Siemens.Symphonia.Services.Update;
-using Siemens.Symphonia.Services.XMLParser;
-using Siemens.Runtime.Utility;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.ILookup;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Plugins.Architecture;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Data;
 using Siemens.OptiClient.Common;
+using ComponentInfo = Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.Platform.Licensing;
 using Siemens.Platform.Services;
 
@@ -837,7 +830,7 @@ namespace Siemens.OptiClient.SharedServices
         /// Device type: 4
         /// </summary>
         /// <returns></returns>
-        public override DeviceInfo GetVoiceMailDevice()
+        public override Siemens.OptiClient.UserDeviceService.DeviceInfo GetVoiceMailDevice()
         {
             if (TraceActive)
             {
@@ -1103,7 +1096,7 @@ namespace Siemens.OptiClient.SharedServices
         /// Get all devices.
         /// </summary>
         /// <returns></returns>
-        public override DeviceInfo[] GetAllDevices()
+        public override Siemens.OptiClient.UserDeviceService.DeviceInfo[] GetAllDevices()
         {
             DeviceInfo[] devices = GetDeviceList();
             return devices;
@@ -1183,7 +1176,7 @@ namespace Siemens.OptiClient.SharedServices
         /// Get Softpohone Device == Not supported on Web Client. Returns null
         /// </summary>
         /// <returns>Null</returns>
-        public override DeviceInfo GetSoftphoneDevice()
+        public override Siemens.OptiClient.UserDeviceService.DeviceInfo GetSoftphoneDevice()
         {
             TW(@"Softphone Device not supported on SharedServices User Device Service");
             return null;

@@ -461,7 +461,7 @@ namespace Siemens.Symphonia.Services
             System.Buffer.BlockCopy(header, 0, mechToken, 0, header.Length);
             System.Buffer.BlockCopy(ticket, 0, mechToken, header.Length, ticket.Length);
 
-            return Convert.ToBase64String(mechToken);
+            return System.Convert.ToBase64String(mechToken);
         }
 
         /// <summary>

@@ -251,11 +251,15 @@ namespace Siemens.Symphonia.Services
         uint lg = 1024;
         StringBuilder b = new StringBuilder((int)lg);
         // A return value of 0 means success. On failure the cached agent stays empty, so the next
-        // call tries again.
+        // call tries again; so it does where there is no urlmon (not Windows).
+        try
+        {
         if (ObtainUserAgentString(0, b, ref lg) == 0)
         {
           m_sUserAgent = b.ToString();
         }
+        }
+        catch (DllNotFoundException) { }
       }
       return m_sUserAgent;
     }
@@ -1218,7 +1222,7 @@ namespace Siemens.Symphonia.Services
       }
       // The query string is cut off before the Uri is built, so every call for the same endpoint
       // gets the same service point.
-      System.Net.ServicePoint servicePoint = System.Net.ServicePointManager.FindServicePoint(new Uri(sUri));
+      System.Net.ServicePoint servicePoint = System.Net.ServicePointManager.FindServicePoint(new System.Uri(sUri));
       // The limit is raised to at least 6. If in-use connections reach the limit, 2 more are
       // added, for example 6 with 6 in use becomes 8. If the limit exceeds in-use connections by
       // more than 5, 2 are taken away, for example 12 with 5 in use becomes 10.

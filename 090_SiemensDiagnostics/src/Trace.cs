@@ -30,6 +30,25 @@ namespace Siemens.Diagnostics
     /// <summary>
     /// Writes one line; sCategory is the short name of the component that writes, e.g. "EXE".
     /// </summary>
+    /// <summary>
+    /// Writes an object's public properties, one line.
+    /// </summary>
+    public static void WriteObject(object value, string sCategory)
+    {
+      if (value == null)
+      {
+        WriteLine("null", sCategory);
+        return;
+      }
+      System.Text.StringBuilder text = new System.Text.StringBuilder(value.GetType().Name);
+      foreach (System.Reflection.PropertyInfo property in value.GetType().GetProperties())
+      {
+        if (property.GetIndexParameters().Length == 0)
+          text.Append(" " + property.Name + "=" + property.GetValue(value, null));
+      }
+      WriteLine(text.ToString(), sCategory);
+    }
+
     public static void WriteLine(string sMessage, string sCategory)
     {
       System.Diagnostics.Trace.WriteLine(sMessage, sCategory);

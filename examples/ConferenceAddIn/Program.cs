@@ -61,11 +61,12 @@ namespace ConferenceAddIn
             appointment.Start = appointment.Start.AddHours(2);
             appointment.End = appointment.Start.AddHours(1);
             appointment.Send();
-            Console.WriteLine("moved and sent; conference on the server: " + (ResolveConnector.Instance.GetConferenceEx(id).Dto?.startTime));
+            byte[] calendar = ResolveConnector.Instance.GetActiveConference(id, user)?.recurrenceInfo?.calendarData;
+            Console.WriteLine("moved and sent; the conference's calendar on the server:\n" + (calendar == null ? "" : System.Text.Encoding.UTF8.GetString(calendar)));
 
             appointment.Display();
             appointment.Delete();
-            Console.WriteLine("deleted; conference on the server: " + ResolveConnector.Instance.GetConferenceEx(id).Successful);
+            Console.WriteLine("deleted; conference still on the server: " + (ResolveConnector.Instance.GetActiveConference(id, user) != null));
 
             Answer<PridaLorConfiguration>(form => Click(form, "button_ok"));
             new PridaLorConfiguration().ShowDialog();

@@ -1,5 +1,6 @@
 // Stand-in for the UC server (ixdefen-servlets REST API and its WebSocket) that ServletConnector (043) talks to.
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace UcServer
@@ -7,7 +8,8 @@ namespace UcServer
     /// <summary>
     /// Starts the stand-in on 127.0.0.1. Settings come from the command line (--port, --user,
     /// --password, --heartbeat) or the environment (UCSERVER_PORT, UCSERVER_USER,
-    /// UCSERVER_PASSWORD, UCSERVER_HEARTBEAT); the defaults are below.
+    /// UCSERVER_PASSWORD, UCSERVER_HEARTBEAT); the defaults are below. --users (UCSERVER_USERS,
+    /// "name:password,...") adds users that log on to the SOAP services beside the first.
     /// </summary>
     public static class Program
     {
@@ -19,10 +21,12 @@ namespace UcServer
             string user = Setting(args, "--user", "UCSERVER_USER", "alice");
             string password = Setting(args, "--password", "UCSERVER_PASSWORD", "alice-secret");
             int heartbeat = int.Parse(Setting(args, "--heartbeat", "UCSERVER_HEARTBEAT", "20"));
+            var users = Setting(args, "--users", "UCSERVER_USERS", "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(u => u.Split(new[] { ':' }, 2)).ToDictionary(u => u[0], u => u.Length > 1 ? u[1] : "");
 
             var stopped = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stopped.Set(); };
-            using (var server = new UcServerHost(port, user, password, TimeSpan.FromSeconds(heartbeat)))
+            using (var server = new UcServerHost(port, user, password, TimeSpan.FromSeconds(heartbeat), users))
             {
                 server.Start();
                 Console.WriteLine("UcServer listening on http://127.0.0.1:{0}/ixdefen-servlets/ (user {1})", port, user);

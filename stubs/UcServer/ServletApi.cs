@@ -69,6 +69,8 @@ namespace UcServer
                 string area = r.Segments.Length == 0 ? "" : r.Segments[0];
                 if (area == "login" && r.Method == "POST") return Login(r);
                 if (!_sessions.Contains(r.SessionId ?? "")) return ApiReply.With(401);
+                ApiReply conference = Conference(r); // ServletApi.Conference.cs
+                if (conference != null) return conference;
                 switch (area)
                 {
                     case "logoff":

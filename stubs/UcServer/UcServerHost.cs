@@ -92,10 +92,16 @@ namespace UcServer
 
         public ServletApi Api { get; private set; }
 
-        public UcServerHost(int port, string user, string password, TimeSpan heartbeat)
+        /// <summary>The SOAP services, at the paths of their proxies' default addresses.</summary>
+        public SoapApi Soap { get; private set; }
+
+        public UcServerHost(int port, string user, string password, TimeSpan heartbeat, Dictionary<string, string> soapUsers = null)
         {
             _heartbeat = heartbeat;
             Api = new ServletApi(user, password, Push);
+            var passwords = new Dictionary<string, string>(soapUsers ?? new Dictionary<string, string>());
+            passwords[user] = password;
+            Soap = new SoapApi(port, passwords) { Servlet = Api };
             _server = new HttpServer(IPAddress.Loopback, port);
             _server.Log.Output = (data, file) => { };
             _server.OnGet += (s, e) => Serve("GET", e);
@@ -149,7 +155,13 @@ namespace UcServer
             var res = e.Response;
             ApiReply reply;
             string path = req.Url.AbsolutePath;
-            if (!path.StartsWith(Root))
+            if (method == "POST" && Soap.Serves(path))
+            {
+                var body = new MemoryStream();
+                req.InputStream.CopyTo(body);
+                reply = Soap.Handle(body.ToArray());
+            }
+            else if (!path.StartsWith(Root))
             {
                 reply = ApiReply.With(404);
             }

@@ -5,10 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook.StandIn;
 using PridaLor.Logger;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,7 +21,8 @@ namespace OutlookLifecycle.Tests
     /// Does the host's part, as the add-in sees it at start-up: Outlook runs (the stand-in, connected
     /// to Exchange, reached where the add-in asks COM for it), the user's add-in configuration starts
     /// the desktop client automatically, the desktop client runs (stubs/Odc, with its console kept to
-    /// steer it), and the add-in's PridaLorLifecycleManager is started and connected.
+    /// steer it), and the add-in's PridaLorLifecycleManager is started and connected. Outlook's UI
+    /// thread, where the add-in's ThreadHelper runs its UI work, pumps its messages.
     /// </summary>
     public sealed class Host : IDisposable
     {
@@ -42,6 +45,18 @@ namespace OutlookLifecycle.Tests
             LogDispatcher.Instance.LogError += (prefix, msg, va) => Record(msg, va, true);
             LogDispatcher.Instance.LogWarning += (prefix, msg, va) => Record(msg, va, false);
             LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Record(msg, va, false);
+
+            ManualResetEventSlim uiReady = new ManualResetEventSlim(false);
+            Thread ui = new Thread(() =>
+            {
+                ThreadHelper.getInstance();
+                uiReady.Set();
+                Application.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            uiReady.Wait();
 
             DesktopClient = Process.Start(new ProcessStartInfo("mono", "Elmerio.PridaLor.exe")
             { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });

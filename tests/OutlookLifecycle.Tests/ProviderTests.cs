@@ -12,6 +12,7 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.Target;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
 using Siemens.NorsaRio.Sdk.Osc.Tasks;
 using Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms;
 using Xunit;
@@ -74,7 +75,6 @@ namespace OutlookLifecycle.Tests
         {
             TellMeWhenProvider tellMeWhen = TellMeWhenProvider.getInstance();
             tellMeWhen.start();
-            tellMeWhen.onPridaLorAvailable();
             ICommunicationAddress bob = new Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress(new List<PhoneNumber>(), "bob@example.com", "bob@example.com", "bob", "Bob");
 
             // The dialog asks what to watch for; the user confirms its defaults.
@@ -86,7 +86,9 @@ namespace OutlookLifecycle.Tests
             dialog.Invoke((Action)(() => ((Button)dialog.AcceptButton).PerformClick()));
             dialogThread.Join();
 
+            // The provider refreshes its list at most every 30 s: the refresh after the creation lists it.
             Host.WaitFor(() => tellMeWhen.getObservations() != null && tellMeWhen.getObservations().Any(o => o.getObservedUser() == "bob"));
+            tellMeWhen.onPridaLorAvailable();
             string id = tellMeWhen.getObservations().First(o => o.getObservedUser() == "bob").getId();
             tellMeWhen.deleteObservations(new[] { id });
             Assert.DoesNotContain(TellMeWhenDelegateFactory.getInstance().getObservations() ?? new Observation[0], o => o.getId() == id);
@@ -95,8 +97,20 @@ namespace OutlookLifecycle.Tests
         [Fact]
         public void TellMeWhenPopupCallsAndCloses()
         {
-            TellMeWhenPopupForm popup = new TellMeWhenPopupForm();
-            new TellMeWhenPopupProvider(popup).makeCall("+49 89 7007 200");
+            // As the tell-me-when provider shows it when a watched contact becomes available.
+            TellMeWhenPopupForm popup = null;
+            TellMeWhenPopupProvider actions = null;
+            ThreadHelper.getInstance().runInUiThread(() =>
+            {
+                popup = new TellMeWhenPopupForm();
+                actions = new TellMeWhenPopupProvider(popup);
+                popup.setActionProvider(actions);
+                popup.setName("Bob");
+                popup.setPhoneNumbers(new List<PhoneNumber> { new PhoneNumber(PhoneNumber.Types.Work, "+49 89 7007 200") });
+                popup.Show();
+            });
+            // Its call button is off while the licence is refused; the action behind it:
+            actions.makeCall("+49 89 7007 200");
             Host.WaitFor(() => popup.IsDisposed);
         }
 

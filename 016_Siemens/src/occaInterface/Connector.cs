@@ -3,6 +3,7 @@ using System.Net.Mail;
 using System.Runtime.InteropServices;
 using Siemens.OptiClient.RemoteControlAdapter.Service;
 using Siemens.OptiClient.Base;
+using MediaTypes = Siemens.OptiClient.Base.MediaTypes;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using System.Text.RegularExpressions;
@@ -14,7 +15,6 @@ using System.Web;
 using Microsoft.Lync.Model;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Plugins.Services;
-using Siemens.Symphonia.Services.PridaLorUserPresence;
 using Siemens.Platform;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Target;
 using System.Timers;
@@ -23,15 +23,12 @@ using Siemens.OptiClient.RemoteControlAdapter.Utils.ContactList;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Symphonia.Services.ContactService;
-using Siemens.Symphonia.Services.PridaLorUserPresence.ObjectModel;
 using Microsoft.Win32;
 using System.Threading;
 using Siemens.OptiClient.Config;
 using Siemens.Symphonia.Services.ContactWebService;
 using System.Windows.Forms;
-using Siemens.Platform.Config;
 using Siemens.OptiClient.Whiteboard.Client;
-using Siemens.OptiClient.Config.Reading;
 
 namespace occaInterface
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace occaInterface
 {
-	public enum ApplicationState { APP_NOT_RUNNING, APP_STARTING, APP_RUNNING }
+	public enum ApplicationState { APP_NOT_RUNNING, APP_STARTING, APP_RUNNING, STATE_STARTING = APP_STARTING, STATE_RUNNING = APP_RUNNING, STATE_STOPPING = APP_NOT_RUNNING }
     /// <summary>
     /// Contract an external messaging application implements for contact lookup, presence and
     /// starting conversations.
@@ -34,5 +34,5 @@ namespace occaInterface
 	/// invalidSearchArguments is the first member, so a default searchType value means invalid
 	/// arguments.
 	/// </summary>
-	public enum searchType { invalidSearchArguments, emailType, phoneType, nameType };
+	public enum searchType { invalidSearchArguments, emailType, phoneType, nameType, UNDEFINED = invalidSearchArguments, MAIL = emailType, TELNUM = phoneType, SUFFIX = nameType };
 }

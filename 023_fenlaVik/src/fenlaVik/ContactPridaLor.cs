@@ -5,10 +5,9 @@ using System.Windows;
 using System.Drawing;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using System.Windows.Interop;
-using SolveMex.Log4NetLogUtility;
-using SolveMex.functional.Model;
 using System.Timers;
 
 
@@ -79,6 +78,19 @@ namespace fenlaVik
         }
 
 
+
+        public ContactPridaLor(ContactManagerPridaLor contactManager, String name, String uri, String id, String imAddress, String presenceStatus, String presenceCustomLocation)
+        {
+            _contactManager = contactManager;
+            _name = name;
+            _uri = uri;
+            Identification = id;
+            IMaddress = imAddress;
+            _address = new String[] { imAddress };
+            _presenceStatus = ContactManagerPridaLor.ConvertPresenceStatus(presenceStatus);
+            _presenceCustomLocation = presenceCustomLocation;
+            _contactSettings = new ContactSettingDictionaryPridalor();
+        }
 
         public void OnContactInformationChangedOpen(Contact _eventSource, ContactInformationChangedEventData _eventData)
         {

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
-using SolveMex.Log4NetLogUtility;
-using SolveMex.functional.Model;
 using System.Timers;
 
 

@@ -6,6 +6,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.Symphonia.Services.CallControl;
+using net.pridalor.clientapi.ServletConnector.proto;
 using ServletConnector.Exceptions;
 using ServletConnector.net.pridalor.clientapi.ServletConnector;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.proto;

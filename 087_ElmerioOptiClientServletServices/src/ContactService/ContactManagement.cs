@@ -7,7 +7,7 @@ using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.Symphonia.Services.ContactService;
 using Siemens.Symphonia.Services.ContactWebService;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using Siemens.Communication;
 using Siemens.OptiClient.Plugins;
 using Siemens.Runtime;

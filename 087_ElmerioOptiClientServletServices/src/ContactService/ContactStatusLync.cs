@@ -6,7 +6,7 @@ using System.Threading;
 using System.Timers;
 using Microsoft.Lync.Model;
 using Siemens.Symphonia.Services.ContactService;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using Elmerio.OptiClient.ServletServices.PresenceService;
 
 namespace Elmerio.OptiClient.ServletServices.ContactService

@@ -9,7 +9,6 @@ using Elmerio.OptiClient.ServletServices.ServletConnector;
 using Elmerio.OptiClient.ServletServices.PresenceService;
 using Elmerio.OptiClient.ServletServices.EventBrokerService;
 using Elmerio.OptiClient.ServletServices.Provider;
-using Elmerio.OptiClient.ServletServices.Utils;
 
 namespace Elmerio.OptiClient.ServletServices.EventBrokerService
 {

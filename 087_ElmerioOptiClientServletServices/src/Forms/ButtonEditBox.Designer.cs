@@ -1,4 +1,4 @@
-using Siemens.OptiClient.PhoneControls.Tools;
+//@@using Siemens.OptiClient.PhoneControls.Tools;
 using Elmerio.OptiClient.ServletServices.Properties;
 
 

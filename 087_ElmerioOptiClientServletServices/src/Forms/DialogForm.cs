@@ -7,7 +7,7 @@ using Siemens.Windows.Forms;
 using Siemens.Runtime;
 using Siemens.OptiClient.PhoneControls;
 using Siemens.Platform;
-using Siemens.Platform.Plumbing;
+//@@using Siemens.Platform.Plumbing;
 
 namespace Elmerio.OptiClient.ServletServices.Forms
 {

@@ -6,14 +6,14 @@ using System.Drawing;
 using System.Linq;
 
 using Siemens.Diagnostics;
-using Siemens.OptiClient.Windows.Forms;
-using Siemens.OptiClient.Common.Plugins;
+//@@using Siemens.OptiClient.Windows.Forms;
+//@@using Siemens.OptiClient.Common.Plugins;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Plugins.Backend;
+//@@using Siemens.OptiClient.Plugins.Backend;
 using Siemens.PluginModel;
 
-using Siemens.OptiClient.Plugins.GUI;
-using Elmerio.OptiClient.Services.MessageTrayService;
+//@@using Siemens.OptiClient.Plugins.GUI;
+//@@using Elmerio.OptiClient.Services.MessageTrayService;
 using Siemens.OptiClient.Common;
 
 namespace Elmerio.OptiClient.ServletServices.Forms

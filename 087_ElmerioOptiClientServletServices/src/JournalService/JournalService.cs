@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Text;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
-using Siemens.OptiClient.Assertion;
+//@@using Siemens.OptiClient.Assertion;
 using Siemens.OptiClient.JournalService;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 using Elmerio.OptiClient.ServletServices.Provider;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.SharedServices;
-using Siemens.Platform.PluginModel;
+//@@using Siemens.Platform.PluginModel;
 using Siemens.OptiClient.Plugins;
 
 namespace Elmerio.OptiClient.ServletServices.JournalService

@@ -20,7 +20,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 	/// contacts, and maps server presence states to legacy or extended status codes depending on
 	/// the deployment mode.
 	/// </summary>
-	internal class PresenceManagement31 : Service, IPresenceManagement31 {
+	internal class PresenceManagement31 : Siemens.Symphonia.Services.PresenceService.PresenceManagement31, IPresenceManagement31 {
 		ServletServicesProvider _provider;
 		private Provider.Trace Trace = new Provider.Trace("PRMNG");
 		string[] m_AvailablePresenceStates;

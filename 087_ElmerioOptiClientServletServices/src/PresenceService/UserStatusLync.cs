@@ -6,8 +6,8 @@ using System.Linq;
 using System.Threading;
 using System.Runtime.InteropServices;
 using Microsoft.Lync.Model;
-using Microsoft.Lync.Model.Conversation;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+//@@using Microsoft.Lync.Model.Conversation;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 
 namespace Elmerio.OptiClient.ServletServices.PresenceService
 {

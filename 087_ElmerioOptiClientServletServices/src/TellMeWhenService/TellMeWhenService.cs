@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading;
 
 using Siemens.Runtime;
-using Siemens.Runtime.Commands;
+//@@using Siemens.Runtime.Commands;
 using Siemens.Runtime.Threading;
 using Siemens.Collections;
 using Siemens.Diagnostics;
@@ -13,16 +13,16 @@ using Siemens.Diagnostics;
 using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.TellMeWhenService;
 using Siemens.Symphonia.Services.TellMeWhenWebService;
-using Siemens.Symphonia.Services.UserManagement31;
+//@@using Siemens.Symphonia.Services.UserManagement31;
 using Siemens.Symphonia.Services.EventBrokerService;
 using Siemens.Symphonia.Services.EventBrokerWebService;
 using Siemens.Symphonia.Services.PresenceService;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using Siemens.Collections.Generic;
 
 using Siemens.OptiClient;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Common.Diag;
+//@@using Siemens.OptiClient.Common.Diag;
 using Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.Common.UserInfo;
 
@@ -34,14 +34,14 @@ using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.DirectoryService;
-using Siemens.OptiClient.SharedServices.TraceMessage;
-using Siemens.OptiClient.SharedServices.Queue;
+//@@using Siemens.OptiClient.SharedServices.TraceMessage;
+//@@using Siemens.OptiClient.SharedServices.Queue;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.CredentialsService;
 using Siemens.Platform.Licensing;
 using Siemens.Platform.Services;
-using Siemens.Utilities;
-using Siemens.Drawing;
+//@@using Siemens.Utilities;
+//@@using Siemens.Drawing;
 using Siemens.Windows.Forms;
 
 using Elmerio.OptiClient.ServletServices.Provider;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Threading;
 using System.Timers;
 
-using Elmerio.OptiClient.ServletServices.Exceptions;
+//@@using Elmerio.OptiClient.ServletServices.Exceptions;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 
 using Siemens.Symphonia.Services;
@@ -15,12 +15,11 @@ using Siemens.OptiClient.UserDeviceService;
 using Siemens.Runtime;
 
 using Siemens.OptiClient.Common.ComponentInfo;
-using ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent;
+using static ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.PhoneControls;
 using Elmerio.OptiClient.ServletServices.Provider;
 using Elmerio.OptiClient.ServletServices.EventBrokerService;
-using Elmerio.OptiClient.ServletServices.Utils;
 using Siemens.OptiClient.Plugins.Providers;
 
 namespace Elmerio.OptiClient.ServletServices.UserService

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 using Elmerio.OptiClient.ServletServices.Provider;
-using Elmerio.OptiClient.ServletServices.Utils;
 
 using Siemens.Diagnostics;
 

@@ -11,7 +11,6 @@ using System.Diagnostics;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
 using Siemens.Runtime.Threading;
-using Siemens.Collections.Generic;
 
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Common.UserInfo;
@@ -28,6 +27,7 @@ using VccWebService = Siemens.Symphonia.Services.VirtualConferenceControllerWebS
 using VccService = Siemens.Symphonia.Services.VirtualConferenceControllerService;
 using EbWebService = Siemens.Symphonia.Services.EventBrokerWebService;
 using ATSService = Siemens.OptiClient.ConferenceService.AddressTranslatorService;
+using Uri = System.Uri;
 
 using Siemens.Symphonia.Services.VirtualConferenceControllerWebService;
 

@@ -6,9 +6,7 @@ using Siemens.Runtime;
 
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.Runtime;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.Common.Logging;
 
 using Siemens.OptiClient.ConferenceService;
 

@@ -2,11 +2,9 @@ using System;
 
 using Siemens.Collections.Generic;
 
-using Siemens.OptiClient.ServiceManager;
 
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.UserData;
 using Siemens.OptiClient.ConferenceService;
 
 namespace Siemens.OptiClient.SharedServices.ConferenceService

@@ -19,7 +19,7 @@ using MessageBox = Siemens.OptiClient.Forms.MessageBox;
 
 namespace Siemens.OptiClient.SharedServices.ConferenceService
 {
-	public class ExternalMember : OptiClient.ConferenceService.ExternalMember
+	public class ExternalMember : Siemens.OptiClient.ConferenceService.ExternalMember
 	{
 		internal enum SaveStates
 		{

@@ -21,15 +21,15 @@ namespace Siemens.OptiClient.SharedServices.CredentialsService
 
 		#region public Attributes
 
-		public override OptiClient.CredentialsService.LoginParameter LoginParameter
+		public override Siemens.OptiClient.CredentialsService.LoginParameter LoginParameter
 			{
 			get
 				{
 				SharedServicesParameters ssp = m_provider.Parameter as SharedServicesParameters;
 				// Without SharedServicesParameters an empty LoginParameter is returned rather than
 				// null.
-				if(ssp != null) return new OptiClient.CredentialsService.LoginParameter(ssp.Connection.Userid, ssp.Connection.Password);
-				return new OptiClient.CredentialsService.LoginParameter();
+				if(ssp != null) return new Siemens.OptiClient.CredentialsService.LoginParameter(ssp.Connection.Userid, ssp.Connection.Password);
+				return new Siemens.OptiClient.CredentialsService.LoginParameter();
 				}
 			}
 

@@ -18,7 +18,6 @@ using Siemens.Symphonia.Services.JournalFacadeService;
 using Siemens.Symphonia.Services.JournalFacadeWebService;
 using Siemens.Symphonia.Services.EventBrokerService;
 
-using Siemens.OptiClient.SharedServices.ContactDirectoryService;
 
 using ResultArgs = Siemens.Runtime.ResultArgs;
 using JournalAddedEvent = Siemens.Symphonia.Services.EventBrokerWebService.JournalAddedEvent;
@@ -37,7 +36,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
             private bool m_bNormalize;
             private EventBrokerService m_serviceEventBroker;
             private EventHandler<EventBrokerEventArgs> m_EventBrokerEventHandler;
-            private ContactDirectoryService.ContactDirectoryService m_ContactDirectoryService;
+            private SharedServices.ContactDirectoryService m_ContactDirectoryService;
 
             private DataTable m_datatableJournal;
             private JournalManager m_managerJournal;
@@ -59,14 +58,14 @@ namespace Siemens.OptiClient.SharedServices.JournalService
             /// A registry value of 1, which is also the default, writes each incoming journal
             /// record to the trace.
             /// </summary>
-            private static readonly bool s_bTraceJournalRecords = OptiClient.Runtime.Registry.ReadInt32("SharedServices.TraceJournalRecords", 1) == 1;
+            private static readonly bool s_bTraceJournalRecords = Siemens.OptiClient.Runtime.Registry.ReadInt32("SharedServices.TraceJournalRecords", 1) == 1;
         #endregion 
 
         Dictionary<string, CommAddr> m_dictionaryCommAddr = new Dictionary<string, CommAddr>();
         private bool m_bProviderConnected;
 
         #region constructors
-        internal JournalService(SharedServicesProvider provider, EventBrokerService serviceEventBroker, ContactDirectoryService.ContactDirectoryService contactDirectoryService)
+        internal JournalService(SharedServicesProvider provider, EventBrokerService serviceEventBroker, SharedServices.ContactDirectoryService contactDirectoryService)
             : base(provider, new JournalManager())
         {
             m_provider = provider;
@@ -116,7 +115,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                 contactDirectoryService.Disconnected += new EventHandler(Provider_Disconnected);
             }
 
-            m_bNormalize = OptiClient.Runtime.Registry.ReadInt32("SharedServicesProvider.Normalize", 0) == 1;
+            m_bNormalize = Siemens.OptiClient.Runtime.Registry.ReadInt32("SharedServicesProvider.Normalize", 0) == 1;
 
             TWL("JournalService (ctor)", null);
         }

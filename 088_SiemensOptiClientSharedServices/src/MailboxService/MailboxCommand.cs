@@ -8,7 +8,7 @@ namespace Siemens.OptiClient.SharedServices.MailboxService
 	/// <summary>
 	/// Adds no behavior; Invoke passes straight to the base command.
 	/// </summary>
-	public class MailboxCommand : OptiClient.MailboxService.MailboxCommand
+	public class MailboxCommand : Siemens.OptiClient.MailboxService.MailboxCommand
 		{
 		public MailboxCommand(string sId, int iPriority, string sText, string sTooltipText) : base(sId, iPriority, sText, sTooltipText)
 			{

@@ -39,12 +39,12 @@ namespace Siemens.OptiClient.SharedServices.MailboxService
 
 
 
-		public override Runtime.ResultArgs ChangeIdentifierRequest(string sIdentifier)
+		public override Siemens.Runtime.ResultArgs ChangeIdentifierRequest(string sIdentifier)
 			{
 			TWE("ChangeIdentifierRequest", "Identifier = '" + sIdentifier + "'");
 
 			// analyse number
- 			Runtime.UriResultArgs uraLocalActivationNumber = m_provider.AddressTranslatorService.ConvertToInternationalEx(sIdentifier);
+ 			Siemens.Runtime.UriResultArgs uraLocalActivationNumber = m_provider.AddressTranslatorService.ConvertToInternationalEx(sIdentifier);
 			if(!uraLocalActivationNumber.Successful)
 				{
 				TWL("ChangeIdentifierRequest", uraLocalActivationNumber);

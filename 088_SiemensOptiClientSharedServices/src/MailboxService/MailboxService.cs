@@ -214,7 +214,7 @@ namespace Siemens.OptiClient.SharedServices.MailboxService
 			TWE("AddAniIdentifier", "Phonenumber = '" + phoneNumber + "'");
 
 			// Adress translation for local and international numbers
- 			Runtime.UriResultArgs uraLocalActivationNumber = m_provider.AddressTranslatorService.ConvertToInternationalEx(phoneNumber);
+ 			Siemens.Runtime.UriResultArgs uraLocalActivationNumber = m_provider.AddressTranslatorService.ConvertToInternationalEx(phoneNumber);
 			if(!uraLocalActivationNumber.Successful)
 				{
 				m4n.MailboxIdentifierManager.MailboxIdentifierResultArgs miraLocal = new m4n.MailboxIdentifierManager.MailboxIdentifierResultArgs(uraLocalActivationNumber.ProblemText, uraLocalActivationNumber.SolutionText);

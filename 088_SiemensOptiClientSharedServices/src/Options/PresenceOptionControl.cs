@@ -24,9 +24,9 @@ namespace Siemens.OptiClient.SharedServices.Options
         private Textbox textboxBusyCalls;
         private Frame frameBusy;
         private Label labelBusyCalls;
-        private Presence m_param;
+        private Params.Presence m_param;
 
-		public PresenceOptionControl(Presence param)
+		public PresenceOptionControl(Params.Presence param)
 		{
 			InitializeComponent();
 			m_param = param;

@@ -34,7 +34,7 @@ namespace Siemens.OptiClient.SharedServices.Options
 
             if (paramService != null)
             {
-                Params.SharedServicesParameters parameters = paramService.GetParameter(typeof(Params.SharedServicesParameters)) as Params.SharedServicesParameters;
+                SharedServicesParameters parameters = paramService.GetParameter(typeof(SharedServicesParameters)) as SharedServicesParameters;
 
                 if (parameters != null)
                 {
@@ -61,7 +61,7 @@ namespace Siemens.OptiClient.SharedServices.Options
                     return;
                 }
 
-                Params.SharedServicesParameters parameters = paramService.GetParameter(typeof(Params.SharedServicesParameters)) as Params.SharedServicesParameters;
+                SharedServicesParameters parameters = paramService.GetParameter(typeof(SharedServicesParameters)) as SharedServicesParameters;
 
                 if (parameters == null)
                 {

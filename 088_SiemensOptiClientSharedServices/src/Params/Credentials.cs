@@ -65,7 +65,7 @@ namespace Siemens.OptiClient.SharedServices.Params
                 //get server.
                 Plugins.IParameterService paramService = Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(Plugins.IParameterService)) as Plugins.IParameterService;
                 // No null checks here: a missing parameter service or parameter set throws.
-                Params.SharedServicesParameters parameters = paramService.GetParameter(typeof(Params.SharedServicesParameters)) as Params.SharedServicesParameters;
+                SharedServicesParameters parameters = paramService.GetParameter(typeof(SharedServicesParameters)) as SharedServicesParameters;
 
                 //make url.
                 if (this.UseHttps)

@@ -1,4 +1,4 @@
-using Siemens.OptiClient.PresenceService.Roster;
+using static Siemens.OptiClient.PresenceService.Roster;
 using Siemens.OptiClient.Serialization;
 
 namespace Siemens.OptiClient.SharedServices.Params

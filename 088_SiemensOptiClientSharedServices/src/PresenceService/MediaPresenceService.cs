@@ -19,6 +19,7 @@ using Siemens.Symphonia.Services.Exceptions;
 using Siemens.Symphonia.Services.PresenceService;
 using Siemens.Symphonia.Services.PresenceWebService31;
 using Siemens.OptiClient.Runtime;
+using Registry = Siemens.OptiClient.Runtime.Registry;
 
 namespace Siemens.OptiClient.SharedServices.PresenceService
 {

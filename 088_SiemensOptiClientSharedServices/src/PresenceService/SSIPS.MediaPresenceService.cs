@@ -6,6 +6,7 @@ using Siemens.Diagnostics;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Common;
+using ComponentInfo = Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Runtime;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
@@ -11,7 +10,7 @@ using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.SharedServices.Owners;
+using Registry = Siemens.OptiClient.Runtime.Registry;
 using Siemens.Runtime;
 using Siemens.Runtime.Threading;
 using Siemens.Platform.Licensing;

@@ -18,14 +18,12 @@ using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.PresenceService;
-using Siemens.OptiClient.Publisher;
 
 using Lync = Microsoft.Lync.Model;
 
 using Siemens.Diagnostics;
 using Siemens.Runtime;
 using Siemens.Runtime.Threading;
-using Siemens.Runtime.Xml;
 
 using Siemens.OptiClient.Runtime;
 
@@ -148,7 +146,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
         /// Creates an instance. 
         /// </summary>
         /// <param name="provider">Provider object of the service.</param>
-        public UserStatusService(Provider provider)
+        public UserStatusService(Siemens.OptiClient.Plugins.Providers.Provider provider)
             : base(provider, false, "presence", "PridaLorUserStatus", l_sPridaLorUserStatusText)
         {
             try

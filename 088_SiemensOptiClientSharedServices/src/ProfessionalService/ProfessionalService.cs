@@ -4,7 +4,6 @@ using System.Timers;
 
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.Authentication;
 using Siemens.OptiClient.Config;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.Common;
@@ -14,8 +13,6 @@ using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.Data;
 using Siemens.OptiClient.ProfessionalService;
-using Siemens.OptiClient.ProfessionalService.Data;
-using Siemens.OptiClient.ProfessionalService.Events;
 using Siemens.OptiClient.Presence;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.PresenceTargetService;
@@ -430,7 +427,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
             string addressType = null;
 
             // The search uses the locally cached comm addresses, not a server query.
-            OptiClient.Base.CommAddrCollection commAddrColl = ContactManager.CommAddrs;
+            Siemens.OptiClient.Base.CommAddrCollection commAddrColl = ContactManager.CommAddrs;
 
             // determine the value to search by
             switch (address.getAddressType())
@@ -457,7 +454,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
             if (addressType != null)
             {
 
-                OptiClient.Base.CommAddr[] commAddrs = commAddrColl.GetItemsByInternationalId(address.getAddressName(), addressType);
+                Siemens.OptiClient.Base.CommAddr[] commAddrs = commAddrColl.GetItemsByInternationalId(address.getAddressName(), addressType);
 
                 // A user is built only for exactly one match. With no match, or with several
                 // ambiguous matches, the method returns null.
@@ -478,7 +475,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
         /// </summary>
         /// <param name="commAddrs">The comm addresses.</param>
         /// <returns>A User instance.</returns>
-        private IUser createUserFromCommAddresses(OptiClient.Base.CommAddr[] commAddrs)
+        private IUser createUserFromCommAddresses(Siemens.OptiClient.Base.CommAddr[] commAddrs)
         {
             // When a contact has several addresses of one format, the last one in array order wins
             // because each one overwrites the one before. Telephone numbers count only with the
@@ -492,7 +489,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
 
             for (int i = 0; i < commAddrs.Length; i++)
             {
-                OptiClient.Base.CommAddr ca = commAddrs[i];
+                Siemens.OptiClient.Base.CommAddr ca = commAddrs[i];
 
                 switch (ca.Format)
                 {

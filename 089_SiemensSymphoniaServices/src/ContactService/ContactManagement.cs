@@ -258,7 +258,7 @@ namespace Siemens.Symphonia.Services.ContactService
 
             if (ServiceInfo == null)
             {
-                ServiceParameter serviceParameter = GetServiceToUse(null);
+                GetServiceResultArgs serviceParameter = GetServiceToUse(null);
 
                 if (serviceParameter.Successful)
                 {

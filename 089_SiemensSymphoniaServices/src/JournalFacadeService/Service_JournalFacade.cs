@@ -349,7 +349,7 @@ namespace Siemens.Symphonia.Services.JournalFacadeService
             if (ServiceInfo == null)
             {
                 // service are start so we never got a service URL so we try to get one direct 1 time 
-                if (GetServiceToUse().Successful == true)
+                if (GetServiceToUse(null).Successful == true)
                 {
                     SetParameter();
                     bRetVal = true;

@@ -1,7 +1,8 @@
 using System;
 using Siemens.Symphonia.Services.PresenceWebService;
 using Siemens.Symphonia.Services.PresenceWebService31;
-using Siemens.Symphonia.Services.PresenceWebService32;
+using PresenceUserStatus = Siemens.Symphonia.Services.PresenceWebService31.PresenceUserStatus;
+using PresenceACLInfo = Siemens.Symphonia.Services.PresenceWebService31.PresenceACLInfo;
 
 
 namespace Siemens.Symphonia.Services.PresenceService

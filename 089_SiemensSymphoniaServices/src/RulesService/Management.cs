@@ -4,7 +4,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using Siemens.Runtime;
-using Siemens.Symphonia.Core.Errors;
+using Siemens.Symphonia.Services.Exceptions;
 using Siemens.Symphonia.Services.RulesWebService;
 
 namespace Siemens.Symphonia.Services.RulesService

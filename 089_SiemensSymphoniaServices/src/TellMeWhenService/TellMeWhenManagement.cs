@@ -82,7 +82,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 		{
 			ServiceResultArgs result;
 
-			result = Init1( sServer, iPort, sUser, sPassword, bUseHttps, bUseStandardProxy, bUseSingleSignOn, m_sServiceName );
+			result = Init1( sServer, iPort, sUser, sPassword, bUseHttps, bUseStandardProxy, bUseSingleSignOn, m_sServiceName, "" );
 			// The instance chosen by Init1 is kept so that GetServiceInfo can drop it from the
 			// candidate list after a network failure.
 			m_ServiceInfo = ServiceInfo;
@@ -163,7 +163,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				// If the lookup returns no services, the list stays empty and the else branch's
 				// m_listServices[0] throws ArgumentOutOfRangeException.
-				m_listServices.AddRange(GetServiceInfosEx(m_sServiceName).Services);
+				m_listServices.AddRange(GetServiceInfosEx(m_sServiceName, "").Services);
 			}
 
 			if (m_listServices.Count > 1)

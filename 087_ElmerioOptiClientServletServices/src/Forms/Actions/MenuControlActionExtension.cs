@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Siemens.OptiClient.Plugins;
 using Siemens.PluginModel;
-using Siemens.PluginModel.Internal;
 
 namespace Elmerio.OptiClient.ServletServices.Forms.Actions
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Siemens.PluginModel;
-using Siemens.PluginModel.Internal;
 
 namespace Elmerio.OptiClient.ServletServices.Forms.Actions
 {

@@ -8,6 +8,7 @@ namespace Siemens.OptiClient
   using Siemens.OptiClient.EventBroker;
   using Siemens.OptiClient.Forms;
   using Siemens.OptiClient.Options;
+  using Siemens.OptiClient.Plugins;
   using Siemens.OptiClient.Runtime;
   using Siemens.Windows.Forms;
 
@@ -31,6 +32,48 @@ namespace Siemens.OptiClient
     }
 
     public States State { get; private set; }
+
+    /// <summary>
+    /// The kinds of installation, which show or hide options.
+    /// </summary>
+    public enum TypeOfInstallation
+    {
+      Professional,
+      ClientSimple,
+      IBMNotesDesktopPlugin
+    }
+
+    /// <summary>
+    /// This installation's kind: the value InstallationType under the client's key (a kind's
+    /// name), else Professional.
+    /// </summary>
+    public static TypeOfInstallation InstallationType
+    {
+      get
+      {
+        TypeOfInstallation type;
+        return Enum.TryParse(Registry.ReadString("InstallationType", null), out type) ? type : TypeOfInstallation.Professional;
+      }
+    }
+
+    /// <summary>
+    /// Whether the client starts with Outlook (AutoStartWithOutlook under the client's key).
+    /// </summary>
+    public static bool AutoStartWithOutlook
+    {
+      get { return Registry.ReadInt32("AutoStartWithOutlook", 0) == 1; }
+      set { Registry.WriteInt32("AutoStartWithOutlook", value ? 1 : 0); }
+    }
+
+    /// <summary>
+    /// Whether the client keeps running while Outlook runs (AutoStartOutlookRunning under the
+    /// client's key).
+    /// </summary>
+    public static bool AutoStartOutlookRunning
+    {
+      get { return Registry.ReadInt32("AutoStartOutlookRunning", 0) == 1; }
+      set { Registry.WriteInt32("AutoStartOutlookRunning", value ? 1 : 0); }
+    }
 
     /// <summary>
     /// Asks the other running instances of this program on this machine to close.
@@ -127,6 +170,7 @@ namespace Siemens.OptiClient
 
       CloseAppChannel.Listen(() => Runtime.Application.SyncContext.Post(state => ShutDown(), null));
       Broker.Instance.Register(this);
+      PluginManager.Start(AppDomain.CurrentDomain.BaseDirectory);
 
       OnStartUp();
       Trace("Run", "state " + State.ToString());
@@ -135,6 +179,8 @@ namespace Siemens.OptiClient
 
       // the master window has closed
       State = States.ShuttingDown;
+      Runtime.Application.ShutingDown = true;
+      PluginManager.Stop();
       Broker.Instance.Unregister(this);
       CloseAppChannel.Stop();
       WindowManager.RemoveNotifyIcon();

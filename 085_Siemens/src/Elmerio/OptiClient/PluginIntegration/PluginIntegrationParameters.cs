@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using Siemens.OptiClient.PluginIntegration.Options;
-using Elmerio.Runtime;
 using Elmerio.Symphonia.Services.PluginIntegration;
 
 using Siemens.OptiClient;

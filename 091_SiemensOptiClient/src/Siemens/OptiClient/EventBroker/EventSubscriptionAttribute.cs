@@ -9,6 +9,14 @@ namespace Siemens.OptiClient.EventBroker
   [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
   public sealed class EventSubscriptionAttribute : Attribute
   {
+    /// <summary>
+    /// A subscription called on the publisher's thread.
+    /// </summary>
+    public EventSubscriptionAttribute(string topic)
+      : this(topic, ThreadOption.Publisher)
+    {
+    }
+
     public EventSubscriptionAttribute(string topic, ThreadOption threadOption)
     {
       Topic = topic;

@@ -3,7 +3,10 @@ namespace Siemens.OptiClient.Options
   using System;
   using System.Collections.Generic;
   using System.Drawing;
+  using System.Linq;
   using System.Windows.Forms;
+  using Siemens.OptiClient.Plugins;
+  using Siemens.OptiClient.Serialization;
 
   /// <summary>
   /// The options dialog: one tab for each option page that the loaded parts hand it.
@@ -53,6 +56,7 @@ namespace Siemens.OptiClient.Options
       Button ok = new Button();
       ok.Text = "OK";
       ok.DialogResult = DialogResult.OK;
+      ok.Click += (sender, e) => ApplyChanges(tabs);
       ok.Location = new Point(316, 326);
       ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
       Controls.Add(ok);
@@ -76,7 +80,7 @@ namespace Siemens.OptiClient.Options
       {
         sources = new List<Func<Control[]>>(s_pageSources);
       }
-      List<Control> pages = new List<Control>();
+      List<Control> pages = new List<Control>(PluginManager.CreateOptionControls());
       foreach (Func<Control[]> source in sources)
       {
         Control[] created = source();
@@ -84,6 +88,19 @@ namespace Siemens.OptiClient.Options
           pages.AddRange(created);
       }
       return pages;
+    }
+
+    /// <summary>
+    /// Takes the changes of every page into its parameters, then writes the parameters of the
+    /// plug-ins' pages.
+    /// </summary>
+    private static void ApplyChanges(TabControl tabs)
+    {
+      List<OptionControl> pages = tabs.TabPages.Cast<TabPage>().SelectMany(tab => tab.Controls.OfType<OptionControl>()).ToList();
+      foreach (OptionControl page in pages)
+        page.ApplyChanges();
+      foreach (Parameter param in pages.Select(page => page.Owner).Where(owner => owner != null).Distinct())
+        param.Write();
     }
 
     private static readonly List<Func<Control[]>> s_pageSources = new List<Func<Control[]>>();

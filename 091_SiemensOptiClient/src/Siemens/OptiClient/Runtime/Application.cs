@@ -45,6 +45,44 @@ namespace Siemens.OptiClient.Runtime
     public static SynchronizationContext SyncContext { get; internal set; }
 
     /// <summary>
+    /// Whether the client is ending; a change is told by ShutingDownStateChanged.
+    /// </summary>
+    public static bool ShutingDown
+    {
+      get { return s_bShutingDown; }
+      internal set
+      {
+        if (s_bShutingDown == value)
+          return;
+        s_bShutingDown = value;
+        EventHandler handler = ShutingDownStateChanged;
+        if (handler != null)
+          handler(null, EventArgs.Empty);
+      }
+    }
+
+    public static event EventHandler ShutingDownStateChanged;
+
+    /// <summary>
+    /// Whether the client runs inside the Fusion (Outlook) client rather than on its own.
+    /// </summary>
+    public static bool IsFusionClient
+    {
+      get { return false; }
+    }
+
+    /// <summary>
+    /// Gives the memory the client no longer needs back to the system.
+    /// </summary>
+    public static void MinimizeFootprint()
+    {
+      GC.Collect();
+      GC.WaitForPendingFinalizers();
+    }
+
+    private static bool s_bShutingDown;
+
+    /// <summary>
     /// The thread that runs the message loop.
     /// </summary>
     internal static Thread UiThread { get; set; }

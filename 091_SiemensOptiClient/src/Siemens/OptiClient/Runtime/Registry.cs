@@ -5,7 +5,7 @@ namespace Siemens.OptiClient.Runtime
 
   /// <summary>
   /// Reads the client's settings from its registry key, the user's value first (HKCU), then the
-  /// machine's (HKLM).
+  /// machine's (HKLM), and writes the user's.
   /// </summary>
   public static class Registry
   {
@@ -23,6 +23,26 @@ namespace Siemens.OptiClient.Runtime
       if (value != null && Int32.TryParse(value.ToString(), out iValue))
         return iValue;
       return iDefault;
+    }
+
+    /// <summary>
+    /// The value sName under the client's key as text; sDefault when neither hive has it.
+    /// </summary>
+    public static string ReadString(string sName, string sDefault)
+    {
+      object value = ReadValue(Microsoft.Win32.Registry.CurrentUser, sName) ?? ReadValue(Microsoft.Win32.Registry.LocalMachine, sName);
+      return value != null ? value.ToString() : sDefault;
+    }
+
+    /// <summary>
+    /// Sets the user's value sName under the client's key (HKCU) as a DWORD.
+    /// </summary>
+    public static void WriteInt32(string sName, int iValue)
+    {
+      using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Application.RegistryKeyPath))
+      {
+        key.SetValue(sName, iValue, RegistryValueKind.DWord);
+      }
     }
 
     private static object ReadValue(RegistryKey root, string sName)

@@ -286,7 +286,7 @@ namespace Microsoft.Office.Interop.Outlook.StandIn
         public Attachment Add(object Source, object Type = null, object Position = null, object DisplayName = null)
         {
             var attachment = new OutlookAttachment(this, (string)Source, DisplayName as string);
-            Add(attachment);
+            base.Add(attachment);
             return attachment;
         }
         public void Remove(int Index) => RemoveAt(Index);

@@ -2,12 +2,7 @@ using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlAdapter;
 using Siemens.Symphonia.Services.ContactService;
-using Siemens.Symphonia.Services.CredentialService;
-using Siemens.Symphonia.Services.IntercomService;
 using Siemens.Symphonia.Services.PresenceService;
-using Elmerio.Platform;
-using Elmerio.OptiClient.ProfessionalService;
-using Siemens.Symphonia.Services.SecurityCertificateService;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Service
 {

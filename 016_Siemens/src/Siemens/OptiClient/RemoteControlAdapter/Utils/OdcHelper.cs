@@ -10,11 +10,15 @@ using Siemens.OptiClient.RemoteControlObjects;
 using Microsoft.Win32;
 using Siemens.Symphonia.Services;
 using Siemens.OptiClient.SharedServices.PresenceService;
-using Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using System.Diagnostics;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Utils
 {
+    using Service = Siemens.OptiClient.Plugins.Services.Service;
+    using ProfessionalService = Siemens.OptiClient.ProfessionalService.ProfessionalService;
+    using UserDeviceService = Siemens.OptiClient.UserDeviceService.UserDeviceService;
+
     /// <summary>
     /// Static helper for the plugin. Every cached field here is process-wide and filled lazily
     /// without locking, so concurrent first calls may each do the lookup before one result wins.

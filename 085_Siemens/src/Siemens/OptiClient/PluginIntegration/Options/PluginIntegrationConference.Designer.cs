@@ -74,13 +74,13 @@ namespace Siemens.OptiClient.PluginIntegration.Options
             comboBoxDefaultInformation.ValueMember = "Value";
             var comboSource = new[] 
                 {
-                new { Text = l_sConferenceNumberAndPIN, Value = ((int)AppointmentLocationField.afConferenceNumberAndPIN).ToString() },
-                new { Text = l_sConferencePIN, Value = ((int)AppointmentLocationField.afConferencePIN).ToString() },
-                new { Text = l_sBlank, Value = ((int)AppointmentLocationField.afBlank).ToString() }
+                new { Text = l_sConferenceNumberAndPIN, Value = ((int)AppointmentLocationField.ConferenceNumberAndPIN).ToString() },
+                new { Text = l_sConferencePIN, Value = ((int)AppointmentLocationField.ConferencePIN).ToString() },
+                new { Text = l_sBlank, Value = ((int)AppointmentLocationField.Blank).ToString() }
                 };   
             comboBoxDefaultInformation.DataSource = comboSource;
             comboBoxDefaultInformation.SelectedValue = ((int)m_param.afDefaultInformationDisplayed).ToString();
-            if(global::OptiClient.InstallationType == global::OptiClient.TypeOfInstallation.Professional)
+            if(OptiClient.InstallationType == OptiClient.TypeOfInstallation.Professional)
             {
                 frameAppointmentLocationField.Visible = false;
                 labelDefaultInformation.Visible = false;

@@ -110,33 +110,33 @@ namespace Siemens.OptiClient.PluginIntegration.Options
             listBoxInvitationText.DisplayMember = "Text";
             listBoxInvitationText.ValueMember = "Value";
             var cbItems = new[] {
-                new { Text = l_sCatalan, Value = ((int)CalendarLanguage.Catalan).ToString()},
-                new { Text = l_sChinese, Value = ((int)CalendarLanguage.Chinese).ToString()},
-                new { Text = l_sCzech, Value = ((int)CalendarLanguage.Czech).ToString()},
-                new { Text = l_sDutch, Value = ((int)CalendarLanguage.Dutch).ToString()},
-                new { Text = l_sEnglish, Value = ((int)CalendarLanguage.English).ToString()},
-                new { Text = l_sFrench, Value = ((int)CalendarLanguage.French).ToString()},
-                new { Text = l_sGerman, Value = ((int)CalendarLanguage.German).ToString()},
-                new { Text = l_sItalian, Value = ((int)CalendarLanguage.Italian).ToString()},
-                new { Text = l_sPortugueseBrazil, Value = ((int)CalendarLanguage.PortugueseBrazil).ToString()},
-                new { Text = l_sPortuguesePortugal, Value = ((int)CalendarLanguage.PortuguesePortugal).ToString()},
-                new { Text = l_sRussian, Value = ((int)CalendarLanguage.Russian).ToString()},
-                new { Text = l_sSpanish, Value = ((int)CalendarLanguage.Spanish).ToString()},
+                new { Text = l_sCatalan, Value = ((int)CalendarLanguage.ca).ToString()},
+                new { Text = l_sChinese, Value = ((int)CalendarLanguage.zh).ToString()},
+                new { Text = l_sCzech, Value = ((int)CalendarLanguage.cs).ToString()},
+                new { Text = l_sDutch, Value = ((int)CalendarLanguage.nl).ToString()},
+                new { Text = l_sEnglish, Value = ((int)CalendarLanguage.en).ToString()},
+                new { Text = l_sFrench, Value = ((int)CalendarLanguage.fr).ToString()},
+                new { Text = l_sGerman, Value = ((int)CalendarLanguage.de).ToString()},
+                new { Text = l_sItalian, Value = ((int)CalendarLanguage.it).ToString()},
+                new { Text = l_sPortugueseBrazil, Value = ((int)CalendarLanguage.pt_br).ToString()},
+                new { Text = l_sPortuguesePortugal, Value = ((int)CalendarLanguage.pt).ToString()},
+                new { Text = l_sRussian, Value = ((int)CalendarLanguage.ru).ToString()},
+                new { Text = l_sSpanish, Value = ((int)CalendarLanguage.es).ToString()},
             };
             comboBoxLanguage.DataSource = cbItems;
             var cbItems2 = new[] {
-                new { Text = l_sCatalan, Value = ((int)CalendarLanguage.Catalan).ToString()},
-                new { Text = l_sChinese, Value = ((int)CalendarLanguage.Chinese).ToString()},
-                new { Text = l_sCzech, Value = ((int)CalendarLanguage.Czech).ToString()},
-                new { Text = l_sDutch, Value = ((int)CalendarLanguage.Dutch).ToString()},
-                new { Text = l_sEnglish, Value = ((int)CalendarLanguage.English).ToString()},
-                new { Text = l_sFrench, Value = ((int)CalendarLanguage.French).ToString()},
-                new { Text = l_sGerman, Value = ((int)CalendarLanguage.German).ToString()},
-                new { Text = l_sItalian, Value = ((int)CalendarLanguage.Italian).ToString()},
-                new { Text = l_sPortugueseBrazil, Value = ((int)CalendarLanguage.PortugueseBrazil).ToString()},
-                new { Text = l_sPortuguesePortugal, Value = ((int)CalendarLanguage.PortuguesePortugal).ToString()},
-                new { Text = l_sRussian, Value = ((int)CalendarLanguage.Russian).ToString()},
-                new { Text = l_sSpanish, Value = ((int)CalendarLanguage.Spanish).ToString()}
+                new { Text = l_sCatalan, Value = ((int)CalendarLanguage.ca).ToString()},
+                new { Text = l_sChinese, Value = ((int)CalendarLanguage.zh).ToString()},
+                new { Text = l_sCzech, Value = ((int)CalendarLanguage.cs).ToString()},
+                new { Text = l_sDutch, Value = ((int)CalendarLanguage.nl).ToString()},
+                new { Text = l_sEnglish, Value = ((int)CalendarLanguage.en).ToString()},
+                new { Text = l_sFrench, Value = ((int)CalendarLanguage.fr).ToString()},
+                new { Text = l_sGerman, Value = ((int)CalendarLanguage.de).ToString()},
+                new { Text = l_sItalian, Value = ((int)CalendarLanguage.it).ToString()},
+                new { Text = l_sPortugueseBrazil, Value = ((int)CalendarLanguage.pt_br).ToString()},
+                new { Text = l_sPortuguesePortugal, Value = ((int)CalendarLanguage.pt).ToString()},
+                new { Text = l_sRussian, Value = ((int)CalendarLanguage.ru).ToString()},
+                new { Text = l_sSpanish, Value = ((int)CalendarLanguage.es).ToString()}
             };
             listBoxInvitationText.DataSource = cbItems2;
 

@@ -1,4 +1,4 @@
-namespace Siemens.Galvevan.Services.PresenceWebService31 {
+namespace Siemens.Symphonia.Services.PresenceWebService31 {
     using System.Diagnostics;
     using System.Web.Services;
     using System.ComponentModel;
@@ -89,7 +89,7 @@ namespace Siemens.Galvevan.Services.PresenceWebService31 {
         private bool useDefaultCredentialsSetExplicitly;
 
         public Presence_Service() {
-            this.Url = global::Siemens.Galvevan.Services.Properties.Settings.Default.Siemens_Galvevan_Services_Service_PresenceWebService31_Presence_Service;
+            this.Url = global::Siemens.Symphonia.Services.Properties.Settings.Default.Siemens_Symphonia_Services_Service_PresenceWebService31_Presence_Service;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;

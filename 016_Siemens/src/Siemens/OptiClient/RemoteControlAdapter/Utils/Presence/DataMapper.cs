@@ -4,12 +4,13 @@ using System.Linq;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;
 using Presence31 = Siemens.Symphonia.Services.PresenceWebService31;
-using EventBroker = Siemens.Symphonia.Services.EventBrokerWebService;
 using PresenceManagement31 = Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 using System.Text;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Presence
 {
+    using EventBroker = Siemens.Symphonia.Services.EventBrokerWebService;
+
     /// <summary>
     /// Static mapping helpers between the presence and event broker web service types and the
     /// client objects; no method keeps state.

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.AddressTranslationWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/addresstranslation/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class NormalizedAddress {
+        
+        private string normalizedaddressField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string normalizedaddress {
+            get {
+                return this.normalizedaddressField;
+            }
+            set {
+                this.normalizedaddressField = value;
+            }
+        }
+    }
+}

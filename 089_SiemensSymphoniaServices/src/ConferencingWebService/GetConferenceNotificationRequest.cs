@@ -1,0 +1,80 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.example/conferencing/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class GetConferenceNotificationRequest {
+        
+        private string conferenceIdField;
+
+        private string localeField;
+
+        private int[] mediaTypesField;
+
+        private int notificationTypeField;
+
+        private int triggerTypeField;
+
+        private string userIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string conferenceId {
+            get {
+                return this.conferenceIdField;
+            }
+            set {
+                this.conferenceIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string locale {
+            get {
+                return this.localeField;
+            }
+            set {
+                this.localeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute("mediaTypes")]
+        public int[] mediaTypes {
+            get {
+                return this.mediaTypesField;
+            }
+            set {
+                this.mediaTypesField = value;
+            }
+        }
+
+        public int notificationType {
+            get {
+                return this.notificationTypeField;
+            }
+            set {
+                this.notificationTypeField = value;
+            }
+        }
+
+        public int triggerType {
+            get {
+                return this.triggerTypeField;
+            }
+            set {
+                this.triggerTypeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.example/conferencing/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class UpdateConferenceRequest {
+        
+        private ConferenceDataDTO dataField;
+
+        private string requesterIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public ConferenceDataDTO data {
+            get {
+                return this.dataField;
+            }
+            set {
+                this.dataField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string requesterId {
+            get {
+                return this.requesterIdField;
+            }
+            set {
+                this.requesterIdField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getJoinableConferencesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getJoinableConferencesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public ConferenceDataDTO[] Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ConferenceDataDTO[])(this.results[0]));
+            }
+        }
+    }
+}

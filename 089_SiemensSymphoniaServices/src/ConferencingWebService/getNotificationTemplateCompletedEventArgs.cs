@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getNotificationTemplateCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getNotificationTemplateCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public GetNotificationTemplateReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GetNotificationTemplateReply)(this.results[0]));
+            }
+        }
+    }
+}

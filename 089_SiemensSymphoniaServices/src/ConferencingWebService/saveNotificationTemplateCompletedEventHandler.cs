@@ -1,0 +1,5 @@
+namespace Siemens.Symphonia.Services.ConferencingWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    public delegate void saveNotificationTemplateCompletedEventHandler(object sender, saveNotificationTemplateCompletedEventArgs e);
+}

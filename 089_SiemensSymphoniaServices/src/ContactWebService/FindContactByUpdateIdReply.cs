@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.ContactWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/contactservice/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class FindContactByUpdateIdReply {
+        
+        private ContactsDeltaInfoDTO contactsDeltaInfoField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public ContactsDeltaInfoDTO contactsDeltaInfo {
+            get {
+                return this.contactsDeltaInfoField;
+            }
+            set {
+                this.contactsDeltaInfoField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.ContactWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class findContactByNumberCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal findContactByNumberCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public FindContactByNumberReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((FindContactByNumberReply)(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Siemens.Symphonia.Services.EventBrokerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/eventbroker/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class ActiveRuleSetChangedEvent {
+        
+        private string userIdField;
+
+        private string ruleSetIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string ruleSetId {
+            get {
+                return this.ruleSetIdField;
+            }
+            set {
+                this.ruleSetIdField = value;
+            }
+        }
+    }
+}

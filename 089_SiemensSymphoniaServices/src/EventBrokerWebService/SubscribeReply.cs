@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.EventBrokerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/eventbroker/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class SubscribeReply {
+        
+        private string subscriptionIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string subscriptionId {
+            get {
+                return this.subscriptionIdField;
+            }
+            set {
+                this.subscriptionIdField = value;
+            }
+        }
+    }
+}

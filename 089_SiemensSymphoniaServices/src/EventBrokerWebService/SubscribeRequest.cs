@@ -1,0 +1,46 @@
+namespace Siemens.Symphonia.Services.EventBrokerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/eventbroker/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class SubscribeRequest {
+        
+        private string sessionIdField;
+
+        private string eventClassField;
+
+        private string eventFilterField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string sessionId {
+            get {
+                return this.sessionIdField;
+            }
+            set {
+                this.sessionIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string eventClass {
+            get {
+                return this.eventClassField;
+            }
+            set {
+                this.eventClassField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string eventFilter {
+            get {
+                return this.eventFilterField;
+            }
+            set {
+                this.eventFilterField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+namespace Siemens.Symphonia.Services.JournalFacadeWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/journalfacade/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class DeleteJournalRecordsByFilterRequest {
+        
+        private string deviceAField;
+
+        private JFJournalFilter journalFilterField;
+
+        private string userIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string deviceA {
+            get {
+                return this.deviceAField;
+            }
+            set {
+                this.deviceAField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public JFJournalFilter journalFilter {
+            get {
+                return this.journalFilterField;
+            }
+            set {
+                this.journalFilterField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+    }
+}

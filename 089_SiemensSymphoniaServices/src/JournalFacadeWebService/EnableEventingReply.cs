@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.JournalFacadeWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/journalfacade/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class EnableEventingReply {
+        
+        private JFJournalResponse jfJournalResponseField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public JFJournalResponse jfJournalResponse {
+            get {
+                return this.jfJournalResponseField;
+            }
+            set {
+                this.jfJournalResponseField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Siemens.Symphonia.Services.LicenseGrantingWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/licensegranting/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class ExtendLicenseSessionRequest {
+        
+        private int leaseTimeField;
+
+        private string sessionIDField;
+
+        public int leaseTime {
+            get {
+                return this.leaseTimeField;
+            }
+            set {
+                this.leaseTimeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string sessionID {
+            get {
+                return this.sessionIDField;
+            }
+            set {
+                this.sessionIDField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.LicenseGrantingWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/licensegranting/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class GetLicensesBoundToUserRequest {
+        
+        private string userIDField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userID {
+            get {
+                return this.userIDField;
+            }
+            set {
+                this.userIDField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+namespace Siemens.Symphonia.Services.LogonWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/logon/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class LogonAndChangePassphraseRequest {
+        
+        private string newPassphraseField;
+
+        private string oldPassphraseField;
+
+        private string userURIField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string newPassphrase {
+            get {
+                return this.newPassphraseField;
+            }
+            set {
+                this.newPassphraseField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string oldPassphrase {
+            get {
+                return this.oldPassphraseField;
+            }
+            set {
+                this.oldPassphraseField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userURI {
+            get {
+                return this.userURIField;
+            }
+            set {
+                this.userURIField = value;
+            }
+        }
+    }
+}

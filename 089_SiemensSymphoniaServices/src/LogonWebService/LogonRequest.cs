@@ -1,0 +1,34 @@
+namespace Siemens.Symphonia.Services.LogonWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/logon/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class LogonRequest {
+        
+        private string userURIField;
+
+        private string passphraseField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string userURI {
+            get {
+                return this.userURIField;
+            }
+            set {
+                this.userURIField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string passphrase {
+            get {
+                return this.passphraseField;
+            }
+            set {
+                this.passphraseField = value;
+            }
+        }
+    }
+}

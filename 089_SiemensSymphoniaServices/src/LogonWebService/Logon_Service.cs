@@ -1,0 +1,112 @@
+namespace Siemens.Symphonia.Services.LogonWebService {
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System;
+    using System.ComponentModel;
+    using System.Web.Services.Protocols;
+    using System.Web.Services;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="Logon_Binding", Namespace="http://symphonia.siemens.com/logon/generated/interf")]
+    public class Logon_Service : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        private SoapHeaderAuthentication soapHeaderAuthenticationValueField;
+        
+        private bool useDefaultCredentialsSetExplicitly;
+        
+        public Logon_Service() {
+            this.Url = global::Siemens.Symphonia.Services.Properties.Settings.Default.Siemens_OptiClient_Symphonia_Service_LogonService_Logon_Service;
+            if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
+                this.UseDefaultCredentials = true;
+                this.useDefaultCredentialsSetExplicitly = false;
+            }
+            else {
+                this.useDefaultCredentialsSetExplicitly = true;
+            }
+        }
+        
+        public SoapHeaderAuthentication SoapHeaderAuthenticationValue {
+            get {
+                return this.soapHeaderAuthenticationValueField;
+            }
+            set {
+                this.soapHeaderAuthenticationValueField = value;
+            }
+        }
+        
+        public new string Url {
+            get {
+                return base.Url;
+            }
+            set {
+                if ((((this.IsLocalFileSystemWebService(base.Url) == true) 
+                            && (this.useDefaultCredentialsSetExplicitly == false)) 
+                            && (this.IsLocalFileSystemWebService(value) == false))) {
+                    base.UseDefaultCredentials = false;
+                }
+                base.Url = value;
+            }
+        }
+        
+        public new bool UseDefaultCredentials {
+            get {
+                return base.UseDefaultCredentials;
+            }
+            set {
+                base.UseDefaultCredentials = value;
+                this.useDefaultCredentialsSetExplicitly = true;
+            }
+        }
+        
+        [System.Web.Services.Protocols.SoapHeaderAttribute("SoapHeaderAuthenticationValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://symphonia.siemens.com/logon/generated/interf", ResponseNamespace="http://symphonia.siemens.com/logon/generated/interf", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("LogonReply")]
+        public LogonReply logon(LogonRequest LogonRequest) {
+            object[] results = this.Invoke("logon", new object[] {
+                        LogonRequest});
+            return ((LogonReply)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapHeaderAttribute("SoapHeaderAuthenticationValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://symphonia.siemens.com/logon/generated/interf", ResponseNamespace="http://symphonia.siemens.com/logon/generated/interf", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("ChangePassphraseReply")]
+        public ChangePassphraseReply changePassphrase(ChangePassphraseRequest ChangePassphraseRequest) {
+            object[] results = this.Invoke("changePassphrase", new object[] {
+                        ChangePassphraseRequest});
+            return ((ChangePassphraseReply)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapHeaderAttribute("SoapHeaderAuthenticationValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://symphonia.siemens.com/logon/generated/interf", ResponseNamespace="http://symphonia.siemens.com/logon/generated/interf", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("LogonAndChangePassphraseReply")]
+        public LogonAndChangePassphraseReply logonAndChangePassphrase(LogonAndChangePassphraseRequest LogonAndChangePassphraseRequest) {
+            object[] results = this.Invoke("logonAndChangePassphrase", new object[] {
+                        LogonAndChangePassphraseRequest});
+            return ((LogonAndChangePassphraseReply)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapHeaderAttribute("SoapHeaderAuthenticationValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://symphonia.siemens.com/logon/generated/interf", ResponseNamespace="http://symphonia.siemens.com/logon/generated/interf", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("GetPassphrasePolicyReply")]
+        public GetPassphrasePolicyReply getPassphrasePolicy(GetPassphrasePolicyRequest GetPassphrasePolicyRequest) {
+            object[] results = this.Invoke("getPassphrasePolicy", new object[] {
+                        GetPassphrasePolicyRequest});
+            return ((GetPassphrasePolicyReply)(results[0]));
+        }
+        
+        private bool IsLocalFileSystemWebService(string url) {
+            if (((url == null) 
+                        || (url == string.Empty))) {
+                return false;
+            }
+            System.Uri wsUri = new System.Uri(url);
+            if (((wsUri.Port >= 1024) 
+                        && (string.Compare(wsUri.Host, "localHost", System.StringComparison.OrdinalIgnoreCase) == 0))) {
+                return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace Siemens.Symphonia.Services.PresenceService
+{
+  public partial class PresenceManagement31
+  {
+    /// <summary>
+    /// How the presence server is deployed, as it reports it.
+    /// </summary>
+    public enum DeploymentMode
+    {
+      Undefined,
+      Normal,
+      Standard,
+      Sametime,
+      OCS,
+      OCS2007R2,
+      OSC_V2,
+      Emailit,
+      OFFICE,
+      DualMode,
+      SipOnly,
+      SipXmpp,
+    }
+  }
+}

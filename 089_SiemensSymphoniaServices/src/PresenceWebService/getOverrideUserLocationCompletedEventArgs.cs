@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.PresenceWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getOverrideUserLocationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getOverrideUserLocationCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public GetOverrideUserLocationReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GetOverrideUserLocationReply)(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.PresenceWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getResponsibilityForUserIdCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getResponsibilityForUserIdCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public GetResponsibilityForUserIdReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GetResponsibilityForUserIdReply)(this.results[0]));
+            }
+        }
+    }
+}

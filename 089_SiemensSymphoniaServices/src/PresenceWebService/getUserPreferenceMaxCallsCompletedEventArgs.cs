@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.PresenceWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getUserPreferenceMaxCallsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getUserPreferenceMaxCallsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public GetUserPreferenceMaxCallsReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GetUserPreferenceMaxCallsReply)(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.PresenceWebService31 {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getUserLocationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getUserLocationCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public GetUserLocationReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GetUserLocationReply)(this.results[0]));
+            }
+        }
+    }
+}

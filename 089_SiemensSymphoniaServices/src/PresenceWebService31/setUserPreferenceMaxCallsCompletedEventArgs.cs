@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.PresenceWebService31 {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class setUserPreferenceMaxCallsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal setUserPreferenceMaxCallsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public SetUserPreferenceMaxCallsReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((SetUserPreferenceMaxCallsReply)(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Siemens.Symphonia.Services.PresenceWebService31 {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    public delegate void setUserPreferenceReciprocateCompletedEventHandler(object sender, setUserPreferenceReciprocateCompletedEventArgs e);
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.SpnegoWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/spnegoiae/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class LogonReply {
+        
+        private string resultField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string result {
+            get {
+                return this.resultField;
+            }
+            set {
+                this.resultField = value;
+            }
+        }
+    }
+}

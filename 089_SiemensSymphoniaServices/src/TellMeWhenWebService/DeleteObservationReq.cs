@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.TellMeWhenWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/tmw/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class DeleteObservationReq {
+        
+        private ObservationId observationIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public ObservationId observationId {
+            get {
+                return this.observationIdField;
+            }
+            set {
+                this.observationIdField = value;
+            }
+        }
+    }
+}

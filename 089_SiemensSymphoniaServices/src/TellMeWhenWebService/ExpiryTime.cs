@@ -1,0 +1,21 @@
+namespace Siemens.Symphonia.Services.TellMeWhenWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/tmw/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class ExpiryTime {
+        
+        private long expiryTimeField;
+
+        public long expiryTime {
+            get {
+                return this.expiryTimeField;
+            }
+            set {
+                this.expiryTimeField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.UserPreferencesWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/userpreferences/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class ModifyOrCreateRequest {
+        
+        private UserPreferencesDTO preferencesField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public UserPreferencesDTO preferences {
+            get {
+                return this.preferencesField;
+            }
+            set {
+                this.preferencesField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.UserPreferencesWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/userpreferences/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class RetrieveReply {
+        
+        private UserPreferencesDTO resultField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public UserPreferencesDTO result {
+            get {
+                return this.resultField;
+            }
+            set {
+                this.resultField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Siemens.Symphonia.Services.UserWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/userservice/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class DeleteANIIdentifierRequest {
+        
+        private UserIdentityDTO userIdField;
+
+        private ExternalIdentifierDTO externalIdentifierField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public UserIdentityDTO userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public ExternalIdentifierDTO externalIdentifier {
+            get {
+                return this.externalIdentifierField;
+            }
+            set {
+                this.externalIdentifierField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,57 @@
+namespace Siemens.Symphonia.Services.UserWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/userservice/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class SetPreferredTargetAndDeviceRequest {
+        
+        private UserIdentityDTO userIdField;
+
+        private TargetDTO targetField;
+
+        private DeviceDTO deviceField;
+
+        private bool outgoingField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public UserIdentityDTO userId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public TargetDTO target {
+            get {
+                return this.targetField;
+            }
+            set {
+                this.targetField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public DeviceDTO device {
+            get {
+                return this.deviceField;
+            }
+            set {
+                this.deviceField = value;
+            }
+        }
+
+        public bool outgoing {
+            get {
+                return this.outgoingField;
+            }
+            set {
+                this.outgoingField = value;
+            }
+        }
+    }
+}

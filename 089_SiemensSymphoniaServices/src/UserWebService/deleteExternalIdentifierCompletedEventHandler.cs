@@ -1,0 +1,5 @@
+namespace Siemens.Symphonia.Services.UserWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    public delegate void deleteExternalIdentifierCompletedEventHandler(object sender, deleteExternalIdentifierCompletedEventArgs e);
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.UserWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class retrieveByExternalIdentifiersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal retrieveByExternalIdentifiersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public UserDTO[] Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((UserDTO[])(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.UserWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class setCustomAttributesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal setCustomAttributesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public ServiceReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ServiceReply)(this.results[0]));
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/virtualconferencecontroller/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class GetConfiguredWebConnectorsRequest {
+        
+        private int meetingSvcTypeField;
+
+        public int meetingSvcType {
+            get {
+                return this.meetingSvcTypeField;
+            }
+            set {
+                this.meetingSvcTypeField = value;
+            }
+        }
+    }
+}

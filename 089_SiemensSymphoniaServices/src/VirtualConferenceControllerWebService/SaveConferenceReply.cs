@@ -1,0 +1,33 @@
+namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/virtualconferencecontroller/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class SaveConferenceReply {
+        
+        private int saveConferenceStatusField;
+
+        private VirtualConferenceDTO virtualConferenceField;
+
+        public int saveConferenceStatus {
+            get {
+                return this.saveConferenceStatusField;
+            }
+            set {
+                this.saveConferenceStatusField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public VirtualConferenceDTO virtualConference {
+            get {
+                return this.virtualConferenceField;
+            }
+            set {
+                this.virtualConferenceField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/virtualconferencecontroller/generated/interf")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.SerializableAttribute()]
+    public class UnmuteConferenceRequest {
+        
+        private string conferenceIdField;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string conferenceId {
+            get {
+                return this.conferenceIdField;
+            }
+            set {
+                this.conferenceIdField = value;
+            }
+        }
+    }
+}

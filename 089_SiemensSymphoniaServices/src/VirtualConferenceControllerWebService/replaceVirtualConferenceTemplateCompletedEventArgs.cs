@@ -1,0 +1,22 @@
+namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.2556.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class replaceVirtualConferenceTemplateCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal replaceVirtualConferenceTemplateCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public ReplaceVirtualConferenceTemplateReply Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ReplaceVirtualConferenceTemplateReply)(this.results[0]));
+            }
+        }
+    }
+}

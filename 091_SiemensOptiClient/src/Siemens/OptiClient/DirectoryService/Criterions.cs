@@ -1,0 +1,17 @@
+namespace Siemens.OptiClient.DirectoryService
+{
+  /// <summary>
+  /// The fields a directory search can ask for.
+  /// </summary>
+  public enum Criterions
+  {
+    FirstName,
+    LastName,
+    Phone,
+    NormalizedPhone,
+    crPhoneNr,
+    SymphoniaID,
+    SymUserId,
+    PridaLorUserId
+  }
+}

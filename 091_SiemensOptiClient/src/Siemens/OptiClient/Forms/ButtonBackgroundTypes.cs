@@ -1,0 +1,8 @@
+namespace Siemens.OptiClient.Forms
+{
+  public enum ButtonBackgroundTypes
+  {
+    Standard,
+    Tab_Style
+  }
+}

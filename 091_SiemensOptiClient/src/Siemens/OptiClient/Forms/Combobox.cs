@@ -1,0 +1,9 @@
+namespace Siemens.OptiClient.Forms
+{
+  /// <summary>
+  /// The client's combo box, drawn in its scheme.
+  /// </summary>
+  public class Combobox : Siemens.Windows.Forms.Combobox
+  {
+  }
+}

@@ -1,0 +1,10 @@
+namespace Siemens.Platform.Licensing
+{
+  public enum LicenseLevel
+  {
+    No,
+    Limited,
+    Profile,
+    Team
+  }
+}

@@ -1,0 +1,11 @@
+namespace Siemens.Platform.Services
+{
+  public enum ServiceState
+  {
+    Undefined,
+    Initialized,
+    Started,
+    Running,
+    Error
+  }
+}

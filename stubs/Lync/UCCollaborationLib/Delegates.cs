@@ -1,0 +1,17 @@
+// Stand-in for Lync's UCCollaborationLib type library: the event delegates of its source interfaces.
+namespace UCCollaborationLib
+{
+  public delegate void _IContactEvents_OnContactInformationChangedEventHandler(Contact _eventSource, ContactInformationChangedEventData _eventData);
+  public delegate void _IContactEvents_OnSettingChangedEventHandler(Contact _eventSource, ContactSettingChangedEventData _eventData);
+  public delegate void _IContactEvents_OnUriChangedEventHandler(Contact _eventSource, UriChangedEventData _eventData);
+  public delegate void _IContactManagerEvents_OnGroupAddedEventHandler(ContactManager _eventSource, GroupCollectionChangedEventData _eventData);
+  public delegate void _IContactManagerEvents_OnGroupRemovedEventHandler(ContactManager _eventSource, GroupCollectionChangedEventData _eventData);
+  public delegate void _IContactManagerEvents_OnSearchProviderStateChangedEventHandler(ContactManager _eventSource, SearchProviderStateChangedEventData _eventData);
+  public delegate void _IConversationManagerEvents_OnConversationAddedEventHandler(ConversationManager _eventSource, ConversationManagerEventData _eventData);
+  public delegate void _IConversationManagerEvents_OnConversationRemovedEventHandler(ConversationManager _eventSource, ConversationManagerEventData _eventData);
+  public delegate void _IConversationManagerEvents_OnSummarizerStatesChangedEventHandler(ConversationManager _eventSource, SummarizerStatesChangedEventData _eventData);
+  public delegate void _ISelfEvents_OnPhonesChangedEventHandler(Self _eventSource, object _eventData);
+  public delegate void _ISelfEvents_OnResiliencyModeChangedEventHandler(Self _eventSource, object _eventData);
+  public delegate void _IConversationWindowEvents_OnNeedsAttentionEventHandler(ConversationWindow _eventSource, object _eventData);
+  public delegate void _IConversationWindowEvents_OnNeedsSizeChangeEventHandler(ConversationWindow _eventSource, object _eventData);
+}

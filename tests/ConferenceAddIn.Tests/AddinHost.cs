@@ -1,0 +1,163 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+using Microsoft.Office.Interop.Outlook.StandIn;
+using Microsoft.Win32;
+using PridaLor.Connector;
+using Siemens.NorsaRio.Office.Common;
+using Siemens.NorsaRio.Office.Configuration;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ConferenceAddIn.Tests
+{
+    /// <summary>
+    /// Outlook (stubs/Office) with the add-in loaded once for all tests, against stubs/UcServer on a
+    /// free loopback port. On the first start the user answers the network dialog with that server;
+    /// the configuration lives in a folder of its own.
+    /// </summary>
+    public sealed class AddinHost : IDisposable
+    {
+        public const string User = "alice";
+        public const string Password = "alice-secret";
+
+        private Process _server;
+        public int Port { get; private set; }
+        public OutlookApplication Outlook { get; private set; }
+        public Siemens.NorsaRio.Office.Conference.ConferenceAddIn AddIn { get; private set; }
+
+        public AddinHost()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "ConferenceAddIn.Tests");
+            if (Directory.Exists(home)) Directory.Delete(home, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Environment.SetEnvironmentVariable("APPDATA", home);
+            using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+                root.DeleteSubKeyTree(@"Software\Elmerio\PridaLor", false); // no desktop client: the add-in talks to the server
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            StartServer();
+
+            Outlook = new OutlookApplication("Alice", User + "@example.com");
+            Outlook.Session.GlobalAddressList.Add(OutlookAddressEntry.ExchangeUser(Outlook.Session, "Bob", "bob@example.com"));
+            Outlook.OpenExplorer(Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar));
+            Answer<FirstNetworkConfigurationInputForm>(form =>
+            {
+                Set(form, "textBox_host", "http://127.0.0.1");
+                Set(form, "maskedTextBox_Port", Port.ToString());
+                Set(form, "textBox_userID", User);
+                Set(form, "textBox_password", Password);
+                Click(form, "button_apply");
+            });
+            AddIn = new Siemens.NorsaRio.Office.Conference.ConferenceAddIn();
+            AddIn.OnConnection(Outlook);
+            Assert.True(WaitFor(() => ResolveConnector.Instance.IsLogged, 20000), "no logon");
+            // The user's permissions as the desktop client hands them over (the direct path has none).
+            ConfigurationManager.Instance.LastLoadedConfiguration.Licenses = new System.Collections.Generic.List<string> { "PERM-PLANNED_CONFERENCE" };
+        }
+
+        public void StartServer()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
+            string args = string.Format("--port {0} --user {1} --password {2}", Port, User, Password);
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = _server.StandardOutput.ReadLine();
+            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+        }
+
+        public void StopServer()
+        {
+            if (!_server.HasExited) _server.Kill();
+            _server.WaitForExit();
+            _server.Dispose();
+        }
+
+        /// <summary>An appointment of tomorrow with Bob, opened in its window.</summary>
+        public OutlookAppointment OpenAppointment(string subject, params string[] recipients)
+        {
+            var appointment = (OutlookAppointment)Outlook.CreateItem(OlItemType.olAppointmentItem);
+            appointment.Subject = subject;
+            appointment.Start = DateTime.Today.AddDays(1).AddHours(10);
+            appointment.End = appointment.Start.AddHours(1);
+            foreach (string recipient in recipients.DefaultIfEmpty("Bob")) appointment.Recipients.Add(recipient);
+            appointment.Display();
+            return appointment;
+        }
+
+        public static Microsoft.Office.Core.StandIn.OfficeCommandBarButton ConferenceButton(OutlookAppointment appointment)
+        {
+            Inspector inspector = appointment.Application.Inspectors.Cast<Inspector>().First(i => i.CurrentItem == appointment);
+            return (Microsoft.Office.Core.StandIn.OfficeCommandBarButton)inspector.CommandBars[1].Controls[1];
+        }
+
+        /// <summary>The add-in's conference of the appointment as the server holds it, or null.</summary>
+        public static PridaLor.Connector.Dto.ConferenceDataDTO ServerConference(OutlookAppointment appointment)
+        {
+            string id = (string)appointment.UserProperties.Find("VCCConferenceID")?.Value;
+            return id == null ? null : ResolveConnector.Instance.GetActiveConference(id, User);
+        }
+
+        /// <summary>The user's answer to the next dialog of type T that shows.</summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                System.Windows.Forms.Application.Idle -= idle;
+                answer(form);
+            };
+            System.Windows.Forms.Application.Idle += idle;
+        }
+
+        public static void Set(Form form, string control, string text)
+        {
+            form.Controls.Find(control, true)[0].Text = text;
+        }
+
+        public static void Click(Form form, string button)
+        {
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            for (int waited = 0; !condition() && waited < milliseconds; waited += 100) Thread.Sleep(100);
+            return condition();
+        }
+
+        public void Dispose()
+        {
+            AddIn.OnDisconnection();
+            StopServer();
+        }
+    }
+
+    [CollectionDefinition("Addin")]
+    public class AddinCollection : ICollectionFixture<AddinHost>
+    {
+    }
+
+    /// <summary>Counts the refreshes AddinModule.RefreshAll gives the add-in's modules.</summary>
+    public sealed class RefreshCounter : AddinModule
+    {
+        public int Refreshes;
+        public override void refresh() { Interlocked.Increment(ref Refreshes); }
+        public override void stop() { }
+    }
+}

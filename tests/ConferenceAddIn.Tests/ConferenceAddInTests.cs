@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Microsoft.Office.Interop.Outlook;
+using Microsoft.Office.Interop.Outlook.StandIn;
+using PridaLor.Connector;
+using Siemens.NorsaRio.Office.Common;
+using Siemens.NorsaRio.Office.Configuration;
+using Xunit;
+
+namespace ConferenceAddIn.Tests
+{
+    /// <summary>The conference add-in's jobs, as Outlook and its user drive them.</summary>
+    [Collection("Addin")]
+    public class ConferenceAddInTests
+    {
+        private readonly AddinHost host;
+
+        public ConferenceAddInTests(AddinHost host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void FirstStart_TheNetworkDialogsServerIsWrittenToTheConfiguration()
+        {
+            string written = File.ReadAllText(ConfigurationManager.Instance.ConfigurationFile);
+            Assert.Contains("<Port>" + host.Port + "</Port>", written);
+            Assert.Contains("<OscUser>alice</OscUser>", written);
+        }
+
+        [Fact]
+        public void OpeningAnAppointment_AddsTheConferenceCommandBar()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Bar");
+            var button = AddinHost.ConferenceButton(appointment);
+            Assert.Equal("Create Conference.", button.Caption);
+            Assert.True(button.Visible && button.Enabled);
+        }
+
+        [Fact]
+        public void TheButton_CreatesTheConferenceWithTheDialInTextAndKeepsItsId()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Weekly");
+            AddinHost.ConferenceButton(appointment).Execute();
+
+            var conference = AddinHost.ServerConference(appointment);
+            Assert.Equal("Weekly", conference.subject);
+            Assert.Contains("PIN: " + conference.voiceData.accessCode, appointment.Body);
+            Assert.Contains("Dial-in: +4989700900", appointment.Body);
+            Assert.Equal("Delete Conference.", AddinHost.ConferenceButton(appointment).Caption);
+        }
+
+        [Fact]
+        public void AttendeesAndDistributionLists_AreResolvedIntoTheConferencesUsers()
+        {
+            var carol = OutlookAddressEntry.ExchangeUser(host.Outlook.Session, "Carol", "carol@example.com");
+            var team = OutlookAddressEntry.Smtp(host.Outlook.Session, "Team", "team@example.com");
+            team.DisplayType = OlDisplayType.olDistList;
+            team.MemberList.Add(carol);
+            host.Outlook.Session.GlobalAddressList.AddRange(new[] { carol, team });
+            OutlookAppointment appointment = host.OpenAppointment("Team sync", "Bob", "Team");
+            AddinHost.ConferenceButton(appointment).Execute();
+
+            Assert.Equal(new[] { "alice@example.com", "bob@example.com", "carol@example.com" },
+                AddinHost.ServerConference(appointment).users.Select(u => u.invitationAddress).OrderBy(a => a));
+        }
+
+        [Fact]
+        public void TheConferencesCalendar_IsTheAppointmentAsICalendar()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Calendar");
+            AddinHost.ConferenceButton(appointment).Execute();
+
+            string calendar = Encoding.UTF8.GetString(AddinHost.ServerConference(appointment).recurrenceInfo.calendarData);
+            Assert.Contains("DTSTART;TZID=" + appointment.StartTimeZone.ID + ":" + appointment.Start.ToString("yyyyMMdd'T'HHmmss"), calendar);
+            Assert.Contains("ATTENDEE;CN=Bob;RSVP=TRUE:mailto:bob@example.com", calendar);
+            Assert.Contains("BEGIN:VTIMEZONE", calendar);
+        }
+
+        [Fact]
+        public void MovingAndSending_UpdatesTheConference()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Moved");
+            AddinHost.ConferenceButton(appointment).Execute();
+            appointment.Start = appointment.Start.AddHours(3);
+            appointment.End = appointment.Start.AddHours(1);
+            appointment.Send();
+
+            string calendar = Encoding.UTF8.GetString(AddinHost.ServerConference(appointment).recurrenceInfo.calendarData);
+            Assert.Contains(":" + appointment.Start.ToString("yyyyMMdd'T'HHmmss"), calendar);
+            Assert.Equal(1, appointment.Body.Split(new[] { "PIN:" }, StringSplitOptions.None).Length - 1);
+        }
+
+        [Fact]
+        public void DeletingTheAppointment_DeletesTheConference()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Deleted");
+            AddinHost.ConferenceButton(appointment).Execute();
+            Assert.NotNull(AddinHost.ServerConference(appointment));
+            string id = (string)appointment.UserProperties.Find("VCCConferenceID").Value;
+            appointment.Delete();
+
+            Assert.Null(ResolveConnector.Instance.GetActiveConference(id, AddinHost.User));
+        }
+
+        [Fact]
+        public void WithoutThePermission_TheButtonStaysDisabled()
+        {
+            var licenses = ConfigurationManager.Instance.LastLoadedConfiguration.Licenses;
+            ConfigurationManager.Instance.LastLoadedConfiguration.Licenses = new System.Collections.Generic.List<string>();
+            try
+            {
+                Assert.False(AddinHost.ConferenceButton(host.OpenAppointment("Refused")).Enabled);
+            }
+            finally
+            {
+                ConfigurationManager.Instance.LastLoadedConfiguration.Licenses = licenses;
+            }
+        }
+
+        [Fact]
+        public void ATimeProposalReply_MovesTheAppointmentOpenedNextInItsTimeZone()
+        {
+            var appointment = (OutlookAppointment)host.Outlook.CreateItem(OlItemType.olAppointmentItem);
+            appointment.Subject = "Review";
+            appointment.StartTimeZone = appointment.EndTimeZone = new OutlookTimeZone(TimeZoneInfo.FindSystemTimeZoneById("America/New_York"));
+            appointment.Save();
+            var proposal = new OutlookMeeting(host.Outlook.Session, appointment, "IPM.Schedule.Meeting.Resp.Tent") { Subject = "Tentative: Review" };
+            DateTime start = new DateTime(2030, 7, 1, 14, 0, 0, DateTimeKind.Utc);
+            ((OutlookPropertyAccessor)proposal.PropertyAccessor).SetProperty("http://schemas.microsoft.com/mapi/id/{00062002-0000-0000-C000-000000000046}/82500040", start);
+            ((OutlookPropertyAccessor)proposal.PropertyAccessor).SetProperty("http://schemas.microsoft.com/mapi/id/{00062002-0000-0000-C000-000000000046}/82510040", start.AddHours(1));
+            proposal.Display();
+            appointment.Display();
+
+            Assert.Equal(new DateTime(2030, 7, 1, 10, 0, 0), appointment.Start);
+            Assert.Equal(new DateTime(2030, 7, 1, 11, 0, 0), appointment.End);
+        }
+
+        [Fact]
+        public void TheOptionsDialog_SavesAndRefreshesTheModules()
+        {
+            var counter = new RefreshCounter();
+            AddinModule.AddModule(counter);
+            AddinHost.Answer<PridaLorConfiguration>(form =>
+            {
+                ((System.Windows.Forms.ComboBox)form.Controls.Find("comboBox_DialOption", true)[0]).SelectedIndex = 1;
+                AddinHost.Click(form, "button_ok");
+            });
+            new PridaLorConfiguration().ShowDialog();
+
+            Assert.True(AddinHost.WaitFor(() => counter.Refreshes == 1, 10000));
+            Assert.Equal(1, ConfigurationManager.Instance.LastLoadedConfiguration.DialOption);
+        }
+
+        [Fact]
+        public void TheConnectionChecker_NoticesTheServerGoAndComeBack()
+        {
+            var counter = new RefreshCounter();
+            AddinModule.AddModule(counter);
+            host.StopServer();
+            Assert.True(AddinHost.WaitFor(() => !ResolveConnector.Instance.IsLogged, 10000));
+            host.StartServer();
+
+            Assert.True(AddinHost.WaitFor(() => counter.Refreshes > 0 && ResolveConnector.Instance.IsLogged, 20000));
+        }
+
+        [Fact]
+        public void TheSplash_ShowsItsTextUntilStopped()
+        {
+            SplashForm.ShowSplashScreen("Creating the conference");
+            Assert.True(AddinHost.WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<SplashForm>()
+                .Any(f => f.Controls.Find("Message", true)[0].Text == "Creating the conference"), 5000));
+            SplashForm.Stop();
+            Assert.True(AddinHost.WaitFor(() => !System.Windows.Forms.Application.OpenForms.OfType<SplashForm>().Any(), 5000));
+        }
+    }
+}

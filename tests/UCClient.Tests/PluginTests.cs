@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Elmerio.OptiClient.PluginIntegration;
+using Siemens.OptiClient.Options;
+using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Runtime;
+using Siemens.OptiClient.EventBroker;
+using Xunit;
+
+namespace UCClient.Tests
+{
+    public class PluginTests
+    {
+        private const string Key = "elmerio.opticlient.pluginintegration.pluginintegration/audioconferencerecordname";
+
+        // The client started as the exe starts it (-settings) finds 085 beside it, creates it with
+        // its kept parameters and starts it; its page shows in the options dialog; a change
+        // confirmed there is kept and announced (SettingsChanged); the plug-in is stopped when the
+        // client ends, and the next start shows the change. Needs a display.
+        [Fact]
+        public void PluginIntegrationIsLoadedAndKeepsItsOptions()
+        {
+            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                config.DeleteValue(Key, false);
+            try
+            {
+                PluginIntegration first = null;
+                bool announced = false;
+                RunClient(dialog =>
+                {
+                    first = Assert.IsType<PluginIntegration>(Assert.Single(PluginManager.Plugins));
+                    Assert.Equal(Plugin.States.Running, first.State);
+                    first.SettingsChanged += (sender, e) => announced = true;
+                    var box = (CheckBox)dialog.Controls.Find("checkBoxRecordName", true).Single();
+                    Assert.False(box.Checked);
+                    box.Checked = true;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                Assert.True(announced, "SettingsChanged was not raised");
+                Assert.Equal(Plugin.States.Stopped, first.State);
+                Assert.Empty(PluginManager.Plugins);
+
+                RunClient(dialog =>
+                {
+                    Assert.NotSame(first, Assert.Single(PluginManager.Plugins));
+                    Assert.True(((CheckBox)dialog.Controls.Find("checkBoxRecordName", true).Single()).Checked);
+                    dialog.Close();
+                });
+            }
+            finally
+            {
+                StartupParameter.OpenSettings = false;
+            }
+        }
+
+        // Runs the exe's Main with -settings until the options dialog shows, hands it to the check
+        // on the UI thread, then ends the client.
+        private static void RunClient(Action<OptionsDialog> check)
+        {
+            // the previous run's mutex goes with its handle
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Siemens.OptiClient.Runtime.Application.SyncContext = null;
+            MethodInfo main = typeof(PridaLor.UCConnector.Exe.PridaLor).Assembly
+                .GetType("PridaLor.UCConnector.Exe.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            Exception error = null;
+            var ui = new Thread(() =>
+            {
+                try { main.Invoke(null, new object[] { new[] { "-nosplash", "-settings" } }); }
+                catch (Exception e) { error = e; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            var publisher = new TopicPublisher();
+            Broker.Instance.Register(publisher);
+            try
+            {
+                OptionsDialog dialog = null;
+                for (int i = 0; i < 200 && dialog == null && ui.IsAlive; i++)
+                {
+                    Thread.Sleep(100);
+                    Siemens.OptiClient.Runtime.Application.SyncContext?.Send(state => dialog = System.Windows.Forms.Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault(d => d.Visible), null);
+                }
+                Assert.True(dialog != null, "the options dialog did not show; " + error);
+                Exception failed = null;
+                Siemens.OptiClient.Runtime.Application.SyncContext.Send(state => { try { check(dialog); } catch (Exception e) { failed = e; } }, null);
+                publisher.ShutDown();
+                Assert.True(ui.Join(20000), "the client did not end");
+                Assert.Null(failed);
+                Assert.Null(error);
+            }
+            finally
+            {
+                Broker.Instance.Unregister(publisher);
+            }
+        }
+    }
+}
