@@ -10,6 +10,14 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         Deny,
         
-        Reject
+        Reject,
+        
+        PERMISSION_DENIED,
+        
+        PERMISSION_PENDING,
+        
+        PERMISSION_ALLOWED,
+        
+        PERMISSION_AUTOALLOWED
     }
 }

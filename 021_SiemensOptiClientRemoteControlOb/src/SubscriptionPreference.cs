@@ -10,6 +10,12 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         OnlyIfSubscribed,
         
-        Task
+        Task,
+        
+        BLOCKALL,
+        
+        ASK,
+        
+        AUTOALLOW
     }
 }

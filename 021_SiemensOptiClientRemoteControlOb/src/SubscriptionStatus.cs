@@ -12,6 +12,14 @@ namespace Siemens.OptiClient.RemoteControlObjects {
         
         Cancel,
         
-        Unsubscribe
+        Unsubscribe,
+        
+        SUBSCRIPTION_STATUS_DENIED,
+        
+        SUBSCRIPTION_STATUS_PENDING,
+        
+        SUBSCRIPTION_STATUS_ALLOWED,
+        
+        SUBSCRIPTION_STATUS_AUTOALLOWED
     }
 }

@@ -1,21 +1,16 @@
 using System;
 using Siemens.Runtime;
-//@@using Siemens.Runtime.Rules;
 using Siemens.OptiClient.Base;
 using Siemens.Collections.Generic;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.Runtime.Threading;
 using Siemens.OptiClient.EventBroker;
-//@@using Siemens.OptiClient.Common.Presence;
 using Siemens.OptiClient.SharedServices;
 using Siemens.OptiClient.SharedServices.Options;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Common.UserInfo;
-//@@using Siemens.OptiClient.Mediathek.Enums;
 using Siemens.OptiClient.Common.ComponentInfo;
-//@@using Siemens.OptiClient.Mediathek.Structures;
-//@@using Siemens.OptiClient.Common.Presence.Lync;
 using Elmerio.OptiClient.ServletServices.CallControl;
 using Elmerio.OptiClient.ServletServices.AppShareService;
 using Elmerio.OptiClient.ServletServices.EventBrokerService;
@@ -34,26 +29,23 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-//@@using Elmerio.Platform.Licensing;
+using Elmerio.Platform.Licensing;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Plugins;
-//@@using Siemens.Symphonia.Services.MailBox;
-//@@using Siemens.Symphonia.Services.Journal;
 using Siemens.OptiClient.Runtime;
-//@@using Siemens.Symphonia.Services.ServletConnector;
 using Siemens.Symphonia.Services.AppShareService;
 using Elmerio.OptiClient.ServletServices.Provider;
-//@@using Siemens.Symphonia.Services.TellMeWhen;
-//@@using Siemens.Symphonia.Services.CallControl;
+using Siemens.Symphonia.Services.CallControl;
 using Elmerio.OptiClient.ServletServices.InstantMessageService;
 using Siemens.Symphonia.Services;
 using Elmerio.OptiClient.ServletServices.MailBoxService;
 using Elmerio.OptiClient.ServletServices.JournalService;
-//@@using Siemens.Symphonia.Services.ContactDirectoryService;
-//@@using Siemens.Symphonia.Services.ContactDirectoryService.Types;
 using Elmerio.OptiClient.ServletServices.AudioConnectionService;
-//@@using Siemens.OptiClient.Common.UserDevice;
-//@@using Siemens.OptiClient.Common.UserDevice.Types;
+using PowerMode = Microsoft.Win32.PowerModes;
+using PowerModeChangedEventArgs = Microsoft.Win32.PowerModeChangedEventArgs;
+using UserDeviceService = Elmerio.OptiClient.ServletServices.UserService.UserDeviceService;
+using ContactDirectoryService = Elmerio.OptiClient.ServletServices.ContactService.ContactDirectoryService;
+using Uri = System.Uri;
 
 namespace Elmerio.OptiClient.ServletServices
 {
@@ -160,7 +152,7 @@ namespace Elmerio.OptiClient.ServletServices
 		private Elmerio.OptiClient.ServletServices.JournalService.JournalService m_serviceJournal = null;
 		private Elmerio.OptiClient.ServletServices.EventBrokerService.EventBrokerService _serviceEventBroker = null;
 		private Elmerio.OptiClient.ServletServices.AudioConnectionService.AudioConnectionService m_serviceAudioConnection = null;
-		private readonly List<Guid> m_callConnectionList = new List<Guid>();
+		private readonly System.Collections.Generic.List<Guid> m_callConnectionList = new System.Collections.Generic.List<Guid>();
 
 
 		private static readonly string l_sErrorServiceCreationError = Lng.GetString("Servletservices", "errorServiceCreation.Text", "Die Diensterzeugung war fehlerhaft.");
@@ -204,12 +196,12 @@ namespace Elmerio.OptiClient.ServletServices
 				m_param = param;
 
 				// overtake UC server name and port out of given URL from -u command line argument or out of provisioning file
-				if (!string.IsNullOrEmpty(Siemens.OptiClient.StartupParameter.UcUrl))
+				if (!string.IsNullOrEmpty(Siemens.OptiClient.Runtime.StartupParameter.UcUrl))
 				{
 					try
 					{
 						string sSchemeAndAuthority = string.Empty;
-						string sUri = Siemens.OptiClient.StartupParameter.UcUrl;
+						string sUri = Siemens.OptiClient.Runtime.StartupParameter.UcUrl;
 
 						//
 						// check scheme
@@ -860,7 +852,7 @@ namespace Elmerio.OptiClient.ServletServices
 
             // only a voice call executes the busy mechanism
             if (e.Connection != null &&
-                    ((e.Connection.MediaType & Siemens.OptiClient.Mediathek.Enums.MediaType.Voice) == Siemens.OptiClient.Mediathek.Enums.MediaType.Voice) &&
+                    ((e.Connection.MediaType & Siemens.OptiClient.Base.MediaTypes.Voice) == Siemens.OptiClient.Base.MediaTypes.Voice) &&
                     !e.Connection.CommandManager.ContainsKey("TeamPickUp"))
             {
                 lock (m_callConnectionList)

@@ -12,6 +12,7 @@ using Siemens.OptiClient.Base.Contacts;
 using ComponentInfo = Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.Symphonia.Services.ContactService;
+using Siemens.Drawing;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Runtime;
 using Registry = Siemens.OptiClient.Runtime.Registry;

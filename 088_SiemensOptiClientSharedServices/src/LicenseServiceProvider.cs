@@ -343,7 +343,7 @@ namespace Siemens.OptiClient.SharedServices
 
                 m_managementLicenseGranting = new LicenseGrantingManagement();
                 result = m_managementLicenseGranting.Start(m_paramLogon.Server, m_paramLogon.Port, m_paramLogon.UserId,
-                    m_paramLogon.Password, m_paramLogon.UseHttps, m_paramLogon.UseStandardProxy, m_paramLogon.SingleSignOn);
+                    m_paramLogon.Password, m_paramLogon.UseHttps, m_paramLogon.UseStandardProxy, m_paramLogon.SingleSignOn, false);
 
                 if (!result.Successful)
                 {

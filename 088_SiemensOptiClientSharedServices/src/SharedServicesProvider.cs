@@ -45,6 +45,7 @@ using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.Exceptions;
 
 using Directory = Siemens.OptiClient.DirectoryService.Directory;
+using PowerMode = Microsoft.Win32.PowerModes;
 
 namespace Siemens.OptiClient.SharedServices
 {
@@ -255,7 +256,7 @@ namespace Siemens.OptiClient.SharedServices
 
                 m_LogonParameters = new LogonParameters();
                 m_LogonParameters.UserId = m_param.Connection.Userid;
-                m_LogonParameters.Password = m_param.Connection.Password;
+                m_LogonParameters.Password = m_param.Connection.PasswordDecrypt;
                 m_LogonParameters.Server = m_param.Connection.Server;
                 m_LogonParameters.Port = m_param.Connection.Port;
                 m_LogonParameters.UseHttps = m_param.Connection.UseHttps;
@@ -773,7 +774,7 @@ namespace Siemens.OptiClient.SharedServices
             m_param.Connection.Password = Siemens.Runtime.Convert.ToBase64( StringCipher.Encrypt( args.Password ) );
 
             m_LogonParameters.UserId = m_param.Connection.Userid;
-            m_LogonParameters.Password = m_param.Connection.Password;
+            m_LogonParameters.Password = m_param.Connection.PasswordDecrypt;
 
             // Stopp sets the state to Disconnected first; without it, Start would see Connecting
             // or Connected and do nothing.
@@ -1821,6 +1822,12 @@ namespace Siemens.OptiClient.SharedServices
                 return;
 
             UserInfoManager.Add( new UserInfoItem( State, Caption, Text ) );
+        }
+
+        internal void AddUserItem( UserInfoItem.InfoStates State, String Caption, String Text, Siemens.PluginModel.InfoAction Action )
+        {
+            if( !Siemens.OptiClient.Runtime.Application.IsFusionClient )
+                UserInfoManager.Add( new UserInfoItem( State, Caption, Text, Action ) );
         }
 
         internal static void UpdateUCPassword( Params.Connection paramConnection, String sUCPassword )

@@ -12,6 +12,7 @@ using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.UserService;
 using Siemens.Symphonia.Services.UserWebService;
 using NamedDeviceListDTO = Siemens.Symphonia.Services.UserWebService.NamedDeviceListDTO;
+using UserIdentityDTO = Siemens.Symphonia.Services.UserWebService.UserIdentityDTO;
 using Siemens.Symphonia.Services.EventBrokerWebService;
 using Siemens.Symphonia.Services.EventBrokerService;
 using Siemens.OptiClient.UserDeviceService;
@@ -590,7 +591,7 @@ namespace Siemens.OptiClient.SharedServices
 
                         NamedDeviceList nDevList = this.GetNamedDeviceListByID(preferredTargetDTO.id);
                         // device on this list which is marked prefered in list
-                        DeviceInfo[] devArray = nDevList.List;
+                        Siemens.OptiClient.UserDeviceService.DeviceInfo[] devArray = nDevList.List;
                         DeviceInfo pDevDTO = null;
                         // Only the first member marked Preferable is used; any later ones are
                         // ignored.
@@ -1254,7 +1255,7 @@ namespace Siemens.OptiClient.SharedServices
 
                 // 2nd: set preferred device to that device in the named device list which is "isPreferable == true"
                 NamedDeviceList localNDevList = (NamedDeviceList)baseDev;
-                DeviceInfo[] devArray = localNDevList.List;
+                Siemens.OptiClient.UserDeviceService.DeviceInfo[] devArray = localNDevList.List;
                 DeviceInfo pDevDTO = null;
                 foreach (DeviceInfo curDevDTO in devArray)
                 {
@@ -1769,7 +1770,7 @@ namespace Siemens.OptiClient.SharedServices
                 /* if device for named device list has been deleted we have to prefer an other device
                 * if device for named ddevice list has not been deletetd do not change
                 * because the user has to prefer the device*/
-                DeviceInfo[] devArray = localNDevList.List;
+                Siemens.OptiClient.UserDeviceService.DeviceInfo[] devArray = localNDevList.List;
                 DeviceInfo prefDevice = null;
                 Siemens.Symphonia.Services.UserWebService.DeviceDTO prefDevDTO = null;
                 foreach (DeviceInfo curDev in devArray)

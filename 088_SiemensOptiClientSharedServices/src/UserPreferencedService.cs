@@ -229,7 +229,7 @@ namespace Siemens.OptiClient.SharedServices
 
             // One round trip writes the whole merged scope; the error state set on failure stays
             // until another call changes it, as a successful save does not reset it to Ok.
-            UserPreferencesResultArgs resultUserPreferences = m_managementUserPreferences.ModifyOrCreate(userPreferencesDTO);
+            ServiceResultArgs resultUserPreferences = m_managementUserPreferences.ModifyOrCreate(userPreferencesDTO);
 
             if (!resultUserPreferences.Successful)
             {

@@ -42,13 +42,13 @@ namespace Siemens.Diagnostics
 
     /// <summary>
     /// The name of the first ".exe" in the process's command line, without extension, when the process
-    /// runs on the runtime (its first argument names the same file as runtime); null when it does not,
+    /// runs on the runtime (its first argument names the runtime's file, mono and mono-sgen alike); null when it does not,
     /// has no ".exe" or has ended.
     /// </summary>
     private static string GetProgramName(int processId, string runtime)
     {
       string[] args = GetCommandLine(processId.ToString());
-      if (Path.GetFileName(args[0]) != Path.GetFileName(runtime))
+      if (Path.GetFileName(args[0]).Split('-')[0] != Path.GetFileName(runtime).Split('-')[0])
         return null;
       foreach (string arg in args)
       {

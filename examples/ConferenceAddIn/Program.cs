@@ -1,6 +1,8 @@
 // Does Outlook's part for the conference add-in (049 ConferenceAddIn) against the in-memory Outlook of stubs/Office.
 using System;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Core.StandIn;
@@ -14,10 +16,12 @@ using Siemens.NorsaRio.Office.Configuration;
 namespace ConferenceAddIn
 {
     /// <summary>
-    /// Outlook starts with the add-in; the user (played here) answers its first-run network dialog
-    /// with the UC server (stubs/UcServer) and then: opens an appointment with Bob, clicks the
-    /// conference button, moves and sends the appointment, and deletes it; last the options dialog
-    /// is saved. Usage: ConferenceAddIn.exe [-D] [port [user [password]]] (7789 alice alice-secret; -D: the log on the console).
+    /// Outlook starts with the add-in (a first start: any earlier configuration is removed); the
+    /// user, played here, answers the network dialog with the UC server (stubs/UcServer), opens an
+    /// appointment with Bob and the list Team, clicks the conference button and confirms the
+    /// conference dialog, moves and sends the appointment, answers a time proposal, deletes the
+    /// appointment and saves the options dialog. Each step prints what the add-in did.
+    /// Usage: ConferenceAddIn.exe [-D] [port [user [password]]] (7789 alice alice-secret; -D: the log on the console).
     /// </summary>
     public static class Program
     {
@@ -27,8 +31,14 @@ namespace ConferenceAddIn
             if (args.Contains("-D")) new PridaLor.Logger.ConsoleLogSink();
             args = args.Where(a => a != "-D").ToArray();
             string port = args.Length > 0 ? args[0] : "7789", user = args.Length > 1 ? args[1] : "alice", password = args.Length > 2 ? args[2] : "alice-secret";
+            File.Delete(ConfigurationManager.Instance.ConfigurationFile);
+
             var outlook = new OutlookApplication("Alice", user + "@example.com");
-            outlook.Session.GlobalAddressList.Add(OutlookAddressEntry.ExchangeUser(outlook.Session, "Bob", "bob@example.com"));
+            var carol = OutlookAddressEntry.ExchangeUser(outlook.Session, "Carol", "carol@example.com");
+            var team = OutlookAddressEntry.Smtp(outlook.Session, "Team", "team@example.com");
+            team.DisplayType = OlDisplayType.olDistList;
+            team.MemberList.Add(carol);
+            outlook.Session.GlobalAddressList.AddRange(new[] { OutlookAddressEntry.ExchangeUser(outlook.Session, "Bob", "bob@example.com"), carol, team });
             outlook.OpenExplorer(outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar));
 
             Answer<FirstNetworkConfigurationInputForm>(form =>
@@ -41,36 +51,51 @@ namespace ConferenceAddIn
             });
             var addin = new Siemens.NorsaRio.Office.Conference.ConferenceAddIn();
             addin.OnConnection(outlook);
-            Console.WriteLine("add-in loaded; configuration: " + ConfigurationManager.Instance.ConfigurationFile);
+            Console.WriteLine("first start: configuration written to " + ConfigurationManager.Instance.ConfigurationFile);
             for (int i = 0; i < 100 && !ResolveConnector.Instance.IsLogged; i++) Thread.Sleep(100);
-            Console.WriteLine("logged on to the UC server: " + ResolveConnector.Instance.IsLogged);
+            Console.WriteLine("connection checker: logged on to the UC server: " + ResolveConnector.Instance.IsLogged);
 
             var appointment = (OutlookAppointment)outlook.CreateItem(OlItemType.olAppointmentItem);
             appointment.Subject = "Weekly";
-            appointment.Start = DateTime.Now.AddDays(1);
+            appointment.StartTimeZone = appointment.EndTimeZone = new OutlookTimeZone(TimeZoneInfo.FindSystemTimeZoneById("America/New_York"));
+            appointment.Start = DateTime.Today.AddDays(1).AddHours(10);
             appointment.End = appointment.Start.AddHours(1);
             appointment.Recipients.Add("Bob");
+            appointment.Recipients.Add("Team");
+            appointment.Recipients.ResolveAll();
             appointment.Display();
             var bar = (OfficeCommandBar)outlook.ActiveInspector().CommandBars[1];
             Console.WriteLine("command bar: " + string.Join(", ", bar.Controls.Cast<OfficeCommandBarButton>().Where(b => b.Visible).Select(b => b.Caption + (b.Enabled ? "" : " (disabled)"))));
 
+            Answer<OneClickConferenceForm>(form => ((Button)form.AcceptButton).PerformClick());
+            // Nothing grants PERM-PLANNED_CONFERENCE here, so the button stays disabled; the try starts behind that check.
+            ((OfficeCommandBarButton)bar.Controls[1]).Enabled = true;
             ((OfficeCommandBarButton)bar.Controls[1]).Execute();
             string id = (string)appointment.UserProperties.Find("VCCConferenceID")?.Value;
-            Console.WriteLine("conference " + id + "; body:\n" + appointment.Body);
+            Console.WriteLine("conference " + id + " created; body:\n" + appointment.Body);
 
             appointment.Start = appointment.Start.AddHours(2);
             appointment.End = appointment.Start.AddHours(1);
             appointment.Send();
-            byte[] calendar = ResolveConnector.Instance.GetActiveConference(id, user)?.recurrenceInfo?.calendarData;
-            Console.WriteLine("moved and sent; the conference's calendar on the server:\n" + (calendar == null ? "" : System.Text.Encoding.UTF8.GetString(calendar)));
+            var conference = ResolveConnector.Instance.GetActiveConference(id, user);
+            Console.WriteLine("moved and sent; the conference's users (attendees resolved, lists expanded): "
+                + string.Join(", ", conference.users.Select(u => u.invitationAddress)) + "; its calendar on the server:\n"
+                + Encoding.UTF8.GetString(conference.recurrenceInfo.calendarData));
 
+            var proposal = new OutlookMeeting(outlook.Session, appointment, "IPM.Schedule.Meeting.Resp.Tent") { Subject = "Tentative: Weekly" };
+            DateTime proposed = appointment.Start.ToUniversalTime().AddHours(1);
+            ((OutlookPropertyAccessor)proposal.PropertyAccessor).SetProperty("http://schemas.microsoft.com/mapi/id/{00062002-0000-0000-C000-000000000046}/82500040", proposed);
+            ((OutlookPropertyAccessor)proposal.PropertyAccessor).SetProperty("http://schemas.microsoft.com/mapi/id/{00062002-0000-0000-C000-000000000046}/82510040", proposed.AddHours(1));
+            proposal.Display();
             appointment.Display();
+            Console.WriteLine("Bob proposed " + proposed + " UTC; the appointment opened next starts " + appointment.Start + " (" + appointment.StartTimeZone.ID + ")");
+
             appointment.Delete();
             Console.WriteLine("deleted; conference still on the server: " + (ResolveConnector.Instance.GetActiveConference(id, user) != null));
 
             Answer<PridaLorConfiguration>(form => Click(form, "button_ok"));
             new PridaLorConfiguration().ShowDialog();
-            Console.WriteLine("options saved");
+            Console.WriteLine("options dialog saved (the modules refresh)");
 
             addin.OnDisconnection();
             return 0;

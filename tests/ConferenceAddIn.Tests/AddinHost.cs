@@ -40,7 +40,8 @@ namespace ConferenceAddIn.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             Environment.SetEnvironmentVariable("APPDATA", home);
             using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
-                root.DeleteSubKeyTree(@"Software\Elmerio\PridaLor", false); // no desktop client: the add-in talks to the server
+            using (RegistryKey key = root.OpenSubKey(@"Software\Elmerio\PridaLor", true))
+                key?.DeleteValue("ProductName", false); // no desktop client: the add-in talks to the server
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -61,8 +62,6 @@ namespace ConferenceAddIn.Tests
             AddIn = new Siemens.NorsaRio.Office.Conference.ConferenceAddIn();
             AddIn.OnConnection(Outlook);
             Assert.True(WaitFor(() => ResolveConnector.Instance.IsLogged, 20000), "no logon");
-            // The user's permissions as the desktop client hands them over (the direct path has none).
-            ConfigurationManager.Instance.LastLoadedConfiguration.Licenses = new System.Collections.Generic.List<string> { "PERM-PLANNED_CONFERENCE" };
         }
 
         public void StartServer()
@@ -86,7 +85,7 @@ namespace ConferenceAddIn.Tests
             _server.Dispose();
         }
 
-        /// <summary>An appointment of tomorrow with Bob, opened in its window.</summary>
+        /// <summary>An appointment of tomorrow with Bob (or the names given), opened in its window.</summary>
         public OutlookAppointment OpenAppointment(string subject, params string[] recipients)
         {
             var appointment = (OutlookAppointment)Outlook.CreateItem(OlItemType.olAppointmentItem);
@@ -94,8 +93,24 @@ namespace ConferenceAddIn.Tests
             appointment.Start = DateTime.Today.AddDays(1).AddHours(10);
             appointment.End = appointment.Start.AddHours(1);
             foreach (string recipient in recipients.DefaultIfEmpty("Bob")) appointment.Recipients.Add(recipient);
+            appointment.Recipients.ResolveAll(); // as Outlook underlines the names typed
             appointment.Display();
             return appointment;
+        }
+
+        /// <summary>The user clicks the conference button and confirms the conference dialog.</summary>
+        public static void CreateConference(OutlookAppointment appointment)
+        {
+            Answer<Siemens.NorsaRio.Office.Conference.OneClickConferenceForm>(form => ((Button)form.AcceptButton).PerformClick());
+            Press(ConferenceButton(appointment));
+        }
+
+        // Nothing grants PERM-PLANNED_CONFERENCE here, so the add-in keeps the button disabled (the
+        // permission check stays in force); a test starts behind that check: it enables the button and clicks it.
+        public static void Press(Microsoft.Office.Core.StandIn.OfficeCommandBarButton button)
+        {
+            button.Enabled = true;
+            button.Execute();
         }
 
         public static Microsoft.Office.Core.StandIn.OfficeCommandBarButton ConferenceButton(OutlookAppointment appointment)
@@ -111,18 +126,15 @@ namespace ConferenceAddIn.Tests
             return id == null ? null : ResolveConnector.Instance.GetActiveConference(id, User);
         }
 
-        /// <summary>The user's answer to the next dialog of type T that shows.</summary>
+        /// <summary>The user's answer to the next dialog of type T that shows (on the dialog's thread).</summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {
-            EventHandler idle = null;
-            idle = (s, e) =>
+            new Thread(() =>
             {
-                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                System.Windows.Forms.Application.Idle -= idle;
-                answer(form);
-            };
-            System.Windows.Forms.Application.Idle += idle;
+                T form = null;
+                WaitFor(() => (form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) != null, 20000);
+                form?.BeginInvoke((System.Action)(() => answer(form)));
+            }) { IsBackground = true }.Start();
         }
 
         public static void Set(Form form, string control, string text)

@@ -8,9 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook.StandIn;
 using PridaLor.Logger;
-using Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,7 +21,7 @@ namespace OutlookLifecycle.Tests
     /// Does the host's part, as the add-in sees it at start-up: Outlook runs (the stand-in, connected
     /// to Exchange, reached where the add-in asks COM for it), the user's add-in configuration starts
     /// the desktop client automatically, the desktop client runs (stubs/Odc, with its console kept to
-    /// steer it), and the add-in's PridaLorLifecycleManager is started and connected. Outlook's UI
+    /// steer it), and the add-in's PridaLorLifecycleManager and providers are started and connected. Outlook's UI
     /// thread, where the add-in's ThreadHelper runs its UI work, pumps its messages.
     /// </summary>
     public sealed class Host : IDisposable
@@ -58,21 +58,32 @@ namespace OutlookLifecycle.Tests
             ui.Start();
             uiReady.Wait();
 
+            StartDesktopClient();
+            Manager = PridaLorLifecycleManager.getInstance();
+            Manager.addLifecycleEventListener(Listener);
+            // The add-in starts its providers with the lifecycle manager; each first hears that the
+            // desktop client is not available (yet).
+            foreach (IProvider provider in new IProvider[] { PresenceProvider.getInstance(), TargetProvider.getInstance(),
+                TellMeWhenProvider.getInstance(), RulesProvider.getInstance(), VoicemailProvider.getInstance(),
+                ConfigurationProvider.getInstance(), AdHocConferenceProvider.getInstance() })
+            {
+                provider.start();
+            }
+            Assert.True(Manager.start());
+            WaitFor(() => Manager.IsStatusConnected());
+        }
+
+        public void StartDesktopClient()
+        {
             DesktopClient = Process.Start(new ProcessStartInfo("mono", "Elmerio.PridaLor.exe")
             { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             Assert.StartsWith("ODC stand-in ready", DesktopClient.StandardOutput.ReadLine());
-
-            Manager = PridaLorLifecycleManager.getInstance();
-            Manager.addLifecycleEventListener(Listener);
-            Assert.True(Manager.start());
-            WaitFor(() => Manager.IsStatusConnected());
         }
 
         private void Record(string msg, object[] va, bool fault)
         {
             lock (Log)
             {
-                try { System.IO.File.AppendAllText("/tmp/lc_log.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + msg + " | " + string.Join(" ; ", (va ?? new object[0]).Select(v => "" + v)) + "\n"); } catch { } // DEBUG
                 Log.Add(msg);
                 if (fault && va != null && va.Length > 0 && va[0] is Exception)
                 {
@@ -101,15 +112,7 @@ namespace OutlookLifecycle.Tests
 
         public void Dispose()
         {
-            try
-            {
-                LifecycleDelegateFactory.getInstance().stop(true);
-                Manager.stop(true);
-            }
-            catch (Exception)
-            {
-                // the desktop client may be gone already
-            }
+            Manager.stop(true);
             if (!DesktopClient.HasExited)
             {
                 DesktopClient.Kill();

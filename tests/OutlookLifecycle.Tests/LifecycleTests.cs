@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
 using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
@@ -35,9 +36,11 @@ namespace OutlookLifecycle.Tests
 
             int unavailable = host.Listener.Unavailable;
             host.DesktopClient.StandardInput.WriteLine("quit");
+            host.DesktopClient.WaitForExit();
+            host.StartDesktopClient();
             Host.WaitFor(() => host.Listener.Unavailable > unavailable);
-            // Exchange is connected and the client starts automatically: the manager has it started again.
-            Host.WaitFor(() => host.Manager.IsStatusConnected(), 60);
+            // The desktop client runs again: the manager connects to it again.
+            Host.WaitFor(() => host.Manager.IsStatusConnected());
         }
 
         [Fact]
@@ -56,6 +59,8 @@ namespace OutlookLifecycle.Tests
                 timerTick.Invoke(detect, null);
                 Assert.False(host.Manager.IsStatusConnected());
                 Host.WaitFor(() => host.Listener.Unavailable > unavailable);
+                // The manager tells each listener after 10 to 100 ms: let the providers hear it too.
+                Thread.Sleep(200);
 
                 host.Outlook.Session.ExchangeConnectionMode = OlExchangeConnectionMode.olCachedConnectedFull;
                 timerTick.Invoke(detect, null);

@@ -20,7 +20,7 @@ using Xunit;
 namespace OutlookLifecycle.Tests
 {
     /// <summary>
-    /// The providers the add-in's buttons and menus use. Each is started as the add-in starts it and
+    /// The providers the add-in's buttons and menus use (started with the add-in, see Host). Each is
     /// told that the desktop client is available, which the lifecycle manager tells it once the
     /// licence is granted (the stand-in refuses it): what follows is the provider's work behind the
     /// licence check.
@@ -39,7 +39,6 @@ namespace OutlookLifecycle.Tests
         public void OwnPresenceStateLocationAndTextAreSet()
         {
             PresenceProvider presence = PresenceProvider.getInstance();
-            presence.start();
             presence.onPridaLorAvailable();
             Host.WaitFor(() => presence.getUserPresenceInfo() != null);
 
@@ -55,7 +54,6 @@ namespace OutlookLifecycle.Tests
         public void TargetsAreListedSelectedAndConfigured()
         {
             TargetProvider targets = TargetProvider.getInstance();
-            targets.start();
             targets.onPridaLorAvailable();
             Host.WaitFor(() => targets.isTargetInfoAvailable());
             Assert.Equal(new[] { "Desk phone", "Mobile", "Softphone" }, targets.getDevices().Keys);
@@ -74,7 +72,6 @@ namespace OutlookLifecycle.Tests
         public void TellMeWhenObservationIsCreatedListedAndDeleted()
         {
             TellMeWhenProvider tellMeWhen = TellMeWhenProvider.getInstance();
-            tellMeWhen.start();
             ICommunicationAddress bob = new Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress(new List<PhoneNumber>(), "bob@example.com", "bob@example.com", "bob", "Bob");
 
             // The dialog asks what to watch for; the user confirms its defaults.
@@ -118,7 +115,6 @@ namespace OutlookLifecycle.Tests
         public void ActiveRuleSetIsChosen()
         {
             RulesProvider rules = RulesProvider.getInstance();
-            rules.start();
             rules.onPridaLorAvailable();
             Host.WaitFor(() => rules.getAllRuleSets() != null && rules.getAllRuleSets().Count == 3);
 
@@ -130,7 +126,6 @@ namespace OutlookLifecycle.Tests
         public void VoicemailsAreCountedUntilListenedTo()
         {
             VoicemailProvider voicemail = VoicemailProvider.getInstance();
-            voicemail.start();
             int waiting = CallControlDelegateFactory.getInstance().getNumberOfUnhearedVoiceMails();
             voicemail.onPridaLorAvailable();
             Host.WaitFor(() => voicemail.getNumberOfUnheardVoicemails() == waiting && waiting > 0);
@@ -143,7 +138,6 @@ namespace OutlookLifecycle.Tests
         public void ConfigurationOpensTheAudioSchemeWindow()
         {
             ConfigurationProvider configuration = ConfigurationProvider.getInstance();
-            configuration.start();
             configuration.onPridaLorAvailable();
             Host.WaitFor(() => host.Logged("Configuration information successfully retrieved") > 0);
             Assert.Equal(CallControlDelegateFactory.getInstance().getNumberOfUnhearedVoiceMails(), configuration.getNumberOfUnheardVoicemails());
@@ -157,7 +151,6 @@ namespace OutlookLifecycle.Tests
         public void AdHocConferenceStartsWithTheParticipants()
         {
             AdHocConferenceProvider adHoc = AdHocConferenceProvider.getInstance();
-            adHoc.start();
             adHoc.showCreateAdHocConferenceWindow(new[] { new AdHocConferenceParticipant("Carol", "+49 89 7007 300") }, true);
 
             ConferenceDelegate conferences = ConferenceDelegateFactory.getInstance();

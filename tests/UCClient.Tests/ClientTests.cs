@@ -9,6 +9,7 @@ using Siemens.OptiClient;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.Options;
 using Siemens.OptiClient.Runtime;
+using Path = System.IO.Path;
 using Siemens.Windows.Forms;
 using Xunit;
 

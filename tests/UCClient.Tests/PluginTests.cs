@@ -18,34 +18,37 @@ namespace UCClient.Tests
 
         // The client started as the exe starts it (-settings) finds 085 beside it, creates it with
         // its kept parameters and starts it; its page shows in the options dialog; a change
-        // confirmed there is kept and announced (SettingsChanged); the plug-in is stopped when the
-        // client ends, and the next start shows the change. Needs a display.
+        // confirmed there is kept in the registry and announced (SettingsChanged); the plug-in is
+        // stopped when the client ends, and the next start shows the change. Needs a display.
         [Fact]
         public void PluginIntegrationIsLoadedAndKeepsItsOptions()
         {
-            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
-                config.DeleteValue(Key, false);
+            ForgetRecordName();
             try
             {
                 PluginIntegration first = null;
                 bool announced = false;
                 RunClient(dialog =>
                 {
-                    first = Assert.IsType<PluginIntegration>(Assert.Single(PluginManager.Plugins));
+                    first = Assert.Single(PluginManager.Plugins.OfType<PluginIntegration>());
                     Assert.Equal(Plugin.States.Running, first.State);
                     first.SettingsChanged += (sender, e) => announced = true;
                     var box = (CheckBox)dialog.Controls.Find("checkBoxRecordName", true).Single();
                     Assert.False(box.Checked);
                     box.Checked = true;
                     ((Button)dialog.AcceptButton).PerformClick();
+                    var service = (IParameterService)Siemens.Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(IParameterService));
+                    Assert.True(((PluginIntegrationParameters)service.GetParameter(typeof(PluginIntegrationParameters))).AudioConferenceRecordName);
                 });
                 Assert.True(announced, "SettingsChanged was not raised");
+                using (var config = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                    Assert.Equal("True", config.GetValue(Key));
                 Assert.Equal(Plugin.States.Stopped, first.State);
                 Assert.Empty(PluginManager.Plugins);
 
                 RunClient(dialog =>
                 {
-                    Assert.NotSame(first, Assert.Single(PluginManager.Plugins));
+                    Assert.NotSame(first, Assert.Single(PluginManager.Plugins.OfType<PluginIntegration>()));
                     Assert.True(((CheckBox)dialog.Controls.Find("checkBoxRecordName", true).Single()).Checked);
                     dialog.Close();
                 });
@@ -53,17 +56,23 @@ namespace UCClient.Tests
             finally
             {
                 StartupParameter.OpenSettings = false;
+                ForgetRecordName();
             }
+        }
+
+        private static void ForgetRecordName()
+        {
+            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                config.DeleteValue(Key, false);
         }
 
         // Runs the exe's Main with -settings until the options dialog shows, hands it to the check
         // on the UI thread, then ends the client.
         private static void RunClient(Action<OptionsDialog> check)
         {
-            // the previous run's mutex goes with its handle
+            // a run that ended before (here or in another test) leaves its mutex until collected
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            Siemens.OptiClient.Runtime.Application.SyncContext = null;
             MethodInfo main = typeof(PridaLor.UCConnector.Exe.PridaLor).Assembly
                 .GetType("PridaLor.UCConnector.Exe.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             Exception error = null;
@@ -82,11 +91,11 @@ namespace UCClient.Tests
                 for (int i = 0; i < 200 && dialog == null && ui.IsAlive; i++)
                 {
                     Thread.Sleep(100);
-                    Siemens.OptiClient.Runtime.Application.SyncContext?.Send(state => dialog = System.Windows.Forms.Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault(d => d.Visible), null);
+                    dialog = System.Windows.Forms.Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault(d => d.Visible);
                 }
                 Assert.True(dialog != null, "the options dialog did not show; " + error);
                 Exception failed = null;
-                Siemens.OptiClient.Runtime.Application.SyncContext.Send(state => { try { check(dialog); } catch (Exception e) { failed = e; } }, null);
+                dialog.Invoke((Action)(() => { try { check(dialog); } catch (Exception e) { failed = e; } }));
                 publisher.ShutDown();
                 Assert.True(ui.Join(20000), "the client did not end");
                 Assert.Null(failed);
@@ -95,6 +104,9 @@ namespace UCClient.Tests
             finally
             {
                 Broker.Instance.Unregister(publisher);
+                // the ended run's mutex goes with its handle, before any other start in this process
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
             }
         }
     }

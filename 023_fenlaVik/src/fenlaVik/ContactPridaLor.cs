@@ -124,7 +124,9 @@ namespace fenlaVik
                     // The event is called late-bound by DISPID 400 on the sink's dispatch
                     // interface. The member name "[DispID=400]" is the reflection syntax for that,
                     // so it must match the DISPID the event interface declares.
-                    cab.InvokeMember("[DispID=" + 400 + "]",
+                    // There is no COM under Mono: a managed sink is called through the interface.
+                    if (!Marshal.IsComObject(myCallback) && myCallback is _IContactEvents) ((_IContactEvents)myCallback).OnContactInformationChanged(_eventSource, _eventData);
+                    else cab.InvokeMember("[DispID=" + 400 + "]",
                         BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.InvokeMethod,
                         null,
                         myCallback,

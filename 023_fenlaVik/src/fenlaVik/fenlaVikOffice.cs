@@ -100,7 +100,8 @@ namespace fenlaVik
                     Guid test = ownType.GUID;
                     // RegisterTypeForComClients registers the type as a class object for the
                     // running process; it writes nothing to the registry.
-                    regging.RegisterTypeForComClients(ownType, ref test);                                        
+                    // There is no COM under Mono: the host creates the class itself.
+                    if (Type.GetType("Mono.Runtime") == null) regging.RegisterTypeForComClients(ownType, ref test);                                        
 
                     log.Debug("COM successfully");
 

@@ -4,11 +4,9 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService {
 	using System.Text.RegularExpressions;
 	using global::ServletConnector.net.pridalor.clientapi.ServletConnector;
 	using Siemens.Symphonia.Services.AppShareService;
-//@@	using Siemens.Symphonia.Communication.Types;
 	using Siemens.Symphonia.Services.ConferencingService;
 	using Elmerio.OptiClient.ServletServices.Provider;
 	using Elmerio.OptiClient.ServletServices.CallControl;
-//@@	using Elmerio.OptiClient.Base;
 	using Siemens.OptiClient.Runtime;
 
 

@@ -3,7 +3,6 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService {
 	using System;
 	using global::ServletConnector.net.pridalor.clientapi.ServletConnector;
 	using Siemens.Symphonia.Services.AppShareService;
-//@@	using Siemens.Symphonia.Communication.Types;
 	using Siemens.Symphonia.Services.ConferencingService;
 	using Elmerio.OptiClient.ServletServices.Provider;
 	using Siemens.OptiClient.SharedServices;

@@ -16,6 +16,8 @@ using Elmerio.OptiClient.ServletServices.UserService;
 using Elmerio.OptiClient.ServletServices.Provider;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 using Siemens.Diagnostics;
+using DeviceInfo = Siemens.OptiClient.UserDeviceService.DeviceInfo;
+using ErrorCode = ServletConnector.net.pridalor.clientapi.ServletConnector.ErrorCode;
 
 namespace Elmerio.OptiClient.ServletServices.CallControl
 {
@@ -159,7 +161,7 @@ namespace Elmerio.OptiClient.ServletServices.CallControl
                         ScreenSharingPresenterModified(this, e);
                     }
                     break;
-                case ScreenSharingState1To1.PRESENTER_STOPPED:
+                case ScreenSharingState1To1.PRESENTATION_STOPPED:
                     if (ScreenSharingPresenterStopped != null)
                     {
                         ScreenSharingPresenterStopped(this, e);
@@ -215,31 +217,31 @@ namespace Elmerio.OptiClient.ServletServices.CallControl
         {
             switch (e.Event.cause)
             {
-                case ConferenceCause.created:
+                case ConferenceCause.CREATED:
                     if (ConferenceCreated != null)
                     {
                         ConferenceCreated(this, e);
                     }
                     break;
-                case ConferenceCause.deleted:
+                case ConferenceCause.DELETED:
                     if (ConferenceDeleted != null)
                     {
                         ConferenceDeleted(this, e);
                     }
                     break;
-                case ConferenceCause.changed:
+                case ConferenceCause.MODIFIED:
                     if (ConferenceChanged != null)
                     {
                         ConferenceChanged(this, e);
                     }
                     break;
-                case ConferenceCause.terminated:
+                case ConferenceCause.TERMINATED:
                     if (ConferenceTerminated != null)
                     {
                         ConferenceTerminated(this, e);
                     }
                     break;
-                case ConferenceCause.active:
+                case ConferenceCause.ACTIVE:
                     if (ConferenceActive != null)
                     {
                         ConferenceActive(this, e);
@@ -258,31 +260,31 @@ namespace Elmerio.OptiClient.ServletServices.CallControl
         {
             switch (e.Event.cause)
             {
-                case ConferenceCause.created:
+                case ConferenceCause.CREATED:
                     if (WebConferenceCreated != null)
                     {
                         WebConferenceCreated(this, e);
                     }
                     break;
-                case ConferenceCause.deleted:
+                case ConferenceCause.DELETED:
                     if (WebConferenceDeleted != null)
                     {
                         WebConferenceDeleted(this, e);
                     }
                     break;
-                case ConferenceCause.changed:
+                case ConferenceCause.MODIFIED:
                     if (WebConferenceChanged != null)
                     {
                         WebConferenceChanged(this, e);
                     }
                     break;
-                case ConferenceCause.terminated:
+                case ConferenceCause.TERMINATED:
                     if (WebConferenceTerminated != null)
                     {
                         WebConferenceTerminated(this, e);
                     }
                     break;
-                case ConferenceCause.active:
+                case ConferenceCause.ACTIVE:
                     if (WebConferenceActive != null)
                     {
                         WebConferenceActive(this, e);

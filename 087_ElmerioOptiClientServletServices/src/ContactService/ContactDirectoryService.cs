@@ -22,6 +22,7 @@ using Siemens.Runtime.Threading;
 using Siemens.Symphonia.Services.ContactService;
 using Siemens.Symphonia.Services.ContactWebService;
 using Siemens.Symphonia.Services.PresenceService;
+using Registry = Siemens.OptiClient.Runtime.Registry;
 
 namespace Elmerio.OptiClient.ServletServices.ContactService
 {
@@ -81,7 +82,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
         private bool m_bPresenceOfAll;
         private int m_iResubscriptionDelay;
 
-        public ContactDirectoryService(Provider provider, ServletConnector.ServletConnectorService servletConnectorService)
+        public ContactDirectoryService(Siemens.OptiClient.Plugins.Providers.Provider provider, ServletConnector.ServletConnectorService servletConnectorService)
             : base(provider, "SharedServices.ContactDirectoryService", "SharedServices.ContactDirectoryService",false)
         {
             TWE("ContactDirectoryService._ctor", null);
@@ -506,7 +507,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                                     {
                                         if(status != null
                                             && status.Service.HasValue
-                                            && status.Service.HasValue && status.Service.Value == global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ServiceType.PRESENCE
+                                            && status.Service.HasValue && status.Service.Value == global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ServiceType.Presence
                                             && status.ConnectedTimestamp.HasValue
                                             )
                                         {
@@ -1762,7 +1763,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                                             {
                                                 occaContact = m_dictOccaContacts[occaId];
 
-                                                occaContact.PresenceState = PresenceManagement31.UserStatus.PS_EMPTY;
+                                                occaContact.PresenceState = Siemens.Symphonia.Services.PresenceService.PresenceManagement31.UserStatus.PS_EMPTY;
                                             }
                                         }
                                     }
@@ -2014,7 +2015,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                 // UNKNOWN stays in place when only the IM presence changed. It is not forwarded to
                 // presence listeners, because the event below fires only for combined or user
                 // presence.
-                global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState presenceState = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.UNKNOWN;
+                global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState presenceState = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserPresenceState.PresenceState.Unavailable;
 
                 // Combined presence wins over user presence. Both set the same flag, so listeners
                 // cannot tell them apart.
@@ -2127,7 +2128,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                                 // been answered and its notification is withdrawn.
                                 if (member.Me == true)
                                 {
-                                    if (member.State != global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Member.MemberState.INVITED)
+                                    if (member.State != global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Member.MemberState.Invited)
                                     {
                                         ucUserGroupList.RemoveNotification(updateTeamId);
                                         TW("ServletConnectorService_TeamUpdated - RemoveNotification - GroupId: " + updateTeamId + " Name: " + e.TeamUpdate.Team.Name);
@@ -2403,7 +2404,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                     // Problem: in case of an external ID change, a new contact is added and the old contact is removed.
                     //          In this case the CustomFields from the contact have to also removed. 
                     //
-                    ContactCollection contactList = Siemens.OptiClient.Base.Contacts.ContactManager.Contacts;
+                    Siemens.OptiClient.Base.Contacts.ContactManager.ContactList contactList = Siemens.OptiClient.Base.Contacts.ContactManager.Contacts;
 
                     Siemens.OptiClient.Base.Contacts.Contact contactDelete = contactList.GetItemByExternalId(contactEx.ExternalId);
                     if (contactDelete != null)

@@ -34,7 +34,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
         private ContactDirectoryService _contactDirectoryService = null;
 
         private Dictionary<string, Contact> _dicFindContactByUserIdCache = new Dictionary<string, Contact>();
-        private Siemens.Collections.Generic.Dictionary<string, BasicContactDTO[]> _findContactByEmailCacheList = new Siemens.Collections.Generic.Dictionary<string, BasicContactDTO[]>();
+        private System.Collections.Generic.Dictionary<string, BasicContactDTO[]> _findContactByEmailCacheList = new System.Collections.Generic.Dictionary<string, BasicContactDTO[]>();
         private Dictionary<string, List<Contact>> _dictFindServletContactsByIdCache = new Dictionary<string, List<Contact>>();
         private bool _bSaveToCache = false;
         private List<string> _listStringContactConnectors = null;
@@ -640,7 +640,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             //1.  Groups
             if (contact.Groups != null && contact.Groups.Length > 0)
             {
-                foreach (ContactGroup group in contact.Groups)
+                foreach (global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ContactGroup group in contact.Groups)
                 {
                     contactEx.AddGroupId(group.GroupId);
                 }
@@ -656,7 +656,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (PhoneProperty phoneProperty in contact.MergedPhoneNumbers)
                 {
-                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.WORK && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
+                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.Business && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
                     {
                         sBusinessPhone = phoneProperty.Value;
                         sBusinessPhoneNormalized = phoneProperty.NormalizedValue;
@@ -680,7 +680,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (PhoneProperty phoneProperty in contact.MergedPhoneNumbers)
                 {
-                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.WORK && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue) && sBusinessPhone != sBusinessPhone2 && sBusinessPhoneNormalized != sBusinessPhone2Normalized)
+                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.Business && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue) && sBusinessPhone != sBusinessPhone2 && sBusinessPhoneNormalized != sBusinessPhone2Normalized)
                     {
                         sBusinessPhone2 = phoneProperty.Value;
                         sBusinessPhone2Normalized = phoneProperty.NormalizedValue;
@@ -702,7 +702,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (PhoneProperty phoneProperty in contact.MergedPhoneNumbers)
                 {
-                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.HOME && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
+                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.Private && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
                     {
                         sHomePhone = phoneProperty.Value;
                         sHomePhoneNormalized = phoneProperty.NormalizedValue;
@@ -723,7 +723,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (PhoneProperty phoneProperty in contact.MergedPhoneNumbers)
                 {
-                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.MOBILE && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
+                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.Mobile && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
                     {
                         sMobilePhone = phoneProperty.Value;
                         sMobilePhoneNormalized = phoneProperty.NormalizedValue;
@@ -744,7 +744,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (PhoneProperty phoneProperty in contact.MergedPhoneNumbers)
                 {
-                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.VIDEO && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
+                    if (phoneProperty != null && phoneProperty.Type == PhoneProperty.PhonePropertyType.Video && !string.IsNullOrEmpty(phoneProperty.Value) && !string.IsNullOrEmpty(phoneProperty.NormalizedValue))
                     {
                         sVideoPhone = phoneProperty.Value;
                         sVideoPhoneNormalized = phoneProperty.NormalizedValue;
@@ -773,7 +773,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (EmailProperty email in contact.MergedEmail)
                 {
-                    if (email != null && email.Type == EmailProperty.EmailPropertyType.WORK && !string.IsNullOrEmpty(email.Value))
+                    if (email != null && email.Type == EmailProperty.EmailPropertyType.Business && !string.IsNullOrEmpty(email.Value))
                     {
                         sEmail = email.Value;
                         break;
@@ -792,7 +792,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             {
                 foreach (EmailProperty email in contact.MergedEmail)
                 {
-                    if (email != null && email.Type == EmailProperty.EmailPropertyType.HOME && !string.IsNullOrEmpty(email.Value))
+                    if (email != null && email.Type == EmailProperty.EmailPropertyType.Home && !string.IsNullOrEmpty(email.Value))
                     {
                         sEmail2 = email.Value;
                         break;
@@ -852,7 +852,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                     string symUserId = contactEx.CustomFields["SymUserId"];
                     if (!string.IsNullOrEmpty(symUserId))
                     {
-                        SetUserPresenceStateContactEx(contactEx, UserPresenceState.PresenceState.NOT_AVAILABLE);
+                        SetUserPresenceStateContactEx(contactEx, UserPresenceState.PresenceState.Unavailable);
                     }
                 }
             }
@@ -910,7 +910,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                     string symUserId = contactEx.CustomFields["SymUserId"];
                     if (!string.IsNullOrEmpty(symUserId))
                     {
-                        SetUserPresenceStateContactEx(contactEx, UserPresenceState.PresenceState.NOT_AVAILABLE);
+                        SetUserPresenceStateContactEx(contactEx, UserPresenceState.PresenceState.Unavailable);
                     }
                 }
             }
@@ -1031,7 +1031,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
             if (_bPresencePermission)
             {
                 // Stays NOT_AVAILABLE when the server sent neither combined nor user presence.
-                UserPresenceState.PresenceState presence = UserPresenceState.PresenceState.NOT_AVAILABLE;
+                UserPresenceState.PresenceState presence = UserPresenceState.PresenceState.Unavailable;
                 if(contact.PresenceState != null) 
 		        {
                     if (contact.PresenceState.CombinedPresence != null && contact.PresenceState.CombinedPresence.State != null && contact.PresenceState.CombinedPresence.State.HasValue)
@@ -1080,7 +1080,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
                 {
                     if (_bPresencePermission)
                     {
-                        UserPresenceState.PresenceState presence = UserPresenceState.PresenceState.NOT_AVAILABLE;
+                        UserPresenceState.PresenceState presence = UserPresenceState.PresenceState.Unavailable;
                         try
                         {
                             // The stored text is the enum name written by

@@ -37,7 +37,7 @@ namespace Elmerio.OptiClient.ServletServices.EventBrokerService
         private ServletConnectorService _servletConnectorService = null;
 
         // register event handlers
-        private readonly Siemens.Collections.Generic.Dictionary<string, List<EventHandler<EventBrokerEventArgs>>> m_dictionaryEventHandlers = new Siemens.Collections.Generic.Dictionary<string, List<EventHandler<EventBrokerEventArgs>>>();
+        private readonly System.Collections.Generic.Dictionary<string, List<EventHandler<EventBrokerEventArgs>>> m_dictionaryEventHandlers = new System.Collections.Generic.Dictionary<string, List<EventHandler<EventBrokerEventArgs>>>();
         // register subscription infos
         private readonly Dictionary<string, SubscriptionInfo> m_dictionarySubscriptions = new Dictionary<string, SubscriptionInfo>();
 
@@ -142,19 +142,19 @@ namespace Elmerio.OptiClient.ServletServices.EventBrokerService
             Siemens.Symphonia.Services.EventBrokerWebService.DeviceDTO deviceDTO = PridaLorWebService.CreateEventBrokerDeviceDTO(deviceListChanged.Device);
             switch (deviceListChanged.DeviceModificationType)
             {
-                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.ADDED:
+                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.Added:
                     return new EventBrokerEventArgs(new Siemens.Symphonia.Services.EventBrokerWebService.DeviceCreateEvent()
                     {
                         deviceDTO = deviceDTO,
                         userIdentityDTO = null
                     });
-                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.REMOVED:
+                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.Deleted:
                     return new EventBrokerEventArgs(new Siemens.Symphonia.Services.EventBrokerWebService.DeviceDeleteEvent()
                     {
                         deviceDTO = deviceDTO,
                         userIdentityDTO = null
                     });
-                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.CHANGED:
+                case global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.UserEvent.DeviceModType.Modified:
                     return new EventBrokerEventArgs(new Siemens.Symphonia.Services.EventBrokerWebService.DeviceUpdateEvent() 
                     {
                         deviceDTO = deviceDTO,

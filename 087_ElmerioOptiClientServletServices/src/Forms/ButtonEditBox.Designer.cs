@@ -1,4 +1,3 @@
-//@@using Siemens.OptiClient.PhoneControls.Tools;
 using Elmerio.OptiClient.ServletServices.Properties;
 
 

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using Siemens.OptiClient.Plugins.Providers;
 
-//@@using st = Siemens.Symphonia.Services.Threading;
 using Siemens.OptiClient.PhoneControls;
-//@@using Siemens.OptiClient.PhoneControls.Tools;
 
 using o2wt = Elmerio.OptiClient.ServletServices.Provider.Trace; using Elmerio.OptiClient.ServletServices.Provider;
 using System.Drawing;

@@ -7,7 +7,6 @@ using Siemens.Windows.Forms;
 using Siemens.Runtime;
 using Siemens.OptiClient.PhoneControls;
 using Siemens.Platform;
-//@@using Siemens.Platform.Plumbing;
 
 namespace Elmerio.OptiClient.ServletServices.Forms
 {
@@ -54,7 +53,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
 
         private void SetFormSize()
         {
-            if (Siemens.Runtime.Application.IsAeroActive())
+            if (Siemens.Windows.Forms.WindowManager.IsAeroActive())
             {
                 // Adds 10 pixels to whatever height the form has at load, so a height of 140
                 // becomes 150.

@@ -8,7 +8,6 @@ using Siemens.OptiClient.SharedServices;
 using Siemens.Windows.Forms;
 using Siemens.OptiClient.Base;
 using System.Diagnostics;
-//@@using Siemens.OptiClient.PhoneControls.Common.Value;
 using System.Drawing;
 using System.Windows.Forms;
 using Siemens.OptiClient.Runtime;
@@ -16,15 +15,11 @@ using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Common;
 using Siemens.Symphonia.Services.AppShareService;
 using Siemens.OptiClient.Serialization;
-//@@using Siemens.Symphonia.AppShareHelpers;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.Runtime;
-//@@using Siemens.Symphonia.Serialization.Events.UserDeviceService;
 using Siemens.OptiClient.PresenceService;
 using Siemens.Platform;
 using Elmerio.OptiClient.ServletServices.Forms.SystemTrayMenu;
-//@@using Elmerio.OptiClient.ServletServices.UAS;
-//@@using Elmerio.OptiClient.ServletServices.Provider.Struct;
 
 namespace Elmerio.OptiClient.ServletServices.Forms
 {

@@ -13,6 +13,7 @@ using System.Net.Http.Headers;
 using Elmerio.OptiClient.ServletServices.MSGraphConnector;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
+using Uri = System.Uri;
 
 #endregion
 

@@ -6,14 +6,10 @@ using System.Drawing;
 using System.Linq;
 
 using Siemens.Diagnostics;
-//@@using Siemens.OptiClient.Windows.Forms;
-//@@using Siemens.OptiClient.Common.Plugins;
+using Siemens.OptiClient.Windows.Forms;
 using Siemens.OptiClient.Plugins;
-//@@using Siemens.OptiClient.Plugins.Backend;
 using Siemens.PluginModel;
 
-//@@using Siemens.OptiClient.Plugins.GUI;
-//@@using Elmerio.OptiClient.Services.MessageTrayService;
 using Siemens.OptiClient.Common;
 
 namespace Elmerio.OptiClient.ServletServices.Forms
@@ -202,7 +198,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
 
         private void RepairWindowConfiguration(Siemens.OptiClient.Windows.Configuration.WindowConfiguration windowConfiguration)
         {
-            Siemens.OptiClient.Serialization.List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration> windows = new Siemens.OptiClient.Serialization.List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration>();
+            List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration> windows = new List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration>();
             windows.Add(windowConfiguration);
             this.RepairWindowConfiguration(windows);
         }
@@ -211,7 +207,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
         /// Removes panels whose combined view id has already appeared, keeping the first
         /// occurrence; the main window is handled first, then each given window.
         /// </summary>
-        private void RepairWindowConfiguration(Siemens.OptiClient.Serialization.List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration> windows)
+        private void RepairWindowConfiguration(List<Siemens.OptiClient.Windows.Configuration.WindowConfiguration> windows)
         {
             List<string> lsPanels = new List<string>();
             ArrayList dumpArr = new ArrayList();

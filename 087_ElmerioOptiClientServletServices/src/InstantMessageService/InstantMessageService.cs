@@ -4,7 +4,6 @@ using System;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 using SC = ServletConnector.net.pridalor.clientapi.ServletConnector;
 using Elmerio.OptiClient.ServletServices.Provider;
-//@@using st = Siemens.Symphonia.Services.Threading;
 using Sp = Siemens.OptiClient.Plugins.Services;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.DTOs;
 using ServletConnector.Exceptions;

@@ -7,7 +7,6 @@ namespace Elmerio.OptiClient.ServletServices.JournalService
 	using Siemens.Diagnostics;
 
 using UserProfiles = Siemens.OptiClient.Base.UserProfiles;
-//@@	using OECCredentialsProvider = Siemens.OptiClient.Plugins.CredentialsProvider.CredentialsProvider;
 
 
 	/// <summary>

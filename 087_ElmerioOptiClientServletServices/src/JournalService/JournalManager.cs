@@ -3,12 +3,11 @@ namespace Elmerio.OptiClient.ServletServices.JournalService
 	using Siemens.Runtime;
 	using Siemens.Diagnostics;
 	using Siemens.OptiClient.Base;
-//@@	using Siemens.OptiClient.Windows;
+	using Siemens.OptiClient.Windows;
 	using Siemens.OptiClient.Config;
 	using Siemens.OptiClient.Serialization;
 	using global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
 
-//@@    using OECCredentialsProvider = Siemens.OptiClient.Plugins.CredentialsProvider.CredentialsProvider;
 
 	/// <summary>
 	/// This class represents the journal manager. The journal manager provides all

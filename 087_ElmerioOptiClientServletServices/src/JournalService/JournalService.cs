@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using System.Text;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
-//@@using Siemens.OptiClient.Assertion;
 using Siemens.OptiClient.JournalService;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 using Elmerio.OptiClient.ServletServices.Provider;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.SharedServices;
-//@@using Siemens.Platform.PluginModel;
+using Siemens.Platform;
 using Siemens.OptiClient.Plugins;
+using Registry = Siemens.OptiClient.Runtime.Registry;
+using Convert = System.Convert;
 
 namespace Elmerio.OptiClient.ServletServices.JournalService
 {
@@ -263,7 +264,7 @@ namespace Elmerio.OptiClient.ServletServices.JournalService
             // against the stored last-update time.
             global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.JournalEntry[] omMissedCalls = GetJournalRecords(new global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.JournalAction.SearchFilter()
             {
-                Type = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.JournalAction.FilterType.MissedCalls,
+                Type = global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.JournalAction.FilterType.Missed,
                 ModRec = -1,
             });
             // A null reply, returned on a connector error or a missing connector, is handled the

@@ -5,12 +5,10 @@ namespace Elmerio.OptiClient.ServletServices.MailBoxService
     using Siemens.Communication;
     using Siemens.Runtime;
     using Siemens.OptiClient.Base;
-//@@    using Siemens.OptiClient.Frontend;
     using Siemens.OptiClient.Plugins;
     using Siemens.OptiClient.Runtime;
-//@@    using Siemens.OptiClient.Windows;
+    using Siemens.OptiClient.Windows;
     using Siemens.OptiClient.MailboxService;
-//@@    using Elmerio.OptiClient.ServletServices.Plugins;
     using Siemens.Diagnostics;
     using System.Threading;
     using System.Data;
@@ -19,9 +17,7 @@ namespace Elmerio.OptiClient.ServletServices.MailBoxService
     using global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
     using global::ServletConnector.net.pridalor.clientapi.ServletConnector;
     using global::ServletConnector.Exceptions;
-//@@    using Siemens.Symphonia.Services.MailBoxService;
-//@@    using Siemens.OptiClient.Plugins.CredentialsProvider;
-//@@    using Siemens.Symphonia.Services.Provisioning;
+    using Siemens.Symphonia.Services.MailBoxService;
     using Siemens.Symphonia.Services.UserWebService;
     using System.Linq;
     using Siemens.Runtime.Threading;

@@ -30,7 +30,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 		/// be used to set presence. Any status not listed, such as Invalid, becomes Online.
 		/// </summary>
 		public static UserPresenceState.PresenceState GetPresenceStateByStatus(UserStatus userStatus) {
-			UserPresenceState.PresenceState state = UserPresenceState.PresenceState.Online;
+			UserPresenceState.PresenceState state = UserPresenceState.PresenceState.Available;
 			switch (userStatus) {
 				case UserStatus.Offline:
 				case UserStatus.Invisible:
@@ -38,7 +38,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 					break;
 				case UserStatus.Available:
 				case UserStatus.Active:
-					state = UserPresenceState.PresenceState.Online;
+					state = UserPresenceState.PresenceState.Available;
 					break;
 				case UserStatus.Busy:
 				case UserStatus.Engaged:
@@ -50,23 +50,23 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 					break;
 				case UserStatus.DoNotDisturb:
 				case UserStatus.NoInterruptions:
-					state = UserPresenceState.PresenceState.DoNotDisturb;
+					state = UserPresenceState.PresenceState.Dnd;
 					break;
 				case UserStatus.OnThePhone:
 				case UserStatus.CustomBusy:
-					state = UserPresenceState.PresenceState.OnThePhone;
+					state = UserPresenceState.PresenceState.InACall;
 					break;
 				case UserStatus.InCall:
 					// InCall maps to InVisibleCall. Reading InVisibleCall back gives OnThePhone in
 					// legacy mode and InCall in extended mode.
-					state = UserPresenceState.PresenceState.InVisibleCall;
+					state = UserPresenceState.PresenceState.InMeeting;
 					break;
 				case UserStatus.NotAvailable:
-					state = UserPresenceState.PresenceState.NotAvailable;
+					state = UserPresenceState.PresenceState.Unavailable;
 					break;
 				case UserStatus.Other:
 				case UserStatus.CustomActive:
-					state = UserPresenceState.PresenceState.Custom;
+					state = UserPresenceState.PresenceState.BeRightBack;
 					break;
 			}
 			return state;
@@ -82,14 +82,14 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 				case DeploymentMode.NotOfflineSupported:
 					switch (presenceState) {
 						case UserPresenceState.PresenceState.Offline: return UserStatus.Offline;
-						case UserPresenceState.PresenceState.OnThePhone:
-						case UserPresenceState.PresenceState.InVisibleCall: return UserStatus.OnThePhone;
+						case UserPresenceState.PresenceState.InACall:
+						case UserPresenceState.PresenceState.InMeeting: return UserStatus.OnThePhone;
 						case UserPresenceState.PresenceState.Busy: return UserStatus.Busy;
 						case UserPresenceState.PresenceState.Away: return UserStatus.Away;
-						case UserPresenceState.PresenceState.Online: return UserStatus.Available;
-						case UserPresenceState.PresenceState.Custom: return UserStatus.Other;
-						case UserPresenceState.PresenceState.DoNotDisturb: return UserStatus.DoNotDisturb;
-						case UserPresenceState.PresenceState.NotAvailable: return UserStatus.NotAvailable;
+						case UserPresenceState.PresenceState.Available: return UserStatus.Available;
+						case UserPresenceState.PresenceState.BeRightBack: return UserStatus.Other;
+						case UserPresenceState.PresenceState.Dnd: return UserStatus.DoNotDisturb;
+						case UserPresenceState.PresenceState.Unavailable: return UserStatus.NotAvailable;
 						// In legacy mode, an unknown state gives Invalid.
 						default:
 							return UserStatus.Invalid;
@@ -100,16 +100,16 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 				case DeploymentMode.OfflineSupported:
 					switch (presenceState) {
 						case UserPresenceState.PresenceState.Offline: return UserStatus.Invisible;
-						case UserPresenceState.PresenceState.OnThePhone: return UserStatus.CustomBusy;
+						case UserPresenceState.PresenceState.InACall: return UserStatus.CustomBusy;
 						case UserPresenceState.PresenceState.Busy: return UserStatus.Engaged;
 						case UserPresenceState.PresenceState.Away: return UserStatus.BeRightBack;
-						case UserPresenceState.PresenceState.Online: return UserStatus.Active;
-						case UserPresenceState.PresenceState.Custom: return UserStatus.CustomActive;
-						case UserPresenceState.PresenceState.DoNotDisturb: return UserStatus.NoInterruptions;
-						case UserPresenceState.PresenceState.InVisibleCall: return UserStatus.InCall;
+						case UserPresenceState.PresenceState.Available: return UserStatus.Active;
+						case UserPresenceState.PresenceState.BeRightBack: return UserStatus.CustomActive;
+						case UserPresenceState.PresenceState.Dnd: return UserStatus.NoInterruptions;
+						case UserPresenceState.PresenceState.InMeeting: return UserStatus.InCall;
 						// In offline-supported mode, NotAvailable and unknown states read as
 						// Active, so this mode never returns Invalid.
-						case UserPresenceState.PresenceState.NotAvailable: return UserStatus.Active;
+						case UserPresenceState.PresenceState.Unavailable: return UserStatus.Active;
 						default:
 							return UserStatus.Active;
 					}
@@ -139,7 +139,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 			if (imPresenceState != null) {
 				presenceMediaStatus = new PresenceMediaStatus();
 				switch ((ImPresenceState)imPresenceState) {
-					case ImPresenceState.Offline:
+					case ImPresenceState.Unavailable:
 						// IM media status uses 1 for offline. Available and any other value give
 						// 2.
 						presenceMediaStatus.status = 1;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Runtime.InteropServices;
 using Microsoft.Lync.Model;
-//@@using Microsoft.Lync.Model.Conversation;
+using Microsoft.Lync.Model.Conversation;
 using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
 
 namespace Elmerio.OptiClient.ServletServices.PresenceService

@@ -1,20 +1,17 @@
 using Microsoft.Lync.Model;
 using Microsoft.Win32;
-//@@using PublicDomain;
+using PublicDomain;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
 using Siemens.Collections.Generic;
 using Siemens.Communication;
-//@@using Siemens.Communication.DeviceService;
 using Siemens.Diagnostics;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-//@@using Siemens.OptiClient.Base.LimitedModeService;
+using Siemens.OptiClient.Base.LimitedModeService;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.Common.ComponentInfo;
-//@@using Siemens.OptiClient.Communication.DeviceService;
-//@@using Siemens.OptiClient.Communication.MediaHandling;
-//@@using Siemens.OptiClient.Communication.OpenSession;
+using Siemens.OptiClient.Communication.DeviceService;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.PresenceService;
@@ -34,6 +31,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
+using Contact = Siemens.OptiClient.Base.Contacts.Contact;
+using ContactManager = Siemens.OptiClient.Base.Contacts.ContactManager;
+using ForwardingSettings = Siemens.Symphonia.Services.RulesService.ForwardingSettings;
 
 namespace Elmerio.OptiClient.ServletServices.PresenceService
 {
@@ -73,7 +73,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
         private static readonly string l_sPridaLorUserStatusText = Lng.GetString("UserStatusService", "Text", "Servlet User Status");
         internal PresenceManagement31.DeploymentMode DeploymentMode { get { return m_eDeploymentMode; } }
         private StartDelegateThread m_StartDelegateThread;
-        private List<string> m_listSubscriptions = new List<string>();
+        private System.Collections.Generic.List<string> m_listSubscriptions = new System.Collections.Generic.List<string>();
         private PresenceManagement31 m_managementPresence;
         private PresenceManagement31.DeploymentMode m_eDeploymentMode = PresenceManagement31.DeploymentMode.Normal;
         private Siemens.OptiClient.PresenceService.Status m_statusUnavailable = null;
@@ -279,7 +279,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
 
                 do
                 {
-                    ILicenseService licenseService = Service.GetService(typeof(ILicenseService)) as ILicenseService;
+                    ILicenseService licenseService = Siemens.Platform.Services.Service.GetService(typeof(ILicenseService)) as ILicenseService;
                     // While the license service is missing, the loop goes straight to its
                     // condition. It repeats without any pause until the service appears.
                     if (licenseService == null)
@@ -375,7 +375,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
 
                 if (InitializeUserStatus())
                 {
-                    UserPresenceState.PresenceState userState = UserPresenceState.PresenceState.OFFLINE;
+                    UserPresenceState.PresenceState userState = UserPresenceState.PresenceState.Offline;
 
                     // The combined presence takes priority over the user presence. With neither
                     // present, the user starts as OFFLINE.
@@ -1024,7 +1024,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                 {
                     PresenceManagement31.UserStatus userStatusChosen = GetStatusByString(status.Id);
 
-                    List<string> availableUserPresenceStates = m_managementPresence.GetAvailablePresenceStates().ToList<string>();
+                    System.Collections.Generic.List<string> availableUserPresenceStates = m_managementPresence.GetAvailablePresenceStates().ToList<string>();
                     string presenceStateChosen = (PresenceHelper.GetPresenceStateByStatus(userStatusChosen)).ToString().ToLowerInvariant();
 
                     bool stateAvailable = false;
@@ -1337,7 +1337,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                             // When the server reports Available while a meeting was shown, the
                             // screen saver or the lock gets the chance to set be right back again
                             // before the messenger client is synced.
-                            if (userPresence == UserPresenceState.PresenceState.AVAILABLE && IsCurrentStatusInMeeting())
+                            if (userPresence == UserPresenceState.PresenceState.Available && IsCurrentStatusInMeeting())
                             {
                                 Trace.TW("ServletConnectorService_UserPresenceChanged 1", userPresence.ToString());
                                 DoOwnStatus(m_managementPresence.GetStatusByPresenceState(userPresence));
@@ -1375,7 +1375,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                             // it is called only when the two differ.
                             if (_softphoneDnd != null)
                             {
-                                bool doNotDisturb = userPresence == UserPresenceState.PresenceState.DND;
+                                bool doNotDisturb = userPresence == UserPresenceState.PresenceState.Dnd;
                                 if (doNotDisturb != _softphoneDnd.Checked)
                                 {
                                     _softphoneDnd.Invoke();
@@ -2333,7 +2333,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
         private bool IsCFURuleActivated()
         {
             Trace.TWE("IsCFURuleActivated");
-            List<RuleProfileArgs> RuleProfileList = null;
+            System.Collections.Generic.List<RuleProfileArgs> RuleProfileList = null;
             RuleProfileList = RulesService.GetAllProfiles();
             if (RulesService != null)
             {

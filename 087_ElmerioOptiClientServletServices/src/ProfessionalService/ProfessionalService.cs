@@ -14,13 +14,11 @@ using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.ProfessionalService;
 
 using Elmerio.OptiClient.ServletServices.Provider;
-//@@using Elmerio.OptiClient.ServletServices.DirectoryService;
 using Elmerio.OptiClient.ServletServices.MailBoxService;
 using Elmerio.OptiClient.ServletServices.TellMeWhenService;
 using Elmerio.OptiClient.ServletServices.PresenceService;
 using Elmerio.OptiClient.ServletServices.RulesService;
 using Elmerio.OptiClient.ServletServices.JournalService;
-//@@using Elmerio.OptiClient.ServletServices.UserDeviceService;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 
 namespace Elmerio.OptiClient.ServletServices.ProfessionalService

@@ -9,7 +9,7 @@ using System.Timers;
 using Siemens.Diagnostics;
 using Siemens.OptiClient;
 using Siemens.OptiClient.Base.Contacts;
-//@@using Siemens.OptiClient.Base.LimitedModeService;
+using Siemens.OptiClient.Base.LimitedModeService;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.Forms;
@@ -25,7 +25,7 @@ using Siemens.Symphonia.Services;
 using Siemens.Windows.Forms;
 using Elmerio.OptiClient.ServletServices.Forms;
 using Convert = Siemens.Runtime.Convert;
-//@@using Path = Siemens.OptiClient.Runtime.Path;
+using Path = Siemens.OptiClient.Runtime.Path;
 using Registry = Siemens.OptiClient.Runtime.Registry;
 using Application = Siemens.OptiClient.Runtime.Application;
 using Trace = Elmerio.OptiClient.ServletServices.Provider.Trace;
@@ -63,6 +63,7 @@ using ContactGroupChangedEvent = ServletConnector.net.pridalor.clientapi.Servlet
 using ContactListChangedEvent = ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ContactEvent.ContactListChangedEvent;
 using PresenceChangedEvent = ServletConnector.net.pridalor.clientapi.ServletConnector.proto.ContactEvent.PresenceChangedEvent;
 using Elmerio.OptiClient.ServletServices.MSGraphConnector;
+using ErrorCode = ServletConnector.net.pridalor.clientapi.ServletConnector.ErrorCode;
 
 namespace Elmerio.OptiClient.ServletServices.ServletConnector
 {
@@ -71,7 +72,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
     /// sign-on, stored or typed passwords, confirms the user, reconnects with backoff, reads
     /// configuration, and passes server events to listeners on one queue thread.
     /// </summary>
-    public class ServletConnectorService : Service, IUserProfiles
+    public class ServletConnectorService : Siemens.OptiClient.Plugins.Services.Service, IUserProfiles
     {
         private static readonly string l_sDisconnectSolutionText = Lng.GetString("ServletConnectorService", "DisconnectSolutionText.Text", "Reconnect for this service is started.");
         private static readonly string l_sUserIdOrPasswordWrongText = Lng.GetString("ServletConnectorService", "UserIdOrPasswordWrong.Text", "Please contact your system administrator - User Or Password is wrong.");
@@ -432,7 +433,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                 _sslProtocolsType =
                     IxdefenServletConnector.SslProtocolsType.Tls12 |
                     IxdefenServletConnector.SslProtocolsType.Tls11 |
-                    IxdefenServletConnector.SslProtocolsType.Tls10;
+                    IxdefenServletConnector.SslProtocolsType.Tls;
             }
             else
             {
@@ -466,7 +467,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
             _bSingleSignOn = (StartupParameter.SingleSignOn || _logonParameters.SingleSignOn);
             // The server address is built as "server:port", for example "uc.example:443".
             _sServerAddress = _logonParameters.Server + ":" + _logonParameters.Port;
-            _encryptionType = _logonParameters.UseHttps ? IxdefenServletConnector.EncryptionType.Https : IxdefenServletConnector.EncryptionType.Http;
+            _encryptionType = _logonParameters.UseHttps ? IxdefenServletConnector.EncryptionType.Ssl : IxdefenServletConnector.EncryptionType.NoEncryption;
         }
 
         void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
@@ -1715,7 +1716,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                                 count = 0;
                                 try
                                 {
-                                    _connector.GetClientConnector().Report(description, global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Level.FAILURE);
+                                    _connector.GetClientConnector().Report(description, global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Level.Error);
                                 }
                                 catch (Exception e)
                                 {
@@ -3084,7 +3085,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
             {
                 // Only OPEN counts as connected. Any other WebSocket event type starts the
                 // reconnect path.
-                if (e.Event.Type.Value == WebSocketEvent.EventType.OPEN)
+                if (e.Event.Type.Value == WebSocketEvent.EventType.WebSocketOpened)
                 {
                     IsConnected = true;
                 }
@@ -3297,15 +3298,15 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                             {
                                 switch (contactEventArgs.Event.Type.Value)
                                 {
-                                    case ContactEvent.EventType.PRESENCE_CHANGED:
+                                    case ContactEvent.EventType.ContactPresenceChange:
                                         OnPresenceChanged(contactEventArgs.Event.PresenceChangeEvent);
                                         break;
 
-                                    case ContactEvent.EventType.CONTACT_LIST_CHANGED:
+                                    case ContactEvent.EventType.ContactListChanged:
                                         OnContactListChanged(contactEventArgs.Event.ContactListChangeEvent);
                                         break;
 
-                                    case ContactEvent.EventType.CONTACT_GROUP_CHANGED:
+                                    case ContactEvent.EventType.ContactGroupChanged:
                                         OnContactGroupChanged(contactEventArgs.Event.ContactGroupChangeEvent);
                                         break;
 
@@ -3371,15 +3372,15 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                             {
                                 switch (journalEventArgs.Event.Type.Value)
                                 {
-                                    case JournalEvent.EventType.JOURNAL_ADDED:
+                                    case JournalEvent.EventType.Added:
                                         OnJournalAdded(journalEventArgs.Event.AddedEvent);
                                         break;
 
-                                    case JournalEvent.EventType.JOURNAL_DELETED:
+                                    case JournalEvent.EventType.Deleted:
                                         OnJournalDeleted(journalEventArgs.Event.DeletedEvent);
                                         break;
 
-                                    case JournalEvent.EventType.JOURNAL_UPDATED:
+                                    case JournalEvent.EventType.Updated:
                                         OnJournalUpdated(journalEventArgs.Event.UpdatedEvent);
                                         break;
 
@@ -3430,15 +3431,15 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                         {
                             switch (teamEventArgs.Event.Type.Value)
                             {
-                                case TeamEvent.EventType.CALL_INFO:
+                                case TeamEvent.EventType.TeamCallInfo:
                                     OnTeamCallInfo(teamEventArgs);
                                     break;
 
-                                case TeamEvent.EventType.TEAM_UPDATE:
+                                case TeamEvent.EventType.TeamUpdate:
                                     OnTeamUpdated(teamEventArgs.Event.TeamUpdateEvent);
                                     break;
 
-                                case TeamEvent.EventType.MEMBER_CHANGE:
+                                case TeamEvent.EventType.Member:
                                     OnTeamMember(teamEventArgs.Event.MemberChangeEvent);
                                     break;
                             }
@@ -3466,27 +3467,27 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                             {
                                 switch (userEventArgs.Event.Type.Value)
                                 {
-                                    case UserEvent.EventType.PRESENCE_PROMPTING_REQUEST:
+                                    case UserEvent.EventType.PresencePromptRequests:
                                         OnPresencePromptRequests(userEventArgs.Event.PresencePromptingRequests);
                                         break;
 
-                                    case UserEvent.EventType.PRESENCE_CHANGED:
+                                    case UserEvent.EventType.UserPresenceChange:
                                         OnUserPresenceChanged(userEventArgs.Event.PresenceChangeEvent);
                                         break;
 
-                                    case UserEvent.EventType.PREFERRED_DEVICE_CHANGED:
+                                    case UserEvent.EventType.PreferredDeviceChanged:
                                         OnPreferredDeviceChanged(userEventArgs.Event.PreferredDeviceChangeEvent);
                                         break;
 
-                                    case UserEvent.EventType.DEVICELIST_CHANGED:
+                                    case UserEvent.EventType.DeviceListChanged:
                                         OnDeviceListChanged(userEventArgs.Event.DeviceListChangeEvent);
                                         break;
 
-                                    case UserEvent.EventType.NAMEDDEVICELISTS:
+                                    case UserEvent.EventType.NamedDeviceListEvent:
                                         OnDeviceListChanged(userEventArgs.Event.NamedDeviceListsEvent);
                                         break;
 
-                                    case UserEvent.EventType.SYNCHRONIZE_CLIENTS:
+                                    case UserEvent.EventType.SynchronizeClients:
                                         OnSynchronizeClients(userEventArgs.Event.SynchronizeClients);
                                         break;
 
@@ -3515,11 +3516,11 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                         {
                             switch (voicemailEventArgs.Event.Type.Value)
                             {
-                                case VoicemailEvent.EventType.VOICEMAIL_CHANGED:
+                                case VoicemailEvent.EventType.Mailboxchanged:
                                     OnVoiceMailChanged(voicemailEventArgs.Event);
                                     break;
 
-                                case VoicemailEvent.EventType.VOICEMAIL_NEW:
+                                case VoicemailEvent.EventType.New:
                                     OnVoiceMailNew(voicemailEventArgs.Event);
                                     break;
                             }
@@ -3921,7 +3922,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
         {
             // Any synchronize action other than a generic message is treated as an
             // extended-configuration update.
-            if (synchronizeClientsEvent.ActionType == UserEvent.SynchronizeClientsEvent.SynchronizeType.USER_GENERIC_MESSAGE)
+            if (synchronizeClientsEvent.ActionType == UserEvent.SynchronizeClientsEvent.SynchronizeType.UserGenericMessage)
                 ProcessUserGenericMessage(synchronizeClientsEvent.UserGenericMessage);
             else
                 ProcessExtendedConfiguration(synchronizeClientsEvent.ExtendedConfigAction);

@@ -244,17 +244,17 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
     { 
       ProtoObservation observation = new ProtoObservation();
       // Every watch is sent with the Online trigger, whatever the input holds.
-      observation.Trigger          = ProtoTrigger.Online;
+      observation.Trigger          = ProtoTrigger.Presence;
 
       // Any type outside 0 to 4 leaves Notification unset on the proto object.
       switch (observationData.notificationType.notificationType)
       {
         case TellMeWhenManagement.NotificationType_NOTIFICATION_POPUP:
-          observation.Notification = ProtoNotification.PopupMessage;
+          observation.Notification = ProtoNotification.Message;
         break;
 
         case TellMeWhenManagement.NotificationType_NOTIFICATION_CONNECT:
-          observation.Notification = ProtoNotification.Connect;
+          observation.Notification = ProtoNotification.Call;
           break;
 
         // SMS, email and IM all map to a chat notification, so those three types cannot be told
@@ -262,7 +262,7 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
         case TellMeWhenManagement.NotificationType_NOTIFICATION_SMS:
         case TellMeWhenManagement.NotificationType_NOTIFICATION_EMAIL:
         case TellMeWhenManagement.NotificationType_NOTIFICATION_IM:
-          observation.Notification = ProtoNotification.Chat;
+          observation.Notification = ProtoNotification.Unknown;
           break;
       }
 
@@ -306,15 +306,15 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
       {
         switch (observation.Notification.Value)
         {
-          case ProtoNotification.PopupMessage:
+          case ProtoNotification.Message:
             observationData.notificationType.notificationType = TellMeWhenManagement.NotificationType_NOTIFICATION_EMAIL;
             break;
 
-          case ProtoNotification.Connect:
+          case ProtoNotification.Call:
             observationData.notificationType.notificationType = TellMeWhenManagement.NotificationType_NOTIFICATION_CONNECT;
             break;
 
-          case ProtoNotification.Chat:
+          case ProtoNotification.Unknown:
           default:
             observationData.notificationType.notificationType = TellMeWhenManagement.NotificationType_NOTIFICATION_POPUP;
             break;

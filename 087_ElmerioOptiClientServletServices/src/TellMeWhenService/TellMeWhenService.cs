@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 
 using Siemens.Runtime;
-//@@using Siemens.Runtime.Commands;
 using Siemens.Runtime.Threading;
 using Siemens.Collections;
 using Siemens.Diagnostics;
@@ -13,8 +12,8 @@ using Siemens.Diagnostics;
 using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.TellMeWhenService;
 using Siemens.Symphonia.Services.TellMeWhenWebService;
-//@@using Siemens.Symphonia.Services.UserManagement31;
 using Siemens.Symphonia.Services.EventBrokerService;
+using EventBrokerEventArgs = Siemens.Symphonia.Services.EventBrokerService.EventBrokerEventArgs;
 using Siemens.Symphonia.Services.EventBrokerWebService;
 using Siemens.Symphonia.Services.PresenceService;
 using static Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
@@ -22,7 +21,6 @@ using Siemens.Collections.Generic;
 
 using Siemens.OptiClient;
 using Siemens.OptiClient.Base.Contacts;
-//@@using Siemens.OptiClient.Common.Diag;
 using Siemens.OptiClient.Common.ComponentInfo;
 using Siemens.OptiClient.Common.UserInfo;
 
@@ -34,14 +32,11 @@ using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.DirectoryService;
-//@@using Siemens.OptiClient.SharedServices.TraceMessage;
-//@@using Siemens.OptiClient.SharedServices.Queue;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.CredentialsService;
 using Siemens.Platform.Licensing;
 using Siemens.Platform.Services;
-//@@using Siemens.Utilities;
-//@@using Siemens.Drawing;
+using Siemens.Drawing;
 using Siemens.Windows.Forms;
 
 using Elmerio.OptiClient.ServletServices.Provider;

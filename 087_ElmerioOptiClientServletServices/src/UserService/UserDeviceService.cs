@@ -3,7 +3,6 @@ using System.Collections;
 using System.Threading;
 using System.Timers;
 
-//@@using Elmerio.OptiClient.ServletServices.Exceptions;
 using Elmerio.OptiClient.ServletServices.ServletConnector;
 
 using Siemens.Symphonia.Services;

@@ -10,6 +10,7 @@ using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.UserService;
 
 using Siemens.Symphonia.Services.UserWebService;
+using Trace = Elmerio.OptiClient.ServletServices.Provider.Trace;
 
 namespace Elmerio.OptiClient.ServletServices.UserService
 {

@@ -21,6 +21,10 @@ using Siemens.Symphonia.Services.ConferencingService;
 using Siemens.Symphonia.Services.EventBrokerService;
 using Siemens.Symphonia.Services.UserService;
 using Siemens.Symphonia.Services.VirtualConferenceControllerService;
+using WebConferenceConnectorConfigurationDTO = Siemens.Symphonia.Services.VirtualConferenceControllerWebService.WebConferenceConnectorConfigurationDTO;
+using GetWebConnectorUserPropertiesResultArgs = Siemens.Symphonia.Services.VirtualConferenceControllerService.GetWebConnectorUserPropertiesResultArgs;
+using ConferenceDtosResultArgs = Siemens.Symphonia.Services.VirtualConferenceControllerService.ConferenceDtosResultArgs;
+using ConferenceDtoResultArgs = Siemens.Symphonia.Services.VirtualConferenceControllerService.ConferenceDtoResultArgs;
 using Siemens.Symphonia.Services.VirtualConferenceControllerWebService;
 using Siemens.Symphonia.Services.EventBrokerWebService;
 

@@ -33,7 +33,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
             {
                 // Members already marked Removed are skipped, so a contact that was removed can be
                 // added again.
-                if (member.SaveState != Siemens.OptiClient.ConferenceService.ContactMember.SaveStates.Removed)
+                if (member.SaveState != ContactMember.SaveStates.Removed)
                 {
                     if (member.Contact == contact)
                     {

@@ -418,7 +418,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
       // and lowercased.
       string sUserId = eventtype.userId.ToLowerInvariant();
       int iMediastatus = 0;
-      foreach (PresenceMediaStatus pms in eventtype.mediaStatus)
+      foreach (Siemens.Symphonia.Services.EventBrokerWebService.PresenceMediaStatus pms in eventtype.mediaStatus)
       {
         switch (pms.type)
         {
@@ -750,7 +750,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
           {
             foreach(PresenceAggMediaStatus pm in getmedresa.PresenceAggMediaStates)
             {
-              foreach (PresenceMediaStatus pms in pm.aggMediaPresence)
+              foreach (Siemens.Symphonia.Services.PresenceWebService31.PresenceMediaStatus pms in pm.aggMediaPresence)
               {
                 switch (pms.type)
                 {
@@ -831,7 +831,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
               // Unknown.
               if (pm.userId == sId) // guard - but we only send the id!
               {
-                foreach (PresenceMediaStatus pms in pm.aggMediaPresence)
+                foreach (Siemens.Symphonia.Services.PresenceWebService31.PresenceMediaStatus pms in pm.aggMediaPresence)
                 {
                   switch (pms.type)
                   {

@@ -507,7 +507,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
                             m_eventhandlerEventBroker = null;
                             m_eventhandlerEventBroker = new System.EventHandler<Siemens.Symphonia.Services.EventBrokerService.EventBrokerEventArgs>(EventBrokerService_PresencePromptingEvent);
 
-                            Siemens.Symphonia.Services.EventBrokerService.SubscribeResultArgs oSubscribeServiceResultArgs = m_serviceEventBroker.SubscribeEx("V2PresencePromptingEvent", m_provider.Parameters.Connection.SymUserId, m_eventhandlerEventBroker);
+                            Siemens.Symphonia.Services.SubscribeResultArgs oSubscribeServiceResultArgs = m_serviceEventBroker.SubscribeEx("V2PresencePromptingEvent", m_provider.Parameters.Connection.SymUserId, m_eventhandlerEventBroker);
 
                             if (oSubscribeServiceResultArgs.Successful)
                             {

@@ -40,7 +40,10 @@ namespace Siemens.Symphonia.Services.AddressTranslatorService
         {
             WithLineOut = 0, //uses lineoutmode in db related of the number of context (DefaultContext = 0)
             Manual = 2, //follows a manual done convert
-            Hp8000 = 4 //specific modus as description
+            Hp8000 = 4, //specific modus as description
+            Intern = 8,
+            Local = 16,
+            LocalText = 32
         }
 
         /// <summary>

@@ -6,5 +6,7 @@ namespace Siemens.Symphonia.Services.ConferencingWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class WebConnectorDTO {
+
+        public int connectorId { get; set; }
     }
 }

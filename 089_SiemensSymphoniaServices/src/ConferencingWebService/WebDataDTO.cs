@@ -6,5 +6,9 @@ namespace Siemens.Symphonia.Services.ConferencingWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class WebDataDTO {
+
+        public string conferenceId { get; set; }
+        public int connectorId { get; set; }
+        public string password { get; set; }
     }
 }

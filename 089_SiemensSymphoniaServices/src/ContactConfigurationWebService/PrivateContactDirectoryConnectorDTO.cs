@@ -5,6 +5,6 @@ namespace Siemens.Symphonia.Services.ContactConfigurationWebService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
-    public class PrivateContactDirectoryConnectorDTO {
+    public class PrivateContactDirectoryConnectorDTO : DirectoryConnectorDTO {
     }
 }

@@ -9,7 +9,7 @@ namespace Siemens.Symphonia.Services.ContactWebService {
         
         private string keyField;
 
-        private string valueField;
+        private object valueField;
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string key {
@@ -22,7 +22,7 @@ namespace Siemens.Symphonia.Services.ContactWebService {
         }
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public string value {
+        public object value {
             get {
                 return this.valueField;
             }

@@ -6,5 +6,8 @@ namespace Siemens.Symphonia.Services.DomainLicenseWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class ProfileSoapDTO {
+
+        public ProfileIdentitySoapDTO identity { get; set; }
+        public PermissionSoapDTO[] permissions { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
 
         private bool preventEmailNotificationField;
 
-        private string resourceURLField;
+        private string[] resourceURLField;
 
         private int vccTypeField;
 
@@ -140,7 +140,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
         }
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public string resourceURL {
+        public string[] resourceURL {
             get {
                 return this.resourceURLField;
             }

@@ -27,7 +27,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
 
         private bool isPermanentInviteeField;
 
-        private int roleField;
+        private string roleField;
 
         private int typeField;
 
@@ -137,7 +137,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
             }
         }
 
-        public int role {
+        public string role {
             get {
                 return this.roleField;
             }

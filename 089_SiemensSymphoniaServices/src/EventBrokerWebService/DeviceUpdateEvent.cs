@@ -9,6 +9,8 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
         
         private DeviceDTO deviceDTOField;
 
+        private UserIdentityDTO userIdentityDTOField;
+
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public DeviceDTO deviceDTO {
             get {
@@ -16,6 +18,16 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
             }
             set {
                 this.deviceDTOField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public UserIdentityDTO userIdentityDTO {
+            get {
+                return this.userIdentityDTOField;
+            }
+            set {
+                this.userIdentityDTOField = value;
             }
         }
     }

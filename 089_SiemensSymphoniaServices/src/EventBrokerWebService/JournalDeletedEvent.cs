@@ -11,7 +11,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
 
         private string[] recordIdsField;
 
-        private string scopeField;
+        private int scopeField;
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public JFJournalRecord journalRecord {
@@ -33,8 +33,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public string scope {
+        public int scope {
             get {
                 return this.scopeField;
             }

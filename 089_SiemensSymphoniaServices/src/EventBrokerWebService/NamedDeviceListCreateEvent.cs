@@ -7,12 +7,12 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
     [System.SerializableAttribute()]
     public class NamedDeviceListCreateEvent {
         
-        private NamedDeviceListDTO namedDeviceListField;
+        private string namedDeviceListField;
 
         private UserIdentityDTO userIdentityDTOField;
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public NamedDeviceListDTO namedDeviceList {
+        public string namedDeviceList {
             get {
                 return this.namedDeviceListField;
             }

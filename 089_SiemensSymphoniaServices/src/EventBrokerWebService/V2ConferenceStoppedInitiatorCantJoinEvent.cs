@@ -30,5 +30,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
                 this.conferenceUserDTOField = value;
             }
         }
+
+        public string conferenceID { get; set; }
     }
 }

@@ -30,5 +30,8 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
                 this.conferenceUserDTOField = value;
             }
         }
+
+        public string conferenceID { get; set; }
+        public string conferenceUserID { get; set; }
     }
 }

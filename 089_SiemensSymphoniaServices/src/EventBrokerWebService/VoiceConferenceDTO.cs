@@ -17,7 +17,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
 
         private int stateField;
 
-        private int journalStateField;
+        private ConferenceStateDTO[] journalStateField;
 
         private bool isDialInField;
 
@@ -77,7 +77,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
             }
         }
 
-        public int journalState {
+        public ConferenceStateDTO[] journalState {
             get {
                 return this.journalStateField;
             }

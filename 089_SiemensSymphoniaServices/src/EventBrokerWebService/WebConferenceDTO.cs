@@ -27,7 +27,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
 
         private int stateField;
 
-        private int journalStateField;
+        private ConferenceStateDTO[] journalStateField;
 
         private int[] messageField;
 
@@ -128,7 +128,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
             }
         }
 
-        public int journalState {
+        public ConferenceStateDTO[] journalState {
             get {
                 return this.journalStateField;
             }
@@ -146,5 +146,7 @@ namespace Siemens.Symphonia.Services.EventBrokerWebService {
                 this.messageField = value;
             }
         }
+
+        public WebConferenceConnectorConfigurationDTO webConferenceConnectorConfiguration { get; set; }
     }
 }

@@ -282,7 +282,12 @@ namespace Siemens.Symphonia.Services.Exceptions
             /// <summary>
             /// unknown exceptiontype
             /// </summary>
-            unknown
+            unknown,
+            SoapException,
+            SubscriptionLost,
+            SubscriptionLimitReached,
+            PresenceSubscriptionsLimitReached,
+            System_MaxNumberSubscriptionReached
         }
     }
 }

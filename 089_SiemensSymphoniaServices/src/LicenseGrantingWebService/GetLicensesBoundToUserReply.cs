@@ -6,5 +6,8 @@ namespace Siemens.Symphonia.Services.LicenseGrantingWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class GetLicensesBoundToUserReply {
+
+        public int numberOfBoundLicenses { get; set; }
+        public LicenseInformation[] userBoundLicenses { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace Siemens.Symphonia.Services.PresenceService
     /// </summary>
     public interface IPresenceManagement31
     {
-        bool Connected { get; }
+        bool Connected { get; set; }
 
         GetDeploymentModeResultArgs GetDeploymentMode();
 

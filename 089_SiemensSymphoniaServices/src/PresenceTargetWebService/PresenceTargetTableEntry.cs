@@ -6,5 +6,10 @@ namespace Siemens.Symphonia.Services.PresenceTargetWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class PresenceTargetTableEntry {
+
+        public string deviceList { get; set; }
+        public int presenceValue { get; set; }
+        public int status { get; set; }
+        public int targetType { get; set; }
     }
 }

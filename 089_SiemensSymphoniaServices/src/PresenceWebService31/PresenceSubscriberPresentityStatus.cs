@@ -41,5 +41,7 @@ namespace Siemens.Symphonia.Services.PresenceWebService31 {
                 this.permissionField = value;
             }
         }
+
+        public Siemens.Symphonia.Services.PresenceService.PresenceManagement31.Permissions status { get; set; }
     }
 }

@@ -29,5 +29,8 @@ namespace Siemens.Symphonia.Services.PresenceWebService31 {
                 this.userStatusField = value;
             }
         }
+
+        public string note { get; set; }
+        public string timezone { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace Siemens.Symphonia.Services.RulesService
 
         ServiceResultArgs SetActiveRuleSet(RulesUserRC user, RuleSetRefRC activeRuleSetRef);
 
-        bool Connected { get; }
+        bool Connected { get; set; }
 
         List<RuleProfileArgs> GetAllProfiles();
 

@@ -102,5 +102,8 @@ namespace Siemens.Symphonia.Services.TellMeWhenWebService {
                 this.expiryDateTimeField = value;
             }
         }
+
+        public string mailBody { get; set; }
+        public string mailSubject { get; set; }
     }
 }

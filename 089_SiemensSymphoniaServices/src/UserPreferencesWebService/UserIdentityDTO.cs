@@ -18,5 +18,7 @@ namespace Siemens.Symphonia.Services.UserPreferencesWebService {
                 this.fullyQualifiedUserIdField = value;
             }
         }
+
+        public string id { get; set; }
     }
 }

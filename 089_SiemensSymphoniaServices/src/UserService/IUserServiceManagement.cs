@@ -7,7 +7,7 @@ namespace Siemens.Symphonia.Services.UserService
     /// </summary>
     public interface IUserServiceManagement
     {
-        bool Connected { get; }
+        bool Connected { get; set; }
 
         DeviceListDtoResultArgs GetDeviceList(UserIdentityDTO userId);
 

@@ -18,5 +18,7 @@ namespace Siemens.Symphonia.Services.UserWebService {
                 this.externalIdentifierField = value;
             }
         }
+
+        public IdentityDTO externalSystemIdentity { get; set; }
     }
 }

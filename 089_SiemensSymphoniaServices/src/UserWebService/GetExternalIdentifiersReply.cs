@@ -18,5 +18,8 @@ namespace Siemens.Symphonia.Services.UserWebService {
                 this.externalIdentifiersField = value;
             }
         }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public ExternalIdentifierDTO[] result { get { return externalIdentifiers; } set { externalIdentifiers = value; } }
     }
 }

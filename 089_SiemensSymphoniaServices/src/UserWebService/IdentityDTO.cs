@@ -6,5 +6,7 @@ namespace Siemens.Symphonia.Services.UserWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class IdentityDTO {
+
+        public string id { get; set; }
     }
 }

@@ -185,7 +185,9 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
         public enum ConferenceTypes
         {
             Template = 1,
-            Active = 2
+            Active = 2,
+            TEMPLATE = Template,
+            ACTIVE = Active
         }
 
         #region MaketCalls

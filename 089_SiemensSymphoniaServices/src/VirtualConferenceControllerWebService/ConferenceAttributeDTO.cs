@@ -29,9 +29,9 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
 
         private bool leaderActivationEnabledField;
 
-        private bool preventEmailNotificationField;
+        private System.Nullable<bool> preventEmailNotificationField;
 
-        private string resourceURLField;
+        private string[] resourceURLField;
 
         private int vccTypeField;
 
@@ -140,7 +140,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
             }
         }
 
-        public bool preventEmailNotification {
+        public System.Nullable<bool> preventEmailNotification {
             get {
                 return this.preventEmailNotificationField;
             }
@@ -150,7 +150,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
         }
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public string resourceURL {
+        public string[] resourceURL {
             get {
                 return this.resourceURLField;
             }

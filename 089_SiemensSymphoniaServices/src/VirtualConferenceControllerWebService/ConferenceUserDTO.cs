@@ -27,7 +27,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
 
         private bool isPermanentInviteeField;
 
-        private int roleField;
+        private string roleField;
 
         private int typeField;
 
@@ -137,7 +137,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
             }
         }
 
-        public int role {
+        public string role {
             get {
                 return this.roleField;
             }
@@ -191,5 +191,8 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
                 this.messageField = value;
             }
         }
+
+        /// <summary>Whether the user takes part in the running conference (active) or in its template (passive).</summary>
+        public enum EVCCType { vccTypePassive = 1, vccTypeActive = 2 }
     }
 }

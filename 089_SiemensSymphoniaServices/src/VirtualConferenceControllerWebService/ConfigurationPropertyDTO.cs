@@ -6,5 +6,8 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class ConfigurationPropertyDTO {
+
+        public string key { get; set; }
+        public string value { get; set; }
     }
 }

@@ -17,5 +17,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
                 this.connectorValidField = value;
             }
         }
+
+        public ConfigurationPropertyDTO[] configurationProperties { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
 
         private int stateField;
 
-        private int journalStateField;
+        private ConferenceStateDTO[] journalStateField;
 
         private bool isDialInField;
 
@@ -77,7 +77,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
             }
         }
 
-        public int journalState {
+        public ConferenceStateDTO[] journalState {
             get {
                 return this.journalStateField;
             }

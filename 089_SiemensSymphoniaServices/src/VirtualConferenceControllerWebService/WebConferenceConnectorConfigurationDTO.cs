@@ -6,5 +6,15 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.SerializableAttribute()]
     public class WebConferenceConnectorConfigurationDTO {
+
+        public bool enabled { get; set; }
+        public string name { get; set; }
+
+        public int id { get; set; }
+        public string fullyQualifiedHostName { get; set; }
+        public string userName { get; set; }
+        public string password { get; set; }
+        public string version { get; set; }
+        public int webConferenceConnectorType { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
 
         private int stateField;
 
-        private int journalStateField;
+        private ConferenceStateDTO[] journalStateField;
 
         private int[] messageField;
 
@@ -128,7 +128,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
             }
         }
 
-        public int journalState {
+        public ConferenceStateDTO[] journalState {
             get {
                 return this.journalStateField;
             }
@@ -146,5 +146,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerWebService {
                 this.messageField = value;
             }
         }
+
+        public WebConferenceConnectorConfigurationDTO webConferenceConnectorConfiguration { get; set; }
     }
 }

@@ -17,19 +17,39 @@ namespace Siemens.Runtime
     }
 
     /// <summary>
-    /// The language of the user interface as a Windows language id (e.g. 1033, 1031).
+    /// The locale name of a language code (e.g. "D" gives "de-DE"); "en-US" for a code not known.
     /// </summary>
-    /// <summary>
-    /// The locale name of a Windows language id (e.g. 1031 gives "de-DE").
-    /// </summary>
-    public static string GetLocaleFromLanguageId(int iLngId)
+    public static string GetLocaleFromLanguageId(string sLngId)
     {
-      return CultureInfo.GetCultureInfo(iLngId).Name;
+      for (int i = 0; i < s_languages.GetLength(0); i++)
+        if (s_languages[i, 0] == sLngId)
+          return s_languages[i, 1];
+      return "en-US";
     }
 
-    public static int LngId
+    /// <summary>
+    /// The client's language code ("D", "EN", "F", ..., "BR" for Brazilian Portuguese) of the user
+    /// interface's culture; "EN" when it has none.
+    /// </summary>
+    public static string LngId
     {
-      get { return CultureInfo.CurrentUICulture.LCID; }
+      get
+      {
+        CultureInfo culture = CultureInfo.CurrentUICulture;
+        for (int i = 0; i < s_languages.GetLength(0); i++)
+          if (s_languages[i, 1] == culture.Name)
+            return s_languages[i, 0];
+        for (int i = 0; i < s_languages.GetLength(0); i++)
+          if (s_languages[i, 1].StartsWith(culture.TwoLetterISOLanguageName + "-"))
+            return s_languages[i, 0];
+        return "EN";
+      }
     }
+
+    private static readonly string[,] s_languages =
+    {
+      { "D", "de-DE" }, { "EN", "en-US" }, { "F", "fr-FR" }, { "E", "es-ES" }, { "I", "it-IT" }, { "P", "pt-PT" }, { "BR", "pt-BR" },
+      { "NL", "nl-NL" }, { "RU", "ru-RU" }, { "TR", "tr-TR" }, { "CH", "zh-CN" }, { "CS", "cs-CZ" }, { "CA", "ca-ES" }
+    };
   }
 }

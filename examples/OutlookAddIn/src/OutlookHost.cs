@@ -1,5 +1,8 @@
 // Does Outlook's part for the Outlook add-in (040): a stand-in Outlook with a few items, the add-in loaded as VSTO loads it, and its ribbon called as Office calls it.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Office.Core;
@@ -7,13 +10,18 @@ using Microsoft.Office.Core.StandIn;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Outlook.StandIn;
 using Siemens.PridaLor.Fusion.Office2010.Outlook;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
+using System.Reflection;
+using Microsoft.Win32;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace OutlookAddIn
 {
     /// <summary>
     /// The user Alice Adams with the contacts Bob Berg and Carol Cruz, a mail from Bob to Alice and
-    /// Carol, a meeting request from Carol and an appointment; Bob and Carol are also in the names
-    /// Outlook offers while typing. Start loads the add-in; Call invokes the callback the ribbon XML
+    /// Carol, a meeting request from Carol and an appointment; Bob, Carol and Dave Dunn (no contact)
+    /// are in the names Outlook offers while typing. Start loads the add-in; Call invokes the callback the ribbon XML
     /// names for a control, on the window or contact card given.
     /// </summary>
     public class OutlookHost
@@ -50,6 +58,9 @@ namespace OutlookAddIn
             ((OutlookFolder)session.GetDefaultFolder(OlDefaultFolders.olFolderInbox)).Add(Meeting);
             session.Nicknames.Add(Entry("bob@example.com"));
             session.Nicknames.Add(Entry("carol@example.com"));
+            OutlookAddressEntry dave = OutlookAddressEntry.Smtp(session, "Dave Dunn", "dave@example.com");
+            dave.BusinessTelephoneNumber = "+49 89 7004";
+            session.Nicknames.Add(dave);
         }
 
         /// <summary>The address book entry Outlook resolves the address to.</summary>
@@ -72,21 +83,70 @@ namespace OutlookAddIn
         }
 
         /// <summary>
-        /// Opens the main window, loads the add-in (VSTO: ThisAddIn, its ribbon object, Startup)
-        /// and hands the ribbon its IRibbonUI once the explorer ribbon is loaded.
+        /// Runs Outlook's UI thread, where Outlook opens its main window, loads the add-in (VSTO:
+        /// ThisAddIn, its ribbon object, Startup), loads the explorer ribbon and makes every ribbon
+        /// call. Outlook registers itself for COM; here the running stand-in is put where the add-in
+        /// looks it up, and its version under its COM class. Returns once the add-in has found the desktop client it started.
         /// </summary>
         public void Start()
         {
-            Explorer = Outlook.OpenExplorer();
-            AddIn = new ThisAddIn();
-            Ribbon = (Ribbon)AddIn.Connect(Outlook);
-            Ribbon.GetCustomUI("Microsoft.Outlook.Explorer");
-            Ribbon.Ribbon_Load(RibbonUI);
+            using (RegistryKey curVer = Registry.ClassesRoot.CreateSubKey(@"Outlook.Application\CurVer"))
+            {
+                curVer.SetValue("", "Outlook.Application." + Outlook.Version.Split('.')[0]);
+            }
+            desktopClientsBefore = DesktopClients();
+            typeof(ExchangeServerEx).GetField("outlook", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Outlook);
+            ManualResetEventSlim started = new ManualResetEventSlim(false);
+            Thread ui = new Thread(() =>
+            {
+                window = new Form();
+                IntPtr handle = window.Handle;
+                Explorer = Outlook.OpenExplorer();
+                AddIn = new ThisAddIn();
+                Ribbon = (Ribbon)AddIn.Connect(Outlook);
+                Ribbon.GetCustomUI("Microsoft.Outlook.Explorer");
+                Ribbon.Ribbon_Load(RibbonUI);
+                started.Set();
+                System.Windows.Forms.Application.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            started.Wait();
+            for (int i = 0; i < 300 && !PridaLorLifecycleManager.getInstance().IsStatusConnected(); i++)
+            {
+                Thread.Sleep(100);
+            }
         }
 
+        private Form window;
+
+        /// <summary>Runs the action on Outlook's UI thread, as Outlook runs what the user does.</summary>
+        public T OnUiThread<T>(Func<T> action)
+        {
+            return (T)window.Invoke(action);
+        }
+
+        /// <summary>
+        /// Unloads the add-in and ends Outlook's UI thread; then ends the desktop clients started
+        /// meanwhile (the add-in restarts the desktop client while Outlook runs).
+        /// </summary>
         public void Stop()
         {
-            AddIn.Disconnect();
+            OnUiThread(() => { AddIn.Disconnect(); System.Windows.Forms.Application.ExitThread(); return 0; });
+            foreach (int id in DesktopClients().Except(desktopClientsBefore))
+            {
+                Process.GetProcessById(id).Kill();
+            }
+        }
+
+        private List<int> desktopClientsBefore;
+
+        /// <summary>Under Mono the process name is the runtime's; the command line tells the desktop client.</summary>
+        private static List<int> DesktopClients()
+        {
+            return Process.GetProcesses().Where(p => File.Exists("/proc/" + p.Id + "/cmdline")
+                && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Elmerio.PridaLor.exe")).Select(p => p.Id).ToList();
         }
 
         /// <summary>
@@ -97,14 +157,26 @@ namespace OutlookAddIn
         {
             XElement control = XDocument.Parse(ribbonXml).Descendants().First(e => (string)e.Attribute("id") == controlId);
             string callback = (string)control.Attribute(attribute);
-            return Ribbon.GetType().GetMethod(callback).Invoke(Ribbon, new object[] { new RibbonControl(controlId, context) });
+            object result = OnUiThread(() => Ribbon.GetType().GetMethod(callback).Invoke(Ribbon, new object[] { new RibbonControl(controlId, context) }));
+            if (attribute == "getContent")
+            {
+                menu = (string)result;
+            }
+            return result;
         }
 
+        /// <summary>
+        /// A control of the ribbon, or else of the menu content last fetched, in the window the
+        /// ribbon belongs to (the explorer, the active inspector or Bob's contact card).
+        /// </summary>
         public object Call(string ribbonId, string controlId, string attribute)
         {
             object context = ribbonId == "Microsoft.Mso.IMLayerUI" ? (object)ContactCard : ribbonId == "Microsoft.Outlook.Explorer" ? (object)Explorer : Outlook.ActiveInspector();
-            return Call(Ribbon.GetCustomUI(ribbonId), controlId, attribute, context);
+            string ui = OnUiThread(() => Ribbon.GetCustomUI(ribbonId));
+            return Call(ui.Contains("\"" + controlId + "\"") ? ui : menu, controlId, attribute, context);
         }
+
+        private string menu;
 
         /// <summary>The contact card shown for Bob's address.</summary>
         public IMsoContactCard ContactCard

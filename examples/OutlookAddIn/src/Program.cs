@@ -1,7 +1,8 @@
 // Does Outlook's part for the Outlook add-in (040): asks it for each ribbon and calls ribbon callbacks on a selection, printing each result.
 using System;
 using System.IO;
-using System.Windows.Forms;
+using System.Threading;
+using PridaLor.Logger;
 
 namespace OutlookAddIn
 {
@@ -26,23 +27,28 @@ namespace OutlookAddIn
             host.Start();
             foreach (string ribbonId in RibbonIds)
             {
-                string ui = host.Ribbon.GetCustomUI(ribbonId);
+                string ui = host.OnUiThread(() => host.Ribbon.GetCustomUI(ribbonId));
                 Console.WriteLine(ribbonId + ": " + (ui == null ? "none" : ui.Length + " characters"));
             }
-            host.Explorer.Select(host.Bob);
+            host.OnUiThread(() => { host.Explorer.Select(host.Bob); return 0; });
             string[] calls = args.Length > 0 ? args : new[]
             {
                 "Microsoft.Outlook.Explorer ContextMenuContactCallMenu getContent",
                 "Microsoft.Outlook.Explorer PresenceMenu getContent",
                 "Microsoft.Outlook.Explorer TargetMenu getContent",
-                "Microsoft.Outlook.Explorer StartAdhocConferenceButton getEnabled"
+                "Microsoft.Outlook.Explorer StartAdhocConferenceButton getEnabled",
+                "Microsoft.Outlook.Explorer TargetConfigButton onAction",
+                "Microsoft.Outlook.Explorer SpeedDialButton onAction"
             };
+            // What the add-in reports while it works, e.g. the desktop client's answers to a click.
+            LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Console.WriteLine("  add-in: " + msg);
+            LogDispatcher.Instance.LogError += (prefix, msg, va) => Console.WriteLine("  add-in error: " + msg);
             foreach (string call in calls)
             {
                 string[] part = call.Split(' ');
                 Console.WriteLine(call + " -> " + host.Call(part[0], part[1], part[2]));
             }
-            Application.DoEvents();
+            Thread.Sleep(2000);
             host.Stop();
             return 0;
         }

@@ -11,6 +11,15 @@ namespace Microsoft.Lync.Model
       m_information[ContactInformationType.Availability] = ContactAvailability.None;
     }
 
+    /// <summary>
+    /// The contact of the SIP address ("sip:name@domain"), known by its e-mail address.
+    /// </summary>
+    internal Contact(string sUri)
+      : this()
+    {
+      m_information[ContactInformationType.EmailAddress] = sUri.StartsWith("sip:") ? sUri.Substring(4) : sUri;
+    }
+
     public event EventHandler<ContactInformationChangedEventArgs> ContactInformationChanged;
 
     public object GetContactInformation(ContactInformationType eType)

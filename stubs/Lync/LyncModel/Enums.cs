@@ -29,7 +29,11 @@ namespace Microsoft.Lync.Model
   {
     Availability,
     Activity,
-    ActivityId
+    ActivityId,
+    DisplayName,
+    FirstName,
+    LastName,
+    EmailAddress
   }
 
   public enum PublishableContactInformationType

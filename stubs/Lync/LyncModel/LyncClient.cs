@@ -3,7 +3,7 @@ namespace Microsoft.Lync.Model
 {
   using System;
 
-  public class LyncClient
+  public partial class LyncClient
   {
     private LyncClient()
     {
@@ -28,6 +28,14 @@ namespace Microsoft.Lync.Model
     }
 
     /// <summary>
+    /// The automation of the running client: starts its conversations.
+    /// </summary>
+    public static Extensibility.Automation GetAutomation()
+    {
+      return s_automation;
+    }
+
+    /// <summary>
     /// Changes the client's state as Lync would (signing in or out); tells StateChanged, and
     /// ClientDisconnected when it becomes Invalid.
     /// </summary>
@@ -42,5 +50,7 @@ namespace Microsoft.Lync.Model
     }
 
     private static readonly LyncClient s_client = new LyncClient();
+
+    private static readonly Extensibility.Automation s_automation = new Extensibility.Automation();
   }
 }

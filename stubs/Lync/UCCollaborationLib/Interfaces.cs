@@ -19,8 +19,6 @@ namespace UCCollaborationLib
   {
     ClientState State { get; }
     ContactManager ContactManager { get; }
-    ConversationManager ConversationManager { get; }
-    Self Self { get; }
   }
 
   public interface ILyncClient : IClient
@@ -39,17 +37,11 @@ namespace UCCollaborationLib
     ConversationWindow StartConversation(AutomationModalities _conversationModes, Array _participantUris, Array _contextTypes, Array _contextDatas);
   }
 
-  public interface AsynchronousOperation
-  {
-    bool IsCompleted { get; }
-    bool IsSucceeded { get; }
-  }
+  public interface AsynchronousOperation { }
 
   public interface IContactManager
   {
-    Contact GetContactByUri(string _contactUri);
     AsynchronousOperation Lookup(string _lookupString, object _contactsAndGroupsCallback, object _state);
-    ContactSubscription CreateSubscription();
   }
 
   public interface _IContactManagerEvents
@@ -78,8 +70,7 @@ namespace UCCollaborationLib
   public interface IContact
   {
     string Uri { get; }
-    object GetContactInformation(ContactInformationType _contactInformationType);
-    bool CanStart(ModalityTypes _modalityTypes);
+    ContactInformationDictionary BatchGetContactInformation(Array _contactInformationTypes);
   }
 
   /// <summary>What Outlook implements to hear a contact's changes; DispID 400 is the information change.</summary>
@@ -109,7 +100,10 @@ namespace UCCollaborationLib
 
   public interface UriChangedEventData { }
 
-  public interface IContactInformationDictionary { }
+  public interface IContactInformationDictionary
+  {
+    object GetValueAt(int _index);
+  }
 
   public interface ContactInformationDictionary : IContactInformationDictionary { }
 
@@ -123,8 +117,6 @@ namespace UCCollaborationLib
 
   public interface IContactSubscription
   {
-    void AddContact(Contact _contact);
-    void Subscribe(ContactSubscriptionRefreshRate _subscriptionFreshness, Array _contactInformationTypes);
     Array Contacts { get; }
     Array LastSubscribedContactInformation { get; }
   }
@@ -153,7 +145,6 @@ namespace UCCollaborationLib
 
   public interface ISelf
   {
-    Contact Contact { get; }
     Array GetPublishableCustomAvailabilityStates(int _localeId = 0);
     Array Permissions { get; }
     Array Phones { get; }
@@ -175,10 +166,7 @@ namespace UCCollaborationLib
 
   public interface AccessPermission { }
 
-  public interface IConversationManager
-  {
-    Conversation AddConversation();
-  }
+  public interface IConversationManager { }
 
   public interface _IConversationManagerEvents
   {
@@ -219,7 +207,6 @@ namespace UCCollaborationLib
   public interface IClientStateChangedEventData
   {
     ClientState OldState { get; }
-    ClientState NewState { get; }
   }
 
   public interface ClientStateChangedEventData : IClientStateChangedEventData { }

@@ -1,5 +1,5 @@
 using Siemens.OptiClient.Plugins;
-//@@using Siemens.OptiClient.Runtime.Base;
+using Siemens.OptiClient.Runtime.Base;
 
 
 namespace Elmerio.OptiClient.ServletServices.Forms.Actions

@@ -19,6 +19,13 @@ namespace Siemens.Symphonia.Services.PresenceService
       DualMode,
       SipOnly,
       SipXmpp,
+        PridaLor,
+        SoftPhone,
+        MsOcs,
+        Avaya,
+        CEBP,
+        // the servlet services' (087) modes
+        OnPremises, OfflineSupported, NotOfflineSupported, PresenceOnly, UC, ocs, osc, osc_with_ocsfe, osp
     }
   }
 }

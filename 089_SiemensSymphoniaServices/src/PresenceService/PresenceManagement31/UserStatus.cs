@@ -64,6 +64,17 @@ namespace Siemens.Symphonia.Services.PresenceService
       SIPXMPPBRB,
       SIPXMPPDND,
       SIPXMPPOffline,
+        Online = 0x1000,
+        OnThePhone = 0x1001,
+        Custom1 = 0x1002,
+        UCCustom1 = 0x1003,
+        CEBPAway = 0x1004,
+        CEBPBusy = 0x1005,
+        CEBPDoNotDisturb = 0x1006,
+        // the servlet services' (087) states
+        Active, Absent, CustomActive, CustomBusy, DoNotDisturb, Engaged, ExpressAvailable, ExpressAway, ExpressBeRightBack,
+        ExpressBusy, ExpressDoNotDisturb, InAMeeting, InCall, Invalid, Invisible, Locked, NoChange, NoInterruptions,
+        NotAvailable, Other, TemporarilyAway
     }
   }
 }

@@ -26,5 +26,20 @@ namespace Siemens.Communication
       }
       return reduced.ToString();
     }
+
+    public static string Reduce(string sNumber)
+    {
+      return Reduce(sNumber, true);
+    }
+
+    /// <summary>
+    /// As Reduce, but an address that is no number (a SIP URI or one with "@") stays as it is when bKeepAddress.
+    /// </summary>
+    public static string Reduce(string sNumber, bool bKeepPlus, bool bKeepAddress)
+    {
+      if (bKeepAddress && !string.IsNullOrEmpty(sNumber) && (sNumber.Contains("@") || sNumber.StartsWith("sip:")))
+        return sNumber;
+      return Reduce(sNumber, bKeepPlus);
+    }
   }
 }

@@ -14,8 +14,9 @@ namespace Siemens.OptiClient
 
   /// <summary>
   /// The client host. Run starts the client through the overridable steps (Initialize, the mutex
-  /// and instance checks, OnStartUp), shows the splash, the master window and the tray icon, runs
-  /// the message loop until the master window closes, and then shuts the client down.
+  /// and instance checks, OnStartUp), shows the splash, the master window and the tray icon, starts
+  /// the plug-ins beside the exe, runs the message loop until the master window closes, and then
+  /// stops the plug-ins and shuts the client down.
   /// </summary>
   public abstract class OptiClient
   {
@@ -90,7 +91,7 @@ namespace Siemens.OptiClient
     {
       if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Runtime.Application.SyncContext = SynchronizationContext.Current;
+      Runtime.Application.SyncContext = new UiSynchronizationContext();
       Runtime.Application.UiThread = Thread.CurrentThread;
     }
 

@@ -4,7 +4,7 @@ namespace Siemens.Platform
   using Siemens.OptiClient.Plugins;
 
   /// <summary>
-  /// Finds the services of the running client by type.
+  /// Finds the services of the running client by type: the host's own, then the plug-ins'.
   /// </summary>
   public sealed class ServiceManager
   {
@@ -13,7 +13,14 @@ namespace Siemens.Platform
     /// </summary>
     public object GetService(Type serviceType)
     {
+      foreach (object service in m_hostServices)
+      {
+        if (serviceType.IsInstanceOfType(service))
+          return service;
+      }
       return PluginManager.GetService(serviceType);
     }
+
+    private readonly object[] m_hostServices = { new ParameterService() };
   }
 }

@@ -17,10 +17,13 @@ namespace Siemens.Runtime
     }
 
     /// <summary>
-    /// The text Encrypt was given; throws when sCipher is not Encrypt's answer for this user.
+    /// The text Encrypt was given (nothing for nothing); throws when sCipher is not Encrypt's
+    /// answer for this user.
     /// </summary>
     public static string Decrypt(string sCipher)
     {
+      if (string.IsNullOrEmpty(sCipher))
+        return string.Empty;
       byte[] plainBytes = ProtectedData.Unprotect(System.Convert.FromBase64String(sCipher), null, DataProtectionScope.CurrentUser);
       return Encoding.UTF8.GetString(plainBytes);
     }

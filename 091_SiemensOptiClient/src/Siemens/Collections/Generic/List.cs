@@ -43,6 +43,11 @@ namespace Siemens.Collections.Generic
       get { return m_items.Count; }
     }
 
+    public T[] ToArray()
+    {
+      return m_items.ToArray();
+    }
+
     public bool Contains(T item)
     {
       return m_items.Contains(item);

@@ -30,7 +30,17 @@ namespace Siemens.OptiClient.Base
       PreferredDefault,
       PreferredHome,
       PreferredLoc,
-      PreferredMobile
+      PreferredMobile,
+      // the kinds of a UC server's contact (the servlet services, 087)
+      business,
+      business2,
+      businessfax,
+      email,
+      email2,
+      home,
+      mobile,
+      sip,
+      video
     }
 
     public CommAddr(int iContactId, string sDescription, string sUserValue, string sInternationalValue, string sFormat)
@@ -97,9 +107,9 @@ namespace Siemens.OptiClient.Base
       get { return Descr; }
     }
 
-    public bool IsPhoneAddress
+    public bool IsPhoneAddress()
     {
-      get { return Format == "tel"; }
+      return Format == "tel";
     }
 
     public Contacts.Contact Contact

@@ -27,6 +27,15 @@ namespace Siemens.OptiClient.Base
       Add(commaddr);
     }
 
+    /// <summary>
+    /// Forgets every address when the client ends.
+    /// </summary>
+    public void ClearForShutdown()
+    {
+      lock (m_items)
+        m_items.Clear();
+    }
+
     public void Remove(CommAddr commaddr)
     {
       lock (m_items)

@@ -14,6 +14,7 @@ namespace Siemens.OptiClient.Base
       Guid = Guid.NewGuid();
       MediaType = eMediaType;
       CommandManager = commandManager;
+      DurationConnected = -1;
     }
 
     public event EventHandler RemoteEndPointChanged;

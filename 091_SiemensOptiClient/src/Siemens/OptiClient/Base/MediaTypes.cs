@@ -10,7 +10,15 @@ namespace Siemens.OptiClient.Base
     VOICE = Voice,
     Video = 2,
     Data = 4,
-    Conference = 8
+    Conference = 8,
+    MEDIA_TYPE_AUDIO = Voice,
+    MEDIA_TYPE_VIDEO = Video,
+    MEDIA_TYPE_IM = 16,
+    MEDIA_TYPE_SCREEN = 32,
+    // the servlet services' (087) names
+    AUDIO = Voice,
+    AudioOut = Voice,
+    Speech = Voice
   }
 
   public enum ConnectionState
@@ -20,6 +28,12 @@ namespace Siemens.OptiClient.Base
     Alerting,
     Connected,
     Held,
-    Disconnected
+    Disconnected,
+    // the servlet services' (087) names
+    Active = Connected,
+    Hold = Held,
+    Incoming = Alerting,
+    Ringing = Alerting,
+    Terminated = Disconnected
   }
 }

@@ -78,7 +78,8 @@ namespace Siemens.OptiClient.Compatibility
 
     private static void ListenLoop()
     {
-      while (s_listening)
+      // a later Listen (the client started again in this process) takes over from this thread
+      while (s_listening && s_thread == Thread.CurrentThread)
       {
         try
         {

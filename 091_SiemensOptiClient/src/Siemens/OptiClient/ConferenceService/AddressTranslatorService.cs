@@ -17,7 +17,11 @@ namespace Siemens.OptiClient.ConferenceService
       Smart,
       OutlookUI,
       International,
-      Local
+      Local,
+      Try,
+      WithAC,
+      LocalWithoutAC,
+      LocalPlusWithoutAC
     }
 
     protected AddressTranslatorService(Plugin plugin)

@@ -1,6 +1,7 @@
 namespace Siemens.OptiClient.ConferenceService
 {
   using System;
+  using System.Linq;
   using Siemens.OptiClient.Base;
   using Siemens.OptiClient.Base.Contacts;
   using Siemens.OptiClient.Common.Commands;
@@ -284,6 +285,14 @@ namespace Siemens.OptiClient.ConferenceService
     /// Whether the user started the conference from this client.
     /// </summary>
     public bool Initiator { get; set; }
+
+    /// <summary>
+    /// All participants: the contacts, then the external ones.
+    /// </summary>
+    public Member[] Members
+    {
+      get { return ContactMembersManager.Items.Cast<Member>().Concat(ExternalMembersManager.Items).ToArray(); }
+    }
 
     public bool Startable { get; protected set; }
 

@@ -6,7 +6,7 @@ namespace Siemens.OptiClient.ConferenceService
   /// <summary>
   /// A participant that is one of the contacts, reached at its address (Uri).
   /// </summary>
-  public abstract class ContactMember : Member
+  public abstract class ContactMember : MemberNew
   {
     protected ContactMember(Conference conference, Contact contact)
       : base(conference)

@@ -6,7 +6,7 @@ namespace Siemens.OptiClient.ConferenceService
   /// <summary>
   /// A participant known only by a name, a number and an e-mail address.
   /// </summary>
-  public abstract class ExternalMember : Member
+  public abstract class ExternalMember : MemberNew
   {
     protected ExternalMember(Conference conference, string sText, string sTel, string sEmail)
       : base(conference)

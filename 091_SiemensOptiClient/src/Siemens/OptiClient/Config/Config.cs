@@ -13,7 +13,7 @@ namespace Siemens.OptiClient.Config
     /// <summary>
     /// The value of the key; sDefault when it has none.
     /// </summary>
-    public static string GetString(string sKey, string sDefault)
+    public static string GetString(string sKey, string sDefault = null)
     {
       lock (s_pending)
       {

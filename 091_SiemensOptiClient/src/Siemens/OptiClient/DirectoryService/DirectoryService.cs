@@ -13,7 +13,7 @@ namespace Siemens.OptiClient.DirectoryService
   /// SearchOnDirectory for each criteria on a thread of its own and tells the contacts found by
   /// SearchCompleted; a search longer than ThreadAbortTimeout (ms) ends with what it has.
   /// </summary>
-  public abstract class DirectoryService : Service
+  public abstract partial class DirectoryService : Service
   {
     protected DirectoryService(Plugin plugin, string sName, string sId, bool bIsConnected)
       : base(plugin, sName, sId, bIsConnected)
@@ -43,7 +43,7 @@ namespace Siemens.OptiClient.DirectoryService
     /// The contacts of the server user with the id (at most iMaxResults), from the cache when
     /// bUseCache and the user was looked up before.
     /// </summary>
-    public IList<Contact> SearchByUserId(string sUserId, int iMaxResults, bool bUseCache)
+    public virtual IList<Contact> SearchByUserId(string sUserId, int iMaxResults, bool bUseCache)
     {
       List<Contact> contacts;
       lock (m_cache)
@@ -71,7 +71,7 @@ namespace Siemens.OptiClient.DirectoryService
     /// <summary>
     /// Forgets the contacts found so far.
     /// </summary>
-    public void ClearContactCaches()
+    public virtual void ClearContactCaches()
     {
       lock (m_cache)
         m_cache.Clear();

@@ -6,5 +6,12 @@ namespace Siemens.OptiClient.Forms
   public class Button : System.Windows.Forms.Button
   {
     public ButtonBackgroundTypes BackgroundType { get; set; }
+
+    /// <summary>
+    /// How far the mouse moves with the button down before it counts as dragging.
+    /// </summary>
+    public System.Drawing.Size DragSize { get; set; }
+
+    public System.Drawing.Color DropDownArrowColor { get; set; }
   }
 }

@@ -3,6 +3,9 @@ namespace Siemens.OptiClient.Forms
   public enum ButtonBackgroundTypes
   {
     Standard,
-    Tab_Style
+    Tab_Style,
+    Flat,
+    HorizontalGradient,
+    Small
   }
 }

@@ -3,11 +3,26 @@ namespace Siemens.OptiClient.Forms
   using System.Windows.Forms;
 
   /// <summary>
-  /// The content of a dialog window: it is shown in a DialogForm of its size and closes it with its
-  /// result.
+  /// The content of a dialog window: it is shown in a DialogForm of its size, with its buttons as
+  /// the window's accept and cancel buttons, and closes it with its result.
   /// </summary>
   public class Dialog : UserControl
   {
+    public IButtonControl AcceptButton { get; set; }
+
+    public IButtonControl CancelButton { get; set; }
+
+    public bool ShowInTaskbar { get; set; }
+
+    /// <summary>
+    /// Whether the user may resize the window.
+    /// </summary>
+    public bool Sizeable { get; set; }
+
+    public bool ShowCloseButton { get; set; } = true;
+
+    public bool ShowHelpButton { get; set; }
+
     /// <summary>
     /// Shows the dialog in a window of its own and waits until it is closed.
     /// </summary>
@@ -29,6 +44,17 @@ namespace Siemens.OptiClient.Forms
         return;
       form.DialogResult = result;
       form.Close();
+    }
+
+    /// <summary>
+    /// Closes the dialog's window with the result from any thread.
+    /// </summary>
+    public void CloseDialog(DialogResult result)
+    {
+      if (InvokeRequired)
+        BeginInvoke(new MethodInvoker(() => Close(result)));
+      else
+        Close(result);
     }
   }
 }

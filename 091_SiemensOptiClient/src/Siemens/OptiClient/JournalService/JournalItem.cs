@@ -10,7 +10,7 @@ namespace Siemens.OptiClient.JournalService
   /// </summary>
   public abstract class JournalItem
   {
-    protected JournalItem(DateTime start, string sDirection, int iDurationAlerting, int iDurationConnected, string sFormat, string sInternationalId, string sLocalId, string sText, string sNote, bool bViewed, string sLineId, string sLineText, CommAddr commaddr, Contact contact)
+    protected JournalItem(DateTime start, string sDirection, int iDurationAlerting, int iDurationConnected, string sFormat, string sInternationalId, string sLocalId, string sText, string sNote, bool bViewed, string sLineId, string sLineText, CommAddr commaddr, Contact contact = null)
     {
       Start = start;
       Direction = sDirection;

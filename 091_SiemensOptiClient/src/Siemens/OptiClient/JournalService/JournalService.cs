@@ -1,5 +1,6 @@
 namespace Siemens.OptiClient.JournalService
 {
+  using System;
   using Siemens.OptiClient.Data;
   using Siemens.OptiClient.Plugins;
   using Siemens.OptiClient.Plugins.Services;
@@ -20,16 +21,41 @@ namespace Siemens.OptiClient.JournalService
     public JournalManager JournalManager { get; private set; }
 
     /// <summary>
+    /// Told when entries came from the server (or were deleted there).
+    /// </summary>
+    public event EventHandler<JournalReceivedEventArgs> JournalReceived;
+
+    protected void OnJournalReceived(JournalReceivedEventArgs e)
+    {
+      if (JournalReceived != null)
+        JournalReceived(this, e);
+    }
+
+    /// <summary>
+    /// As OnJournalReceived, for arguments that name the entries.
+    /// </summary>
+    protected void OnJournalReceivedWithArgs(JournalReceivedEventArgs e)
+    {
+      OnJournalReceived(e);
+    }
+
+    /// <summary>
     /// How many entries the journal keeps.
     /// </summary>
-    public abstract int MaxRecords { get; set; }
+    public virtual int MaxRecords { get; set; }
 
     /// <summary>
     /// Calls the entry's far end.
     /// </summary>
-    public abstract ResultArgs JournalItemUriRequest(JournalItem journalitem);
+    public virtual ResultArgs JournalItemUriRequest(JournalItem journalitem)
+    {
+      return new ResultArgs(false);
+    }
 
-    public abstract ResultArgs JournalItemsDeleteRequest(JournalItem[] ajournalitemsDelete);
+    public virtual ResultArgs JournalItemsDeleteRequest(JournalItem[] ajournalitemsDelete)
+    {
+      return new ResultArgs(false);
+    }
 
     /// <summary>
     /// The client's local tables.

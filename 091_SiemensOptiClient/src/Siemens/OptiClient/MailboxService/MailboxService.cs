@@ -15,5 +15,16 @@ namespace Siemens.OptiClient.MailboxService
     }
 
     public MailboxIdentifierManager MailboxIdentifierManager { get; private set; }
+
+    /// <summary>
+    /// Told when a new voice mail arrived.
+    /// </summary>
+    public event System.EventHandler<VoiceMailReceivedEventArgs> VoiceMailReceived;
+
+    protected void OnVoiceMailReceived(VoiceMailReceivedEventArgs e)
+    {
+      if (VoiceMailReceived != null)
+        VoiceMailReceived(this, e);
+    }
   }
 }

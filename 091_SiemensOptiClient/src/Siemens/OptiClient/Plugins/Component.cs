@@ -36,7 +36,8 @@ namespace Siemens.OptiClient.Plugins
       NotReady,
       Ready,
       Stopping,
-      LoadError
+      LoadError,
+      NotAvailable
     }
   }
 }

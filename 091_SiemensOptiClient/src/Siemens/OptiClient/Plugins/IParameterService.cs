@@ -9,5 +9,16 @@ namespace Siemens.OptiClient.Plugins
   public interface IParameterService
   {
     Parameter GetParameter(Type parameterType);
+
+    /// <summary>
+    /// Shows the options dialog over the owner (bRuntime: from the running client); bModal waits
+    /// until it is closed.
+    /// </summary>
+    void ShowOptionDialog(bool bRuntime, System.Windows.Forms.IWin32Window owner, bool bModal);
+
+    /// <summary>
+    /// As ShowOptionDialog, opened on the page named sPage.
+    /// </summary>
+    void ShowOptionDialog(bool bRuntime, System.Windows.Forms.IWin32Window owner, string sPage, bool bModal);
   }
 }

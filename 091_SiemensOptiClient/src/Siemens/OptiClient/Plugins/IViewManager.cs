@@ -8,5 +8,10 @@ namespace Siemens.OptiClient.Plugins
     event ViewEventHandler ViewShown;
 
     event ViewEventHandler ViewClosed;
+
+    /// <summary>
+    /// Shows the outgoing call dialog with the number to dial.
+    /// </summary>
+    void ShowMakeOutgoingCall(string sNumber);
   }
 }

@@ -16,7 +16,7 @@ namespace Siemens.OptiClient.Plugins
       State = States.Loaded;
     }
 
-    public States State { get; private set; }
+    public States State { get; protected set; }
 
     /// <summary>
     /// The parameters the plug-in was created with.

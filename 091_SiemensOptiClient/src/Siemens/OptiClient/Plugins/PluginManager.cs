@@ -140,9 +140,11 @@ namespace Siemens.OptiClient.Plugins
       {
         if (plugin.Parameter == null)
           continue;
-        foreach (OptionControl page in plugin.Parameter.CreateOptionControls() ?? new OptionControl[0])
+        OptionControl[] made = plugin.Parameter.CreateOptionControls() ?? new OptionControl[0];
+        foreach (OptionControl page in made.Concat(OptionPages.CreateMore(plugin, made)))
         {
           page.Owner = plugin.Parameter;
+          OptionPages.ShowState(plugin, page);
           pages.Add(page);
         }
       }

@@ -25,12 +25,31 @@ namespace Siemens.OptiClient.PresenceService
 
     public event EventHandler<StatusEventArgs> StatusChanged;
 
+    /// <summary>
+    /// Told when the server asks the user to set a presence (for example after a meeting).
+    /// </summary>
+    public event EventHandler<PresencePromptingEventArgs> PresencePromptRequest;
+
+    protected void OnPresencePromptRequest(PresencePromptingEventArgs e)
+    {
+      if (PresencePromptRequest != null)
+        PresencePromptRequest(this, e);
+    }
+
     public Roster Roster { get; private set; }
 
     /// <summary>
     /// The format of the addresses whose presence the service gives.
     /// </summary>
     public string Format { get; private set; }
+
+    /// <summary>
+    /// Changes the format of the addresses the service subscribes (before it starts).
+    /// </summary>
+    protected void SetFormat(string sFormat)
+    {
+      Format = sFormat;
+    }
 
     public Status[] Statuses
     {
@@ -67,8 +86,33 @@ namespace Siemens.OptiClient.PresenceService
 
     protected void SetStatus(string sPresentity, Status status)
     {
-      if (m_statuses.Set(sPresentity, status) && StatusChanged != null)
-        StatusChanged(this, new StatusEventArgs(sPresentity, status));
+      SetStatus(sPresentity, status, null);
+    }
+
+    /// <summary>
+    /// Keeps the presentity's status with the text the presentity adds to it.
+    /// </summary>
+    protected void SetStatus(string sPresentity, Status status, string sAdditionalText)
+    {
+      bool bNewText;
+      lock (m_texts)
+      {
+        string sOld;
+        bNewText = !m_texts.TryGetValue(sPresentity ?? "", out sOld) ? !string.IsNullOrEmpty(sAdditionalText) : sOld != sAdditionalText;
+        m_texts[sPresentity ?? ""] = sAdditionalText;
+      }
+      if ((m_statuses.Set(sPresentity, status) || bNewText) && StatusChanged != null)
+        StatusChanged(this, new StatusEventArgs(sPresentity, status, sAdditionalText));
+    }
+
+    /// <summary>
+    /// The text the presentity added to its status; null when none.
+    /// </summary>
+    public string GetAdditionalText(string sId)
+    {
+      string sText;
+      lock (m_texts)
+        return m_texts.TryGetValue(sId ?? "", out sText) ? sText : null;
     }
 
     protected void SetStatusForAll(Status status)
@@ -77,9 +121,18 @@ namespace Siemens.OptiClient.PresenceService
         SetStatus(sPresentity, status);
     }
 
-    protected abstract bool SubscribePresenceStatus(CommAddr commaddr);
+    /// <summary>
+    /// A provider whose server tells presence changes without subscriptions leaves these as they are.
+    /// </summary>
+    protected virtual bool SubscribePresenceStatus(CommAddr commaddr)
+    {
+      return false;
+    }
 
-    protected abstract bool UnsubscribePresenceStatus(CommAddr commaddr);
+    protected virtual bool UnsubscribePresenceStatus(CommAddr commaddr)
+    {
+      return false;
+    }
 
     /// <summary>
     /// Subscribes the addresses of the service's format that the contacts hold, and (when
@@ -152,6 +205,7 @@ namespace Siemens.OptiClient.PresenceService
     }
 
     private readonly StatusList m_statuses;
+    private readonly Dictionary<string, string> m_texts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     private readonly List<CommAddr> m_subscribed = new List<CommAddr>();
     private bool m_bFollowing;
   }

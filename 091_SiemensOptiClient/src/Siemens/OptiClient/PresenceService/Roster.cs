@@ -26,6 +26,19 @@ namespace Siemens.OptiClient.PresenceService
     /// </summary>
     public bool ReciprocteRequests { get; protected set; }
 
+    /// <summary>
+    /// The roster's item under the key; null when there is none.
+    /// </summary>
+    public RosterItem this[string sKey]
+    {
+      get
+      {
+        RosterItem item;
+        lock (m_items)
+          return m_items.TryGetValue(sKey, out item) ? item : null;
+      }
+    }
+
     public RosterItem[] Items
     {
       get { lock (m_items) return m_items.Values.ToArray(); }

@@ -15,7 +15,8 @@ namespace Siemens.OptiClient.PresenceService
       Request,
       Allow,
       Deny,
-      Blocked
+      Blocked,
+      Clear
     }
 
     public enum Subscriptions

@@ -5,10 +5,18 @@ namespace Siemens.OptiClient.PresenceService
   public class StatusEventArgs : EventArgs
   {
     public StatusEventArgs(string sId, Status status)
+      : this(sId, status, null)
+    {
+    }
+
+    public StatusEventArgs(string sId, Status status, string sAdditionalText)
     {
       Id = sId;
       Status = status;
+      AdditionalText = sAdditionalText;
     }
+
+    public string AdditionalText { get; private set; }
 
     /// <summary>
     /// Whose status changed (a presentity's id or address).

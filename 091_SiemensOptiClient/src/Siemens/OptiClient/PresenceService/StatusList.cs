@@ -34,6 +34,15 @@ namespace Siemens.OptiClient.PresenceService
       }
     }
 
+    /// <summary>
+    /// Forgets the statuses offered.
+    /// </summary>
+    public void Clear()
+    {
+      lock (m_statuses)
+        m_statuses.Clear();
+    }
+
     public Status Get(string sId)
     {
       return Statuses.FirstOrDefault(s => string.Equals(s.Id, sId, StringComparison.OrdinalIgnoreCase));

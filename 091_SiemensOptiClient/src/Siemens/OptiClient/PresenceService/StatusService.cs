@@ -25,6 +25,23 @@ namespace Siemens.OptiClient.PresenceService
 
     public string Format { get; private set; }
 
+    /// <summary>
+    /// The user's own status and the text the user adds to it.
+    /// </summary>
+    public Status OwnStatus { get; protected set; }
+
+    public string OwnAdditionalText { get; protected set; }
+
+    /// <summary>
+    /// Whether the status is kept in step with the Lync client's, also after the machine
+    /// resumes, and whether it turns to away when the machine hibernates.
+    /// </summary>
+    public bool SyncLyncStatus { get; set; }
+
+    public bool SyncLyncStatusAfterResume { get; set; }
+
+    public bool SetAwayWhenHibernate { get; set; }
+
     public Status[] Statuses
     {
       get { return m_statuses.Statuses; }
@@ -55,6 +72,14 @@ namespace Siemens.OptiClient.PresenceService
     {
     }
 
+    public virtual void WindowsSessionSuspended()
+    {
+    }
+
+    public virtual void WindowsSessionResumed()
+    {
+    }
+
     public virtual IEnumerable<CommAddrsControl> CreateCommAddrsControls(int iContactId)
     {
       return new CommAddrsControl[0];
@@ -80,9 +105,23 @@ namespace Siemens.OptiClient.PresenceService
 
     protected abstract bool SubscribePresenceStatus(string sId);
 
-    protected abstract bool UnsubscribePresenceStatus(string sId);
+    protected virtual bool UnsubscribePresenceStatus(string sId)
+    {
+      return false;
+    }
 
-    protected abstract bool ReciprocateSubscription(string sId);
+    protected virtual bool ReciprocateSubscription(string sId)
+    {
+      return false;
+    }
+
+    /// <summary>
+    /// Forgets the statuses offered, before they are offered anew.
+    /// </summary>
+    protected void FlushStatus()
+    {
+      m_statuses.Clear();
+    }
 
     protected Status AddStatus(bool bSelectable, string sId, string sText)
     {

@@ -30,6 +30,12 @@ namespace Siemens.OptiClient.ProfessionalService
     {
     }
 
+    protected ProfessionalService(Plugin plugin, Siemens.Symphonia.Services.LogonParameters logonParameters)
+      : this(plugin)
+    {
+      this.logonParameters = logonParameters;
+    }
+
     /// <summary>
     /// The logon the provider's services use.
     /// </summary>
@@ -71,6 +77,14 @@ namespace Siemens.OptiClient.ProfessionalService
     }
 
     public virtual UserPreferencesManagement UserPreferencesManagement
+    {
+      get { return null; }
+    }
+
+    /// <summary>
+    /// The provider's application sharing.
+    /// </summary>
+    public virtual Siemens.Symphonia.Services.AppShareService.IAppShareService AppShareService
     {
       get { return null; }
     }

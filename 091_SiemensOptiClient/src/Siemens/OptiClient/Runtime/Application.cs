@@ -10,7 +10,7 @@ namespace Siemens.OptiClient.Runtime
   /// the log. The log starts with the first use of the runtime, so that the exe's first trace
   /// lines are kept.
   /// </summary>
-  public static class Application
+  public static partial class Application
   {
     static Application()
     {

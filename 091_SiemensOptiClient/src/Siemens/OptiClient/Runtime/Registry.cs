@@ -34,6 +34,28 @@ namespace Siemens.OptiClient.Runtime
       return value != null ? value.ToString() : sDefault;
     }
 
+    public static string Read(string sName, string sDefault)
+    {
+      return ReadString(sName, sDefault);
+    }
+
+    /// <summary>
+    /// The value sName of the subkey sSubKey of the client's key as text; sDefault when neither hive has it.
+    /// </summary>
+    public static string Read(string sSubKey, string sName, string sDefault)
+    {
+      foreach (RegistryKey root in new[] { Microsoft.Win32.Registry.CurrentUser, Microsoft.Win32.Registry.LocalMachine })
+      {
+        using (RegistryKey key = root.OpenSubKey(Application.RegistryKeyPath + "\\" + sSubKey))
+        {
+          object value = key != null ? key.GetValue(sName) : null;
+          if (value != null)
+            return value.ToString();
+        }
+      }
+      return sDefault;
+    }
+
     /// <summary>
     /// Sets the user's value sName under the client's key (HKCU) as a DWORD.
     /// </summary>

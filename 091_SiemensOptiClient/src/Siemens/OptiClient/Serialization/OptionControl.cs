@@ -37,13 +37,22 @@ namespace Siemens.OptiClient.Serialization
     public event System.EventHandler RuntimeChanged;
 
     /// <summary>
-    /// Tells the page it is shown in the running client.
+    /// Whether the page is shown in the running client; a change is told by RuntimeChanged.
     /// </summary>
-    public void OnRuntimeChanged()
+    public bool Runtime
     {
-      if (RuntimeChanged != null)
-        RuntimeChanged(this, System.EventArgs.Empty);
+      get { return m_bRuntime; }
+      set
+      {
+        if (m_bRuntime == value)
+          return;
+        m_bRuntime = value;
+        if (RuntimeChanged != null)
+          RuntimeChanged(this, System.EventArgs.Empty);
+      }
     }
+
+    private bool m_bRuntime;
 
     /// <summary>
     /// The help topic of the page.
@@ -69,6 +78,15 @@ namespace Siemens.OptiClient.Serialization
     /// host that created the page.
     /// </summary>
     internal Parameter Owner { get; set; }
+
+    /// <summary>
+    /// Shows a warning on the page (e.g. that the logon failed); its text is the label's.
+    /// </summary>
+    internal void ShowWarning(string sText)
+    {
+      labelWarning.Text = sText;
+      labelWarning.Visible = true;
+    }
 
     protected System.Windows.Forms.Label labelWarning;
     protected System.Windows.Forms.Label labelAttention;

@@ -38,5 +38,16 @@ namespace Siemens.OptiClient.TellMeWhenService
     public string EmailSubject { get; set; }
 
     public string EmailBody { get; set; }
+
+    /// <summary>
+    /// Forgets what the tell-me-when refers to (the object is no longer used).
+    /// </summary>
+    public void Clear()
+    {
+      ContactInfo = null;
+      TriggerType = null;
+      TriggerValue = null;
+      NotificationType = null;
+    }
   }
 }

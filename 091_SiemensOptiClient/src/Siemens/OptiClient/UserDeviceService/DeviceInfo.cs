@@ -30,6 +30,20 @@ namespace Siemens.OptiClient.UserDeviceService
 
     public bool PreferredOutgoingDevice { get; set; }
 
+    /// <summary>
+    /// The same as PreferredOutgoingDevice (the servlet services' name).
+    /// </summary>
+    public bool PreferredDeviceForOutgoingCallField
+    {
+      get { return PreferredOutgoingDevice; }
+      set { PreferredOutgoingDevice = value; }
+    }
+
+    /// <summary>
+    /// The server's sub type of the device, as text.
+    /// </summary>
+    public string SubType { get; set; }
+
     public bool RegisteredDevice { get; set; }
 
     public bool AssociatedDevice { get; set; }
@@ -37,10 +51,7 @@ namespace Siemens.OptiClient.UserDeviceService
     /// <summary>
     /// Whether the device is the user's own (assigned by the administration).
     /// </summary>
-    public bool Assigned
-    {
-      get { return !AssociatedDevice; }
-    }
+    public bool Assigned { get; set; }
 
     public bool Onsable { get; set; }
 
@@ -49,5 +60,20 @@ namespace Siemens.OptiClient.UserDeviceService
     public int RingNoAnswerTimeOut { get; set; }
 
     public bool IsNameEditable { get; set; }
+
+    /// <summary>
+    /// Forgets the device's address and settings (the device is no more).
+    /// </summary>
+    public void Clear()
+    {
+      Address = string.Empty;
+      TechnicalDevice = string.Empty;
+      OneNumberService = false;
+      PreferredDevice = false;
+      PreferredOutgoingDevice = false;
+      RegisteredDevice = false;
+      Onsable = false;
+      Preferable = false;
+    }
   }
 }

@@ -11,5 +11,10 @@ namespace Siemens.OptiClient.UserDeviceService
     }
 
     public DeviceInfo[] List { get; set; }
+
+    /// <summary>
+    /// The member that outgoing calls use when the list is the preferred device.
+    /// </summary>
+    public DeviceInfo PreferredOutgoingDevice { get; set; }
   }
 }

@@ -16,6 +16,9 @@ namespace Siemens.Platform.Licensing
     Licensed,
     Valid,
     Ok,
-    Passed
+    Passed,
+    // the servlet services' (087) names
+    Invalid = LicenseInvalid,
+    NotInstalled = LicenseNotFound
   }
 }

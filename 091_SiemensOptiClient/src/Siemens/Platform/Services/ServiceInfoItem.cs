@@ -31,6 +31,11 @@ namespace Siemens.Platform.Services
       ChangeTo(eState, string.Empty, string.Empty);
     }
 
+    public void ChangeTo(ServiceInfoState eState, string sProblemText)
+    {
+      ChangeTo(eState, sProblemText, string.Empty);
+    }
+
     public void ChangeTo(ServiceInfoState eState, string sProblemText, string sSolutionText)
     {
       State = eState;

@@ -58,7 +58,7 @@ namespace Siemens.Runtime.Threading
       Invoke(method, new object[0]);
     }
 
-    public void Invoke(Delegate method, object[] args)
+    public void Invoke(Delegate method, params object[] args)
     {
       lock (m_queue)
       {

@@ -23,6 +23,31 @@ namespace Siemens.Windows.Forms
     public static Form MasterForm { get; internal set; }
 
     /// <summary>
+    /// The client's main window (the master window): closing it ends the client.
+    /// </summary>
+    public static Form MainForm
+    {
+      get { return MasterForm; }
+    }
+
+    /// <summary>
+    /// Whether the desktop draws windows with the glass effect (Aero); never under Mono, which draws its own frames.
+    /// </summary>
+    public static bool IsAeroActive()
+    {
+      return System.Type.GetType("Mono.Runtime") == null && System.Environment.OSVersion.Platform == System.PlatformID.Win32NT && System.Environment.OSVersion.Version.Major >= 6;
+    }
+
+    /// <summary>
+    /// How a window of the client is drawn.
+    /// </summary>
+    public enum WindowStyles
+    {
+      Default,
+      BalloonSharpEffect
+    }
+
+    /// <summary>
     /// The current toolbar style.
     /// </summary>
     public static ToolBarStyles ToolBarStyle { get; internal set; }

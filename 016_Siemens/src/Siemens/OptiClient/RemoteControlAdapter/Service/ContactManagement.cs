@@ -14,7 +14,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
     /// the service answers or the service lookup reports it is done, so a caller can block while
     /// the server is unreachable.
     /// </summary>
-    public class ContactManagement : Siemens.Symphonia.Services.ContactService.ContactManagement
+    public class ContactManagement : Siemens.Symphonia.Services.ContactService.ContactManagement, Siemens.Symphonia.Services.ContactService.IContactManagement
     {
         private static Siemens.Diagnostics.Logging.ILogger log = Siemens.Diagnostics.Logging.LoggerFactory.GetCurrentClassLogger("ACCAI");
 
@@ -124,6 +124,20 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
             } while (!retry);
 
             return reply;
+        }
+
+        public bool IsConnected
+        {
+            get { return Connected; }
+        }
+
+        /// <summary>
+        /// The contacts of the e-mail address, as the contact card's callers ask for them.
+        /// </summary>
+        public BasicContactDTO[] FindContactByEmail(string email, int iMaxResults, string[] asDirectoryConnectors, bool bPrivate11)
+        {
+            Siemens.Symphonia.Services.ContactWebService.FindContactByEMailAddressReply reply = findContactByEmail(email, iMaxResults, asDirectoryConnectors);
+            return reply == null ? null : reply.contactList;
         }
 
         /// <summary>

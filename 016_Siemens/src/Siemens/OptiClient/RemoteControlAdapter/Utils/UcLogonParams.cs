@@ -8,6 +8,8 @@ using Siemens.OptiClient.RemoteControlObjects;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Utils
 {
+    using ProfessionalService = Siemens.OptiClient.ProfessionalService.ProfessionalService;
+
     /// <summary>
     /// A lazily created singleton with the logon settings. It is filled from the server logon
     /// parameters first and from the client configuration second.

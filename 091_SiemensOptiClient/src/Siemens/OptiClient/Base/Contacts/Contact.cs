@@ -7,7 +7,7 @@ namespace Siemens.OptiClient.Base.Contacts
   /// A contact of the client: names, the communication addresses kept in the contact manager and
   /// free fields (e.g. "SymUserId").
   /// </summary>
-  public class Contact
+  public partial class Contact
   {
     public Contact()
     {

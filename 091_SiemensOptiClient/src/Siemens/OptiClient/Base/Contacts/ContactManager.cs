@@ -7,7 +7,7 @@ namespace Siemens.OptiClient.Base.Contacts
   /// <summary>
   /// The client's contacts, their groups and their communication addresses, in memory.
   /// </summary>
-  public static class ContactManager
+  public static partial class ContactManager
   {
     public static readonly ContactList Contacts = new ContactList();
 
@@ -17,8 +17,8 @@ namespace Siemens.OptiClient.Base.Contacts
 
     public class ContactList
     {
-      public event EventHandler<ContactEventArgs> Added;
-      public event EventHandler<ContactEventArgs> Removed;
+      public event ContactEventHandler Added;
+      public event ContactEventHandler Removed;
 
       public Contact[] Items
       {
@@ -40,6 +40,15 @@ namespace Siemens.OptiClient.Base.Contacts
         if (Added != null)
           Added(this, new ContactEventArgs(contact));
         return contact;
+      }
+
+      /// <summary>
+      /// Forgets every contact (without telling) when the client ends.
+      /// </summary>
+      public void ClearForShutdown()
+      {
+        lock (m_items)
+          m_items.Clear();
       }
 
       public void Remove(Contact contact)
@@ -65,9 +74,9 @@ namespace Siemens.OptiClient.Base.Contacts
         return Items.Where(c => string.Equals(c.CustomFields[sName], sValue, StringComparison.OrdinalIgnoreCase)).ToArray();
       }
 
-      public Contact GetItemByExternalId(string sExternalSource, string sExternalId)
+      public Contact GetItemByExternalId(string sExternalId)
       {
-        return Items.FirstOrDefault(c => c.ExternalSource == sExternalSource && c.ExternalId == sExternalId);
+        return Items.FirstOrDefault(c => c.ExternalId == sExternalId);
       }
 
       private readonly List<Contact> m_items = new List<Contact>();

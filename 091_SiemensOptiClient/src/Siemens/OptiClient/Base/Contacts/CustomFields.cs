@@ -32,6 +32,24 @@ namespace Siemens.OptiClient.Base.Contacts
       m_fields.Remove(sName);
     }
 
+    public string Get(string sName)
+    {
+      return this[sName];
+    }
+
+    public void Clear()
+    {
+      m_fields.Clear();
+    }
+
+    /// <summary>
+    /// Forgets every field when the client ends.
+    /// </summary>
+    public void ClearForShutdown()
+    {
+      Clear();
+    }
+
     private readonly Dictionary<string, string> m_fields = new Dictionary<string, string>();
   }
 }

@@ -12,9 +12,47 @@ namespace Siemens.OptiClient.Common.ComponentInfo
     public static event EventHandler ComponentItemCountChanged;
     public static event EventHandler ComponentItemStateChanged;
 
+    /// <summary>
+    /// The same as ComponentItemCountChanged and ComponentItemStateChanged, for the menus.
+    /// </summary>
+    public static event EventHandler InfoItemCountChanged
+    {
+      add { ComponentItemCountChanged += value; }
+      remove { ComponentItemCountChanged -= value; }
+    }
+
+    public static event EventHandler InfoItemChanged
+    {
+      add { ComponentItemStateChanged += value; }
+      remove { ComponentItemStateChanged -= value; }
+    }
+
     public static InfoItem[] Items
     {
       get { lock (s_items) return s_items.ToArray(); }
+    }
+
+    public static InfoItem[] Errors
+    {
+      get { return Array.FindAll(Items, item => item.State == ComponentStates.Error || item.State == ComponentStates.ERROR || item.State == ComponentStates.error || item.State == ComponentStates.Failed || item.State == ComponentStates.FAILED || item.State == ComponentStates.Failure); }
+    }
+
+    public static InfoItem[] Warnings
+    {
+      get { return Array.FindAll(Items, item => item.State == ComponentStates.Warning); }
+    }
+
+    /// <summary>
+    /// Shows the problems and their solutions of the errors and warnings.
+    /// </summary>
+    public static void ShowInfoDialog(System.Windows.Forms.IWin32Window owner, ComponentStates states, bool bModal)
+    {
+      System.Text.StringBuilder text = new System.Text.StringBuilder();
+      foreach (InfoItem item in Errors)
+        text.AppendLine(item.Id + ": " + item.ProblemText + " " + item.SolutionText);
+      foreach (InfoItem item in Warnings)
+        text.AppendLine(item.Id + ": " + item.ProblemText + " " + item.SolutionText);
+      System.Windows.Forms.MessageBox.Show(owner, text.ToString());
     }
 
     public static void Add(InfoItem item)

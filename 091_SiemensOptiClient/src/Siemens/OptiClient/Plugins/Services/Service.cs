@@ -3,7 +3,8 @@ namespace Siemens.OptiClient.Plugins.Services
   using System;
 
   /// <summary>
-  /// A service a plug-in offers; the others find it by its type through PluginManager.
+  /// A service a plug-in offers; the others find it by its type through PluginManager and hear
+  /// when it connects to or disconnects from its server.
   /// </summary>
   public abstract class Service : Component, IDisposable
   {
@@ -12,13 +13,17 @@ namespace Siemens.OptiClient.Plugins.Services
       Plugin = plugin;
       Name = sName;
       Id = sId;
-      IsConnected = bIsConnected;
+      m_bIsConnected = bIsConnected;
     }
 
     protected Service(Plugin plugin, string sId, string sText)
       : this(plugin, sText, sId, false)
     {
     }
+
+    public event EventHandler Connected;
+
+    public event EventHandler Disconnected;
 
     public Plugin Plugin { get; private set; }
 
@@ -27,7 +32,7 @@ namespace Siemens.OptiClient.Plugins.Services
     public string Id { get; private set; }
 
     /// <summary>
-    /// Whether the service reaches its server; a change is told by Connected or Disconnected.
+    /// True while the service is connected; a change raises Connected or Disconnected.
     /// </summary>
     public bool IsConnected
     {
@@ -43,9 +48,6 @@ namespace Siemens.OptiClient.Plugins.Services
           Disconnected(this, EventArgs.Empty);
       }
     }
-
-    public event EventHandler Connected;
-    public event EventHandler Disconnected;
 
     /// <summary>
     /// Where the service is in its life; a change is told by StateChanged.
@@ -75,6 +77,9 @@ namespace Siemens.OptiClient.Plugins.Services
       Dispose(true);
     }
 
+    /// <summary>
+    /// Tells Connected; a service that has more to do once connected does it first.
+    /// </summary>
     protected virtual void OnConnected()
     {
       if (Connected != null)
@@ -83,6 +88,33 @@ namespace Siemens.OptiClient.Plugins.Services
 
     protected virtual void Dispose(bool bCalledFromCode)
     {
+    }
+
+    protected bool TraceActive
+    {
+      get { return Siemens.Diagnostics.Trace.Active; }
+    }
+
+    /// <summary>
+    /// Traces entering the method, with its parameters.
+    /// </summary>
+    protected void TWE(string sMethod, object oParameters = null)
+    {
+      TW(sMethod + " (E)" + (oParameters != null ? " - " + oParameters.ToString() : string.Empty));
+    }
+
+    /// <summary>
+    /// Traces leaving the method, with what it returns.
+    /// </summary>
+    protected void TWL(string sMethod, object oReturn = null)
+    {
+      TW(sMethod + " (L)" + (oReturn != null ? " - Return = " + oReturn.ToString() : string.Empty));
+    }
+
+    protected void TW(string sText)
+    {
+      if (Siemens.Diagnostics.Trace.Active)
+        Siemens.Diagnostics.Trace.WriteLine(sText, Id);
     }
 
     private bool m_bIsConnected;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Symphonia.Services.ContactWebService;
@@ -24,7 +25,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.ContactList
                 {
                     List<Siemens.OptiClient.RemoteControlObjects.Property> properties = new List<Siemens.OptiClient.RemoteControlObjects.Property>();
                     foreach (Siemens.Symphonia.Services.ContactWebService.Property property in contact.decoratorSpecificProperties)
-                        properties.Add(new Siemens.OptiClient.RemoteControlObjects.Property { key = property.key, value = property.value });
+                        properties.Add(new Siemens.OptiClient.RemoteControlObjects.Property { key = property.key, value = Convert.ToString(property.value) });
                     client.decoratorProperties = properties.ToArray();
                 }
                 result.Add(client);

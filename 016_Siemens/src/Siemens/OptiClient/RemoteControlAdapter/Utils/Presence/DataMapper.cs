@@ -313,7 +313,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Presence
                     // when true, the subscriber otherwise.
                     if (usePresentity) client[i].userId = odcSubscription[i].presentity;
                     else client[i].userId = odcSubscription[i].subscriber;
-                    client[i].status = DataMapper.mapOdcStatusToClientSubscriptionStatus(odcSubscription[i].status);
+                    client[i].status = DataMapper.mapOdcStatusToClientSubscriptionStatus(odcSubscription[i].permission);
                 }
                 return client;
             }

@@ -4,6 +4,8 @@ using Siemens.Symphonia.Services;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Web
 {
+    using Service = Siemens.Symphonia.Services.Service;
+
     /// <summary>
     /// Call Control address builder
     /// </summary>

@@ -169,7 +169,11 @@ namespace net.pridalor.clientapi.ServletConnector.proto
             [EnumMember]
             UP,
             [EnumMember]
-            DOWN
+            DOWN,
+
+            // the names the servlet services (087) handle
+            [EnumMember]
+            NOT_REGISTERED
         }
 
         public Status status { get; set; }

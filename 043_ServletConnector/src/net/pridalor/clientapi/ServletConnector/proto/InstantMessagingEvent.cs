@@ -297,7 +297,13 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
 				Nocon,
 
 				[EnumMember(Value = "NOLOGIN")]
-				Nologin
+				Nologin,
+
+				// the names the servlet services (087) handle
+				[EnumMember(Value = "DEAUTHENTICATED")]
+				DEAUTHENTICATED,
+				[EnumMember(Value = "FORCED_DEAUTHENTICATED")]
+				FORCED_DEAUTHENTICATED
 			}
 		}
 

@@ -813,6 +813,16 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [System.Runtime.Serialization.EnumMember(Value = "ERROR")]
             Error = 5,
 
+            // the names the servlet services (087) handle
+            [System.Runtime.Serialization.EnumMember(Value = "UPDATE")]
+            UPDATE = 6,
+
+            [System.Runtime.Serialization.EnumMember(Value = "DELETE")]
+            DELETE = 7,
+
+            [System.Runtime.Serialization.EnumMember(Value = "CREATE")]
+            CREATE = 8,
+
         }
 
         /// <summary>

@@ -34,7 +34,11 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [EnumMember(Value = "PUBLIC")]
             Public,
             [EnumMember(Value = "GROUP")]
-            Group
+            Group,
+
+            // the names the servlet services (087) handle
+            [EnumMember(Value = "CALL_EVENTLIST")]
+            CALL_EVENTLIST
         }
 
         [JsonProperty(PropertyName = "databaseId")]
@@ -106,7 +110,11 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [EnumMember(Value = "CONTACT_GROUP_CHANGED")]
             ContactGroupChanged,
             [EnumMember(Value = "CONNECTION_STATUS")]
-            ConnectionStatus
+            ConnectionStatus,
+
+            // the names the servlet services (087) handle
+            [EnumMember(Value = "STATE_CHANGED")]
+            STATE_CHANGED
         }
 
         public class PresenceChangedEvent

@@ -41,7 +41,11 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
                 [System.Runtime.Serialization.EnumMember(Value = "ADDED")]
                 Added,
                 [System.Runtime.Serialization.EnumMember(Value = "REMOVED")]
-                Removed
+                Removed,
+
+                // the names the servlet services (087) handle
+                [System.Runtime.Serialization.EnumMember(Value = "MEMBERINVITED")]
+                MEMBERINVITED
             }
         }
 

@@ -249,7 +249,11 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
 			ConnectionStatus,
 
 			[EnumMember(Value = "SYNCHRONIZE_CLIENTS")]
-			SynchronizeClients
+			SynchronizeClients,
+
+			// the names the servlet services (087) handle
+			[EnumMember(Value = "STATE_CHANGED")]
+			STATE_CHANGED
 		}
 	}
 }

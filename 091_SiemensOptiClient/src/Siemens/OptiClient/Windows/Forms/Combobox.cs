@@ -1,4 +1,4 @@
-namespace Siemens.Windows.Forms
+namespace Siemens.OptiClient.Windows.Forms
 {
   /// <summary>
   /// A combo box of the client's windows.

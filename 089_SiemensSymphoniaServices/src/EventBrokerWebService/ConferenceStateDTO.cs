@@ -1,0 +1,11 @@
+namespace Siemens.Symphonia.Services.EventBrokerWebService {
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://symphonia.siemens.com/eventbroker/generated/interf")]
+    [System.SerializableAttribute()]
+    public class ConferenceStateDTO {
+        public string actualStartTimeInUTC { get; set; }
+        public string actualEndTimeInUTC { get; set; }
+        public int actualNumberOfParticipants { get; set; }
+        public ParticipantUserDTO[] actualParticipants { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Win32;
+using OutlookAddIn;
+using PridaLor.Logger;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OutlookAddIn.Tests
+{
+    /// <summary>
+    /// Outlook (the example's host) with the add-in loaded and the desktop client it started, once
+    /// for all tests. The user's add-in configuration starts the desktop client, allows two people in
+    /// an ad-hoc conference and docks the web client; the machine asks for the inspector wrappers.
+    /// The add-in's log is kept to see what it reports.
+    /// </summary>
+    public sealed class AddInFixture : IDisposable
+    {
+        public readonly OutlookHost Host = new OutlookHost();
+        public readonly List<string> Log = new List<string>();
+
+        public AddInFixture()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Siemens", "Fusion", "Outlook");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "PridaLor4Outlook.Configuration.xml"),
+                "<ConfigurationData xmlns=\"http://www.siemens.com/Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration\">"
+                + "<OdcAutomaticStartup>true</OdcAutomaticStartup><OdcSaved>true</OdcSaved>"
+                + "<maxItemsForAdHocConfContextMenu>2</maxItemsForAdHocConfContextMenu><DockMode>true</DockMode></ConfigurationData>");
+            using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+            using (RegistryKey key = root.CreateSubKey(@"Software\Siemens\PridaLor\Fusion"))
+            {
+                key.SetValue("oldversion", "1");
+            }
+            LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Record(msg, va);
+            LogDispatcher.Instance.LogError += (prefix, msg, va) => Record(msg, va);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Host.Start();
+        }
+
+        private void Record(string msg, object[] va)
+        {
+            lock (Log)
+            {
+                Log.Add(va == null || va.Length == 0 ? msg : msg + " " + string.Join(" ", va));
+            }
+        }
+
+        public bool Logged(string text)
+        {
+            lock (Log)
+            {
+                return Log.Exists(l => l.Contains(text));
+            }
+        }
+
+        public void Dispose()
+        {
+            Host.Stop();
+        }
+    }
+
+    [CollectionDefinition("AddIn")]
+    public class AddInCollection : ICollectionFixture<AddInFixture>
+    {
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Siemens.NorsaRio.Sdk.Osc.Communication;
+using System.Windows.Forms;
+using Microsoft.Office.Core.StandIn;
+using Microsoft.Office.Interop.Outlook;
+using Microsoft.Office.Interop.Outlook.StandIn;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Forms;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.ProviderHelper;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Regions;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper;
+using CommunicationAddress = Siemens.NorsaRio.Sdk.Osc.Communication.CommunicationAddress;
+using Xunit;
+
+namespace OutlookAddIn.Tests
+{
+    [Collection("AddIn")]
+    public class RibbonTests
+    {
+        private const string ExplorerRibbon = "Microsoft.Outlook.Explorer";
+        private readonly AddInFixture addIn;
+        private readonly OutlookHost host;
+
+        public RibbonTests(AddInFixture addIn)
+        {
+            this.addIn = addIn;
+            host = addIn.Host;
+        }
+
+        private void Select(params object[] items)
+        {
+            host.OnUiThread(() => { host.Explorer.Select(items); return 0; });
+        }
+
+        private void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.True(condition(), "timed out");
+        }
+
+        [Fact]
+        public void EachWindowGetsItsRibbonWithTheWrappedControls()
+        {
+            Func<string, string> ui = id => host.OnUiThread(() => host.Ribbon.GetCustomUI(id));
+            Assert.Contains("\"ContextMenuContactCallMenu\"", ui(ExplorerRibbon));
+            Assert.Contains("\"MailInspectorMenuCall\"", ui("Microsoft.Outlook.Mail.Read"));
+            Assert.Contains("\"MeetingInspectorMenuCall\"", ui("Microsoft.Outlook.Response.Read"));
+            Assert.Contains("\"ContactInspectorButtonTellMeWhen\"", ui("Microsoft.Outlook.Contact"));
+            Assert.Contains("\"AppointmentInspectorButtonConference\"", ui("Microsoft.Outlook.Appointment"));
+            Assert.Contains("\"ContactCardCallMenu\"", ui("Microsoft.Mso.IMLayerUI"));
+            Assert.Equal("", ui("Microsoft.Outlook.Task"));
+        }
+
+        [Fact]
+        public void CallMenuIsRefusedAndItsNumberButtonCallsTheContact()
+        {
+            Select(host.Bob);
+            Assert.Contains("enabled=\"false\"", (string)host.Call(ExplorerRibbon, "ContextMenuContactCallMenu", "getContent"));
+            Assert.Contains("enabled=\"false\"", (string)host.Call("Microsoft.Mso.IMLayerUI", "ContactCardCallMenu", "getContent"));
+            ICommunicationAddress bob = host.OnUiThread(() => CommunicationAddressResolverFactory.getCommunicationAddressResolver(host.Bob).resolve(PhoneNumber.FindMode.All, false));
+            PhoneNumber business = bob.getPhoneNumbers().First();
+            Assert.Equal("+49 89 7001", business.FormattedNumber);
+            host.OnUiThread(() => { new CallButtonWrapper("Call1", business, null, null).onClick(new RibbonControl("Call1", host.Explorer)); return 0; });
+            WaitFor(() => addIn.Logged("The make call has been executed"));
+            EndpointDelegateFactory.getInstance().releaseCall();
+        }
+
+        private void Click(AbstractCommunicationButtonWrapper wrapper, ICommunicationAddress address)
+        {
+            host.OnUiThread(() =>
+            {
+                wrapper.setCommunicationAddress(address);
+                wrapper.set_explorer(host.Explorer);
+                wrapper.onClick(new RibbonControl("Click", host.Explorer));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void ChatIsRefusedAndItsButtonOpensTheChatWithTheSender()
+        {
+            Select(host.Mail);
+            Assert.False((bool)host.Call(ExplorerRibbon, "ContextMenuMailChatButton", "getVisible"));
+            Click(new ChatButtonWrapper("Chat"), new CommunicationAddress(null, "bob@example.com", "bob@example.com", null, "Bob Berg"));
+            WaitFor(() => addIn.Logged("chat request successfully completed"));
+        }
+
+        [Fact]
+        public void AdHocConferenceTakesNoMoreThanTheConfiguredNumberOfPeople()
+        {
+            Select(host.Bob, host.Carol, host.Mail);
+            Assert.False((bool)host.Call(ExplorerRibbon, "StartAdhocConferenceButton", "getEnabled"));
+            Select(host.Bob, host.Carol);
+            Assert.True((bool)host.Call(ExplorerRibbon, "StartAdhocConferenceButton", "getEnabled"));
+            Assert.False((bool)host.Call(ExplorerRibbon, "StartGroupChatButton", "getVisible"));
+            host.OnUiThread(() =>
+            {
+                new AdhocConferenceManager(new System.Collections.Generic.List<ICommunicationAddress> { new CommunicationAddress(null, "bob@example.com", null, null, "Bob Berg") }).createConference(true);
+                return 0;
+            });
+            WaitFor(() => addIn.Logged("Show Create Ad Hoc Conference Window"));
+        }
+
+        [Fact]
+        public void TellMeWhenForTheContactFollowsTheDesktopClientsObservations()
+        {
+            host.OnUiThread(() => { host.Bob.Display(); return 0; });
+            Assert.False((bool)host.Call("Microsoft.Outlook.Contact", "ContactInspectorButtonTellMeWhen", "getVisible"));
+            TellMeWhenButtonWrapper tellMeWhen = new TellMeWhenButtonWrapper("TellMeWhen");
+            tellMeWhen.setCommunicationAddress(new CommunicationAddress(null, "bob@example.com", null, "bob", "Bob Berg"));
+            Assert.Equal("Tell Me When", tellMeWhen.getLabel());
+            PridaLorUserPresenceState available = PridaLorUserPresenceState.USER_STATUS_AVAILABLE;
+            string id = TellMeWhenDelegateFactory.getInstance().createObservation("bob", new Notification(NotificationType.Popup), new UserPresenceState(available.getID(), available.getName()), "60000");
+            WaitFor(() => tellMeWhen.getLabel() == "Cancel Tell Me When");
+            TellMeWhenDelegateFactory.getInstance().deleteObservation(id);
+        }
+
+        [Fact]
+        public void OwnPresenceMenuIsRefusedAndItsStateButtonSetsThePresence()
+        {
+            Assert.Equal("<menu xmlns=\"http://schemas.microsoft.com/office/2009/07/customui\" ></menu>", host.Call(ExplorerRibbon, "PresenceMenu", "getContent"));
+            PridaLorUserPresenceState busy = PridaLorUserPresenceState.USER_STATUS_BUSY;
+            host.OnUiThread(() => { new PresenceButtonWrapper("Busy", new UserPresenceState(busy.getID(), busy.getName())).onClick(null); return 0; });
+            WaitFor(() => PresenceDelegateFactory.getInstance().getPresenceInfo().getUserPresenceStatus().getID() == busy.getID());
+        }
+
+        [Fact]
+        public void TargetConfigurationOpensInTheDesktopClient()
+        {
+            Assert.False((bool)host.Call(ExplorerRibbon, "TargetMenu", "getVisible"));
+            Assert.Contains("TargetMenu.Incoming", (string)host.Call(ExplorerRibbon, "TargetMenu", "getContent"));
+            host.Call(ExplorerRibbon, "TargetConfigButton", "onAction");
+            WaitFor(() => addIn.Logged("Target Configuration window has been opened"));
+        }
+
+        [Fact]
+        public void SpeedDialCallsANameFromOutlooksNicknames()
+        {
+            SpeedDialForm form = host.OnUiThread(() => { SpeedDialForm.InitNamesCacheStatic(); form = new SpeedDialForm(false); form.InitNamesCache(); return form; });
+            ComboBox names = host.OnUiThread(() => form.Controls.OfType<ComboBox>().Single());
+            Assert.Contains("Dave Dunn", host.OnUiThread(() => names.Items.Cast<string>().ToList()));
+            host.OnUiThread(() => { names.Text = "Dave Dunn"; form.Dial(); return 0; });
+            WaitFor(() => addIn.Logged("Speed dial call started"));
+            EndpointDelegateFactory.getInstance().releaseCall();
+        }
+
+        [Fact]
+        public void PaneIsShownForMailFromOthersAndHiddenForOwnMail()
+        {
+            FusionRegion pane = host.OnUiThread(() => System.Windows.Forms.Application.OpenForms.OfType<FusionRegion>().First(r => r.ExplorerObj == host.Explorer));
+            Select(host.Mail);
+            Assert.True(host.OnUiThread(() => pane.Visible));
+            OutlookMail own = (OutlookMail)host.Outlook.CreateItem(OlItemType.olMailItem);
+            Select(own);
+            Assert.False(host.OnUiThread(() => pane.Visible));
+        }
+
+        [Fact]
+        public void MailInspectorShowsTheWebClientInItsTaskPane()
+        {
+            host.OnUiThread(() => { host.Mail.Display(); return 0; });
+            Microsoft.Office.Tools.CustomTaskPane pane = host.AddIn.CustomTaskPanes.Single(p => p.Window == host.Outlook.ActiveInspector());
+            Assert.True(pane.Visible);
+            Assert.IsType<webclient_NavigateControl>(pane.Control);
+        }
+    }
+}

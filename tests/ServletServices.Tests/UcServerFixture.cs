@@ -1,0 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace ServletServices.Tests
+{
+    /// <summary>
+    /// Runs stubs/UcServer (UcServer.exe --port N) on a free loopback port for the tests of the
+    /// collection, and stops it at the end.
+    /// </summary>
+    public sealed class UcServerFixture : IDisposable
+    {
+        public const string User = "alice";
+        public const string Password = "alice-secret";
+
+        private readonly Process _server;
+
+        public int Port { get; private set; }
+
+        public UcServerFixture()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
+            string args = string.Format("--port {0} --user {1} --password {2} --heartbeat 1", Port, User, Password);
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = _server.StandardOutput.ReadLine();
+            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+        }
+
+        /// <summary>A connector logged in with the server's user, to see the server's side.</summary>
+        public ServletConnector.net.pridalor.clientapi.ServletConnector.IxdefenServletConnector LoggedIn()
+        {
+            var connector = new ServletConnector.net.pridalor.clientapi.ServletConnector.IxdefenServletConnector(User, "127.0.0.1:" + Port,
+                ServletConnector.net.pridalor.clientapi.ServletConnector.IxdefenServletConnector.EncryptionType.NoEncryption, "Tests", "1.0");
+            connector.GetAuthenticationConnector().AuthenticateByPassword(User, Password);
+            return connector;
+        }
+
+        public void Dispose()
+        {
+            if (!_server.HasExited) _server.Kill();
+            _server.Dispose();
+        }
+    }
+}

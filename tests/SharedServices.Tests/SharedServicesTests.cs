@@ -1,0 +1,146 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Siemens.OptiClient.EventBroker;
+using Siemens.OptiClient.Options;
+using Siemens.OptiClient.PresenceService;
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.SharedServices;
+using Siemens.OptiClient.SharedServices.Options;
+using Siemens.OptiClient.SharedServices.PresenceService;
+using Siemens.Platform.Licensing;
+using Xunit;
+using SymphoniaPresence = Siemens.Symphonia.Services.PresenceService.PresenceManagement31;
+
+namespace SharedServices.Tests
+{
+    // The SOAP provider (088) in the client as the README starts it, against stubs/UcServer.
+    [Collection("Client")]
+    public class SharedServicesTests
+    {
+        private readonly ClientFixture _client;
+
+        public SharedServicesTests(ClientFixture client)
+        {
+            _client = client;
+        }
+
+        // The provider logged on at the client's start; a wrong password published on the
+        // restart topic leaves it logged off with the server's refusal on its options page, the
+        // right one logs it on again.
+        [Fact]
+        public void RestartWithAWrongPasswordShowsTheRefusalOnThePage()
+        {
+            Assert.True(_client.Provider.ProviderConnected);
+            _client.Restart("wrong");
+            Assert.True(ClientFixture.WaitFor(() => !_client.Provider.ProviderConnected && _client.Provider.InfoItems.Any(i => i.Id == "SharedServicesProvider" && i.State == Siemens.OptiClient.Common.ComponentInfo.ComponentStates.Error)));
+            string warning = _client.WithOptions(dialog => Warning(Page<SharedServicesOptions>(dialog)));
+            Assert.Contains("Invalid username", warning);
+            _client.Restart(ClientFixture.Password);
+            Assert.True(ClientFixture.WaitFor(() => _client.Provider.ProviderConnected), "no logon after the restart");
+        }
+
+        // The server grants no licence: the licence service the provider brings refuses the
+        // features that need one.
+        [Fact]
+        public void LicenceIsRefused()
+        {
+            var licences = (ILicenseService)Siemens.Platform.Services.Service.GetService(typeof(ILicenseService));
+            License licence = licences.RequestLicense("Siemens.OptiClient.SharedServices.TellMeWhenService");
+            Assert.Equal(LicenseState.Missing, licence.State);
+        }
+
+        // The provider's pages show in the options dialog; a change confirmed there is kept in the
+        // client's configuration and in the provider's parameters.
+        [Fact]
+        public void OptionPagesShowAndKeepTheirChanges()
+        {
+            bool dialIn = _client.Provider.Parameters.Conference.DialInDefaultOpenConference;
+            _client.WithOptions(dialog =>
+            {
+                Assert.NotNull(Page<SharedServicesOptions>(dialog));
+                Assert.NotNull(Page<CredentialsOptionControl>(dialog));
+                Assert.NotNull(Page<PresenceOptionControl>(dialog));
+                var page = Page<ConferenceOptionControl>(dialog);
+                ((RadioButton)Field(page, dialIn ? "optionboxDialOutDefaultOpenConference" : "optionboxDialInDefaultOpenConference")).Checked = true;
+                ((Button)dialog.AcceptButton).PerformClick();
+                return "";
+            });
+            Assert.Equal(!dialIn, _client.Provider.Parameters.Conference.DialInDefaultOpenConference);
+            Assert.Equal((!dialIn).ToString(), Siemens.OptiClient.Config.Config.GetString("siemens.opticlient.sharedservices.sharedservicesprovider/conference/dialindefaultopenconference"));
+        }
+
+        // Behind the refused licence the presence (own status, preferences, presence target),
+        // tell-me-when, rules and conference features stay off.
+        [Fact]
+        public void LicensedFeaturesStayOffBehindTheRefusal()
+        {
+            Assert.False(_client.Service<UserStatusService>().ChangeOwnStatus(new Status("PridaLorUserStatus", true, "osc_busy", "busy")).Successful);
+            Assert.False(_client.Service<TellMeWhenService>().LicenseTellMeWhen);
+            Assert.False(_client.Service<UserPreferencesService>().IsConnected);
+            Assert.False(_client.Service<PresenceTargetService>().PresenceLicense);
+            Assert.False(_client.Service<Siemens.OptiClient.SharedServices.RulesService.RulesService>().LicenseRules);
+            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
+            Assert.False(conferences.LicenseMeetMeConference);
+            var conference = conferences.NewTemplate();
+            Assert.True(conference.ChangeTitleRequest("Weekly").Successful);
+            Assert.False(conference.SaveChanges().Successful);
+        }
+
+        // The user's devices come from the server; the preferred device is set there and read back.
+        [Fact]
+        public void DevicesAndThePreferredDevice()
+        {
+            var devices = _client.Service<UserDeviceService>();
+            Assert.True(ClientFixture.WaitFor(() => devices.GetAllDevices().Length > 0), "no devices");
+            var device = devices.GetAllDevices()[0];
+            devices.SetPreferredDevice(device);
+            Assert.True(ClientFixture.WaitFor(() => devices.GetPreferredDevice() != null && devices.GetPreferredDevice().ID == device.ID));
+        }
+
+        // A mailbox identifier added is kept on the server and counted.
+        [Fact]
+        public void MailboxIdentifiersAreCounted()
+        {
+            var mailbox = _client.Service<Siemens.OptiClient.SharedServices.MailboxService.MailboxService>();
+            int count = mailbox.MailboxIdentifierManager.Count;
+            Assert.True(mailbox.MailboxIdentifierManager.AddMailboxIdentifierRequest("+498972212345").Successful);
+            Assert.Equal(count + 1, mailbox.MailboxIdentifierManager.Count);
+        }
+
+        // Contacts are found in the server's directory, and a number is put in the server's
+        // international form.
+        [Fact]
+        public void ContactSearchAndAddressTranslation()
+        {
+            var directory = _client.Service<ContactDirectoryService>();
+            Assert.True(ClientFixture.WaitFor(() => directory.Search(new Siemens.OptiClient.Base.Contacts.Contact { Name = "bob" }).Length > 0), "bob not found");
+            var address = _client.Service<AddressTranslatorService>().ConvertToInternationalEx("+49 89 722 12345");
+            Assert.True(address.Successful, address.ProblemText);
+            Assert.Equal("+498972212345", address.Uri.Address);
+        }
+
+        private static T Page<T>(OptionsDialog dialog) where T : Control
+        {
+            return AllControls(dialog).OfType<T>().FirstOrDefault();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static string Warning(OptionControl page)
+        {
+            var label = (Label)typeof(OptionControl).GetField("labelWarning", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+            return label.Visible ? label.Text : "";
+        }
+    }
+}
