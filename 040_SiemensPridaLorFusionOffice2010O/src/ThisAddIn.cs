@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Office.Core;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.Profiles;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.ContactCard.Wrapper;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Explorer.ContextMenu;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Explorer.Wrapper;
@@ -17,7 +18,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
     /// The add-in Outlook loads. Start-up starts the parts nothing else starts and keeps one wrapper
     /// for each explorer and inspector Outlook opens; the ribbon callbacks find their wrappers here.
     /// </summary>
-    public partial class ThisAddIn : Microsoft.Office.Tools.AddIn, ICloseEventListener, IInspectorClosedEventListener
+    public partial class ThisAddIn : Microsoft.Office.Tools.AddIn, ICloseEventListener, IInspectorClosedEventListener, IPridaLorLifecycleEventListener
     {
         private static readonly global::PridaLor.Logger.LogDispatcher log = global::PridaLor.Logger.LogDispatcher.Instance;
         private static IRibbonUI ribbonUI;
@@ -28,6 +29,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
         private OL.Explorers explorers;
         private OL.Inspectors inspectors;
         private readonly List<AddinExpress.OL.ADXOlForm> regions = new List<AddinExpress.OL.ADXOlForm>();
+        private bool groupwareStarted;
 
         public ThisAddIn()
         {
@@ -41,6 +43,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
             OutlookContext.setOutlookApplication(Application);
             SoftwareInstallManager.getInstance().start();
             PridaLorLifecycleManager.getInstance().start();
+            PridaLorLifecycleManager.getInstance().addLifecycleEventListener(this);
             ProviderManager.getInstance().start();
             SoftwareUpdateManager.getInstance().start();
             TellMeWhen.Manager.Instance.initializeObservationsAsync();
@@ -64,6 +67,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
             explorers.NewExplorer -= addExplorer;
             inspectors.NewInspector -= addInspector;
             stopRegions();
+            if (PridaLorLifecycleManager.getInstance().isPridaLorAvailable()) PresenceAutomationManager.groupwareStopping();
             SoftwareUpdateManager.getInstance().stop();
             ProviderManager.getInstance().stop();
             PridaLorLifecycleManager.getInstance().stop(true);
@@ -167,6 +171,27 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Presence automation: Outlook (the groupware) counts as started once the desktop client is
+        /// first available.
+        /// </summary>
+        public void onPridaLorAvailable()
+        {
+            if (!groupwareStarted)
+            {
+                groupwareStarted = true;
+                PresenceAutomationManager.groupwareStarted();
+            }
+        }
+
+        public void onPridaLorUnavailable()
+        {
+        }
+
+        public void onLimitedModeChangedStatus()
+        {
         }
 
         public static void setRibbonUI(IRibbonUI ui)

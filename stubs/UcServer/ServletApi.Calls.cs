@@ -10,6 +10,7 @@ namespace UcServer
     public partial class ServletApi
     {
         private const string PersonalConnector = "personal";
+        private const string GlobalConnector = "svc-globalcontactlist";
 
         private readonly Store _contacts = new Store("contactId", "contact-", true);
         private readonly Store _groups = new Store("groupId", "group-");
@@ -47,6 +48,10 @@ namespace UcServer
             if (path == "contacts/sync" && r.Method == "PUT") return ApiReply.Ok(null);
             if (s.Length == 3 && s[1] == "img") return ContactImage(r, s[2]);
             if (s.Length >= 2 && s[1] == "groups") return Collection(r, _groups, 2, 2, "contacts/groups", null);
+            if (s.Length == 3 && s[1] == "id" && r.Method == "GET" && s[2] == (string)_user["contactId"] && _contacts.Get(s[2]) == null)
+            {
+                return ApiReply.Ok(OwnContact());
+            }
             if (s.Length >= 2 && s[1] == "id")
             {
                 return Collection(r, _contacts, 2, 2, "contacts/id", (change, contact) =>
@@ -67,16 +72,15 @@ namespace UcServer
 
         /// <summary>
         /// Every field set in the filter must match: names and the other texts as a
-        /// case-insensitive part, numbers by their digits, connector ids by the one connector held.
+        /// case-insensitive part, numbers by their digits; the connectors named choose the personal
+        /// contacts and the global contact list (no connector: the personal ones).
         /// </summary>
         private IEnumerable<JObject> Search(JObject filter)
         {
-            var connectors = filter["connectorIds"] as JArray;
-            if (connectors != null && connectors.Count > 0 && !connectors.Values<string>().Contains(PersonalConnector))
-            {
-                return new JObject[0];
-            }
-            return _contacts.Items.Where(c =>
+            var connectors = (filter["connectorIds"] as JArray ?? new JArray()).Values<string>().ToList();
+            IEnumerable<JObject> held = connectors.Count == 0 || connectors.Contains(PersonalConnector) ? _contacts.Items : new JObject[0];
+            if (connectors.Contains(GlobalConnector)) held = held.Concat(new[] { OwnContact() });
+            return held.Where(c =>
                 (filter["name"] as JArray ?? new JArray()).Values<string>().All(n => Has(c, n, "firstName", "lastName", "displayName")) &&
                 Has(c, (string)filter["firstName"], "firstName") &&
                 Has(c, (string)filter["lastName"], "lastName") &&
@@ -87,6 +91,17 @@ namespace UcServer
                 Has(c, (string)filter["company"], "company") &&
                 Has(c, (string)filter["location"], "location") &&
                 HasNumber(c, (string)filter["phoneNumber"]));
+        }
+
+        /// <summary>The user's own entry of the global contact list, from the user's data.</summary>
+        private JObject OwnContact()
+        {
+            return new JObject
+            {
+                ["contactId"] = _user["contactId"], ["displayName"] = _user["displayName"], ["lastName"] = _userId,
+                ["workEmail"] = _user["mailAddress"], ["imaddress"] = _user["imAddress"], ["presenceuid"] = _userId,
+                ["businessPhone"] = _user["businessphone"]
+            };
         }
 
         private static bool Has(JObject contact, string text, params string[] keys)

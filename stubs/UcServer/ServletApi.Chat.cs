@@ -7,7 +7,8 @@ namespace UcServer
 {
     /// <summary>
     /// Instant messaging: group chats with their messages and attachments. A chat the user left
-    /// permanently is gone from the list; the other participants exist only as ids.
+    /// permanently is gone from the list; the other participants exist only as ids. A message
+    /// sent is pushed to the user's sockets (NEW_MESSAGE).
     /// </summary>
     public partial class ServletApi
     {
@@ -100,10 +101,20 @@ namespace UcServer
             {
                 case "POST msg":
                     var send = (JObject)body["sendMessage"];
-                    messages.Add(new JObject
+                    var sent = new JObject
                     {
                         ["messageId"] = (string)send["id"] ?? "message-" + (++_nextMessage), ["date"] = Now, ["userId"] = _userId,
                         ["message"] = send["message"], ["deleted"] = false, ["dateDeleted"] = 0
+                    };
+                    messages.Add(sent);
+                    _push("InstantMessaging", new JObject
+                    {
+                        ["type"] = "NEW_MESSAGE",
+                        ["newMessage"] = new JObject
+                        {
+                            ["eventType"] = "NEW_MESSAGE", ["chatId"] = chat["groupChatId"], ["sender"] = _userId, ["messageId"] = sent["messageId"],
+                            ["message"] = sent["message"], ["currentCountOfParticipants"] = ((JArray)chat["participants"]).Count
+                        }
                     });
                     return ApiReply.Ok(null);
                 case "DELETE msg":

@@ -40,6 +40,7 @@ namespace UcServer
                 ["mailAddress"] = userId + "@uc.local",
                 ["businessphone"] = "+4989700100",
                 ["hasVoiceMail"] = true,
+                ["profiles"] = new JArray("PERM-INSTANT_MESSAGING"), // the user may chat
                 ["state"] = new JObject
                 {
                     ["userPresence"] = new JObject { ["state"] = "AVAILABLE", ["isUserSelectable"] = true },
@@ -53,7 +54,8 @@ namespace UcServer
             }
             _documents["client/config"] = new JObject
             {
-                ["configuration"] = new JArray(new JObject { ["key"] = "server.user", ["value"] = userId })
+                ["configuration"] = new JArray(new JObject { ["key"] = "server.user", ["value"] = userId },
+                    new JObject { ["key"] = "allowresetpassword", ["value"] = "true" })
             };
         }
 
@@ -68,6 +70,8 @@ namespace UcServer
             {
                 string area = r.Segments.Length == 0 ? "" : r.Segments[0];
                 if (area == "login" && r.Method == "POST") return Login(r);
+                if (r.Method + " " + r.Path == "GET client/config") return Client(r); // read before the login
+                if (r.Method + " " + r.Path == "POST user/password/reset") return ResetPassword((JObject)r.Json);
                 if (!_sessions.Contains(r.SessionId ?? "")) return ApiReply.With(401);
                 ApiReply conference = Conference(r); // ServletApi.Conference.cs
                 if (conference != null) return conference;
@@ -123,6 +127,7 @@ namespace UcServer
             }
             if ((string)body["userId"] != _userId || password != _password)
             {
+                Console.WriteLine("login refused for {0}", body["userId"]);
                 return ApiReply.Error(401, "LOGIN_AUTH_PASSWORD_WRONG");
             }
             string session = Guid.NewGuid().ToString("N");
@@ -130,6 +135,14 @@ namespace UcServer
             var reply = ApiReply.Ok(null);
             reply.SetSession = session;
             return reply;
+        }
+
+        /// <summary>Mails the user a link to set a new password, when the address given is the user's.</summary>
+        private ApiReply ResetPassword(JObject body)
+        {
+            if ((string)body?["data"] != (string)_user["mailAddress"]) return ApiReply.Error(404, "_error.User-NotFound_");
+            Console.WriteLine("password reset mail sent to {0}", _user["mailAddress"]);
+            return ApiReply.Ok(null);
         }
 
         private ApiReply Client(ApiRequest r)

@@ -177,6 +177,7 @@ namespace UcServer
             On<EB.PullEventsRequest>((r, u) =>
             {
                 Session session = SessionOf(r.sessionId);
+                JournalChanges(session.User);
                 var events = session.Events.ToArray();
                 session.Events.Clear();
                 return new EB.PullEventsReply { eventDTOs = events };
@@ -205,9 +206,9 @@ namespace UcServer
             {
                 var records = Servlet.JournalRecords(r.userID ?? u).Select(j => new J.JFJournalRecord
                 {
-                    recordId = (string)j["recordId"], createdTime = (string)j["createdTime"], duration = (string)j["duration"],
+                    recordId = (string)j["recordId"], createdTime = ((long)j["createdTime"] / 1000).ToString(), duration = (string)j["duration"],
                     deviceB = (string)j["deviceB"], intDevB = (string)j["deviceB"],
-                    direction = new J.JFDirection { enumValue = (string)j["direction"] }, callType = new J.JFCallType { enumValue = (string)j["callType"] },
+                    direction = new J.JFDirection { enumValue = JournalDirection(j) }, callType = new J.JFCallType { enumValue = JournalCallType(j) },
                     callerInfoB = new[] { new J.JFCallerInfo { displayName = (string)j["deviceB"] } }
                 });
                 if (r.maxResults > 0) records = records.Take(r.maxResults);

@@ -76,6 +76,8 @@ namespace UcServer
                 }
             }
             Register();
+            // the handlers of the partial files: their methods named Register<Part>()
+            foreach (MethodInfo part in GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Register") && m.Name != "Register")) part.Invoke(this, null);
         }
 
         private static XmlReflectionMember Member(string name, Type type, ICustomAttributeProvider attributes)

@@ -139,13 +139,14 @@ namespace ConferenceAddIn.Tests
             AddinModule.AddModule(counter);
             AddinHost.Answer<PridaLorConfiguration>(form =>
             {
-                ((System.Windows.Forms.ComboBox)form.Controls.Find("comboBox_DialOption", true)[0]).SelectedIndex = 1;
+                // without the conference permission only the server page is there: the password entered again
+                form.Controls.Find("textBox_password", true)[0].Text = AddinHost.Password;
                 AddinHost.Click(form, "button_ok");
             });
             new PridaLorConfiguration().ShowDialog();
 
             Assert.True(AddinHost.WaitFor(() => counter.Refreshes > 0, 10000));
-            Assert.Equal(1, ConfigurationManager.Instance.LastLoadedConfiguration.DialOption);
+            Assert.Equal(AddinHost.Password, ConfigurationManager.Instance.LastLoadedConfiguration.DecryptedPassword());
         }
 
         [Fact]

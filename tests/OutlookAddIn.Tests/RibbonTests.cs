@@ -10,9 +10,12 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
+using Siemens.PridaLor.Fusion.Office2010.Outlook;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.Profiles;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Forms;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Inspector.Wrapper;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.ProviderHelper;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Regions;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper;
@@ -172,6 +175,29 @@ namespace OutlookAddIn.Tests
             Microsoft.Office.Tools.CustomTaskPane pane = host.AddIn.CustomTaskPanes.Single(p => p.Window == host.Outlook.ActiveInspector());
             Assert.True(pane.Visible);
             Assert.IsType<webclient_NavigateControl>(pane.Control);
+        }
+
+        [Fact]
+        public void ChatFromTheMailInspectorReachesTheDesktopClient()
+        {
+            lock (addIn.Log) addIn.Log.Clear();
+            host.OnUiThread(() => { host.Mail.Display(); return 0; });
+            AbstractInspectorWrapper inspector = ThisAddIn.getInspectorWrapper(host.Outlook.ActiveInspector());
+            Assert.False((bool)host.Call("Microsoft.Outlook.Mail.Read", "MailInspectorButtonChat", "getVisible"));
+            ((ChatButtonWrapper)inspector.getRibbonControlWrapper("MailInspectorButtonChat")).setCommunicationAddress(new CommunicationAddress(null, "bob@example.com", "bob@example.com", null, "Bob Berg"));
+            host.Call("Microsoft.Outlook.Mail.Read", "MailInspectorButtonChat", "onAction");
+            WaitFor(() => addIn.Logged("chat request successfully completed"));
+        }
+
+        [Fact]
+        public void GroupwareStartProfileSetsThePresenceWhenTheDesktopClientIsAvailable()
+        {
+            PridaLorUserPresenceState away = PridaLorUserPresenceState.USER_STATUS_BE_RIGHT_BACK;
+            ProfileManager.writeConfiguration(new PresenceAutomation { Profiles = new[] { new Profile { Enabled = true, Name = "Outlook started",
+                UserPresenceStateId = away.getID().ToString(), Triggers = new Trigger[] { new GroupwareAfterStartTrigger { Enabled = true } } } } });
+            Assert.False(Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle.PridaLorLifecycleManager.getInstance().isPridaLorAvailable());
+            host.OnUiThread(() => { host.AddIn.onPridaLorAvailable(); return 0; });
+            WaitFor(() => PresenceDelegateFactory.getInstance().getPresenceInfo().getUserPresenceStatus().getID() == away.getID());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Elmerio.OptiClient.ServletServices.CallControl;
 using net.pridalor.clientapi.ServletConnector.proto;
@@ -43,6 +44,74 @@ namespace ServletServices.Tests
             callControl.DropCall(call.connectionId);
             Assert.DoesNotContain(calls.SnapshotCallInfo().calls, c => c.connectionId == call.connectionId);
             Assert.True(ClientFixture.WaitFor(() => reports > 0), "no call report arrived");
+        }
+
+        // The wrong password kept in the settings is refused by the server, and the provider asks
+        // the user for the credentials.
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            Assert.True(_client.Server.Printed("login refused for " + UcServerFixture.User));
+            Assert.True(_client.CredentialsAsked);
+        }
+
+        // "Reset my password" in the credentials dialog asks the server to mail the user, and the
+        // e-mail-sent dialog tells so.
+        [Fact]
+        public void ResetPasswordAsksTheServerToSendTheMail()
+        {
+            Assert.True(ClientFixture.WaitFor(() => _client.Server.Printed("password reset mail sent to " + UcServerFixture.User + "@uc.local")));
+            Assert.True(_client.EmailSentShown);
+        }
+
+        // The plug-in's classes registered as "Siemens.PluginModel.Service" (its view manager, where
+        // the tray menu's chain starts) are created by the host and found among the services.
+        [Fact]
+        public void RegisteredServiceClassesAreCreated()
+        {
+            Assert.NotNull(Siemens.Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(Siemens.OptiClient.Plugins.IViewManager)));
+        }
+
+        // The contact service starts from the user's own contact; a search by name through it then
+        // finds the contact the server holds.
+        [Fact]
+        public void ContactSearchFindsTheServersContact()
+        {
+            var contacts = ClientFixture.Service<Elmerio.OptiClient.ServletServices.ContactService.ContactDirectoryService>();
+            _client.Server.LoggedIn().GetContactConnector().CreateContact(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Contact { FirstName = "Bob", LastName = "Finder", DisplayName = "Bob Finder" });
+            Assert.True(ClientFixture.WaitFor(() => contacts.IsConnected), "the contact service did not start");
+            Assert.Contains(contacts.SearchByName("finder bob", 10), c => c.LastName == "Finder");
+        }
+
+        // A message sent in a chat through the provider reaches the server, and the server's
+        // message events (also of one sent from the user's other session) come over the WebSocket.
+        [Fact]
+        public void InstantMessagesAreSentAndReceived()
+        {
+            var im = ClientFixture.Service<Elmerio.OptiClient.ServletServices.InstantMessageService.InstantMessageService>();
+            var received = new List<string>();
+            im.InstantMessaging += (sender, e) =>
+            {
+                var message = ((ServletConnector.net.pridalor.clientapi.ServletConnector.InstantMessagingEventArgs)e).Event.NewMessage;
+                if (message != null) lock (received) received.Add(message.Message);
+            };
+            string chatId = im.CreateChat(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.PresenceDto { Imaddress = "alice@uc.local" }, new[] { "bob@uc.local" });
+            im.SendMessage("m-1", "Hello Bob", chatId);
+            _client.Server.LoggedIn().GetInstantMessagingConnector().SendMessage("m-2", "Hello Alice", chatId);
+            Assert.True(ClientFixture.WaitFor(() => { lock (received) return received.Contains("Hello Bob") && received.Contains("Hello Alice"); }));
+        }
+
+        // The rule profiles the server keeps are listed by the provider's rules service; the one
+        // the user chooses becomes the server's active profile.
+        [Fact]
+        public void RuleProfileChosenBecomesActive()
+        {
+            var rules = ClientFixture.Service<Elmerio.OptiClient.ServletServices.RulesService.RulesService>();
+            var server = _client.Server.LoggedIn().GetRulesConnector();
+            server.ActivateRuleProfile(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.RuleProfile { Name = "Meeting" });
+            server.ActivateRuleProfile(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.RuleProfile { Name = "Home" });
+            rules.SetProfile(rules.GetAllProfiles().Single(p => p.Name == "Meeting").Id);
+            Assert.Equal("Meeting", server.GetRuleBook().Profiles.Single(p => p.Active == true).Name);
         }
     }
 }

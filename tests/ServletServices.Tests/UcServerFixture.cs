@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Threading;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -17,6 +20,7 @@ namespace ServletServices.Tests
         public const string Password = "alice-secret";
 
         private readonly Process _server;
+        private readonly List<string> _output = new List<string>();
 
         public int Port { get; private set; }
 
@@ -37,6 +41,13 @@ namespace ServletServices.Tests
             });
             string line = _server.StandardOutput.ReadLine();
             Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+            new Thread(() => { while ((line = _server.StandardOutput.ReadLine()) != null) lock (_output) _output.Add(line); }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Whether the server has told on its output what it did (a refused login, a mail sent).</summary>
+        public bool Printed(string text)
+        {
+            lock (_output) return _output.Any(l => l.Contains(text));
         }
 
         /// <summary>A connector logged in with the server's user, to see the server's side.</summary>

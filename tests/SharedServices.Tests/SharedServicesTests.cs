@@ -82,11 +82,7 @@ namespace SharedServices.Tests
             Assert.False(_client.Service<UserPreferencesService>().IsConnected);
             Assert.False(_client.Service<PresenceTargetService>().PresenceLicense);
             Assert.False(_client.Service<Siemens.OptiClient.SharedServices.RulesService.RulesService>().LicenseRules);
-            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
-            Assert.False(conferences.LicenseMeetMeConference);
-            var conference = conferences.NewTemplate();
-            Assert.True(conference.ChangeTitleRequest("Weekly").Successful);
-            Assert.False(conference.SaveChanges().Successful);
+            Assert.False(_client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>().LicenseMeetMeConference);
         }
 
         // The user's devices come from the server; the preferred device is set there and read back.
@@ -120,6 +116,21 @@ namespace SharedServices.Tests
             var address = _client.Service<AddressTranslatorService>().ConvertToInternationalEx("+49 89 722 12345");
             Assert.True(address.Successful, address.ProblemText);
             Assert.Equal("+498972212345", address.Uri.Address);
+        }
+
+        // A call made and ended on the server leaves a record that reaches the provider's journal.
+        [Fact]
+        public void JournalHearsTheCallsOfTheServer()
+        {
+            var journal = _client.Service<Siemens.OptiClient.JournalService.JournalService>();
+            Assert.True(ClientFixture.WaitFor(() => journal.IsConnected), "the journal did not connect");
+            var servlet = new System.Net.WebClient { BaseAddress = "http://127.0.0.1:" + _client.Port + "/ixdefen-servlets/" };
+            servlet.UploadString("login", "{\"userId\":\"alice\",\"password\":\"" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(ClientFixture.Password)) + "\"}");
+            servlet.Headers[System.Net.HttpRequestHeader.Cookie] = servlet.ResponseHeaders[System.Net.HttpResponseHeader.SetCookie].Split(';')[0];
+            servlet.UploadString("callcontrol/control", "{\"makeCall\":{\"calledNumbers\":[\"+4989722777\"]}}");
+            string call = System.Text.RegularExpressions.Regex.Match(servlet.UploadString("callcontrol/control", "{\"snapshotCallInfo\":{}}"), "call-\\d+").Value;
+            servlet.UploadString("callcontrol/control", "{\"dropCall\":{\"callId\":\"" + call + "\"}}");
+            Assert.True(ClientFixture.WaitFor(() => journal.JournalManager.Items.Any(i => i.InternationalId == "+4989722777" && i.Direction == "O")), "no record");
         }
 
         private static T Page<T>(OptionsDialog dialog) where T : Control

@@ -60,6 +60,34 @@ namespace UCClient.Tests
             }
         }
 
+        // 088's provider, created at the client's start with its connection set (no server needs to
+        // answer), offers its services: they are found by their type.
+        [Fact]
+        public void SharedServicesAreFoundByType()
+        {
+            const string connection = "siemens.opticlient.sharedservices.sharedservicesprovider/connection/";
+            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                foreach (var value in new[] { "server=127.0.0.1", "port=9", "usehttps=False", "userid=alice", "password=cHc=" })
+                    config.SetValue(connection + value.Split('=')[0], value.Substring(value.IndexOf('=') + 1));
+            try
+            {
+                RunClient(dialog =>
+                {
+                    var broker = Assert.Single(PluginManager.GetServices<Siemens.OptiClient.SharedServices.EventBrokerService>());
+                    Assert.Same(broker, PluginManager.GetService(typeof(Siemens.OptiClient.SharedServices.EventBrokerService)));
+                    Assert.IsType<Siemens.OptiClient.SharedServices.SharedServicesProvider>(broker.Plugin);
+                    dialog.Close();
+                });
+            }
+            finally
+            {
+                StartupParameter.OpenSettings = false;
+                using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                    foreach (string name in config.GetValueNames().Where(n => n.StartsWith(connection)))
+                        config.DeleteValue(name);
+            }
+        }
+
         private static void ForgetRecordName()
         {
             using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))

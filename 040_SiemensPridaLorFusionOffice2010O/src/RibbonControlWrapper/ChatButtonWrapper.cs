@@ -223,7 +223,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         /// <summary>
         /// chatAddressToUse is null when there is no address, or when the chosen getter returns
         /// null, and an error dialog is shown instead. The subject comes from the first selected
-        /// mail item in the selection.
+        /// mail item in the explorer's selection, or from the inspector's mail.
         /// </summary>
         public override void onClick(Microsoft.Office.Core.IRibbonControl control)
         {
@@ -239,8 +239,10 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 return;
             }
             String subject = null;
-            Microsoft.Office.Interop.Outlook.Selection sel = explorer.Selection;
-            if (sel.Count > 0)
+            // Off an explorer (inspector, contact card) the item is the inspector's own, if any.
+            Microsoft.Office.Interop.Outlook.Inspector inspector = control.Context as Microsoft.Office.Interop.Outlook.Inspector;
+            System.Collections.IEnumerable sel = explorer != null ? explorer.Selection : inspector != null ? new[] { inspector.CurrentItem } : null;
+            if (sel != null)
             {
                 foreach (var o in sel)
                 {

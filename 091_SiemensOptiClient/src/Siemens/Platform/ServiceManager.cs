@@ -1,6 +1,7 @@
 namespace Siemens.Platform
 {
   using System;
+  using System.Linq;
   using Siemens.OptiClient.Plugins;
 
   /// <summary>
@@ -13,7 +14,7 @@ namespace Siemens.Platform
     /// </summary>
     public object GetService(Type serviceType)
     {
-      foreach (object service in m_hostServices)
+      foreach (object service in m_hostServices.Concat(PluginManager.ClassServices))
       {
         if (serviceType.IsInstanceOfType(service))
           return service;

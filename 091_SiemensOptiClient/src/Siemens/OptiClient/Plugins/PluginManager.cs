@@ -39,6 +39,20 @@ namespace Siemens.OptiClient.Plugins
     }
 
     /// <summary>
+    /// The objects of the plug-ins' classes registered as extensions of "Siemens.PluginModel.Service".
+    /// </summary>
+    internal static object[] ClassServices
+    {
+      get
+      {
+        lock (s_lock)
+        {
+          return s_classServices.ToArray();
+        }
+      }
+    }
+
+    /// <summary>
     /// The plug-ins created, in their start order.
     /// </summary>
     internal static Plugin[] Plugins
@@ -58,7 +72,22 @@ namespace Siemens.OptiClient.Plugins
     internal static void Start(string sFolder)
     {
       List<Plugin> plugins = new List<Plugin>();
-      foreach (Type type in FindPluginTypes(sFolder))
+      List<Type> types = FindPluginTypes(sFolder).ToList();
+      foreach (Type type in types.Where(IsRegisteredService))
+      {
+        try
+        {
+          object service = Activator.CreateInstance(type, true);
+          lock (s_lock)
+            s_classServices.Add(service);
+          Trace("Start", "created service " + type.FullName);
+        }
+        catch (Exception e)
+        {
+          Trace("Start", "not created " + type.FullName + ": " + (e.InnerException ?? e).Message);
+        }
+      }
+      foreach (Type type in types.Where(type => typeof(Plugin).IsAssignableFrom(type)))
       {
         try
         {
@@ -111,6 +140,7 @@ namespace Siemens.OptiClient.Plugins
         services = s_services.ToArray();
         s_plugins.Clear();
         s_services.Clear();
+        s_classServices.Clear();
       }
       foreach (Plugin plugin in plugins.Reverse())
       {
@@ -152,8 +182,8 @@ namespace Siemens.OptiClient.Plugins
     }
 
     /// <summary>
-    /// The plug-in classes (not abstract, derived from Plugin) in the assemblies of the folder
-    /// that reference this framework.
+    /// The plug-in classes (not abstract, derived from Plugin or registered as a service) in the
+    /// assemblies of the folder that reference this framework.
     /// </summary>
     private static IEnumerable<Type> FindPluginTypes(string sFolder)
     {
@@ -165,7 +195,7 @@ namespace Siemens.OptiClient.Plugins
         {
           Assembly assembly = Assembly.Load(AssemblyName.GetAssemblyName(sFile));
           if (assembly.GetReferencedAssemblies().Any(name => name.Name == sFramework))
-            types.AddRange(assembly.GetTypes().Where(type => type.IsClass && !type.IsAbstract && typeof(Plugin).IsAssignableFrom(type)));
+            types.AddRange(assembly.GetTypes().Where(type => type.IsClass && !type.IsAbstract && (typeof(Plugin).IsAssignableFrom(type) || IsRegisteredService(type))));
         }
         catch (Exception e)
         {
@@ -174,6 +204,12 @@ namespace Siemens.OptiClient.Plugins
         }
       }
       return types;
+    }
+
+    private static bool IsRegisteredService(Type type)
+    {
+      return type.GetCustomAttributes(typeof(Siemens.PluginModel.RegisterClassExtensionAttribute), false)
+        .Any(a => ((Siemens.PluginModel.RegisterClassExtensionAttribute)a).ExtensionPointId == "Siemens.PluginModel.Service");
     }
 
     private static int Priority(Plugin plugin)
@@ -191,5 +227,6 @@ namespace Siemens.OptiClient.Plugins
     private static readonly object s_lock = new object();
     private static readonly List<Plugin> s_plugins = new List<Plugin>();
     private static readonly List<Service> s_services = new List<Service>();
+    private static readonly List<object> s_classServices = new List<object>();
   }
 }

@@ -4,7 +4,8 @@ namespace Siemens.Runtime.Threading
   using System.Threading;
 
   /// <summary>
-  /// Calls a delegate once on a thread of its own after a delay (seconds).
+  /// Calls a delegate once on a thread of its own after a delay (seconds, or milliseconds where a
+  /// priority is given).
   /// </summary>
   public class DelayThread
   {
@@ -17,15 +18,15 @@ namespace Siemens.Runtime.Threading
     }
 
     public DelayThread(string sName, int iDelaySeconds, Delegate method, object[] args)
-      : this(sName, iDelaySeconds, ThreadPriority.Normal, method, args)
+      : this(sName, iDelaySeconds * 1000, ThreadPriority.Normal, method, args)
     {
     }
 
-    public DelayThread(string sName, int iDelaySeconds, ThreadPriority ePriority, Delegate method, object[] args)
+    public DelayThread(string sName, int iDelayMilliseconds, ThreadPriority ePriority, Delegate method, object[] args)
     {
       m_thread = new Thread(() =>
       {
-        Thread.Sleep(iDelaySeconds * 1000);
+        Thread.Sleep(iDelayMilliseconds);
         State = DelayThreadState.Running;
         try
         {
