@@ -160,7 +160,18 @@ namespace UcServer
                 voicemail["modified"] = Now;
                 return ApiReply.Ok(null);
             }
-            return Collection(r, _voicemails, 1, 2, "voicemail/id", null);
+            // POST voicemail: the mailbox system leaves a new (unread) voicemail; the user hears of the unread count.
+            return Collection(r, _voicemails, 1, 2, "voicemail/id", (change, voicemail) =>
+            {
+                if (change != "added") return;
+                voicemail["read"] = false;
+                voicemail["timestamp"] = voicemail["modified"] = Now;
+                _push("Voicemail", new JObject
+                {
+                    ["type"] = "NEW",
+                    ["newMailsWaiting"] = new JObject { ["eventType"] = "NEW", ["newMails"] = _voicemails.Items.Count(v => !(bool)v["read"]) }
+                });
+            });
         }
     }
 }

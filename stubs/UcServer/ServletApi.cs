@@ -40,7 +40,6 @@ namespace UcServer
                 ["mailAddress"] = userId + "@uc.local",
                 ["businessphone"] = "+4989700100",
                 ["hasVoiceMail"] = true,
-                ["profiles"] = new JArray("PERM-INSTANT_MESSAGING"), // the user may chat
                 ["state"] = new JObject
                 {
                     ["userPresence"] = new JObject { ["state"] = "AVAILABLE", ["isUserSelectable"] = true },

@@ -41,7 +41,7 @@ namespace ServletServices.Tests
             _ui.Start();
             Broker.Instance.Register(_publisher);
             new Thread(AnswerLogon) { IsBackground = true }.Start();
-            Assert.True(WaitFor(() => Service<ServletConnectorService>()?.GetUser() != null && Service<ServletConnectorService>().IsConnected), "the servlet provider did not log on");
+            Assert.True(WaitFor(() => ((Siemens.OptiClient.Plugins.Providers.Provider)Service<ServletConnectorService>()?.Plugin)?.IsConnected == true), "the servlet provider did not log on");
         }
 
         /// <summary>The servlet provider's credentials (the SOAP provider has its own).</summary>

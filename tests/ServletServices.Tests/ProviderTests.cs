@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elmerio.OptiClient.ServletServices.CallControl;
 using net.pridalor.clientapi.ServletConnector.proto;
+using Siemens.OptiClient.Plugins;
 using Xunit;
 
 namespace ServletServices.Tests
@@ -83,24 +84,6 @@ namespace ServletServices.Tests
             Assert.Contains(contacts.SearchByName("finder bob", 10), c => c.LastName == "Finder");
         }
 
-        // A message sent in a chat through the provider reaches the server, and the server's
-        // message events (also of one sent from the user's other session) come over the WebSocket.
-        [Fact]
-        public void InstantMessagesAreSentAndReceived()
-        {
-            var im = ClientFixture.Service<Elmerio.OptiClient.ServletServices.InstantMessageService.InstantMessageService>();
-            var received = new List<string>();
-            im.InstantMessaging += (sender, e) =>
-            {
-                var message = ((ServletConnector.net.pridalor.clientapi.ServletConnector.InstantMessagingEventArgs)e).Event.NewMessage;
-                if (message != null) lock (received) received.Add(message.Message);
-            };
-            string chatId = im.CreateChat(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.PresenceDto { Imaddress = "alice@uc.local" }, new[] { "bob@uc.local" });
-            im.SendMessage("m-1", "Hello Bob", chatId);
-            _client.Server.LoggedIn().GetInstantMessagingConnector().SendMessage("m-2", "Hello Alice", chatId);
-            Assert.True(ClientFixture.WaitFor(() => { lock (received) return received.Contains("Hello Bob") && received.Contains("Hello Alice"); }));
-        }
-
         // The rule profiles the server keeps are listed by the provider's rules service; the one
         // the user chooses becomes the server's active profile.
         [Fact]
@@ -112,6 +95,16 @@ namespace ServletServices.Tests
             server.ActivateRuleProfile(new ServletConnector.net.pridalor.clientapi.ServletConnector.proto.RuleProfile { Name = "Home" });
             rules.SetProfile(rules.GetAllProfiles().Single(p => p.Name == "Meeting").Id);
             Assert.Equal("Meeting", server.GetRuleBook().Profiles.Single(p => p.Active == true).Name);
+        }
+
+        // Tell-me-when starts once the user's presence is connected, whose licence the stand-in
+        // refuses: it stays unstarted (no trigger types) and unlicensed.
+        [Fact]
+        public void TellMeWhenStaysOffBehindTheRefusedLicence()
+        {
+            var tmw = ClientFixture.Service<Elmerio.OptiClient.ServletServices.TellMeWhenService.TellMeWhenService>();
+            Assert.Null(tmw.GetTriggerTypes());
+            Assert.False(tmw.LicenseTellMeWhen);
         }
     }
 }

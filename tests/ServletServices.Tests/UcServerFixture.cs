@@ -59,6 +59,7 @@ namespace ServletServices.Tests
             return connector;
         }
 
+        /// <summary>What the mailbox system does: leaves the user a voicemail (POST voicemail in a session of its own).</summary>
         public void Dispose()
         {
             if (!_server.HasExited) _server.Kill();
