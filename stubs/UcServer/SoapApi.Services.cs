@@ -93,7 +93,7 @@ namespace UcServer
             On<P.SubscribeRequest>((r, u) => { PresenceOf(r.subscriber ?? u).Watched.Add(r.presentity); return new P.SubscribeReply(); });
             On<P.SubscribeListRequest>((r, u) => (r.presentities ?? new string[0]).Where(id => PresenceOf(r.subscriber ?? u).Watched.Add(id) || true).ToArray());
             On<P.UnsubscribeRequest>((r, u) => { PresenceOf(r.subscriber ?? u).Watched.Remove(r.presentity); return new P.UnsubscribeReply(); });
-            On<P.GetDeploymentModeRequest>((r, u) => new P.GetDeploymentModeReply { deploymentMode = 1 });
+            On<P.GetDeploymentModeRequest>((r, u) => new P.GetDeploymentModeReply { deploymentMode = (int)Siemens.Symphonia.Services.PresenceService.PresenceManagement31.DeploymentMode.OSC_V2 }); // this server deploys OSC V2
             On<P.GetAggMediaPresenceStatusRequest>((r, u) => (r.presentities ?? new string[0]).Select(id => new P.PresenceAggMediaStatus
             {
                 userId = id, aggMediaPresence = new[] { new P.PresenceMediaStatus { type = 0, status = PresenceOf(id).Status == 6 ? 3 : 1 } }

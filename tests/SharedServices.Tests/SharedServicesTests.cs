@@ -72,14 +72,13 @@ namespace SharedServices.Tests
             Assert.Equal((!dialIn).ToString(), Siemens.OptiClient.Config.Config.GetString("siemens.opticlient.sharedservices.sharedservicesprovider/conference/dialindefaultopenconference"));
         }
 
-        // Behind the refused licence the presence (own status, preferences, presence target),
-        // tell-me-when, rules and conference features stay off.
+        // Behind the refused licence the presence (own status, presence target), tell-me-when,
+        // rules and conference features stay off.
         [Fact]
         public void LicensedFeaturesStayOffBehindTheRefusal()
         {
-            Assert.False(_client.Service<UserStatusService>().ChangeOwnStatus(new Status("PridaLorUserStatus", true, "osc_busy", "busy")).Successful);
+            Assert.NotEqual(Siemens.OptiClient.Plugins.Services.Service.States.Ok, _client.Service<UserStatusService>().ServiceState);
             Assert.False(_client.Service<TellMeWhenService>().LicenseTellMeWhen);
-            Assert.False(_client.Service<UserPreferencesService>().IsConnected);
             Assert.False(_client.Service<PresenceTargetService>().PresenceLicense);
             Assert.False(_client.Service<Siemens.OptiClient.SharedServices.RulesService.RulesService>().LicenseRules);
             Assert.False(_client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>().LicenseMeetMeConference);
@@ -124,13 +123,96 @@ namespace SharedServices.Tests
         {
             var journal = _client.Service<Siemens.OptiClient.JournalService.JournalService>();
             Assert.True(ClientFixture.WaitFor(() => journal.IsConnected), "the journal did not connect");
-            var servlet = new System.Net.WebClient { BaseAddress = "http://127.0.0.1:" + _client.Port + "/ixdefen-servlets/" };
-            servlet.UploadString("login", "{\"userId\":\"alice\",\"password\":\"" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(ClientFixture.Password)) + "\"}");
-            servlet.Headers[System.Net.HttpRequestHeader.Cookie] = servlet.ResponseHeaders[System.Net.HttpResponseHeader.SetCookie].Split(';')[0];
+            var servlet = Servlet();
             servlet.UploadString("callcontrol/control", "{\"makeCall\":{\"calledNumbers\":[\"+4989722777\"]}}");
             string call = System.Text.RegularExpressions.Regex.Match(servlet.UploadString("callcontrol/control", "{\"snapshotCallInfo\":{}}"), "call-\\d+").Value;
             servlet.UploadString("callcontrol/control", "{\"dropCall\":{\"callId\":\"" + call + "\"}}");
             Assert.True(ClientFixture.WaitFor(() => journal.JournalManager.Items.Any(i => i.InternationalId == "+4989722777" && i.Direction == "O")), "no record");
+        }
+
+        // Tests below call what a service runs once its licence is granted (the licence stays refused).
+
+        // The own status set goes to the server and comes back as the status event of the user.
+        [Fact]
+        public void OwnStatusChangeComesBackAsAnEvent()
+        {
+            var status = _client.Service<UserStatusService>();
+            Behind(status, "InitializeUserStatus");
+            EventArgs heard = null;
+            EventHandler<EventArgs> hear = (s, e) => heard = e;
+            var own = typeof(UserStatusService).GetEvent("OwnPresenceUserStatusUpdateEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+            own.GetAddMethod(true).Invoke(status, new object[] { Delegate.CreateDelegate(own.EventHandlerType, hear.Target, hear.Method) });
+            Assert.True(status.ChangeOwnStatus(new Status("PridaLorUserStatus", true, "osc_busy", "busy")).Successful);
+            Assert.True(ClientFixture.WaitFor(() => heard != null), "no status event");
+            Assert.Equal((int)status.GetStatusByString("osc_busy"), ((Siemens.Symphonia.Services.EventBrokerWebService.V2PresenceStatusUpdateEvent)Field(heard, "m_objEvent")).userStatus);
+            Assert.Equal("osc_busy", status.OwnStatus.Id);
+        }
+
+        // The rule profiles are read from the server with the active one; a profile chosen
+        // becomes the server's active one.
+        [Fact]
+        public void RulesAreReadAndSwitched()
+        {
+            var servlet = Servlet();
+            servlet.UploadString("rules/ruleprofile", "PUT", "{\"name\":\"work\"}");
+            servlet.UploadString("rules/ruleprofile", "PUT", "{\"name\":\"home\"}");
+            var rules = _client.Service<Siemens.OptiClient.SharedServices.RulesService.RulesService>();
+            Behind(rules, "OnConnected");
+            var commands = rules.RulesManager.Items;
+            Assert.Equal(commands.Single(c => c.Text == "home").Id, rules.ActiveRule);
+            commands.Single(c => c.Text == "work").Invoke();
+            Behind(rules, "OnConnected");
+            Assert.Equal(commands.Single(c => c.Text == "work").Id, rules.ActiveRule);
+        }
+
+        // A preference stored is read back from the server.
+        [Fact]
+        public void UserPreferenceIsStoredAndRead()
+        {
+            var preferences = _client.Service<UserPreferencesService>();
+            Behind(preferences, "StartServiceTask");
+            preferences.Save("tests", new Siemens.OptiClient.UserPreferencesService.KeyValuePair { Key = "colour", Values = new[] { "blue" } });
+            Assert.Equal(new[] { "blue" }, preferences.Get("tests", "colour").Values);
+        }
+
+        // The device a presence status forwards to is kept on the server and read back.
+        [Fact]
+        public void PresenceTargetIsKeptAndRead()
+        {
+            Behind(_client.Service<UserStatusService>(), "InitializeUserStatus");
+            var targets = _client.Service<PresenceTargetService>();
+            Behind(targets, "StartServiceTask");
+            targets.CreateUpdateTargetInfoForPresenceStates(new[] { new Siemens.OptiClient.PresenceTargetService.PresenceTargetInfo { DeviceOrNamedDeviceListID = "+4989722777", UserPresenceStatus = "osc_busy", TargetType = 1 } });
+            var target = targets.GetTargetInfoForPresenceStates().Single();
+            Assert.Equal("+4989722777", target.DeviceOrNamedDeviceListID);
+            Assert.Equal(targets.GetStatusStringById((int)_client.Service<UserStatusService>().GetStatusByString("osc_busy")), target.UserPresenceStatus);
+        }
+
+        // A conference saved is created on the server and listed among the user's conferences.
+        [Fact]
+        public void ConferenceIsCreatedAndListed()
+        {
+            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
+            Assert.True(ClientFixture.WaitFor(() => conferences.IsConnected), "the conference service did not connect");
+            var conference = conferences.NewTemplate();
+            conference.ChangeTitleRequest("planning");
+            Assert.True(conference.SaveChanges().Successful);
+            dynamic controller = Field(conferences, "m_managementVirtualConferenceController");
+            Assert.True(ClientFixture.WaitFor(() => ((System.Collections.Generic.IEnumerable<dynamic>)controller.GetConferencesForUserEx(0, ClientFixture.User, 1).Dtos).Any(d => d.conferenceAttribute.title == "planning"), 20), "not listed");
+        }
+
+        private static void Behind(object service, string method)
+        {
+            service.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+        }
+
+        /// <summary>The servlet side of the stand-in, logged on as the user.</summary>
+        private System.Net.WebClient Servlet()
+        {
+            var servlet = new System.Net.WebClient { BaseAddress = "http://127.0.0.1:" + _client.Port + "/ixdefen-servlets/" };
+            servlet.UploadString("login", "{\"userId\":\"alice\",\"password\":\"" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(ClientFixture.Password)) + "\"}");
+            servlet.Headers[System.Net.HttpRequestHeader.Cookie] = servlet.ResponseHeaders[System.Net.HttpResponseHeader.SetCookie].Split(';')[0];
+            return servlet;
         }
 
         private static T Page<T>(OptionsDialog dialog) where T : Control
