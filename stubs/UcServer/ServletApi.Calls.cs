@@ -30,6 +30,9 @@ namespace UcServer
                 {
                     ["connectorId"] = PersonalConnector, ["displayName"] = "Personal contacts",
                     ["accessMode"] = "WRITE", ["connectorType"] = "PERSONAL"
+                }, new JObject
+                {
+                    ["connectorId"] = GlobalConnector, ["displayName"] = "Global contact list", ["accessMode"] = "READ", ["connectorType"] = "PUBLIC"
                 }));
             }
             if (path == "contacts/search" && r.Method == "POST")
@@ -79,7 +82,7 @@ namespace UcServer
         {
             var connectors = (filter["connectorIds"] as JArray ?? new JArray()).Values<string>().ToList();
             IEnumerable<JObject> held = connectors.Count == 0 || connectors.Contains(PersonalConnector) ? _contacts.Items : new JObject[0];
-            if (connectors.Contains(GlobalConnector)) held = held.Concat(new[] { OwnContact() });
+            if (connectors.Contains(GlobalConnector)) held = held.Concat(_passwords.Keys.Select(UserContact));
             return held.Where(c =>
                 (filter["name"] as JArray ?? new JArray()).Values<string>().All(n => Has(c, n, "firstName", "lastName", "displayName")) &&
                 Has(c, (string)filter["firstName"], "firstName") &&
@@ -93,6 +96,17 @@ namespace UcServer
                 HasNumber(c, (string)filter["phoneNumber"]));
         }
 
+        /// <summary>A user's entry of the global contact list; the server's user's from its data.</summary>
+        private JObject UserContact(string user)
+        {
+            if (user == _userId) return OwnContact();
+            return new JObject
+            {
+                ["contactId"] = "contact-" + user, ["displayName"] = user, ["lastName"] = user, ["workEmail"] = user + "@uc.local",
+                ["imaddress"] = user + "@uc.local", ["presenceuid"] = user
+            };
+        }
+
         /// <summary>The user's own entry of the global contact list, from the user's data.</summary>
         private JObject OwnContact()
         {
@@ -100,7 +114,7 @@ namespace UcServer
             {
                 ["contactId"] = _user["contactId"], ["displayName"] = _user["displayName"], ["lastName"] = _userId,
                 ["workEmail"] = _user["mailAddress"], ["imaddress"] = _user["imAddress"], ["presenceuid"] = _userId,
-                ["businessPhone"] = _user["businessphone"]
+                ["businessPhone"] = _user["businessphone"], ["presenceState"] = _user["state"].DeepClone()
             };
         }
 
@@ -174,9 +188,11 @@ namespace UcServer
         }
 
         /// <summary>
-        /// One action a request, named by the one key set in the body. A made call stands in
-        /// the call state (connected: there is no far end to ring) until it is dropped or
-        /// transferred, which leaves an outgoing journal record.
+        /// One action a request, named by the one key set in the body. The calls are the user's:
+        /// one the user makes is connected at once (there is no far end to ring); another user's
+        /// call to the user's number rings (ALERTING) until the user accepts it. A call stands until
+        /// either side drops it or the user transfers it, which leaves the user's journal record:
+        /// outgoing or incoming, not responding when it was never answered.
         /// </summary>
         private ApiReply Control(JObject action)
         {
@@ -184,23 +200,39 @@ namespace UcServer
             if (command == null) return ApiReply.Error(400, "_error.CallControl-NoAction_");
             var args = command.Value as JObject ?? new JObject();
             JObject call = args["callId"] == null ? null : _calls.Get((string)args["callId"]);
+            if (call != null && _caller != _userId && (string)call["caller"] != _caller) call = null;
 
             switch (command.Name)
             {
                 case "snapshotCallInfo":
-                    return ApiReply.Ok(CallInfo());
+                    return ApiReply.Ok(CallInfo(_caller));
                 case "snapshotConference":
                     JObject conference = _conferences.Get((string)args["conferenceId"]);
                     return conference == null ? ApiReply.Error(404, "_error.Conference-NotFound_") : ApiReply.Ok(conference);
                 case "makeCall":
                     var numbers = args["calledNumbers"] as JArray;
                     if (numbers == null || numbers.Count == 0) return ApiReply.Error(400, "_error.CallControl-NoNumber_");
+                    if (_caller != _userId)
+                    {
+                        if (Digits((string)numbers[0]) != Digits((string)_user["businessphone"])) return ApiReply.Error(404, "_error.CallControl-DeviceNotFound_");
+                        _calls.Add(new JObject
+                        {
+                            ["devB"] = args["prefDevice"] ?? _caller, ["typeDevB"] = "STANDARD", ["state"] = "ALERTING", ["direction"] = "IN",
+                            ["device"] = _user["businessphone"], ["startTime"] = Now, ["active"] = false, ["visible"] = true, ["caller"] = _caller
+                        });
+                        break;
+                    }
                     _calls.Add(new JObject
                     {
                         ["devB"] = numbers[0], ["typeDevB"] = "STANDARD", ["state"] = "CONNECTED", ["direction"] = "OUT",
                         ["device"] = args["prefDevice"] ?? _user["businessphone"], ["startTime"] = Now,
                         ["active"] = true, ["visible"] = true
                     });
+                    break;
+                case "acceptCall":
+                    if (call == null || (string)call["state"] != "ALERTING") return ApiReply.Error(404, "_error.CallControl-CallNotFound_");
+                    call["state"] = "CONNECTED";
+                    call["active"] = true;
                     break;
                 case "holdCall":
                 case "retrieveCall":
@@ -215,8 +247,9 @@ namespace UcServer
                     JObject record = _journal.Add(new JObject
                     {
                         ["userId"] = _userId, ["deviceA"] = call["device"], ["deviceB"] = call["devB"],
-                        ["deviceC"] = args["transferTo"], ["direction"] = "OUTGOING", ["callType"] = "NORMAL",
-                        ["createdTime"] = call["startTime"], ["duration"] = ((Now - (long)call["startTime"]) / 1000).ToString(),
+                        ["deviceC"] = args["transferTo"], ["direction"] = (string)call["direction"] == "IN" ? "INCOMING" : "OUTGOING",
+                        ["callType"] = (string)call["state"] == "ALERTING" ? "NOT_RESPONDING" : "NORMAL",
+                        ["createdTime"] = (long)call["startTime"] / 1000, ["duration"] = ((Now - (long)call["startTime"]) / 1000).ToString(),
                         ["callerInfoB"] = new JArray(new JObject { ["normalizedNumber"] = call["devB"] })
                     });
                     _push("Journal", new JObject { ["type"] = "ADDED", ["addedEvent"] = new JObject { ["addedEntry"] = record } });
@@ -224,13 +257,14 @@ namespace UcServer
                 default:
                     return ApiReply.Error(400, "_error.CallControl-ActionNotSupported_");
             }
-            _push("CallControl", CallInfo());
+            _push("CallControl", CallInfo(_userId));
             return ApiReply.Ok(null);
         }
 
-        private JObject CallInfo()
+        /// <summary>The user's calls, or those another user made to the user.</summary>
+        private JObject CallInfo(string user)
         {
-            return new JObject { ["device"] = _user["businessphone"], ["calls"] = new JArray(_calls.Items) };
+            return new JObject { ["device"] = _user["businessphone"], ["calls"] = new JArray(_calls.Items.Where(c => user == _userId || (string)c["caller"] == user)) };
         }
 
         /// <summary>POST journal/ filters by direction (ALL, OUTGOING, INCOMING, MISSED), newest first.</summary>

@@ -6,9 +6,9 @@ using Newtonsoft.Json.Linq;
 namespace UcServer
 {
     /// <summary>
-    /// Instant messaging: group chats with their messages and attachments. A chat the user left
-    /// permanently is gone from the list; the other participants exist only as ids. A message
-    /// sent is pushed to the user's sockets (NEW_MESSAGE).
+    /// Instant messaging: group chats with their messages and attachments, each seen by its
+    /// participants. A chat left permanently is gone from the list. A message sent is pushed to
+    /// the sockets of every participant (NEW_MESSAGE).
     /// </summary>
     public partial class ServletApi
     {
@@ -41,14 +41,14 @@ namespace UcServer
                 case "POST leaveChatPermanently":
                     return _chats.Remove(s[2]) == null ? ApiReply.Error(404, "_error.IM-ChatNotFound_") : ApiReply.Ok(null);
                 case "POST chatList":
-                    if (!_chats.Items.Any()) return ApiReply.With(204);
-                    return ApiReply.Ok(new JObject { ["userId"] = _userId, ["chatHistory"] = new JArray(_chats.Items.Select(ChatEntry)), ["nextPageIndex"] = -1 });
+                    if (!_chats.Items.Any(c => Joined(c) != null)) return ApiReply.With(204);
+                    return ApiReply.Ok(new JObject { ["userId"] = _caller, ["chatHistory"] = new JArray(_chats.Items.Where(c => Joined(c) != null).Select(ChatEntry)), ["nextPageIndex"] = -1 });
                 case "POST chatContents":
-                    JObject read = _chats.Get((string)body["groupChatId"] ?? "");
+                    JObject read = Joined(_chats.Get((string)body["groupChatId"] ?? ""));
                     if (read == null || !read["messages"].HasValues) return ApiReply.With(204);
                     return ApiReply.Ok(new JObject
                     {
-                        ["userId"] = _userId, ["groupChatId"] = read["groupChatId"], ["content"] = read["messages"], ["nextPageIndex"] = -1
+                        ["userId"] = _caller, ["groupChatId"] = read["groupChatId"], ["content"] = read["messages"], ["nextPageIndex"] = -1
                     });
                 case "POST file":
                     string url = "attachment-" + (_attachments.Count + 1);
@@ -64,12 +64,18 @@ namespace UcServer
 
         private JObject NewChat(JObject create)
         {
-            var participants = new JArray(_userId);
-            foreach (string p in (create["participants"] as JArray ?? new JArray()).Values<string>()) participants.Add(p);
+            var participants = new JArray(_caller);
+            foreach (string p in (create["participants"] as JArray ?? new JArray()).Values<string>()) if (p != _caller) participants.Add(p);
             return new JObject
             {
                 ["groupChatName"] = create["chatName"], ["participants"] = participants, ["startDate"] = Now, ["messages"] = new JArray()
             };
+        }
+
+        /// <summary>The chat when the caller takes part in it, else null.</summary>
+        private JObject Joined(JObject chat)
+        {
+            return chat != null && chat["participants"].Values<string>().Contains(_caller) ? chat : null;
         }
 
         private static JObject ChatEntry(JObject chat)
@@ -87,9 +93,9 @@ namespace UcServer
         /// <summary>imchat/id/{chat}[/msg[/{id}]|/add]: messages, participants, typing, leave.</summary>
         private ApiReply ChatById(ApiRequest r, string[] s, JObject body)
         {
-            JObject chat = _chats.Get(s[2]);
+            JObject chat = Joined(_chats.Get(s[2]));
             string command = r.Method + " " + (s.Length > 3 ? s[3] : "");
-            if (chat == null && command == "PUT ")
+            if (_chats.Get(s[2]) == null && command == "PUT ")
             {
                 // Recreating a chat keeps its id.
                 _chats.Put(s[2], NewChat((JObject)body["createChat"] ?? new JObject()));
@@ -103,19 +109,20 @@ namespace UcServer
                     var send = (JObject)body["sendMessage"];
                     var sent = new JObject
                     {
-                        ["messageId"] = (string)send["id"] ?? "message-" + (++_nextMessage), ["date"] = Now, ["userId"] = _userId,
+                        ["messageId"] = (string)send["id"] ?? "message-" + (++_nextMessage), ["date"] = Now, ["userId"] = _caller,
                         ["message"] = send["message"], ["deleted"] = false, ["dateDeleted"] = 0
                     };
                     messages.Add(sent);
-                    _push("InstantMessaging", new JObject
-                    {
-                        ["type"] = "NEW_MESSAGE",
-                        ["newMessage"] = new JObject
+                    foreach (string participant in chat["participants"].Values<string>())
+                        _pushTo(participant, "InstantMessaging", new JObject
                         {
-                            ["eventType"] = "NEW_MESSAGE", ["chatId"] = chat["groupChatId"], ["sender"] = _userId, ["messageId"] = sent["messageId"],
-                            ["message"] = sent["message"], ["currentCountOfParticipants"] = ((JArray)chat["participants"]).Count
-                        }
-                    });
+                            ["type"] = "NEW_MESSAGE",
+                            ["newMessage"] = new JObject
+                            {
+                                ["eventType"] = "NEW_MESSAGE", ["chatId"] = chat["groupChatId"], ["sender"] = _caller, ["messageId"] = sent["messageId"],
+                                ["message"] = sent["message"], ["currentCountOfParticipants"] = ((JArray)chat["participants"]).Count
+                            }
+                        });
                     return ApiReply.Ok(null);
                 case "DELETE msg":
                     JObject message = messages.OfType<JObject>().FirstOrDefault(m => (string)m["messageId"] == (s.Length > 4 ? s[4] : null));

@@ -73,6 +73,28 @@ namespace UcServer
             });
         }
 
+        /// <summary>
+        /// A user who becomes available meets the observations of that user: each observer is told
+        /// (OBSERVATION_NOTIFICATION) and the observation is done.
+        /// </summary>
+        private void Observed(string user, string state)
+        {
+            if (state != "AVAILABLE") return;
+            foreach (JObject observation in _observations.Items.Where(o => (string)o["observed"] == user))
+            {
+                _observations.Remove((string)observation["observationId"]);
+                _pushTo((string)observation["observer"], "TellMeWhen", new JObject
+                {
+                    ["type"] = "OBSERVATION_NOTIFICATION",
+                    ["observationNotification"] = new JObject
+                    {
+                        ["observationId"] = observation["observationId"], ["observer"] = observation["observer"], ["observed"] = user,
+                        ["eventType"] = "OBSERVATION_NOTIFICATION", ["eventCause"] = observation["trigger"], ["eventAction"] = observation["notification"]
+                    }
+                });
+            }
+        }
+
         private ApiReply Team(ApiRequest r)
         {
             string[] s = r.Segments;

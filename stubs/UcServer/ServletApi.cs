@@ -8,29 +8,36 @@ using Newtonsoft.Json.Linq;
 namespace UcServer
 {
     /// <summary>
-    /// The servlet endpoints, answered from in-memory state for the one user the server holds.
-    /// Every request but login needs the session cookie that login sets; every change that the
-    /// real server announces is pushed as an event.
+    /// The servlet endpoints, answered from in-memory state for the user the server holds; the
+    /// other users who may log on only chat and call. Every request but login needs the session
+    /// cookie that login sets; every change that the real server announces is pushed as an event
+    /// to the sockets of the user it concerns.
     /// </summary>
     public partial class ServletApi
     {
         private readonly string _userId;
-        private readonly string _password;
+        private readonly Dictionary<string, string> _passwords;
         private readonly Action<string, JToken> _push;
-        private readonly HashSet<string> _sessions = new HashSet<string>();
+        private readonly Action<string, string, JToken> _pushTo;
+        private readonly Dictionary<string, string> _sessions = new Dictionary<string, string>();
+        private string _caller; // the user of the request being answered
         private readonly object _lock = new object();
 
         private readonly JObject _user;
         private readonly Dictionary<string, JToken> _documents = new Dictionary<string, JToken>();
         private readonly Store _devices = new Store("id", "device-");
         private readonly Store _deviceLists = new Store("id", "devicelist-");
+        private readonly Dictionary<string, string> _preferred; // the preferred device's id, in and out
         private readonly string[] _presenceStates = { "AVAILABLE", "BUSY", "DND", "BE_RIGHT_BACK", "IN_MEETING", "UNAVAILABLE" };
 
-        public ServletApi(string userId, string password, Action<string, JToken> push)
+        /// <param name="passwords">every user who may log on (the server's user among them) with the password</param>
+        /// <param name="pushTo">sends an event to the sockets of one user</param>
+        public ServletApi(string userId, Dictionary<string, string> passwords, Action<string, string, JToken> pushTo)
         {
             _userId = userId;
-            _password = password;
-            _push = push;
+            _passwords = passwords;
+            _pushTo = pushTo;
+            _push = (type, content) => pushTo(userId, type, content);
             _user = new JObject
             {
                 ["userId"] = userId,
@@ -47,7 +54,13 @@ namespace UcServer
                     ["stateMessage"] = ""
                 }
             };
-            foreach (string document in new[] { "user/settings", "user/extendedsettings", "user/userId/device", "user/mobile/timezone", "rules/forwarding" })
+            // the user's business phone is the first device and the preferred one both ways
+            string phone = (string)_devices.Add(new JObject
+            {
+                ["address"] = _user["businessphone"], ["type"] = "BUSINESS_PHONE", ["name"] = "Business phone", ["deletable"] = false, ["preferable"] = true
+            })["id"];
+            _preferred = new Dictionary<string, string> { ["inBoundPreferredDevice"] = phone, ["outBoundPreferredDevice"] = phone };
+            foreach (string document in new[] { "user/settings", "user/extendedsettings", "user/mobile/timezone", "rules/forwarding" })
             {
                 _documents[document] = new JObject();
             }
@@ -58,9 +71,11 @@ namespace UcServer
             };
         }
 
-        public bool IsSession(string sessionId)
+        /// <summary>The user logged on in the session; null for no session.</summary>
+        public string SessionUser(string sessionId)
         {
-            lock (_lock) return sessionId != null && _sessions.Contains(sessionId);
+            string user;
+            lock (_lock) return sessionId != null && _sessions.TryGetValue(sessionId, out user) ? user : null;
         }
 
         public ApiReply Handle(ApiRequest r)
@@ -71,7 +86,8 @@ namespace UcServer
                 if (area == "login" && r.Method == "POST") return Login(r);
                 if (r.Method + " " + r.Path == "GET client/config") return Client(r); // read before the login
                 if (r.Method + " " + r.Path == "POST user/password/reset") return ResetPassword((JObject)r.Json);
-                if (!_sessions.Contains(r.SessionId ?? "")) return ApiReply.With(401);
+                if (!_sessions.TryGetValue(r.SessionId ?? "", out _caller)) return ApiReply.With(401);
+                if (_caller != _userId && area != "imchat" && area != "callcontrol" && r.Path != "user/presence") return ApiReply.Error(403, "_error.Global-Forbidden_");
                 ApiReply conference = Conference(r); // ServletApi.Conference.cs
                 if (conference != null) return conference;
                 switch (area)
@@ -124,13 +140,14 @@ namespace UcServer
             {
                 return ApiReply.Error(400, "_error.Global-BadRequest_");
             }
-            if ((string)body["userId"] != _userId || password != _password)
+            string known;
+            if (!_passwords.TryGetValue((string)body["userId"] ?? "", out known) || password != known)
             {
                 Console.WriteLine("login refused for {0}", body["userId"]);
                 return ApiReply.Error(401, "LOGIN_AUTH_PASSWORD_WRONG");
             }
             string session = Guid.NewGuid().ToString("N");
-            _sessions.Add(session);
+            _sessions[session] = (string)body["userId"];
             var reply = ApiReply.Ok(null);
             reply.SetSession = session;
             return reply;
@@ -178,6 +195,7 @@ namespace UcServer
                     return ApiReply.Ok(null);
                 }
             }
+            if (path == "user/userId/device") return PreferredDevices(r);
             if (_documents.ContainsKey(path)) return Document(r, path);
             if (path.StartsWith("user/device"))
             {
@@ -188,8 +206,32 @@ namespace UcServer
         }
 
         /// <summary>
+        /// The user's devices and device lists with the preferred device in and out (a device gone
+        /// leaves the first one preferred); PUT chooses them by their ids.
+        /// </summary>
+        private ApiReply PreferredDevices(ApiRequest r)
+        {
+            if (r.Method == "PUT")
+            {
+                foreach (string way in _preferred.Keys.ToList())
+                {
+                    string id = (string)r.Json?[way]?["id"];
+                    if (id == null) continue;
+                    if (_devices.Get(id) == null && _deviceLists.Get(id) == null) return ApiReply.Error(404, "_error.User-DeviceNotFound_");
+                    _preferred[way] = id;
+                }
+                return ApiReply.Ok(null);
+            }
+            if (r.Method != "GET") return NotServed(r);
+            var all = _devices.Items.Concat(_deviceLists.Items.Select(l => { var list = (JObject)l.DeepClone(); list["type"] = "NAMED_DEVICE_LIST"; return list; })).ToList();
+            var settings = new JObject { ["deviceList"] = new JArray(all) };
+            foreach (var way in _preferred) settings[way.Key] = all.FirstOrDefault(d => (string)d["id"] == way.Value) ?? all.FirstOrDefault();
+            return ApiReply.Ok(settings);
+        }
+
+        /// <summary>
         /// Stores the new user presence (the combined presence follows it) and pushes
-        /// USER_PRESENCE_CHANGE.
+        /// USER_PRESENCE_CHANGE; another user's presence only meets the observations of that user.
         /// </summary>
         private ApiReply SetPresence(JObject presence)
         {
@@ -199,6 +241,8 @@ namespace UcServer
             {
                 return ApiReply.Error(400, "_error.User-InvalidPresenceState_");
             }
+            Observed(_caller, (string)userPresence["state"]); // ServletApi.Rules.cs
+            if (_caller != _userId) return ApiReply.Ok(null);
             state["userPresence"] = userPresence.DeepClone();
             state["combinedPresence"] = userPresence.DeepClone();
             if (presence["stateMessage"] != null) state["stateMessage"] = presence["stateMessage"];
@@ -219,6 +263,7 @@ namespace UcServer
                     ["eventType"] = "USER_PRESENCE_CHANGE"
                 }
             });
+            PushContactPresence(); // ServletApi.Presence.cs
         }
 
         /// <summary>A single settings object: PUT replaces it, GET reads it back.</summary>

@@ -41,7 +41,7 @@ namespace UcServer
                 {
                     journalRecord = new EB.JFJournalRecord
                     {
-                        recordId = (string)j["recordId"], createdTime = ((long)j["createdTime"] / 1000).ToString(), duration = (string)j["duration"],
+                        recordId = (string)j["recordId"], createdTime = ((long)j["createdTime"]).ToString(), duration = (string)j["duration"],
                         deviceB = (string)j["deviceB"], intDevB = (string)j["deviceB"],
                         direction = new EB.JFDirection { enumValue = JournalDirection(j) }, callType = new EB.JFCallType { enumValue = JournalCallType(j) },
                         callerInfoB = new[] { new EB.JFCallerInfo { displayName = (string)j["deviceB"] } }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using AA = Siemens.Symphonia.Services.AuthenticationAuthorityWebService;
 using AT = Siemens.Symphonia.Services.AddressTranslationWebService;
 using ATR = Siemens.Symphonia.Services.AddressTranslatorWebService;
@@ -28,6 +29,7 @@ namespace UcServer
     public partial class SoapApi
     {
         private const string TmwEvent = "com.siemens.symphonia.tmw.generated.interf.TmwConditionMetEvent";
+        private const string VccEvent = "com.siemens.symphonia.virtualconferencecontroller.eventing.impl.VCCEventPublisherImpl";
 
         /// <summary>An event broker session: its user, subscriptions (class and filter by id) and the events not yet pulled.</summary>
         private class Session
@@ -124,7 +126,7 @@ namespace UcServer
             {
                 string user = UserOf(r.user, u);
                 if (r.activeRuleSetRef == null || !Servlet.ActivateRuleProfile(user, r.activeRuleSetRef.id)) throw new SoapFault("ServiceFailedException", "4000", "no such rule set");
-                Publish(user, "ActiveRuleSetChangedEvent", user, new EB.ActiveRuleSetChangedEvent { userId = user, ruleSetId = r.activeRuleSetRef.id });
+                Publish(user, "com.siemens.symphonia.rulescmp.RuleSetEvents", user, new EB.ActiveRuleSetChangedEvent { userId = user, ruleSetId = r.activeRuleSetRef.id });
                 return new R.SetActiveRuleSetRCReply();
             });
 
@@ -206,7 +208,7 @@ namespace UcServer
             {
                 var records = Servlet.JournalRecords(r.userID ?? u).Select(j => new J.JFJournalRecord
                 {
-                    recordId = (string)j["recordId"], createdTime = ((long)j["createdTime"] / 1000).ToString(), duration = (string)j["duration"],
+                    recordId = (string)j["recordId"], createdTime = ((long)j["createdTime"]).ToString(), duration = (string)j["duration"],
                     deviceB = (string)j["deviceB"], intDevB = (string)j["deviceB"],
                     direction = new J.JFDirection { enumValue = JournalDirection(j) }, callType = new J.JFCallType { enumValue = JournalCallType(j) },
                     callerInfoB = new[] { new J.JFCallerInfo { displayName = (string)j["deviceB"] } }
@@ -264,18 +266,20 @@ namespace UcServer
             On<CF.GetConferencesForUserRequest>((r, u) => _conferences.Values.Where(c => c.creator == (r.userId ?? u)).Select(c => new CF.ConferenceLightDTO()).ToArray());
 
             // virtual conferences (voice and web): kept as saved; their users hear of changes
-            On<VC.CreateConferenceRequest>((r, u) => new VC.CreateConferenceReply { virtualConference = SaveConference(r.virtualConference, u) });
+            // a conference created gets an id of its own, whatever placeholder the client sent
+            On<VC.CreateConferenceRequest>((r, u) => { r.virtualConference.id = null; return new VC.CreateConferenceReply { virtualConference = SaveConference(r.virtualConference, u) }; });
             On<VC.SaveConferenceRequest>((r, u) => new VC.SaveConferenceReply { saveConferenceStatus = 1, virtualConference = SaveConference(r.virtualConference, u) });
             On<VC.GetConferenceRequest>((r, u) => new VC.GetConferenceReply { virtualConference = VirtualConferenceOf(r.conferenceId) });
-            On<VC.GetConferencesForUserRequest>((r, u) => _virtualConferences.Values.Where(c => c.conferenceAttribute.creator == (r.userId ?? u)
-                || (c.users ?? new VC.ConferenceUserDTO[0]).Any(x => x.userId == (r.userId ?? u))).ToArray());
-            On<VC.StartConferenceRequest>((r, u) => { ConferenceEvent(VirtualConferenceOf(r.conferenceId), "V2ConferenceStartedEvent", new EB.V2ConferenceStartedEvent()); return new VC.StartConferenceReply { conferenceOk = true }; });
-            On<VC.TerminateConferenceRequest>((r, u) => { ConferenceEvent(VirtualConferenceOf(r.conferenceId), "V2ConferenceStoppedEvent", new EB.V2ConferenceStoppedEvent()); return new VC.TerminateConferenceReply { conferenceTerminated = true }; });
+            // asked for templates (vccType 1) it gives the inactive ones, else the others
+            On<VC.GetConferencesForUserRequest>((r, u) => _virtualConferences.Values.Where(c => (c.conferenceAttribute.creator == (r.userId ?? u)
+                || (c.users ?? new VC.ConferenceUserDTO[0]).Any(x => x.userId == (r.userId ?? u))) && (c.conferenceAttribute.vccType == 1) == (r.vccType == 1)).ToArray());
+            On<VC.StartConferenceRequest>((r, u) => { ConferenceEvent(VirtualConferenceOf(r.conferenceId), new EB.V2ConferenceStartedEvent { conferenceID = r.conferenceId, startTime = DateTime.UtcNow.ToString("yyyyMMdd'T'HHmmss") }); return new VC.StartConferenceReply { conferenceOk = true }; });
+            On<VC.TerminateConferenceRequest>((r, u) => { ConferenceEvent(VirtualConferenceOf(r.conferenceId), new EB.V2ConferenceStoppedEvent { conferenceID = r.conferenceId }); return new VC.TerminateConferenceReply { conferenceTerminated = true }; });
             On<VC.DeleteConferenceRequest>((r, u) =>
             {
                 VC.VirtualConferenceDTO conference = VirtualConferenceOf(r.conferenceId);
                 _virtualConferences.Remove(conference.id);
-                ConferenceEvent(conference, "V2ConferenceDeletedEvent", new EB.V2ConferenceDeletedEvent());
+                ConferenceEvent(conference, new EB.V2ConferenceDeletedEvent { conferenceID = conference.id, vccType = conference.conferenceAttribute.vccType });
                 return new VC.DeleteConferenceReply { deleteConferenceOk = true };
             });
 
@@ -329,7 +333,7 @@ namespace UcServer
             });
             On<US.AddANIIdentifierRequest>((r, u) =>
             {
-                var identifier = new US.ExternalIdentifierDTO { externalIdentifier = r.aniIdentifier };
+                var identifier = new US.ExternalIdentifierDTO { externalIdentifier = r.aniIdentifier, externalSystemIdentity = new US.IdentityDTO { id = "ANI-identifier" } };
                 IdentifiersOf(r.userId, u).Add(identifier);
                 return new US.AddANIIdentifierReply { externalIdentifier = identifier };
             });
@@ -426,7 +430,7 @@ namespace UcServer
                 _observations.Remove(o);
                 Publish(o.observingUser.observingUser, TmwEvent, user, new EB.TmwConditionMetEvent
                 {
-                    eventCause = "CONDITION_MET", observationId = o.observationId.observationId, observedUser = user, observingUser = o.observingUser.observingUser
+                    eventCause = "condition met", observationId = o.observationId.observationId, observedUser = user, observingUser = o.observingUser.observingUser
                 });
             }
         }
@@ -455,9 +459,14 @@ namespace UcServer
             if (string.IsNullOrEmpty(conference.id)) conference.id = Id("virtualconference-");
             if (conference.conferenceAttribute == null) conference.conferenceAttribute = new VC.ConferenceAttributeDTO();
             if (string.IsNullOrEmpty(conference.conferenceAttribute.creator)) conference.conferenceAttribute.creator = user;
+            // the creator is always one of the conference's users, its moderator when not invited
+            string creator = conference.conferenceAttribute.creator;
+            var users = conference.users ?? new VC.ConferenceUserDTO[0];
+            if (!users.Any(x => x.userId == creator))
+                conference.users = users.Concat(new[] { new VC.ConferenceUserDTO { userId = creator, displayName = creator, role = "MODERATOR", vccType = conference.conferenceAttribute.vccType } }).ToArray();
             _virtualConferences[conference.id] = conference;
-            if (created) ConferenceEvent(conference, "V2ConferenceCreatedEvent", new EB.V2ConferenceCreatedEvent());
-            else ConferenceEvent(conference, "V2ConferenceUpdatedEvent", new EB.V2ConferenceUpdatedEvent());
+            if (created) ConferenceEvent(conference, new EB.V2ConferenceCreatedEvent());
+            else ConferenceEvent(conference, new EB.V2ConferenceUpdatedEvent());
             return conference;
         }
 
@@ -468,13 +477,16 @@ namespace UcServer
             return conference;
         }
 
-        /// <summary>The creator and the users of the conference hear of the change, with the conference's id.</summary>
-        private void ConferenceEvent(VC.VirtualConferenceDTO conference, string eventClass, dynamic content)
+        /// <summary>
+        /// The creator and the users of the conference hear of the change on the conference
+        /// controller's topic (filtered by user), with the conference as kept here.
+        /// </summary>
+        private void ConferenceEvent(VC.VirtualConferenceDTO conference, dynamic content)
         {
-            content.virtualConferenceDTO = new EB.VirtualConferenceDTO { id = conference.id };
+            content.virtualConferenceDTO = JObject.FromObject(conference).ToObject<EB.VirtualConferenceDTO>();
             foreach (string user in new[] { conference.conferenceAttribute.creator }.Concat((conference.users ?? new VC.ConferenceUserDTO[0]).Select(x => x.userId)).Distinct())
             {
-                Publish(user, eventClass, conference.id, content);
+                Publish(user, VccEvent, user, content);
             }
         }
 

@@ -76,8 +76,8 @@ namespace UcServer
 
     /// <summary>
     /// HTTP and WebSocket on one port (websocket-sharp's HttpServer; Mono's HttpListener has no
-    /// WebSocket upgrade). Requests go to ServletApi; events go to every open socket as Atmosphere
-    /// frames "len|[{eventType, content}]", with the heartbeat "X" in between.
+    /// WebSocket upgrade). Requests go to ServletApi; events go to the open sockets of the user they
+    /// concern as Atmosphere frames "len|[{eventType, content}]", with the heartbeat "X" to all.
     /// </summary>
     public sealed class UcServerHost : IDisposable
     {
@@ -98,9 +98,9 @@ namespace UcServer
         public UcServerHost(int port, string user, string password, TimeSpan heartbeat, Dictionary<string, string> soapUsers = null)
         {
             _heartbeat = heartbeat;
-            Api = new ServletApi(user, password, Push);
             var passwords = new Dictionary<string, string>(soapUsers ?? new Dictionary<string, string>());
             passwords[user] = password;
+            Api = new ServletApi(user, passwords, Push);
             Soap = new SoapApi(port, passwords) { Servlet = Api };
             _server = new HttpServer(IPAddress.Loopback, port);
             _server.Log.Output = (data, file) => { };
@@ -125,7 +125,8 @@ namespace UcServer
 
         internal bool Attach(EventSocket socket, string sessionId)
         {
-            if (!Api.IsSession(sessionId)) return false;
+            socket.User = Api.SessionUser(sessionId);
+            if (socket.User == null) return false;
             lock (_sockets) _sockets.Add(socket);
             return true;
         }
@@ -135,17 +136,17 @@ namespace UcServer
             lock (_sockets) _sockets.Remove(socket);
         }
 
-        /// <summary>Sends one event; the content goes in as raw JSON, as the servlets send it.</summary>
-        private void Push(string eventType, JToken content)
+        /// <summary>Sends one event to the user's sockets; the content goes in as raw JSON, as the servlets send it.</summary>
+        private void Push(string user, string eventType, JToken content)
         {
             var frame = new JArray(new JObject { ["eventType"] = eventType, ["content"] = content });
-            Broadcast(frame.ToString(Formatting.None));
+            Broadcast(frame.ToString(Formatting.None), user);
         }
 
-        private void Broadcast(string message)
+        private void Broadcast(string message, string user = null)
         {
             EventSocket[] sockets;
-            lock (_sockets) sockets = _sockets.ToArray();
+            lock (_sockets) sockets = _sockets.Where(s => user == null || s.User == user).ToArray();
             foreach (var socket in sockets) socket.Push(message.Length + "|" + message);
         }
 
@@ -205,6 +206,8 @@ namespace UcServer
     public class EventSocket : WebSocketBehavior
     {
         private readonly UcServerHost _host;
+
+        internal string User { get; set; }
 
         public EventSocket(UcServerHost host)
         {

@@ -13,13 +13,15 @@ namespace OutlookAddIn.Tests
     /// <summary>
     /// Outlook (the example's host) with the add-in loaded and the desktop client it started, once
     /// for all tests. The user's add-in configuration starts the desktop client, allows two people in
-    /// an ad-hoc conference and docks the web client; the machine asks for the inspector wrappers.
+    /// an ad-hoc conference and docks the web client; the machine asks for the inspector wrappers and
+    /// chats through Lync (with the e-mail address, as the refused licence leaves no chat address).
     /// The add-in's log is kept to see what it reports.
     /// </summary>
     public sealed class AddInFixture : IDisposable
     {
         public readonly OutlookHost Host = new OutlookHost();
         public readonly List<string> Log = new List<string>();
+        private const string ChatConfig = @"Software\Siemens\NorsaRio\AppIntegration\Outlook\Config";
 
         public AddInFixture()
         {
@@ -31,8 +33,10 @@ namespace OutlookAddIn.Tests
                 + "<maxItemsForAdHocConfContextMenu>2</maxItemsForAdHocConfContextMenu><DockMode>true</DockMode></ConfigurationData>");
             using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (RegistryKey key = root.CreateSubKey(@"Software\Siemens\PridaLor\Fusion"))
+            using (RegistryKey config = root.CreateSubKey(ChatConfig))
             {
                 key.SetValue("oldversion", "1");
+                config.SetValue("UseLyncForChat", "1");
             }
             LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Record(msg, va);
             LogDispatcher.Instance.LogError += (prefix, msg, va) => Record(msg, va);
@@ -59,6 +63,10 @@ namespace OutlookAddIn.Tests
         public void Dispose()
         {
             Host.Stop();
+            using (RegistryKey config = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(ChatConfig, true))
+            {
+                config.DeleteValue("UseLyncForChat", false);
+            }
         }
     }
 

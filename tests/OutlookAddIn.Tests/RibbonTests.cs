@@ -3,10 +3,12 @@ using System.Linq;
 using System.Threading;
 using Siemens.NorsaRio.Sdk.Osc.Communication;
 using System.Windows.Forms;
+using Microsoft.Office.Core;
 using Microsoft.Office.Core.StandIn;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Outlook.StandIn;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
+using Siemens.NorsaRio.Sdk.Osc.Delegates.Contact;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Presence;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
@@ -115,17 +117,22 @@ namespace OutlookAddIn.Tests
         }
 
         [Fact]
-        public void TellMeWhenForTheContactFollowsTheDesktopClientsObservations()
+        public void TellMeWhenForTheContactAsksInItsDialogAndTheObservationReachesTheDesktopClient()
         {
+            ContactDelegateFactory.getInstance().addSystemContact("bob");
             host.OnUiThread(() => { host.Bob.Display(); return 0; });
-            Assert.False((bool)host.Call("Microsoft.Outlook.Contact", "ContactInspectorButtonTellMeWhen", "getVisible"));
-            TellMeWhenButtonWrapper tellMeWhen = new TellMeWhenButtonWrapper("TellMeWhen");
-            tellMeWhen.setCommunicationAddress(new CommunicationAddress(null, "bob@example.com", null, "bob", "Bob Berg"));
-            Assert.Equal("Tell Me When", tellMeWhen.getLabel());
-            PridaLorUserPresenceState available = PridaLorUserPresenceState.USER_STATUS_AVAILABLE;
-            string id = TellMeWhenDelegateFactory.getInstance().createObservation("bob", new Notification(NotificationType.Popup), new UserPresenceState(available.getID(), available.getName()), "60000");
-            WaitFor(() => tellMeWhen.getLabel() == "Cancel Tell Me When");
-            TellMeWhenDelegateFactory.getInstance().deleteObservation(id);
+            Func<string, object> button = callback => host.Call("Microsoft.Outlook.Contact", "ContactInspectorButtonTellMeWhen", callback);
+            Assert.False((bool)button("getVisible"));
+            ((TellMeWhenButtonWrapper)ThisAddIn.getInspectorWrapper(host.Outlook.ActiveInspector()).getRibbonControlWrapper("ContactInspectorButtonTellMeWhen"))
+                .setCommunicationAddress(new CommunicationAddress(null, "bob@example.com", null, "bob", "Bob Berg"));
+            System.Threading.Tasks.Task click = System.Threading.Tasks.Task.Run(() => button("onAction"));
+            Form dialog = null;
+            WaitFor(() => (dialog = host.OnUiThread(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "TMWDialog"))) != null);
+            host.OnUiThread(() => { dialog.Controls.OfType<NumericUpDown>().Single().Value = 30; dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(); return 0; });
+            Assert.True(click.Wait(10000));
+            WaitFor(() => (string)button("getLabel") == "Cancel Tell Me When");
+            Observation bob = TellMeWhenDelegateFactory.getInstance().getObservations().Single(o => o.getObservedUser() == "bob");
+            Assert.InRange(DateTime.Parse(bob.getExpiryTime()).ToUniversalTime(), DateTime.UtcNow.AddMinutes(29), DateTime.UtcNow.AddMinutes(30));
         }
 
         [Fact]
@@ -177,15 +184,30 @@ namespace OutlookAddIn.Tests
             Assert.IsType<webclient_NavigateControl>(pane.Control);
         }
 
-        [Fact]
-        public void ChatFromTheMailInspectorReachesTheDesktopClient()
+        [Theory]
+        [InlineData("Mail.Read", "MailInspector", "bob@example.com")]
+        [InlineData("Response.Read", "MeetingInspector", "carol@example.com")]
+        public void InspectorsCallMenuIsRefusedAndItsChatGoesToTheSenderOrOrganizer(string ribbonId, string controlId, string partner)
         {
             lock (addIn.Log) addIn.Log.Clear();
-            host.OnUiThread(() => { host.Mail.Display(); return 0; });
+            host.OnUiThread(() => { (ribbonId == "Mail.Read" ? (OutlookItem)host.Mail : host.Meeting).Display(); return 0; });
+            ribbonId = "Microsoft.Outlook." + ribbonId;
+            Assert.Contains("enabled=\"false\"", (string)host.Call(ribbonId, controlId + "MenuCall", "getContent"));
+            Assert.False((bool)host.Call(ribbonId, controlId + "ButtonChat", "getVisible"));
             AbstractInspectorWrapper inspector = ThisAddIn.getInspectorWrapper(host.Outlook.ActiveInspector());
-            Assert.False((bool)host.Call("Microsoft.Outlook.Mail.Read", "MailInspectorButtonChat", "getVisible"));
-            ((ChatButtonWrapper)inspector.getRibbonControlWrapper("MailInspectorButtonChat")).setCommunicationAddress(new CommunicationAddress(null, "bob@example.com", "bob@example.com", null, "Bob Berg"));
-            host.Call("Microsoft.Outlook.Mail.Read", "MailInspectorButtonChat", "onAction");
+            Assert.Equal(partner, ((ChatButtonWrapper)inspector.getRibbonControlWrapper(controlId + "ButtonChat")).getCommunicationAddress().getEmailAddress());
+            host.Call(ribbonId, controlId + "ButtonChat", "onAction");
+            WaitFor(() => addIn.Logged("chat request successfully completed"));
+        }
+
+        [Fact]
+        public void ContactCardResolvesItsAddressAndChatsWithIt()
+        {
+            lock (addIn.Log) addIn.Log.Clear();
+            Assert.False((bool)host.Call("Microsoft.Mso.IMLayerUI", "ContactCardChatButton", "getVisible"));
+            ICommunicationAddress bob = host.OnUiThread(() => ThisAddIn.getContactCardWrapper().resolveCommunicationAddress());
+            Assert.Equal("bob@example.com +49 89 7001", bob.getEmailAddress() + " " + bob.getPhoneNumbers().Single().FormattedNumber);
+            host.Call("Microsoft.Mso.IMLayerUI", "ContactCardChatButton", "onAction");
             WaitFor(() => addIn.Logged("chat request successfully completed"));
         }
 

@@ -32,7 +32,7 @@ namespace ServletServices.Tests
             probe.Stop();
 
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2} --heartbeat 1", Port, User, Password);
+            string args = string.Format("--port {0} --user {1} --password {2} --users bob:bob-secret --heartbeat 1", Port, User, Password);
             bool mono = Type.GetType("Mono.Runtime") != null;
             _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
             {

@@ -95,7 +95,8 @@ namespace SharedServices.Tests
             Assert.True(ClientFixture.WaitFor(() => devices.GetPreferredDevice() != null && devices.GetPreferredDevice().ID == device.ID));
         }
 
-        // A mailbox identifier added is kept on the server and counted.
+        // A mailbox identifier added is kept on the server and counted; the list loaded from there
+        // (as the service does when it connects) holds it.
         [Fact]
         public void MailboxIdentifiersAreCounted()
         {
@@ -103,6 +104,9 @@ namespace SharedServices.Tests
             int count = mailbox.MailboxIdentifierManager.Count;
             Assert.True(mailbox.MailboxIdentifierManager.AddMailboxIdentifierRequest("+498972212345").Successful);
             Assert.Equal(count + 1, mailbox.MailboxIdentifierManager.Count);
+            var added = mailbox.MailboxIdentifierManager.Items;
+            Behind(mailbox, "GetAniIdentiliers");
+            Assert.True(ClientFixture.WaitFor(() => mailbox.MailboxIdentifierManager.Items.Count(i => i.Identifier == "+498972212345" && !added.Contains(i)) == 1, 20), "not loaded");
         }
 
         // Contacts are found in the server's directory, and a number is put in the server's
@@ -149,7 +153,7 @@ namespace SharedServices.Tests
         }
 
         // The rule profiles are read from the server with the active one; a profile chosen
-        // becomes the server's active one.
+        // becomes the server's active one, and its event comes back.
         [Fact]
         public void RulesAreReadAndSwitched()
         {
@@ -161,8 +165,7 @@ namespace SharedServices.Tests
             var commands = rules.RulesManager.Items;
             Assert.Equal(commands.Single(c => c.Text == "home").Id, rules.ActiveRule);
             commands.Single(c => c.Text == "work").Invoke();
-            Behind(rules, "OnConnected");
-            Assert.Equal(commands.Single(c => c.Text == "work").Id, rules.ActiveRule);
+            Assert.True(ClientFixture.WaitFor(() => rules.ActiveRule == commands.Single(c => c.Text == "work").Id), "no rule set event");
         }
 
         // A preference stored is read back from the server.
@@ -188,7 +191,8 @@ namespace SharedServices.Tests
             Assert.Equal(targets.GetStatusStringById((int)_client.Service<UserStatusService>().GetStatusByString("osc_busy")), target.UserPresenceStatus);
         }
 
-        // A conference saved is created on the server and listed among the user's conferences.
+        // A conference saved is created on the server; the server's event of it brings it into the
+        // user's templates (not among the running ones) without a reconnect.
         [Fact]
         public void ConferenceIsCreatedAndListed()
         {
@@ -197,13 +201,40 @@ namespace SharedServices.Tests
             var conference = conferences.NewTemplate();
             conference.ChangeTitleRequest("planning");
             Assert.True(conference.SaveChanges().Successful);
-            dynamic controller = Field(conferences, "m_managementVirtualConferenceController");
-            Assert.True(ClientFixture.WaitFor(() => ((System.Collections.Generic.IEnumerable<dynamic>)controller.GetConferencesForUserEx(0, ClientFixture.User, 1).Dtos).Any(d => d.conferenceAttribute.title == "planning"), 20), "not listed");
+            Assert.True(ClientFixture.WaitFor(() => conferences.TemplatesManager.Items.Any(c => c.Title == "planning"), 20), "not listed");
+            Assert.DoesNotContain(conferences.ConferencesManager.Items, c => c.Title == "planning");
         }
 
-        private static void Behind(object service, string method)
+        // A tell-me-when on bob's presence is kept on the server and listed; when bob becomes
+        // busy there, the met condition comes back to the client and the entry ends.
+        [Fact]
+        public void TellMeWhenIsCreatedListedAndMet()
         {
-            service.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+            Behind(_client.Service<Siemens.OptiClient.SharedServices.PresenceService.UserPresenceService>(), "InitializeUserPresence");
+            var tmw = _client.Service<TellMeWhenService>();
+            Behind(tmw, "Start");
+            Assert.True(ClientFixture.WaitFor(() => tmw.IsConnected, 20), "tell-me-when did not connect");
+            Siemens.OptiClient.TellMeWhenService.TellMeWhenInfo met = null;
+            tmw.TellMeWhenTriggered += (s, e) => met = e.TellMeWhen;
+            var presence = tmw.GetTriggerTypes().Single(t => t.ID == "1");
+            var directory = _client.Service<ContactDirectoryService>();
+            Assert.True(ClientFixture.WaitFor(() => directory.SearchByUserId("bob", 1, false).Count > 0), "bob not found");
+            tmw.CreateTellMeWhen(new Siemens.OptiClient.TellMeWhenService.TellMeWhenInfo
+            {
+                ContactInfo = directory.SearchByUserId("bob", 1, true)[0], TriggerType = presence, SetTMWExpiry = TimeSpan.FromHours(1),
+                TriggerValue = tmw.GetTriggerValues(presence).Single(v => v.ID == "4"), NotificationType = tmw.GetNotificationTypes().Single(n => n.ID == "3")
+            });
+            Assert.True(ClientFixture.WaitFor(() => tmw.GetAllTellMeWhen().Any(t => t.ContactUserID == "bob"), 20), "not listed");
+            var bob = new SymphoniaPresence();
+            Assert.True(bob.Start("127.0.0.1", _client.Port, "bob", "bob-secret", false, false, false).Successful);
+            Assert.True(bob.SetUserPresenceStatus("bob", SymphoniaPresence.UserStatus.osc_Busy).Successful);
+            Assert.True(ClientFixture.WaitFor(() => met != null && tmw.GetAllTellMeWhen().Length == 0, 20), "the condition met did not come back");
+            Assert.Equal("bob", met.ContactInfo.CustomFields["SymUserId"]);
+        }
+
+        private static object Behind(object service, string method)
+        {
+            return service.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
         }
 
         /// <summary>The servlet side of the stand-in, logged on as the user.</summary>

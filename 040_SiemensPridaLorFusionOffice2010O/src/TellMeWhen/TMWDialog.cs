@@ -33,8 +33,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.TellMeWhen
         public string UserEmail { get; set; }
         public bool CreateTMW { get; set; }
 
-        /// <summary>Minutes until the observation expires.</summary>
-        public int Expires { get { return (int)expiresBox.Value; } }
+        /// <summary>When the observation expires: the minutes chosen from now, in UTC as the SDK takes it.</summary>
+        public string Expires { get { return DateTime.UtcNow.AddMinutes((double)expiresBox.Value).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture); } }
 
         public Notification getNotificationObject()
         {

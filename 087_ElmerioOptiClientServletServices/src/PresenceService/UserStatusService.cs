@@ -742,6 +742,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             {
                 case PresenceManagement31.DeploymentMode.Normal:
                 case PresenceManagement31.DeploymentMode.Undefined:
+                case PresenceManagement31.DeploymentMode.NotOfflineSupported:
                     foreach (string sUserPresenceState in vsUserPresenceStates)
                     {
                         switch (sUserPresenceState)
@@ -1111,6 +1112,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             {
                 case PresenceManagement31.DeploymentMode.Normal:
                 case PresenceManagement31.DeploymentMode.Undefined:
+                case PresenceManagement31.DeploymentMode.NotOfflineSupported:
                     {
                         switch (sUserStatus.ToLowerInvariant())
                         {
@@ -1198,6 +1200,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             {
                 case PresenceManagement31.DeploymentMode.Normal:
                 case PresenceManagement31.DeploymentMode.Undefined:
+                case PresenceManagement31.DeploymentMode.NotOfflineSupported:
                     {
                         switch ((PresenceManagement31.UserStatus)userStatus)
                         {

@@ -518,6 +518,9 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                                 }
                             }
 
+                            m_EventBrokerEventHandler = new EventHandler<EventBrokerEventArgs>(EventBroker__ConferenceEvent);
+                            m_eventBrokerService.Subscribe(VirtualConferenceConstants.VCC_EVENT_TOPIC, VirtualConferenceConstants.VCC_USER_ID + " = ('" + m_provider.Parameters.Connection.SymUserId + "')", m_EventBrokerEventHandler);
+
                             // Templates and running conferences are loaded only after the licences
                             // and providers are known. updateWebConferenceUrl later relies on
                             // m_listAllWebConferenceProviders.

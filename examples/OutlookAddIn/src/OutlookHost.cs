@@ -19,7 +19,8 @@ using System.Windows.Forms;
 namespace OutlookAddIn
 {
     /// <summary>
-    /// The user Alice Adams with the contacts Bob Berg and Carol Cruz, a mail from Bob to Alice and
+    /// The user Alice Adams with the contacts Bob Berg and Carol Cruz (colleagues in the address
+    /// book, so mail and meetings name their Exchange entries), a mail from Bob to Alice and
     /// Carol, a meeting request from Carol and an appointment; Bob, Carol and Dave Dunn (no contact)
     /// are in the names Outlook offers while typing. Start loads the add-in; Call invokes the callback the ribbon XML
     /// names for a control, on the window or contact card given.
@@ -41,6 +42,12 @@ namespace OutlookAddIn
             OutlookSession session = Outlook.Session;
             Bob = Contact("Bob Berg", "bob@example.com", "+49 89 7001", "+49 170 7002");
             Carol = Contact("Carol Cruz", "carol@example.com", "+49 89 7003", "");
+            foreach (OutlookContact colleague in new[] { Bob, Carol })
+            {
+                OutlookAddressEntry entry = OutlookAddressEntry.ExchangeUser(session, colleague.FullName, colleague.Email1Address);
+                entry.BusinessTelephoneNumber = colleague.BusinessTelephoneNumber;
+                session.GlobalAddressList.Add(entry);
+            }
             Mail = (OutlookMail)Outlook.CreateItem(OlItemType.olMailItem);
             Mail.Subject = "Project plan";
             Mail.Sender = Entry("bob@example.com");

@@ -26,7 +26,7 @@ namespace Odc
 
         /// <summary>
         /// Adds the contact to the own list under a new id. A contact given only by its system
-        /// user id (addSystemContact) is shown with that id as its name.
+        /// user id (addSystemContact) is shown with that id as its name, has it as its id and an empty postal address.
         /// </summary>
         private Reply Answer(AddContactRequest request)
         {
@@ -37,6 +37,7 @@ namespace Odc
             }
             lock (contactLock)
             {
+                bool systemContact = contact.person == null;
                 if (contact.person == null)
                 {
                     if (string.IsNullOrEmpty(contact.oscUserIdOfContact))
@@ -51,8 +52,9 @@ namespace Odc
                         }
                     }
                     contact.person = new Person { displayName = contact.oscUserIdOfContact, lastName = contact.oscUserIdOfContact };
+                    contact.postalAddress = new PostalAddress();
                 }
-                contact.id = new ContactId { contactId = "c-" + (++lastContactNumber), directoryConnector = PERSONAL_CONNECTOR };
+                contact.id = new ContactId { contactId = systemContact ? contact.oscUserIdOfContact : "c-" + (++lastContactNumber), directoryConnector = PERSONAL_CONNECTOR };
                 contact.oscUserIdOfOwner = state.OwnUserId;
                 personalContacts.Add(contact);
                 return new AddContactReply { contactId = new ContactId { contactId = contact.id.contactId, directoryConnector = PERSONAL_CONNECTOR } };

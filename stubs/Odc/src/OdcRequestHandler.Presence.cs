@@ -144,7 +144,7 @@ namespace Odc
         }
 
         /// <summary>
-        /// A subscriber not on the list is answered with an error reply.
+        /// A subscriber not on the list gets the default of a known user (OtherUsers).
         /// </summary>
         private Reply Answer(GetACLForSingleSubscriberRequest request)
         {
@@ -153,7 +153,7 @@ namespace Odc
                 Permission permission;
                 if (!accessControlList.TryGetValue(request.subscriber, out permission))
                 {
-                    throw new KeyNotFoundException("no access control entry for " + request.subscriber);
+                    permission = DefaultPermission(request.subscriber);
                 }
                 return new GetACLForSingleSubscriberReply { info = new ACLInfo { subscriber = request.subscriber, permission = permission } };
             }

@@ -158,7 +158,9 @@ namespace Siemens.OptiClient
         splash.Update();
       }
 
-      MasterForm master = new MasterForm();
+      PluginManager.Load(AppDomain.CurrentDomain.BaseDirectory);
+      // a plug-in's own master window (a registered class) comes instead of the runtime's
+      MasterForm master = PluginManager.ClassServices.OfType<MasterForm>().FirstOrDefault() ?? new MasterForm();
       WindowManager.MasterForm = master;
       WindowManager.CreateNotifyIcon(master);
       master.Shown += (sender, e) =>
@@ -171,7 +173,7 @@ namespace Siemens.OptiClient
 
       CloseAppChannel.Listen(() => Runtime.Application.SyncContext.Post(state => ShutDown(), null));
       Broker.Instance.Register(this);
-      PluginManager.Start(AppDomain.CurrentDomain.BaseDirectory);
+      PluginManager.Start();
 
       OnStartUp();
       Trace("Run", "state " + State.ToString());

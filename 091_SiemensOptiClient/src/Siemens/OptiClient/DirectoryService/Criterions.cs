@@ -11,7 +11,8 @@ namespace Siemens.OptiClient.DirectoryService
     NormalizedPhone,
     crPhoneNr,
     SymphoniaID,
-    SymUserId,
-    PridaLorUserId
+    // the server user id, as the callers name it
+    SymUserId = SymphoniaID,
+    PridaLorUserId = SymphoniaID
   }
 }

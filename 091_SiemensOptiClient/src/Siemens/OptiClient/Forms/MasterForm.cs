@@ -6,9 +6,9 @@ namespace Siemens.OptiClient.Forms
 
   /// <summary>
   /// The client's master window: it lives as long as the client runs, and closing it ends the
-  /// client.
+  /// client. It is the main window of the views.
   /// </summary>
-  public class MasterForm : Form
+  public class MasterForm : Windows.Forms.ViewForm
   {
     public MasterForm()
     {

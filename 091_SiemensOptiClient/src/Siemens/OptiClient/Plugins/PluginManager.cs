@@ -67,13 +67,13 @@ namespace Siemens.OptiClient.Plugins
     }
 
     /// <summary>
-    /// Loads, creates and starts the plug-ins in the folder; one that fails is left out.
+    /// Loads the plug-ins' assemblies in the folder and creates their registered classes (the
+    /// master window among them, if a plug-in brings its own).
     /// </summary>
-    internal static void Start(string sFolder)
+    internal static void Load(string sFolder)
     {
-      List<Plugin> plugins = new List<Plugin>();
-      List<Type> types = FindPluginTypes(sFolder).ToList();
-      foreach (Type type in types.Where(IsRegisteredService))
+      s_types = FindPluginTypes(sFolder).ToList();
+      foreach (Type type in s_types.Where(IsRegisteredService))
       {
         try
         {
@@ -87,7 +87,15 @@ namespace Siemens.OptiClient.Plugins
           Trace("Start", "not created " + type.FullName + ": " + (e.InnerException ?? e).Message);
         }
       }
-      foreach (Type type in types.Where(type => typeof(Plugin).IsAssignableFrom(type)))
+    }
+
+    /// <summary>
+    /// Creates and starts the plug-ins loaded; one that fails is left out.
+    /// </summary>
+    internal static void Start()
+    {
+      List<Plugin> plugins = new List<Plugin>();
+      foreach (Type type in s_types.Where(type => typeof(Plugin).IsAssignableFrom(type)))
       {
         try
         {
@@ -228,5 +236,6 @@ namespace Siemens.OptiClient.Plugins
     private static readonly List<Plugin> s_plugins = new List<Plugin>();
     private static readonly List<Service> s_services = new List<Service>();
     private static readonly List<object> s_classServices = new List<object>();
+    private static List<Type> s_types;
   }
 }

@@ -64,12 +64,14 @@ namespace Siemens.Windows.Forms
     }
 
     /// <summary>
-    /// Shows the tray icon for the master window, with the picture given last or the window's.
+    /// Shows the tray icon for the master window, with the picture given last or the window's,
+    /// and the window's context menu as its menu.
     /// </summary>
     internal static void CreateNotifyIcon(Form masterForm)
     {
       s_notifyIcon = new NotifyIcon();
       s_notifyIcon.Text = masterForm.Text;
+      s_notifyIcon.ContextMenuStrip = masterForm.ContextMenuStrip;
       s_notifyIcon.Icon = s_notifyIconImage ?? masterForm.Icon;
       s_notifyIcon.Visible = true;
     }

@@ -2,6 +2,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 {
   using System;
   using System.Collections.Generic;
+  using System.Linq;
 
   /// <summary>
   /// The info items of the running parts; tells when one comes or goes and when one changes its
@@ -27,9 +28,12 @@ namespace Siemens.OptiClient.Common.ComponentInfo
       remove { ComponentItemStateChanged -= value; }
     }
 
+    /// <summary>
+    /// The items added here and those of the running providers.
+    /// </summary>
     public static InfoItem[] Items
     {
-      get { lock (s_items) return s_items.ToArray(); }
+      get { lock (s_items) return s_items.Concat(Plugins.PluginManager.Plugins.OfType<Plugins.Providers.Provider>().SelectMany(p => p.InfoItems.ToArray())).ToArray(); }
     }
 
     public static InfoItem[] Errors

@@ -25,7 +25,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
     public string SolutionText { get; private set; }
 
     /// <summary>
-    /// Changes the state; the texts are cleared.
+    /// Changes the state (ComponentInfoManager tells it); the texts are cleared.
     /// </summary>
     public void ChangeTo(ComponentStates state)
     {
@@ -42,6 +42,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
       State = state;
       ProblemText = sProblemText;
       SolutionText = sSolutionText;
+      ComponentInfoManager.OnStateChanged(this);
     }
   }
 }
