@@ -55,27 +55,20 @@ namespace UcServer
                     return ApiReply.Error(400, "_error.User-ObservedMissing_");
                 }
                 observation["observer"] = _userId;
+                observation["expireTimeMillis"] = ExpireTimeMillis(observation); // ServletApi.TellMeWhen.cs
             }
             return Collection(r, _observations, 1, 2, "tellmewhen/id", (change, observation) =>
             {
                 if (change == "added")
                     _push("TellMeWhen", new JObject { ["type"] = "OBSERVATION_SET", ["observationSet"] = new JObject { ["observation"] = observation, ["eventType"] = "OBSERVATION_SET" } });
                 else if (change == "removed")
-                    _push("TellMeWhen", new JObject
-                    {
-                        ["type"] = "OBSERVATION_REMOVED",
-                        ["observationRemoved"] = new JObject
-                        {
-                            ["observationId"] = observation["observationId"], ["observer"] = observation["observer"],
-                            ["observed"] = observation["observed"], ["eventType"] = "OBSERVATION_REMOVED"
-                        }
-                    });
+                    _push("TellMeWhen", ObservationRemoved(observation));
             });
         }
 
         /// <summary>
         /// A user who becomes available meets the observations of that user: each observer is told
-        /// (OBSERVATION_NOTIFICATION) and the observation is done.
+        /// (OBSERVATION_NOTIFICATION) and the observation is done (OBSERVATION_REMOVED).
         /// </summary>
         private void Observed(string user, string state)
         {
@@ -92,6 +85,7 @@ namespace UcServer
                         ["eventType"] = "OBSERVATION_NOTIFICATION", ["eventCause"] = observation["trigger"], ["eventAction"] = observation["notification"]
                     }
                 });
+                _pushTo((string)observation["observer"], "TellMeWhen", ObservationRemoved(observation));
             }
         }
 

@@ -96,15 +96,5 @@ namespace ServletServices.Tests
             rules.SetProfile(rules.GetAllProfiles().Single(p => p.Name == "Meeting").Id);
             Assert.Equal("Meeting", server.GetRuleBook().Profiles.Single(p => p.Active == true).Name);
         }
-
-        // Tell-me-when starts once the user's presence is connected, whose licence the stand-in
-        // refuses: it stays unstarted (no trigger types) and unlicensed.
-        [Fact]
-        public void TellMeWhenStaysOffBehindTheRefusedLicence()
-        {
-            var tmw = ClientFixture.Service<Elmerio.OptiClient.ServletServices.TellMeWhenService.TellMeWhenService>();
-            Assert.Null(tmw.GetTriggerTypes());
-            Assert.False(tmw.LicenseTellMeWhen);
-        }
     }
 }

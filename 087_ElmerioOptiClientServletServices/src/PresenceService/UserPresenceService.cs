@@ -64,7 +64,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
 
         internal PresenceManagement31.DeploymentMode DeploymentMode
         {
-            get { return m_eDeploymentMode; }
+            get { return PresenceHelper.DeploymentMode; }
         }
 
         internal IPresenceManagement31 PresenceManagement

@@ -201,6 +201,9 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
                 {
                     _provider.UserPresenceService.Connected += new EventHandler(Provider_Connected); //Calling Start();
                     _provider.UserPresenceService.Disconnected += new EventHandler(Provider_Disconnected); // calling Stopp();
+                    // A presence service already connected raises no Connected for this
+                    // subscription, so the service starts immediately.
+                    if (_provider.UserPresenceService.IsConnected) Start();
                 }
             }
             catch (Exception ex)
@@ -221,7 +224,7 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
                 // and is looked up again, until the plugin manager returns one.
                 if (_contactDirectoryService == null)
                 {
-                    _contactDirectoryService = PluginManager.GetService(typeof(Siemens.OptiClient.DirectoryService.DirectoryService)) as Siemens.OptiClient.DirectoryService.DirectoryService;
+                    _contactDirectoryService = PluginManager.GetService(typeof(ContactService.ContactDirectoryService)) as Siemens.OptiClient.DirectoryService.DirectoryService;
                 }
                 return _contactDirectoryService;
             }

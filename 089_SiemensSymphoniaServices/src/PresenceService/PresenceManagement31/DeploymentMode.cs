@@ -23,9 +23,9 @@ namespace Siemens.Symphonia.Services.PresenceService
         Avaya,
         CEBP,
         // the servlet services' (087) modes
-        OnPremises, OfflineSupported, NotOfflineSupported, PresenceOnly, UC, ocs, osc, osc_with_ocsfe, osp,
+        OnPremises, OfflineSupported, NotOfflineSupported, PresenceOnly, UC, osc_with_ocsfe, osp,
         // the names tell-me-when gives the modes whose status codes it knows
-        PridaLor = OSC_V2, MsOcs = OCS2007R2
+        PridaLor = OSC_V2, MsOcs = OCS2007R2, osc = NotOfflineSupported, ocs = OfflineSupported
     }
   }
 }
