@@ -61,8 +61,8 @@ namespace OutlookLifecycle.Tests
             StartDesktopClient();
             Manager = PridaLorLifecycleManager.getInstance();
             Manager.addLifecycleEventListener(Listener);
-            // The add-in starts its providers with the lifecycle manager; each first hears that the
-            // desktop client is not available (yet).
+            // Each provider is started with the lifecycle manager (the add-in itself starts only the
+            // presence and target providers); each first hears that the desktop client is not available (yet).
             foreach (IProvider provider in new IProvider[] { PresenceProvider.getInstance(), TargetProvider.getInstance(),
                 TellMeWhenProvider.getInstance(), RulesProvider.getInstance(), VoicemailProvider.getInstance(),
                 ConfigurationProvider.getInstance(), AdHocConferenceProvider.getInstance() })
