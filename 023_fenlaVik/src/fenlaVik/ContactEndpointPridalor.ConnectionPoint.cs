@@ -1,57 +1,6 @@
-using System;
-using UCCollaborationLib;
-using System.Runtime.InteropServices.ComTypes;
-
 namespace fenlaVik
 {
-    public partial class ContactEndpointPridalor
+    public partial class ContactEndpointPridalor : ConnectionPointPridaLor
     {
-        private static int myCookie = 300;
-        public Object myCallback;
-
-
-        #region IConnectionPointContainer Member
-
-        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
-        {
-            ppCP = this;
-        }
-
-        #endregion
-
-        #region IConnectionPoint Member
-
-        public void Advise(Object pUnkSink, out int pdwCookie)
-        {
-            pdwCookie = myCookie;
-            myCookie++;
-            myCallback = pUnkSink;
-        }
-
-        public void EnumConnections(out IEnumConnections ppEnum)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void GetConnectionInterface(out Guid pIID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void Unadvise(int dwCookie)
-        {
-        }
-
-        #endregion
     }
 }
