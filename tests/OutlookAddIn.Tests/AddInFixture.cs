@@ -11,9 +11,9 @@ using Xunit;
 namespace OutlookAddIn.Tests
 {
     /// <summary>
-    /// Outlook (the example's host) with the add-in loaded and the desktop client it started, once
-    /// for all tests. The user's add-in configuration starts the desktop client, allows two people in
-    /// an ad-hoc conference and docks the web client; the machine asks for the inspector wrappers and
+    /// Outlook (the example's host) with the add-in loaded and the desktop client running, once
+    /// for all tests. The user's add-in configuration allows two people in an ad-hoc conference and
+    /// docks the web client; the machine asks for the inspector wrappers and
     /// chats through Lync (with the e-mail address, as the refused licence leaves no chat address).
     /// The add-in's log is kept to see what it reports.
     /// </summary>
@@ -29,7 +29,6 @@ namespace OutlookAddIn.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "PridaLor4Outlook.Configuration.xml"),
                 "<ConfigurationData xmlns=\"http://www.siemens.com/Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration\">"
-                + "<OdcAutomaticStartup>true</OdcAutomaticStartup><OdcSaved>true</OdcSaved>"
                 + "<maxItemsForAdHocConfContextMenu>2</maxItemsForAdHocConfContextMenu><DockMode>true</DockMode></ConfigurationData>");
             using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (RegistryKey key = root.CreateSubKey(@"Software\Siemens\PridaLor\Fusion"))

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using PridaLor.Logger;
 using Siemens.NorsaRio.Sdk.Osc.Communication;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization;
 using Xunit;
 
 namespace OutlookCommon.Tests
@@ -41,6 +43,19 @@ namespace OutlookCommon.Tests
             // Without a licence the lifecycle manager tells them the desktop client is unavailable.
             WaitForLog("Stop Presence tasks");
             ProviderManager.getInstance().stop();
+        }
+
+        /// <summary>
+        /// The first start (the host's) installed a new user's configuration from the templates, as
+        /// version 1.4: a later start migrates nothing.
+        /// </summary>
+        [Fact]
+        public void SoftwareInstallManagerMigratesNothingAfterTheFirstStart()
+        {
+            Assert.Equal("1.4.0.0", ConfigurationManager.readConfiguration().getVersion());
+
+            SoftwareInstallManager.getInstance().start();
+            WaitForLog("It is not necessary to migrate configuration data.");
         }
 
         [Fact]

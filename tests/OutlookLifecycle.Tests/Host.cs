@@ -58,19 +58,31 @@ namespace OutlookLifecycle.Tests
             ui.Start();
             uiReady.Wait();
 
-            StartDesktopClient();
-            Manager = PridaLorLifecycleManager.getInstance();
-            Manager.addLifecycleEventListener(Listener);
-            // Each provider is started with the lifecycle manager (the add-in itself starts only the
-            // presence and target providers); each first hears that the desktop client is not available (yet).
-            foreach (IProvider provider in new IProvider[] { PresenceProvider.getInstance(), TargetProvider.getInstance(),
-                TellMeWhenProvider.getInstance(), RulesProvider.getInstance(), VoicemailProvider.getInstance(),
-                ConfigurationProvider.getInstance(), AdHocConferenceProvider.getInstance() })
+            try
             {
-                provider.start();
+                StartDesktopClient();
+                Manager = PridaLorLifecycleManager.getInstance();
+                Manager.addLifecycleEventListener(Listener);
+                // Each provider is started with the lifecycle manager (the add-in itself starts only the
+                // presence and target providers); each first hears that the desktop client is not available (yet).
+                foreach (IProvider provider in new IProvider[] { PresenceProvider.getInstance(), TargetProvider.getInstance(),
+                    TellMeWhenProvider.getInstance(), RulesProvider.getInstance(), VoicemailProvider.getInstance(),
+                    ConfigurationProvider.getInstance(), AdHocConferenceProvider.getInstance() })
+                {
+                    provider.start();
+                }
+                Assert.True(Manager.start());
+                WaitFor(() => Manager.IsStatusConnected());
             }
-            Assert.True(Manager.start());
-            WaitFor(() => Manager.IsStatusConnected());
+            catch
+            {
+                // Else the next add-in on the machine would take this desktop client for its own.
+                if (DesktopClient != null && !DesktopClient.HasExited)
+                {
+                    DesktopClient.Kill();
+                }
+                throw;
+            }
         }
 
         public void StartDesktopClient()

@@ -93,7 +93,8 @@ namespace OutlookAddIn
         /// Runs Outlook's UI thread, where Outlook opens its main window, loads the add-in (VSTO:
         /// ThisAddIn, its ribbon object, Startup), loads the explorer ribbon and makes every ribbon
         /// call. Outlook registers itself for COM; here the running stand-in is put where the add-in
-        /// looks it up, and its version under its COM class. Returns once the add-in has found the desktop client it started.
+        /// looks it up, and its version under its COM class. Starts the desktop client when none runs.
+        /// Returns once the add-in has connected to the desktop client.
         /// </summary>
         public void Start()
         {
@@ -102,6 +103,14 @@ namespace OutlookAddIn
                 curVer.SetValue("", "Outlook.Application." + Outlook.Version.Split('.')[0]);
             }
             desktopClientsBefore = DesktopClients();
+            if (desktopClientsBefore.Count == 0)
+            {
+                // The desktop client runs beside Outlook, as on the user's machine: a new user's
+                // configuration does not have the add-in start it.
+                Process desktopClient = Process.Start(new ProcessStartInfo("mono", "Elmerio.PridaLor.exe")
+                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+                desktopClient.StandardOutput.ReadLine();   // "ODC stand-in ready"
+            }
             typeof(ExchangeServerEx).GetField("outlook", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Outlook);
             ManualResetEventSlim started = new ManualResetEventSlim(false);
             Thread ui = new Thread(() =>

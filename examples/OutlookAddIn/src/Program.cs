@@ -21,8 +21,11 @@ namespace OutlookAddIn
         [STAThread]
         public static int Main(string[] args)
         {
-            // The add-in's lifecycle starts the desktop client found in the current folder.
+            // The install's templates and the desktop client are in the current folder.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // What the add-in reports from its start on, e.g. the desktop client's answers to a click.
+            LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Console.WriteLine("  add-in: " + msg);
+            LogDispatcher.Instance.LogError += (prefix, msg, va) => Console.WriteLine("  add-in error: " + msg);
             OutlookHost host = new OutlookHost();
             host.Start();
             foreach (string ribbonId in RibbonIds)
@@ -40,9 +43,6 @@ namespace OutlookAddIn
                 "Microsoft.Outlook.Explorer TargetConfigButton onAction",
                 "Microsoft.Outlook.Explorer SpeedDialButton onAction"
             };
-            // What the add-in reports while it works, e.g. the desktop client's answers to a click.
-            LogDispatcher.Instance.LogInfo += (prefix, msg, va) => Console.WriteLine("  add-in: " + msg);
-            LogDispatcher.Instance.LogError += (prefix, msg, va) => Console.WriteLine("  add-in error: " + msg);
             foreach (string call in calls)
             {
                 string[] part = call.Split(' ');
