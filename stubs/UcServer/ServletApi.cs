@@ -95,7 +95,7 @@ namespace UcServer
                     case "logoff":
                         _sessions.Remove(r.SessionId);
                         return ApiReply.Ok(null);
-                    case "": return ApiReply.Ok(new JObject { ["version"] = "UcServer stand-in", ["buildTime"] = StartTime });
+                    case "": return ApiReply.Ok(new JObject { ["version"] = "V10.3-5", ["buildTime"] = StartTime });
                     case "status":
                         return ApiReply.Ok(new JObject
                         {
@@ -184,6 +184,7 @@ namespace UcServer
                     new JObject { ["userPresence"] = new JObject { ["state"] = s, ["isUserSelectable"] = true } })));
             }
             if (path == "user/presence" && r.Method == "PUT") return SetPresence((JObject)r.Json);
+            if (path == "user/sendUserGenericMessage" && r.Method == "PUT") return SendUserGenericMessage(r.Json as JObject);
             if (path == "user/presence/statustext")
             {
                 var state = (JObject)_user["state"];
@@ -264,6 +265,22 @@ namespace UcServer
                 }
             });
             PushContactPresence(); // ServletApi.Presence.cs
+        }
+
+        /// <summary>
+        /// Hands the message (type, message) on to the user's sockets as SYNCHRONIZE_CLIENTS with
+        /// the action USER_MESSAGE, as the user's other clients hear it.
+        /// </summary>
+        private ApiReply SendUserGenericMessage(JObject message)
+        {
+            if ((string)message?["type"] == null) return ApiReply.Error(400, "_error.Global-BadRequest_");
+            Console.WriteLine("user message {0}: {1}", message["type"], message["message"]);
+            _push("User", new JObject
+            {
+                ["type"] = "SYNCHRONIZE_CLIENTS",
+                ["synchronizeClients"] = new JObject { ["type"] = "USER_MESSAGE", ["message"] = message, ["eventType"] = "SYNCHRONIZE_CLIENTS" }
+            });
+            return ApiReply.Ok(null);
         }
 
         /// <summary>A single settings object: PUT replaces it, GET reads it back.</summary>

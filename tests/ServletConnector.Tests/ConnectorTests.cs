@@ -203,7 +203,7 @@ namespace ServletConnector.Tests
         {
             var connector = _server.LoggedIn();
 
-            Assert.Equal("UcServer stand-in", connector.GetGeneralInfoConnector().GetGeneralInformation().Version);
+            Assert.Equal("V10.3-5", connector.GetGeneralInfoConnector().GetGeneralInformation().Version);
             Assert.Contains(connector.GetClientConnector().GetConfiguration().ConfigEntries,
                 e => e.Key == "server.user" && e.Value == UcServerFixture.User);
             // The server answers an empty voicemail list with 204, which the connector reads as empty.

@@ -139,6 +139,19 @@ namespace ServletServices.Tests
             Assert.Contains(devices.GetAllDevices(), d => d.Name == "desk");
         }
 
+        // The server's add-ins are newer than the client's: the update check asks the user's
+        // clients to warn of it, and the message comes back over the user's WebSocket.
+        [Fact]
+        public void AddInsUpdateWarningReachesTheWebSocket()
+        {
+            var servlet = ClientFixture.Service<ServletConnectorService>();
+            Proto.GenericMessage heard = null;
+            ((IxdefenServletConnector)Field(servlet, "_connector")).UserEventHandler += (s, e) => heard = e.Event.SynchronizeClients?.UserGenericMessage ?? heard;
+            servlet.GetType().GetField("_lastAddInsUpdateCheckDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(servlet, DateTime.MinValue); // checked at logon today
+            Behind(servlet, "CheckForAddInsUpdate");
+            Assert.True(ClientFixture.WaitFor(() => heard?.Type == "showAddInsUpdateWarning"), "the message did not arrive");
+        }
+
         private static void Behind(object service, string method)
         {
             service.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
