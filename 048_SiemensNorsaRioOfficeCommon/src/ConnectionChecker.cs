@@ -210,13 +210,15 @@ namespace Siemens.NorsaRio.Office.Common
         /// <summary>
         /// Cancelling first stops any waiting run. A run that is still active also calls
         /// DisconnectPipe(true) in its finally block, so the pipe may be disconnected twice.
+        /// Taking the lock waits until an active run has left, so no logon follows terminate.
         /// </summary>
         public void terminate()
         {
             stopper.Cancel();
 
             // Try to disconnect using the connector interface, no real disconnection since the client belongs to this application space.
-            ResolveConnector.Instance.DisconnectPipe(true);
+            lock (locker)
+                ResolveConnector.Instance.DisconnectPipe(true);
         }
 
         /// <summary>

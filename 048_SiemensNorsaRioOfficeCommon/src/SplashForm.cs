@@ -126,10 +126,10 @@ namespace Siemens.NorsaRio.Office.Common
             {
                 _splashForm.Close();
                 // Resets the shared state so that ShowSplashScreen can start a new splash. _delay
-                // is not reset.
+                // is not reset, nor _stop: ShowSplashScreen clears it, and a splash still in its
+                // delay must see the Stop that closed this form.
                 _splashForm = null;
                 _processName = null;
-                _stop = false;
                 _text = null;
             }
             catch (Exception ex)

@@ -10,7 +10,7 @@ namespace Siemens.NorsaRio.Office.Conference
     /// The add-in Outlook loads. On connection it keeps Outlook's application for the add-in, asks
     /// for the server on the first start, adds the conference plug-in to the add-in modules and
     /// starts watching the server connection (which refreshes the modules on each logon). On
-    /// disconnection it stops them.
+    /// disconnection it stops them and logs off the server.
     /// </summary>
     public class ConferenceAddIn
     {
@@ -34,6 +34,7 @@ namespace Siemens.NorsaRio.Office.Conference
         {
             connectionChecker.terminate();
             AddinModule.StopAll();
+            PridaLor.Connector.ResolveConnector.Instance.DisconnectServer();
         }
 
         /// <summary>

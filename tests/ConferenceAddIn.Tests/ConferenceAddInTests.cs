@@ -162,6 +162,21 @@ namespace ConferenceAddIn.Tests
         }
 
         [Fact]
+        public void UnloadingTheAddIn_LogsOffTheServer()
+        {
+            host.AddIn.OnDisconnection();
+            try
+            {
+                Assert.True(AddinHost.WaitFor(() => !ResolveConnector.Instance.IsLogged, 10000));
+            }
+            finally
+            {
+                host.AddIn.OnConnection(host.Outlook); // Outlook loads it again for the other tests
+                AddinHost.WaitFor(() => ResolveConnector.Instance.IsLogged, 20000);
+            }
+        }
+
+        [Fact]
         public void TheSplash_ShowsItsTextUntilStopped()
         {
             SplashForm.ShowSplashScreen("Creating the conference");
