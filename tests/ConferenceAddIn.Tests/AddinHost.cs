@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -12,6 +10,7 @@ using Microsoft.Win32;
 using PridaLor.Connector;
 using Siemens.NorsaRio.Office.Common;
 using Siemens.NorsaRio.Office.Configuration;
+using Tests.Shared;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,10 +41,7 @@ namespace ConferenceAddIn.Tests
             using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (RegistryKey key = root.OpenSubKey(@"Software\Elmerio\PridaLor", true))
                 key?.DeleteValue("ProductName", false); // no desktop client: the add-in talks to the server
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = UcServerProcess.FreePort();
             StartServer();
 
             Outlook = new OutlookApplication("Alice", User + "@example.com");
@@ -66,16 +62,7 @@ namespace ConferenceAddIn.Tests
 
         public void StartServer()
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2}", Port, User, Password);
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line = _server.StandardOutput.ReadLine();
-            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+            _server = UcServerProcess.Run(Port, string.Format("--user {0} --password {1}", User, Password));
         }
 
         public void StopServer()

@@ -1,10 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Microsoft.Win32;
+using Tests.Shared;
 using Xunit;
 
 namespace ContactCard.Tests
@@ -26,13 +25,8 @@ namespace ContactCard.Tests
 
         public ContactCardFixture()
         {
-            int port = FreePort();
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user alice --password alice-secret --users bob:bob-secret", port);
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args) { UseShellExecute = false, RedirectStandardOutput = true });
-            string line = _server.StandardOutput.ReadLine();
-            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+            int port = UcServerProcess.FreePort();
+            _server = UcServerProcess.Run(port, "--user alice --password alice-secret --users bob:bob-secret");
 
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
             {
@@ -49,21 +43,12 @@ namespace ContactCard.Tests
                 key.SetValue("AllowLyncCallFromFusion", "1");
             }
 
-            ExtensionPort = FreePort();
+            ExtensionPort = UcServerProcess.FreePort();
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Examplesoft", "contactcardapplication");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "remoteconfiguration.xml"),
                 "<settings xmlns=\"http://contactcard.remote\"><server>localhost</server><port>" + ExtensionPort + "</port></settings>");
             Office = new fenlaVik.fenlaVikOffice();
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public void Dispose()

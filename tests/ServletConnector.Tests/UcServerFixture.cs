@@ -1,9 +1,7 @@
 using System;
 using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using ServletConnector.net.pridalor.clientapi.ServletConnector;
+using Tests.Shared;
 using Xunit;
 
 namespace ServletConnector.Tests
@@ -23,22 +21,9 @@ namespace ServletConnector.Tests
 
         public UcServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = UcServerProcess.FreePort();
             Address = "127.0.0.1:" + port;
-
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2} --heartbeat 1", port, User, Password);
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line = _server.StandardOutput.ReadLine();
-            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+            _server = UcServerProcess.Run(port, string.Format("--user {0} --password {1} --heartbeat 1", User, Password));
         }
 
         /// <summary>A connector as 087 makes one, logged in with the server's user.</summary>

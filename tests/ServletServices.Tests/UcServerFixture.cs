@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
+using Tests.Shared;
 using Xunit;
 
 namespace ServletServices.Tests
@@ -26,21 +24,9 @@ namespace ServletServices.Tests
 
         public UcServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2} --users bob:bob-secret --heartbeat 1", Port, User, Password);
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line = _server.StandardOutput.ReadLine();
-            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
+            Port = UcServerProcess.FreePort();
+            _server = UcServerProcess.Run(Port, string.Format("--user {0} --password {1} --users bob:bob-secret --heartbeat 1", User, Password));
+            string line;
             new Thread(() => { while ((line = _server.StandardOutput.ReadLine()) != null) lock (_output) _output.Add(line); }) { IsBackground = true }.Start();
         }
 

@@ -1,15 +1,13 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.SharedServices;
+using Tests.Shared;
 using Xunit;
 
 namespace SharedServices.Tests
@@ -30,14 +28,8 @@ namespace SharedServices.Tests
 
         public ClientFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2} --users bob:bob-secret", Port, User, Password);
-            _server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true });
-            Assert.StartsWith("UcServer listening", _server.StandardOutput.ReadLine());
+            Port = UcServerProcess.FreePort();
+            _server = UcServerProcess.Run(Port, string.Format("--user {0} --password {1} --users bob:bob-secret", User, Password));
 
             Configure(Password);
             MethodInfo main = typeof(PridaLor.UCConnector.Exe.PridaLor).Assembly.GetType("PridaLor.UCConnector.Exe.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);

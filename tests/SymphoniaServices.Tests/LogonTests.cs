@@ -1,5 +1,6 @@
 using System.Threading;
 using Siemens.Symphonia.Services.RulesService;
+using Tests.Shared;
 using Xunit;
 
 namespace SymphoniaServices.Tests
@@ -24,7 +25,7 @@ namespace SymphoniaServices.Tests
         [Fact]
         public void AServiceStartedWhileTheServerIsDownReconnectsWhenItComesUp()
         {
-            int port = UcServerFixture.FreePort();
+            int port = UcServerProcess.FreePort();
             var rules = new RulesManagement();
             var connected = new ManualResetEvent(false);
             rules.ConnectedChanged += (s, e) => { if (rules.Connected) connected.Set(); };

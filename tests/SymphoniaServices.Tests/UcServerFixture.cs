@@ -1,11 +1,10 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using Siemens.Symphonia.Services;
+using Tests.Shared;
 using Xunit;
 
 namespace SymphoniaServices.Tests
@@ -24,33 +23,14 @@ namespace SymphoniaServices.Tests
 
         public UcServerFixture()
         {
-            Port = FreePort();
+            Port = UcServerProcess.FreePort();
             _server = Run(Port);
-        }
-
-        public static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         /// <summary>Starts a UcServer with alice, bob and carol, and waits until it listens.</summary>
         public static Process Run(int port)
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UcServer.exe");
-            string args = string.Format("--port {0} --user {1} --password {2} --users {3}:{4},carol:carol-secret", port, User, Password, Other, OtherPassword);
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            var server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line = server.StandardOutput.ReadLine();
-            Assert.True(line != null && line.StartsWith("UcServer listening"), "UcServer did not start: " + line);
-            return server;
+            return UcServerProcess.Run(port, string.Format("--user {0} --password {1} --users {2}:{3},carol:carol-secret", User, Password, Other, OtherPassword));
         }
 
         /// <summary>Starts a management class as the providers do (discovery, then logon) and checks it.</summary>

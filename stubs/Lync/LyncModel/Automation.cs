@@ -75,32 +75,14 @@ namespace Microsoft.Lync.Model.Extensibility
       return ((StartResult)result).Window;
     }
 
-    private class StartResult : IAsyncResult
+    private class StartResult : CompletedResult
     {
-      public StartResult(ConversationWindow window, object state)
+      public StartResult(ConversationWindow window, object state) : base(state)
       {
         Window = window;
-        AsyncState = state;
       }
 
       public ConversationWindow Window { get; private set; }
-
-      public object AsyncState { get; private set; }
-
-      public System.Threading.WaitHandle AsyncWaitHandle
-      {
-        get { return new System.Threading.ManualResetEvent(true); }
-      }
-
-      public bool CompletedSynchronously
-      {
-        get { return true; }
-      }
-
-      public bool IsCompleted
-      {
-        get { return true; }
-      }
     }
 
     private readonly List<ConversationWindow> m_windows = new List<ConversationWindow>();

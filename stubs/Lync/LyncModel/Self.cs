@@ -19,7 +19,7 @@ namespace Microsoft.Lync.Model
     /// </summary>
     public IAsyncResult BeginPublishContactInformation(IDictionary<PublishableContactInformationType, object> contactInformation, AsyncCallback callback, object state)
     {
-      PublishResult result = new PublishResult(state);
+      CompletedResult result = new CompletedResult(state);
       Contact.Publish(contactInformation);
       if (callback != null)
         System.Threading.ThreadPool.QueueUserWorkItem(s => callback(result));
@@ -29,30 +29,31 @@ namespace Microsoft.Lync.Model
     public void EndPublishContactInformation(IAsyncResult result)
     {
     }
+  }
 
-    private class PublishResult : IAsyncResult
+  /// <summary>The result of an operation done at once (the stand-in's Begin* calls).</summary>
+  internal class CompletedResult : IAsyncResult
+  {
+    public CompletedResult(object state)
     {
-      public PublishResult(object state)
-      {
-        AsyncState = state;
-      }
+      AsyncState = state;
+    }
 
-      public object AsyncState { get; private set; }
+    public object AsyncState { get; private set; }
 
-      public System.Threading.WaitHandle AsyncWaitHandle
-      {
-        get { return new System.Threading.ManualResetEvent(true); }
-      }
+    public System.Threading.WaitHandle AsyncWaitHandle
+    {
+      get { return new System.Threading.ManualResetEvent(true); }
+    }
 
-      public bool CompletedSynchronously
-      {
-        get { return true; }
-      }
+    public bool CompletedSynchronously
+    {
+      get { return true; }
+    }
 
-      public bool IsCompleted
-      {
-        get { return true; }
-      }
+    public bool IsCompleted
+    {
+      get { return true; }
     }
   }
 }
