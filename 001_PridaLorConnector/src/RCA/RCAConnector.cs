@@ -626,8 +626,10 @@ namespace PridaLor.Connector.RCA
 
 			ConferenceDtoResultArgs r = null;
 
-			// Dto is null when the conference is not found, so the next line throws.
+			// Dto is null when the conference is not found; a failed result is returned then.
 			ConferenceDataDTO mailConference = GetConferenceEx(conferenceId).Dto;
+			if (mailConference == null)
+				return new ConferenceDtoResultArgs() { Done = true, Successful = false };
 
 			// Only the calendar data changes; the rest of the conference is sent back unchanged
 			// from the cached copy.
