@@ -54,7 +54,7 @@ namespace PridaLor.Connector
                 // status of each interface.
                 foreach (NetworkInterface netInterface in NetworkInterface.GetAllNetworkInterfaces())
                 {
-                    result = (result && netInterface.OperationalStatus == OperationalStatus.Up);
+                    result = (netInterface.OperationalStatus == OperationalStatus.Up);
                     if (result)
                         return true;
                 }
