@@ -288,8 +288,8 @@ namespace Siemens.NorsaRio.Office.Configuration
 				return;
 			}
 
-			// If building the data throws, modifiedConfigurationData keeps its previous value,
-			// which is null on the first attempt; saving then returns false.
+			// If building the data throws, a message is shown and modifiedConfigurationData is
+			// null; saving then returns false.
 			getChangedOptions();
 
 			// Compares the host application's major version, e.g. "16.0.1" gives 16. At 12 or
@@ -592,14 +592,14 @@ namespace Siemens.NorsaRio.Office.Configuration
 						comboBox_invitationTextLanguage.Items.Add(cultureInfo);
 					}
 
-					// Select the default Lcid, otherwise the UI culture, otherwise english
+					// Select the default Lcid, otherwise the UI culture, otherwise english, otherwise the first language
 					int defaultLcid = configurationData.DefaultLcid;
 					if (defaultLcid != 0)
 					{
 						comboBox_invitationTextLanguage.SelectedItem = new CultureInfo(defaultLcid);
 						previousDefaultLanguage = defaultLcid;
 					}
-					else
+					if (comboBox_invitationTextLanguage.SelectedItem == null)
 					{
 						comboBox_invitationTextLanguage.SelectedItem = Thread.CurrentThread.CurrentUICulture;
 						previousDefaultLanguage = Thread.CurrentThread.CurrentUICulture.LCID;
@@ -608,6 +608,12 @@ namespace Siemens.NorsaRio.Office.Configuration
 						{
 							comboBox_invitationTextLanguage.SelectedItem = new CultureInfo(1033);
 							previousDefaultLanguage = 1033;
+						}
+
+						if (comboBox_invitationTextLanguage.SelectedItem == null && comboBox_invitationTextLanguage.Items.Count > 0)
+						{
+							comboBox_invitationTextLanguage.SelectedIndex = 0;
+							previousDefaultLanguage = ((CultureInfo) comboBox_invitationTextLanguage.SelectedItem).LCID;
 						}
 					}
 					
@@ -702,7 +708,7 @@ namespace Siemens.NorsaRio.Office.Configuration
 			try
 			{
 				// Seconds to milliseconds: 60 becomes 60000. Empty or non-numeric text throws, and
-				// the catch below leaves modifiedConfigurationData unchanged.
+				// the catch below clears modifiedConfigurationData.
 				int executionDelay = int.Parse(textBox_executionDelay.Text);
 				executionDelay = executionDelay * MILLISECONDS;
 
@@ -751,6 +757,10 @@ namespace Siemens.NorsaRio.Office.Configuration
 			catch (Exception e)
 			{
 				log.error("an Exception occurs during getChangedOptions {0}", e);
+				modifiedConfigurationData = null;
+				MessageBox.Show(Resources.AddinResources.ConfigCheckEntries,
+					Resources.AddinResources.MessageBoxCaptionProblem, MessageBoxButtons.OK,
+					MessageBoxIcon.Warning);
 			}
 		}
 
