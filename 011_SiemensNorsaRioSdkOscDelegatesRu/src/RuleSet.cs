@@ -86,7 +86,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Rules
 
 		public override int GetHashCode()
 		{
-			return idField.GetHashCode() ^ displayNameField.GetHashCode();
+			return idField != null ? idField.GetHashCode() : 0;
 		}
 
 		public override string ToString()
