@@ -75,6 +75,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
         /// </summary>
         private AdHocConferenceProvider()
         {
+            this.showCreateAdHocConferenceWindowTaskListener = new ShowCreateAdHocConferenceWindowTaskListener(this);
             this.theConfiguration = ConfigurationManager.readConfiguration();
         }
 
@@ -141,8 +142,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                         showCreateAdHocConferenceWindowTask.stop();
                     }
                 }
-                // showCreateAdHocConferenceWindowTaskListener is never assigned in this class, so
-                // the task receives whatever value the field holds.
+                // showCreateAdHocConferenceWindowTaskListener is assigned in the constructor, so
+                // the task always receives the same listener.
                 showCreateAdHocConferenceWindowTask = new ShowCreateAdHocConferenceWindowTask(showCreateAdHocConferenceWindowTaskListener, participants);
                 showCreateAdHocConferenceWindowTask.TryWithoutWindow = tryWithoutDialog;
                 showCreateAdHocConferenceWindowTask.run();
