@@ -60,10 +60,12 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
         public void migrate() {
             log.info("Start Migration");
 
-            // Any failure past the move leaves the old settings only in the backup folder, because
-            // the catch below does not restore them.
+            // Any failure past the move is handled by the catch below, which moves the backup
+            // folder back in place of the partly built one.
+            bool moved = false;
             try {
                 renameConfigFolder();
+                moved = true;
                 createConfigFolder();
 
                 convertOutlookConfig();
@@ -73,6 +75,17 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
                 removeOldConfigFolder();
             } catch (Exception e) {
                 log.error("Caught an unexpected exception during migration of the configuration data. {0}", e);
+                if (moved) {
+                    try {
+                        log.info("Move '" + oldConfigPath + "' to '" + configPath + "'");
+                        if (Directory.Exists(configPath)) {
+                            Directory.Delete(configPath, true);
+                        }
+                        Directory.Move(oldConfigPath, configPath);
+                    } catch (Exception restoreError) {
+                        log.error("Caught an unexpected exception while restoring the configuration folder. {0}", restoreError);
+                    }
+                }
             }
 
             log.info("Migration finished");
@@ -229,6 +242,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
                 }
             } catch (Exception e) {
                 log.error("Caught an unexpected exception during migration of the configuration data. {0}", e);
+                throw;
             }
         }
 
@@ -287,6 +301,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
 
             } catch (Exception e) {
                 log.error("Caught an unexpected exception during migration of the configuration data. {0}", e);
+                throw;
             }
         }
         #endregion
