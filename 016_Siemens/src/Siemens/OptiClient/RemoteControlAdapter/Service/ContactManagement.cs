@@ -11,7 +11,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 {
     /// <summary>
     /// Contact lookups against the communications server. Each find method repeats its call until
-    /// the service answers or the service lookup reports it is done, so a caller can block while
+    /// the service answers, no service can be resolved, or the service lookup reports it is done, so a caller can block while
     /// the server is unreachable.
     /// </summary>
     public class ContactManagement : Siemens.Symphonia.Services.ContactService.ContactManagement, Siemens.Symphonia.Services.ContactService.IContactManagement
@@ -85,12 +85,11 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
             {
                 try
                 {
-                    // Reset at the start of every pass so that a pass where
-                    // PrepareServiceParameter returns false repeats the loop instead of ending it.
+                    // Reset at the start of every pass; a pass where PrepareServiceParameter
+                    // returns false ends the loop with no reply.
                     retry = false;
 
-                    // When no service can be resolved, nothing is sent and the loop runs again
-                    // without any delay.
+                    // When no service can be resolved, nothing is sent and the loop ends.
                     if (PrepareServiceParameter())
                     {
                         FindContactByEMailAddressRequest findContactByEMailAddressRequest = new FindContactByEMailAddressRequest();
@@ -110,6 +109,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         // Reached only after a call that did not throw; the reply may still be
                         // null if the service returned null.
+                        retry = true;
+                    }
+                    else
+                    {
                         retry = true;
                     }
                 }
@@ -184,6 +187,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         retry = true;
                     }
+                    else
+                    {
+                        retry = true;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -247,6 +254,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         retry = true;
                     }
+                    else
+                    {
+                        retry = true;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -308,6 +319,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         retry = true;
                     }
+                    else
+                    {
+                        retry = true;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -324,7 +339,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
         /// <summary>
         /// Returns true only when a ServiceInfo is available, either already held or obtained
         /// through GetServiceToUse, and the web service has been configured from it. A false result
-        /// makes the caller loop again.
+        /// makes the caller stop and return no reply.
         /// </summary>
         private bool PrepareServiceParameter()
         {
