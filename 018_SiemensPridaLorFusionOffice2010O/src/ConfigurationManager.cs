@@ -195,7 +195,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
                 newConfiguration.AdHocConference = defaultButton;
                 newConfiguration.ScheduleConference = defaultButton;
                 newConfiguration.ConferenceList = defaultButton;
-                newConfiguration.AdHocConference = defaultButton;
+                newConfiguration.AudioSchema = defaultButton;
                 newConfiguration.VideoSchema = defaultButton;
                 newConfiguration.RingTonesSchema = defaultButton;
                 newConfiguration.TeamSchema = defaultButton;
