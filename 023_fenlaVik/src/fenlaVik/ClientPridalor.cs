@@ -28,11 +28,10 @@ namespace fenlaVik
         /// </summary>
         private AsyncPridalor _asyncOperation = new AsyncPridalor(null, null, null);
         /// <summary>
-        /// Field initializers run before the constructor body, so at this point _olkversion still
-        /// holds its previous static value; on the first construction that is the empty string, not
-        /// the constructor argument.
+        /// Set in the constructor, after _olkversion has been assigned from the constructor
+        /// argument, so the contact manager gets that version.
         /// </summary>
-        private ContactManagerPridaLor _contactManager = ContactManagerPridaLor.getInstance(_olkversion);
+        private ContactManagerPridaLor _contactManager;
         private ConversationManagerPridaLor _conversationManager = new ConversationManagerPridaLor();
         /// <summary>
         /// The cookie counter is static and starts at 100, so it is shared by all instances and
@@ -50,6 +49,7 @@ namespace fenlaVik
         {
             log.Debug("Create the IM Client");
             _olkversion = olkversion;
+            _contactManager = ContactManagerPridaLor.getInstance(_olkversion);
 
             // The check always passes on a new instance, because _self is only set here.
             if (_self == null)
