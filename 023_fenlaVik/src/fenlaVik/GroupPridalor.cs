@@ -195,8 +195,15 @@ namespace fenlaVik
                         loadPrivateContactsTimer.AutoReset = false;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    log.Debug("Loading personal contacts, error: " + ex.Message);
+                    if (!private_contacts_loaded)
+                    {
+                        loadPrivateContactsTimer.Interval = TIMER_INTERVAL;
+                        loadPrivateContactsTimer.AutoReset = false;
+                        loadPrivateContactsTimer.Enabled = true;
+                    }
                 }
             }
         }
@@ -532,9 +539,9 @@ namespace fenlaVik
                     // maybe we already have it registered in the groupcollection (internally) - and we just have a new profile
                     foreach (ContactPridaLor contact in _contactsCollection)
                     {
-                        // The cached name is lowercased but the email is not, so the match depends
-                        // on the case of the server's email.
-                        if (contact.Name.ToLower().Contains(contactObject.PrimaryEmail))
+                        // Both the cached name and the email are lowercased, and an empty email
+                        // never matches.
+                        if (!string.IsNullOrEmpty(contactObject.PrimaryEmail) && contact.Name.ToLower().Contains(contactObject.PrimaryEmail.ToLower()))
                         {
                             newContact = true;
 
@@ -591,8 +598,7 @@ namespace fenlaVik
                         _contactsCollection.Add(tmpContact);
 
                         // Rescans so the cached instance is returned. If the query is not
-                        // contained in the email, the contact stays cached but the method still
-                        // returns false.
+                        // contained in the email, the newly cached contact is returned.
                         foreach (ContactPridaLor contact in _contactsCollection)
                         {
                             if (contact.Name.ToLower().Contains(_uri.ToLower()))
@@ -603,6 +609,9 @@ namespace fenlaVik
                                 return true;
                             }
                         }
+
+                        _value = tmpContact;
+                        return true;
                     }
                 }
             }
