@@ -486,7 +486,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                 {
                     outlFields = outlFields.Remove(outlFields.Length - 1);
                 }
-                skipPos = outlFields.LastIndexOf("\n");
+                skipPos = Math.Max(outlFields.LastIndexOf("\n"), 0);
                 outlFields = outlFields.Substring(skipPos, outlFields.Length - skipPos);
 
                 String tmpField = outlFields;
@@ -594,6 +594,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                             break;
                         }
                         contact = contact.Remove(0, tokenEnd + 1);
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
                 int valueStart = contact.IndexOf("\n");
@@ -907,7 +911,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                             }
                         }
                     }
-                    phoneAddresses.Add(new PhoneAddress(numberType, "", number));
+                    if (!String.IsNullOrEmpty(number))
+                    {
+                        phoneAddresses.Add(new PhoneAddress(numberType, "", number));
+                    }
                 }
             }
 
