@@ -247,9 +247,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
         }
 
         /// <summary>
-        /// Opens the ad-hoc conference window with one participant per contact, using each
-        /// contact's first phone address in normalized form. This needs the profile permission and
-        /// a unified-communication or collaboration license; otherwise the no-license box is shown.
+        /// Opens the ad-hoc conference window with one participant per contact that has a phone
+        /// address, using each contact's first phone address in normalized form. This needs the
+        /// profile permission and a unified-communication or collaboration license; otherwise the
+        /// no-license box is shown.
         /// </summary>
         public void setupConference(ContactList contactList)
         {
@@ -280,12 +281,17 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                                 string phoneAddress = null;
                                 for (int counter = 0; counter < contactList.getCount(); counter++)
                                 {
-                                    // Indexes the first phone address without a check, so a
-                                    // contact with no addresses throws here.
+                                    // Contacts without a phone address are left out of the
+                                    // conference.
+                                    if (contactList.getContact(counter).getContentInfo() == Contact.ContentInfo.EMPTY_ADDRESSES)
+                                    {
+                                        continue;
+                                    }
                                     phoneAddress = contactList.getContact(counter).getPhoneAddressList()[0].getNumber();
                                     AdHocConferenceParticipant conferenceParticipant = new AdHocConferenceParticipant(contactList.getContact(counter).getPerson().getDisplayName(), PhoneAddress.normalizePhoneNumber(phoneAddress));
                                     participants[counter] = conferenceParticipant;
                                 }
+                                participants = Array.FindAll(participants, p => p != null);
                                 log.info("cmdStartConferenceAsync() - Participants");
                             }
 
