@@ -192,6 +192,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                                     if (cList.getContact(0).getPhoneAddressCount() > 0)
                                     {
                                         UIManagerWinForms.getInstance().showPhoneNumberSelectionDialog(true, Properties.Resources.OkButtonText, cList.getContact(0), this);
+                                        return;
                                     }
                                 }
                                 break;
