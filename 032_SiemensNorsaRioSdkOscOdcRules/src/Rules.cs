@@ -354,9 +354,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Rules
                 OnActiveRuleSetChangedEvent activeRuleSetChangedEvent = evt as OnActiveRuleSetChangedEvent;
                 if (activeRuleSetChangedEvent != null)
                 {
-                    // Assumes the event always carries an activeRuleSet; unlike the reply
-                    // handlers, no null check is made here.
-                    listener.onActiveRuleSetChanged(new RuleSet(activeRuleSetChangedEvent.activeRuleSet.id,
+                    // An event without an activeRuleSet becomes a null RuleSet, as in the reply
+                    // handlers.
+                    listener.onActiveRuleSetChanged(activeRuleSetChangedEvent.activeRuleSet == null ? null
+                        : new RuleSet(activeRuleSetChangedEvent.activeRuleSet.id,
                         activeRuleSetChangedEvent.activeRuleSet.displayName));
                     return;
                 }
