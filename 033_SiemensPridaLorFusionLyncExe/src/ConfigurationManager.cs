@@ -53,13 +53,14 @@ namespace Siemens.PridaLorFusion.Lync.Exe {
                 }
                 if (configuration != null) {
                     log.debug("Mapping configuration");
-                    activeConfiguration = new Configuration();
+                    Configuration mapped = new Configuration();
                     // A file missing the Window, Location, Size or ConfigurationVersion element
                     // deserializes with nulls here, so this mapping throws rather than returning
                     // null.
-                    activeConfiguration.setWindowLocation(new System.Drawing.Point(configuration.Window.Location.X, configuration.Window.Location.Y));
-                    activeConfiguration.setWindowSize(new System.Drawing.Size(configuration.Window.Size.Width, configuration.Window.Size.Height));
-                    activeConfiguration.setVersion(configuration.ConfigurationVersion.Version);
+                    mapped.setWindowLocation(new System.Drawing.Point(configuration.Window.Location.X, configuration.Window.Location.Y));
+                    mapped.setWindowSize(new System.Drawing.Size(configuration.Window.Size.Width, configuration.Window.Size.Height));
+                    mapped.setVersion(configuration.ConfigurationVersion.Version);
+                    activeConfiguration = mapped;
                     log.info("Reading: " + activeConfiguration.ToString());
 
                 } // IF
