@@ -142,9 +142,13 @@ namespace Siemens.PridaLorFusion.Lync.Exe
 
             if (enableTrace != null)
             {
-                // Convert.ToBoolean accepts only "True" or "False", ignoring case. A DWORD 1
-                // arrives as "1" and throws FormatException.
-                status = Convert.ToBoolean(enableTrace);
+                // Convert.ToBoolean accepts only "True" or "False", ignoring case. A DWORD
+                // arrives as its decimal text, so a number is read as on when it is not 0.
+                int traceValue;
+                if (int.TryParse(enableTrace, out traceValue))
+                    status = traceValue != 0;
+                else
+                    status = Convert.ToBoolean(enableTrace);
             }//if (enableTrace != null)
             return status;
         }//public static bool getEnableTraceEx()
