@@ -85,9 +85,9 @@ namespace Siemens.PridaLorFusion.Lync.Exe
                         }
                         break;
                     case RegistryValueKind.QWord:
-                        // A QWORD is boxed as long, so this unboxing cast to ulong throws
-                        // InvalidCastException. The catch then returns null.
-                        ulong regValQWord = (ulong)rk.GetValue(keyName);
+                        // A QWORD is boxed as long, so it is unboxed as long and then read as
+                        // unsigned.
+                        ulong regValQWord = unchecked((ulong)(long)rk.GetValue(keyName));
                         keyValue = regValQWord.ToString();
                         break;
                     default:
@@ -214,7 +214,7 @@ namespace Siemens.PridaLorFusion.Lync.Exe
                             }
                             break;
                         case RegistryValueKind.QWord:
-                            ulong regValQWord = (ulong)rk.GetValue(keyName);
+                            ulong regValQWord = unchecked((ulong)(long)rk.GetValue(keyName));
                             keyValue = regValQWord.ToString();
                             break;
                         default:
