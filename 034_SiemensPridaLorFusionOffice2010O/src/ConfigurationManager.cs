@@ -313,11 +313,10 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
             {
                 log.debug("Listener lock for notification entered.");
                 log.info("Inform listeners about changes on the configuration data.");
-                // Iterates while holding listenersLock. A listener that calls addListener or
-                // removeListener on the same thread will re-enter the lock and then change the
-                // list during enumeration, which makes the foreach throw
-                // InvalidOperationException. That exception escapes the per-listener catch.
-                foreach (ConfigurationChangedListener listener in listeners)
+                // Iterates over a copy taken while holding listenersLock. A listener that calls
+                // addListener or removeListener on the same thread re-enters the lock and changes
+                // only the list, not the copy being enumerated.
+                foreach (ConfigurationChangedListener listener in listeners.ToArray())
                 {
                     try
                     {
