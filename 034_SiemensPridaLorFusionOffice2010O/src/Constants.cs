@@ -92,7 +92,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
             REGISTRY_OUTLOOK_KEY2 = REGISTRY_OFFICE_KEY + OUTLOOK_CURVER_NUMBER + @".0\Outlook\";
             // The Bitness value is read from HKLM under <version>.0\Outlook. A missing value
             // defaults to "x86", so only an explicit "x64" counts as 64-bit.
-            OUTLOOK64 = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + REGISTRY_OUTLOOK_KEY2, "Bitness", "x86").ToString() == "x64";
+            OUTLOOK64 = (Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + REGISTRY_OUTLOOK_KEY2, "Bitness", "x86") ?? "x86").ToString() == "x64";
 
             // For 64-bit Outlook, the setup keys are read from the 32-bit registry view. Otherwise
             // the process default view is used.
