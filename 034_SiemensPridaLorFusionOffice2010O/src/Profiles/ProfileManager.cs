@@ -175,7 +175,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration.Profiles
             {
                 log.debug("Listener lock for notification entered.");
                 log.info("Inform listeners about changes on the configuration data.");
-                foreach (ConfigurationChangedListener listener in listeners)
+                foreach (ConfigurationChangedListener listener in listeners.ToArray())
                 {
                     // Each call is guarded on its own, so one failing listener neither stops the
                     // rest nor reaches the writer.
