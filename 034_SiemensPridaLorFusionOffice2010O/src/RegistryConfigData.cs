@@ -71,7 +71,10 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
             }
             if (clean)
             {
-                data.Clear();
+                lock (locker)
+                {
+                    data.Clear();
+                }
             }
             foreach (string valueName in valueNames)
             {
