@@ -79,8 +79,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
 
         public void saveSystem(string key, RegistryView view = RegistryView.Default)
         {
-            // Writes the system data to CurrentUser, not LocalMachine.
-            systemdata.Save(RegistryHive.CurrentUser, key, view);
+            // Writes the system data to LocalMachine.
+            systemdata.Save(RegistryHive.LocalMachine, key, view);
         }
     }
 
