@@ -47,7 +47,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
           foreach (int key in keys)
           {
             ServerNamedPipe pipe = (ServerNamedPipe)this.Pipes[key];
-            bool toDelete = DateTime.Now.Subtract(pipe.LastAction).Milliseconds > PipeManager.PIPE_MAX_STUFFED_TIME;
+            bool toDelete = (pipe != null) && DateTime.Now.Subtract(pipe.LastAction).Milliseconds > PipeManager.PIPE_MAX_STUFFED_TIME;
             // A pipe still waiting for its first client is never removed here.
             if ((pipe != null) && toDelete && pipe.PipeConnection.GetState() != InterProcessConnectionState.WaitingForClient)
             {
