@@ -74,6 +74,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc.Connectionhandling
             {
                 // Any failure while building or starting the pipes is rethrown as
                 // SDKRuntimeException, which also escapes the constructor.
+                pipeManager = null;
                 throw new SDKRuntimeException("Error creating pipe connections!\n(" + e.Message + ")", e);
             }
         }
