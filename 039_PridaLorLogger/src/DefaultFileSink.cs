@@ -189,8 +189,12 @@ namespace PridaLor.Logger
                         stream.Dispose();
 
                         var copyname = Path.Combine(settings.Directory, settings.FileName + "." + DateTime.Now.Ticks.ToString() + ".copy.log");
-                        File.Copy(settings.FullPath, copyname);
-                        File.Delete(settings.FullPath);
+                        try
+                        {
+                            File.Copy(settings.FullPath, copyname);
+                            File.Delete(settings.FullPath);
+                        }
+                        catch { }
 
 
                         // erase old copies if necessary
@@ -198,8 +202,8 @@ namespace PridaLor.Logger
 
 
                         // reset filestream
-                        roughlength = b.Length;
                         stream = new FileStream(settings.FullPath, FileMode.Append, FileAccess.Write, FileShare.Read);
+                        roughlength = (int)stream.Position + b.Length;
                     }
 
                     stream.Write(b, 0, b.Length);
