@@ -1126,7 +1126,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 					Siemens.NorsaRio.Sdk.Osc.Communication.ICommunicationAddress phoneAddress = detectPhoneAddress(mailItem);
 					if (phoneAddress != null) {
 						numberToCall = getBusinessPhoneNumber(phoneAddress.getPhoneNumbers());
-						if (String.IsNullOrWhiteSpace(numberToCall) && phoneAddress.getPhoneNumbers().Count > 0) {
+						if (String.IsNullOrWhiteSpace(numberToCall) && phoneAddress.getPhoneNumbers() != null && phoneAddress.getPhoneNumbers().Count > 0) {
 							numberToCall = phoneAddress.getPhoneNumbers()[0].FormattedNumber;
 						}
 						// The SMTP fallback is reached only when detectPhoneAddress returns an
@@ -1792,7 +1792,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 		/// <summary>
 		/// Runs on a thread-pool thread. It posts the attachment as multipart form data with the
 		/// file name, the user's email and the target phone number to the configured voicemail URL.
-		/// The bytes are read from the player's current URL, not from the file name passed in.
+		/// The bytes are read from the file name passed in.
 		/// </summary>
 		void SendVoiceMail(object obj) {
             try {
@@ -1813,7 +1813,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
 						return;
 					}
 					byte[] datafile = null;
-					using (FileStream fs = new FileStream(voiceMailHelper.TempFilePath, FileMode.Open, FileAccess.Read)) {
+					using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
 						datafile = new byte[fs.Length];
 						fs.Read(datafile, 0, datafile.Length);
 					}
