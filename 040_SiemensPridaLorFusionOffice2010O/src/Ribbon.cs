@@ -870,11 +870,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook
             }
 
             // For the tab id, this runs after the try block and replaces any label set above with
-            // an empty string. The PridaLor text is returned for the tab only when an exception was
+            // the PridaLor text, so the tab gets that caption whether or not an exception was
             // caught.
             if (control.Id.Equals("ExplorerTabPridaLorFusion"))
             {
-                label = "";
+                label = PRIDALOR_FUSION_STR;
             }
 
             return label;
