@@ -57,10 +57,9 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
 
         /// <summary>
         /// The form's top-left corner sits 5 pixels left of the pointer and is pulled back if its
-        /// right edge would pass the screen width. Only the width is used, not the screen's X
-        /// offset, so a second monitor is assumed to start at one screen width. Example: screen
-        /// width 1920, form width 400, pointer X 1800 gives x = 1795; 1795 + 400 &gt; 1920, so x
-        /// becomes 1920 − 400 − 5 = 1515.
+        /// right edge would pass the right edge of the pointer's screen, which includes the
+        /// screen's X offset. Example: screen right edge 1920, form width 400, pointer X 1800 gives
+        /// x = 1795; 1795 + 400 &gt; 1920, so x becomes 1920 − 400 − 5 = 1515.
         /// </summary>
         public Point GetScreenPosition()
         {
@@ -82,13 +81,13 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
 
             if (x > screenWidth)
             {
-                if (x + speedDialForm.Size.Width > screenWidth * 2)
-                    x = screenWidth * 2 - speedDialForm.Size.Width - 5;
+                if (x + speedDialForm.Size.Width > mouseScreen.Bounds.Right)
+                    x = mouseScreen.Bounds.Right - speedDialForm.Size.Width - 5;
             }
             else
             {
-                if (x + speedDialForm.Size.Width > screenWidth)
-                    x = screenWidth - speedDialForm.Size.Width - 5;
+                if (x + speedDialForm.Size.Width > mouseScreen.Bounds.Right)
+                    x = mouseScreen.Bounds.Right - speedDialForm.Size.Width - 5;
             }
 
             log.debug("selected form location: (X{0}, Y{1})", new object[] { x, y });
