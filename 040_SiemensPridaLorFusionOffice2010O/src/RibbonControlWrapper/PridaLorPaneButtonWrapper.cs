@@ -245,8 +245,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         case "ChatHistory_button":
           {
 
-            // The inner catch only logs, so a failed run leaves extendedViewTask set and blocks
-            // further opens until a listener callback resets it. Only exceptions from logging or
+            // The inner catch logs a failed run and clears extendedViewTask so that later clicks
+            // can open the window again. Only exceptions from logging or
             // the null check reach the outer catch, which clears the field.
             try
             {
@@ -261,6 +261,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (nativechat) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -293,6 +294,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -451,6 +453,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Contact List window {0}", e);
+                  contactListTask = null;
                 }
               }
               else
@@ -481,6 +484,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Call Control window {0}", e);
+                  callControlTask = null;
                 }
 
               }
