@@ -66,23 +66,22 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         }
 
         /// <summary>
-        /// The result of isAlwaysChatable is discarded. Addresses are only rebuilt while the base
-        /// reports enabled; otherwise the list from the previous click stays as it was.
+        /// The result of isAlwaysChatable is discarded. Addresses are only resolved while the base
+        /// reports enabled; otherwise the list stays empty.
         /// </summary>
         protected override void init()
         {
             isAlwaysChatable();
             List<ICommunicationAddress> list = null;
-            List<PhoneNumber> list2 = null;
             try
             {
+                communicationAddresses.Clear();
+                subject = null;
                 if (base.isEnabled())
                 {
-                    // This clears the list before resolveCommunicationAddresses runs, which adds
+                    // The list is cleared above before resolveCommunicationAddresses runs, which adds
                     // mail recipients straight into communicationAddresses. Those recipients stay
-                    // in the list even when they have no phone numbers, because the phone-number
-                    // filter below applies only to the returned list.
-                    communicationAddresses.Clear();
+                    // in the list even when they have no phone numbers.
                     list = resolveCommunicationAddresses();
                     if (list == null)
                     {
@@ -91,8 +90,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                     }
                     foreach (ICommunicationAddress item in list)
                     {
-                        list2 = item.getPhoneNumbers();
-                        if (list2 != null && list2.Count != 0)
+                        if (item != null)
                         {
                             communicationAddresses.Add(item);
                         }
@@ -186,7 +184,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         /// <summary>
         /// Recipients of a mail item are built from the address book entry, using only its phone
         /// numbers and name, and skip the user's own entry. subject is set from the first mail item
-        /// seen and never reset, so later chats reuse it.
+        /// seen in the current selection.
         /// </summary>
         private List<ICommunicationAddress> resolveCommunicationAddresses()
         {
