@@ -58,8 +58,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         private ShowTargetConfigWindowTask task = null;
 
         /// <summary>
-        /// The inner catch logs a failed construction or run but leaves task set if the assignment
-        /// happened, which blocks later clicks until a listener callback clears it; the outer catch
+        /// The inner catch logs a failed construction or run and clears task so later clicks are
+        /// not blocked; the outer catch
         /// clears it.
         /// </summary>
         public override void onClick (IRibbonControl control)
@@ -78,6 +78,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                    catch(Exception e)
                     {
                         log.error ("Error while opening Target Configuration window {0}", e);
+                        task = null;
                     }
                 }
                 else
