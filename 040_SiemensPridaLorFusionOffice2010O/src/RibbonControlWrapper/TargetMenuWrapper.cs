@@ -219,7 +219,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
             string getStartupId = null;
             if (sufix == "__in")
             {
-                if (device.getID() == targetProvider.getPreferredTarget().getIncomingTargetID())
+                if (targetProvider.getPreferredTarget() != null && device.getID() == targetProvider.getPreferredTarget().getIncomingTargetID())
                 {
                     // A non-null startup id makes the button render as the checked choice; this
                     // marks the current incoming device.
@@ -230,7 +230,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
             {
                 // When outgoing follows incoming, the "same as incoming" entry is the checked one,
                 // so no device is checked in the outgoing menu.
-                if (!sameasincomingselected && device.getID () == targetProvider.getPreferredTarget ().getOutgoingTargetID ())
+                if (!sameasincomingselected && targetProvider.getPreferredTarget () != null && device.getID () == targetProvider.getPreferredTarget ().getOutgoingTargetID ())
                 {
                     getStartupId = "MarkTaskComplete"; //Good hack !; Its ok since this not used for the images;  
                 }
@@ -265,7 +265,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                   var wrapper = new TargetButtonWrapper (deviceControlID, deviceControlID, AddinResources.LabelSameDeviceAsIncoming + "....", true, deviceControlID);
                   ribbonControlWrappers.Add (deviceControlID, wrapper);
                   string getStartupId = null;
-                  sameasincomingselected = targetProvider.getPreferredTarget ().getOutgoingTargetID () == targetProvider.getPreferredTarget ().getIncomingTargetID ();
+                  sameasincomingselected = targetProvider.getPreferredTarget () != null && targetProvider.getPreferredTarget ().getOutgoingTargetID () == targetProvider.getPreferredTarget ().getIncomingTargetID ();
                   if (sameasincomingselected)
                   {
                        getStartupId = "MarkTaskComplete"; //Good hack !; Its ok since this not used for the images;  
