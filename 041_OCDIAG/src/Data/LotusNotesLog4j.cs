@@ -260,6 +260,7 @@ namespace OCDIAG.Data
                     {
                         try
                         {
+                            isDone = false;
                         }
                         catch (Exception)
                         {
@@ -402,6 +403,7 @@ namespace OCDIAG.Data
                     {
                         try
                         {
+                            isDone = false;
                         }
                         catch (Exception)
                         {
