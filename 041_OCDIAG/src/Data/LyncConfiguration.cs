@@ -97,8 +97,8 @@ namespace OCDIAG.Data
 
         /// <summary>
         /// Replaces every "file value=" line with "file value=" followed by path, by way of a .new
-        /// copy. isDone starts true and the catch never clears it, so after a failed write the copy
-        /// step still runs and only a failed copy or delete returns false.
+        /// copy. isDone starts true and a failed read or write clears it, so the copy step is
+        /// skipped and false is returned; a failed copy or delete also returns false.
         /// </summary>
         public bool setLoggingFile(String path)
         {
@@ -134,6 +134,7 @@ namespace OCDIAG.Data
                 {
                     isDone = false;
                 }
+                isDone = false;
                 Console.Write("Exception...");
             }
 
