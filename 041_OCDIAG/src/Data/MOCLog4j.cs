@@ -243,6 +243,7 @@ namespace OCDIAG.Data
                 {
                     isDone = false;
                 }
+                isDone = false;
                 System.Console.Write("Exception...");
             }
 
@@ -361,6 +362,7 @@ namespace OCDIAG.Data
                 {
                     isDone = false;
                 }
+                isDone = false;
                 Console.Write("Exception...");
             }
 
