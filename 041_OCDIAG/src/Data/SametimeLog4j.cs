@@ -287,6 +287,7 @@ namespace OCDIAG.Data
             }
             catch (Exception)
             {
+                success = false;
                 try
                 {
                 }
@@ -417,9 +418,13 @@ namespace OCDIAG.Data
 
                             // the path is stored with '/' separators
                             String storePath = normalizePath(logPath);
+                            if (!storePath.EndsWith("/"))
+                            {
+                                storePath += "/";
+                            }
                             // For logPath C:\Logs\ the line becomes
-                            // value="c:/logs/ucs-st-sdk.log", so logPath needs a trailing
-                            // separator or the folder and file name run together.
+                            // value="c:/logs/ucs-st-sdk.log"; a missing trailing separator
+                            // is added so the folder and file name stay apart.
                             line = head + storePath + LOGFILE + tail;
                             success = true;
                         }
