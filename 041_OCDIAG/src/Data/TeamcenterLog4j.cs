@@ -56,11 +56,12 @@ namespace OCDIAG.Data
         /// </summary>
         private void init()
         {
+            StreamReader sreader = null;
             try
             {
                 String line = "";
 
-                StreamReader sreader = new StreamReader(confPath + LOG4J);
+                sreader = new StreamReader(confPath + LOG4J);
 
                 bool isLogger = false;
                 bool isAppender = false;
@@ -175,6 +176,13 @@ namespace OCDIAG.Data
             catch (Exception e)
             {
                 Console.WriteLine("Exception... " + e);
+            }
+            finally
+            {
+                if (sreader != null)
+                {
+                    sreader.Close();
+                }
             }
         }
 
@@ -397,8 +405,12 @@ namespace OCDIAG.Data
 
                             // the path is stored with '/' separators
                             String storePath = normalizePath(logPath);
-                            // logPath is joined straight to the file name, so it needs a trailing
-                            // separator.
+                            // storePath is joined straight to the file name, so it gets a trailing
+                            // separator when it has none.
+                            if (!storePath.EndsWith("/"))
+                            {
+                                storePath += "/";
+                            }
                             line = head + storePath + LOGFILE + tail;
                             success = true;
                         }
