@@ -23,12 +23,12 @@ namespace OCDIAG.Data
 
         private ITraceMonitorDataHandlerListener _listener;
 
-        private bool stopped = true;
+        private volatile bool stopped = true;
         /// <summary>
         /// Both flags are written from the caller's thread and read by the polling loop without
-        /// locks or volatile.
+        /// locks; they are volatile so the loop sees each change.
         /// </summary>
-        private bool threadStopped = false;
+        private volatile bool threadStopped = false;
 
         public TraceMonitorDataHandler(TraceMonitor form, string file, ITraceMonitorDataHandlerListener l)
         {
@@ -83,7 +83,7 @@ namespace OCDIAG.Data
                 FileStream read;
                 // FileShare.ReadWrite lets the file be opened while the traced process still holds
                 // it open for writing.
-                using(read = new FileStream(_file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using(read = new FileStream(_file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
 
                     StreamReader sr = new StreamReader(read);
