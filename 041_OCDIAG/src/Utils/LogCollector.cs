@@ -72,11 +72,12 @@ namespace OCDIAG.Utils
 
                 Thread tr = new Thread(this.doCollectLogData);
                 tr.Start(targetCollection);
-                // Without a GUI the caller blocks until the worker ends, so the close timer starts
-                // only after the archive is finished.
+                // Without a GUI the caller waits until the worker ends, pumping messages so the
+                // worker can still reach the form, and the close timer starts only after the
+                // archive is finished.
                 if (MainForm.SuppressGUI)  
                 {
-                    tr.Join();  
+                    while (tr.IsAlive) Application.DoEvents();  
                     MainForm.getInstance().TimerToClose();  
                 }
             }
@@ -267,6 +268,7 @@ namespace OCDIAG.Utils
 
                         log.Error(msg, e);
                         MessageBox.Show(msg, config.Common.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
                     }
 
                     printText = "delete temporary data...";
