@@ -666,8 +666,8 @@ namespace OCDIAG.Utils
         }
 
         /// <summary>
-        /// The marker entry for a missing key also counts here, so for any key the result is true
-        /// whenever getListForSubKey returns a dictionary.
+        /// A missing key is checked separately, so its marker entry does not count as a disabled
+        /// item.
         /// </summary>
         public bool checkDisabledItems()
         {
@@ -676,14 +676,14 @@ namespace OCDIAG.Utils
             {
                 IDictionary<string, string> res_DisabledItems_Outlook2003 = getListForSubKey("Software\\Microsoft\\Office\\11.0\\Outlook\\Resiliency\\DisabledItems");
                 IDictionary<string, string> res_DisabledItems_Outlook2007 = getListForSubKey("Software\\Microsoft\\Office\\12.0\\Outlook\\Resiliency\\DisabledItems");
-                if (res_DisabledItems_Outlook2003 != null)
+                if (res_DisabledItems_Outlook2003 != null && checkIfSubKeyExist("Software\\Microsoft\\Office\\11.0\\Outlook\\Resiliency\\DisabledItems"))
                 {
                     if (res_DisabledItems_Outlook2003.Count > 0)
                     {
                         retVal = true;
                     }
                 }
-                if (res_DisabledItems_Outlook2007 != null)
+                if (res_DisabledItems_Outlook2007 != null && checkIfSubKeyExist("Software\\Microsoft\\Office\\12.0\\Outlook\\Resiliency\\DisabledItems"))
                 {
                     if (res_DisabledItems_Outlook2007.Count > 0)
                     {
@@ -735,11 +735,14 @@ namespace OCDIAG.Utils
                     string key = entry.Key;
                     // Reduces each path to the add-in key name, e.g.
                     // "Software\...\Addins\Foo.Connect\LoadBehavior" becomes "Foo.Connect". A path
-                    // with no further backslash makes Remove throw, and the catch then gives the
-                    // count 0.
+                    // with no further backslash is already the add-in key name; the marker entry
+                    // of a missing key is skipped.
+                    if (!key.StartsWith("Software\\Microsoft\\Office\\Outlook\\Addins\\"))
+                        continue;
                     key = key.Replace("Software\\Microsoft\\Office\\Outlook\\Addins\\", "");
                     int slash_index = key.IndexOf('\\');
-                    key = key.Remove(slash_index);
+                    if (slash_index >= 0)
+                        key = key.Remove(slash_index);
                     if (!names.Contains(key))
                     {
                         names.Add(key);
@@ -767,13 +770,13 @@ namespace OCDIAG.Utils
             }
 
             log.Error("isPridaLorFusionClientForOutlookInstalled() = " + retVal);
-            return true;
+            return retVal;
         }
 
 
         public string readCurrentVersionAppPath(string executable)
         {
-            return Read("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\" + executable, "(Default)");
+            return Read("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\" + executable, "");
         }
 
         public string readODCDumpFolder()
@@ -854,10 +857,9 @@ namespace OCDIAG.Utils
             {
                 string subKey = @"SOFTWARE\Siemens\SoftOla\Trace";
                 RegistryKey keyFromLocalMachine = Registry.LocalMachine.OpenSubKey(subKey);
-                // This copy opens the CurrentUser key read-only, so when the key already exists
-                // SetValue throws and only the log entry records it; it works only when the key
-                // has to be created.
-                RegistryKey keyFromCurrentUser = Registry.CurrentUser.OpenSubKey(subKey);
+                // The CurrentUser key is opened writable so that values can also be copied into
+                // an existing key.
+                RegistryKey keyFromCurrentUser = Registry.CurrentUser.OpenSubKey(subKey, true);
 
                 if (keyFromLocalMachine == null)
                     return;
