@@ -63,6 +63,16 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms
 		{
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && lifecycleManager != null)
+			{
+				lifecycleManager.removeLifecycleEventListener(this);
+				lifecycleManager = null;
+			}
+			base.Dispose(disposing);
+		}
+
 		public void onLimitedModeChangedStatus()
 		{
 		}
