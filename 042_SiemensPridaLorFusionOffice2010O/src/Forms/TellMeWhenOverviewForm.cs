@@ -105,6 +105,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms
                 {
                     setObservationsCallback d = new setObservationsCallback(setObservations);
                     this.Invoke(d, new object[] { observations });
+                    return;
                 }
                 else
                 {
@@ -218,12 +219,16 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms
             {
                 if (isPridaLorAvailable())
                 {
+                    Observation observation = tmwDataGridView.Rows[e.RowIndex].Tag as Observation;
                     removeRow(e.RowIndex);
 
-                    Observation observation = theObservations[e.RowIndex];
+                    int index = Array.IndexOf(theObservations, observation);
                     // The entry is nulled so that a second click or Delete all never sends this
                     // observation's id again.
-                    theObservations[e.RowIndex] = null;
+                    if (index >= 0)
+                    {
+                        theObservations[index] = null;
+                    }
 
                     if (observation != null)
                     {
@@ -341,6 +346,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms
             // above are not shown.
             row.Cells.Add(userCell);
             row.Cells.Add(deleteCell);
+            row.Tag = observation;
             tmwDataGridView.Rows.Add(row);
         }
 
