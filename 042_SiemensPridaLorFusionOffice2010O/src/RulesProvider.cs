@@ -340,6 +340,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 catch (Exception e)
                 {
                     initialized = false;
+                    rulesInfoTask = null;
                     log.error("Error while starting tasks {0}", new object[] { e });
                 }
             }
