@@ -47,6 +47,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
         private bool refreshTellMeWhenStatus = true;
         private const int TIME_FOR_WAIT = 60000; //milliseconds
         private bool isGetObservationsActive;
+        private int getObservationsGeneration;
 
         private Timer tellmewhenRefreshTimer;
 
@@ -114,6 +115,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 lifecycleManager = null;
             }
 
+            onPridaLorUnavailable();
             myTellMeWhenEventAdapter = null;
         }
 
@@ -246,7 +248,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
             // The flag is only checked once per pass, after the sleep. After
             // stopThreadForGettingAllObservations, the loop can still run one more fetch up to 60
             // seconds later before it exits.
-            while (isGetObservationsActive)
+            int generation = getObservationsGeneration;
+            while (isGetObservationsActive && generation == getObservationsGeneration)
             {
                 log.debug("GetAllObservations thread starts the task");
                 log.debug("Start the internal adderss entry acessor - this is to improve the first use of Fusion resolve names");
@@ -260,6 +263,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
         private void stopThreadForGettingAllObservations()
         {
             isGetObservationsActive = false;
+            getObservationsGeneration++;
         }
 
         /// <summary>
@@ -403,7 +407,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 {
                     if (tellMeWhenDelegate != null)
                     {
-                        tellMeWhenDelegate.addTellMeWhenEventListener(myTellMeWhenEventAdapter);
+                        tellMeWhenDelegate.removeTellMeWhenEventListener(myTellMeWhenEventAdapter);
                         tellMeWhenDelegate = null;
                     }
                 }
