@@ -267,6 +267,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector
                 {
                     _keepSendingHeartbeat = true;
                     _heartbeatSender = new Thread(SendHeartbeat);
+                    _heartbeatSender.IsBackground = true;
                     _heartbeatSender.Start();
                 }
             }
