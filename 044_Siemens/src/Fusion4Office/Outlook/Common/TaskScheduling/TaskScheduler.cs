@@ -124,7 +124,10 @@ namespace Fusion4Office.Outlook.Common.TaskScheduling
                 /// enabled only if there still are some non executed tasks pending for
                 /// execution, else disabled
                 ///
-                timer.Enabled = scheduledTasks.Count != 0;
+                lock (scheduledTasks)
+                {
+                    timer.Enabled = scheduledTasks.Count != 0;
+                }
                 tasks.Clear();
             }
             catch (Exception x)
@@ -141,9 +144,9 @@ namespace Fusion4Office.Outlook.Common.TaskScheduling
                 lock (scheduledTasks)
                 {
                     scheduledTasks.Add(task);
+                    //ensures that we are up and running since there should be at least get a entry in the work queue
+                    timer.Enabled = true;
                 }
-                //ensures that we are up and running since there should be at least get a entry in the work queue
-                timer.Enabled = true;
             }
             else
             {
