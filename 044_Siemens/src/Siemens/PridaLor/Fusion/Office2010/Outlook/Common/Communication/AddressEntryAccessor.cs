@@ -321,6 +321,10 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
                             log.debug("Exchange and Osc user");
                             emailAddress = exchangeUser.PrimarySmtpAddress;
                         }
+                        else if (addressEntry.AddressEntryUserType == OlAddressEntryUserType.olSmtpAddressEntry)
+                        {
+                            emailAddress = addressEntry.Address;
+                        }
                     }
                     else if (addressEntry.AddressEntryUserType == OlAddressEntryUserType.olOutlookContactAddressEntry)
                     {
@@ -422,8 +426,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
 
             if (!result)
             {
-                // With a null addressEntry, result stays false and this line dereferences null.
-                log.debug(string.Format("This is not a potential UC user: {0}", addressEntry.AddressEntryUserType.ToString()));
+                // With a null addressEntry, result stays false and the type is logged as "null".
+                log.debug(string.Format("This is not a potential UC user: {0}", addressEntry != null ? addressEntry.AddressEntryUserType.ToString() : "null"));
             }
             return result;
         }
@@ -442,8 +446,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
                 }
             }
 
-            // This log line dereferences addressEntry even on the null path.
-            log.debug("AddressEntry Type: " + addressEntry.AddressEntryUserType.ToString());
+            // On the null path the type is logged as "null".
+            log.debug("AddressEntry Type: " + (addressEntry != null ? addressEntry.AddressEntryUserType.ToString() : "null"));
 
             if (!result)
             {
