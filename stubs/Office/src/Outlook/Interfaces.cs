@@ -230,7 +230,10 @@ namespace Microsoft.Office.Interop.Outlook
     public interface PostItem : _PostItem, ItemEvents_10_Event { }
     public interface _NoteItem : ItemBase { }
     public interface NoteItem : _NoteItem { }
-    public interface _JournalItem : ItemBase { }
+    public interface _JournalItem : ItemBase
+    {
+        Recipients Recipients { get; }
+    }
     public interface JournalItem : _JournalItem, ItemEvents_10_Event { }
 
     public interface Recipient

@@ -30,12 +30,12 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
                         (application as Microsoft.Office.Interop.Outlook._Application).Session;
                     if (nameSpace != null)
                     {
-                        // Looks up the item's own EntryID in the address book. If the ID is not an
-                        // address-book ID, the call can throw, and the exception reaches the
-                        // caller because nothing catches it here.
-                        return (nameSpace as Microsoft.Office.Interop.Outlook._NameSpace).GetAddressEntryFromID(
-                            (journalItem as Microsoft.Office.Interop.Outlook._JournalItem).EntryID
-                        );
+                        // Resolves the directory entry of the first recipient linked to the item.
+                        Outlook.Recipients recipients = (journalItem as Microsoft.Office.Interop.Outlook._JournalItem).Recipients;
+                        if (recipients != null && recipients.Count > 0)
+                        {
+                            return recipients[1].AddressEntry;
+                        }
                     }
                 }
             }
