@@ -43,12 +43,16 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
         {
             if (postItem != null)
             {
+                // The sender's entry ID (PR_SENDER_ENTRYID) is stored as binary, and
+                // GetAddressEntryFromID takes a hex string, so it is converted with BinaryToString.
+                Microsoft.Office.Interop.Outlook._PropertyAccessor propertyAccessor =
+                    (postItem as Microsoft.Office.Interop.Outlook._PostItem).PropertyAccessor;
                 return
                     (
                         (postItem as Microsoft.Office.Interop.Outlook._PostItem).Application as
                         Microsoft.Office.Interop.Outlook._Application
                     ).Session.GetAddressEntryFromID(
-                        (postItem as Microsoft.Office.Interop.Outlook._PostItem).EntryID
+                        propertyAccessor.BinaryToString(propertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x0C190102"))
                     );
             }
             else
