@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Outlook;
 
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
@@ -27,13 +28,21 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
         /// </summary>
         public static string getMainTelephoneNumber(this Recipient recipient) {
             PropertyAccessor propertyAccessor = recipient.PropertyAccessor;
-            return (propertyAccessor.GetProperty(MapiPropertyTags.PR_PRIMARY_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_BUSINESS_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_BUSINESS2_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_MOBILE_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_HOME_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_HOME2_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_OTHER_TELEPHONE_NUMBER) as string);
+            return getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_PRIMARY_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_BUSINESS_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_BUSINESS2_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_MOBILE_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_HOME_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_HOME2_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_OTHER_TELEPHONE_NUMBER);
+        }
+
+        private static string getStringPropertyOrNull(PropertyAccessor propertyAccessor, string schemaName) {
+            try {
+                return propertyAccessor.GetProperty(schemaName) as string;
+            } catch (COMException) {
+                return null;
+            }
         }
         
         /// <summary>
