@@ -267,7 +267,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers
                 {
                     conferenceSettingsParticipants[i] = new ConferenceSettingsParticipant(
                         getName(communicationAddress),
-                        getPhoneNumbersFromCommunicationAddress(communicationAddress), communicationAddress.getEmailAddress(),
+                        getPhoneNumbersFromCommunicationAddress(communicationAddress), communicationAddress != null ? communicationAddress.getEmailAddress() : null,
                         dialIn, ConferenceSettingsParticipant.ParticipantRole.OPTIONAL);
                     i++;
                 }
