@@ -467,7 +467,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Managers
             else if (odcVersion.Major == odcMinVersion.Major &&
                      odcVersion.Minor == odcMinVersion.Minor &&
                      odcVersion.Build == odcMinVersion.Build &&
-                     odcVersion.Revision > odcMinVersion.Revision)
+                     odcMinVersion.Revision > odcVersion.Revision)
             {
                 return true;
             }
