@@ -80,7 +80,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
 
             if (String.IsNullOrWhiteSpace(email)) return null;
 
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (String.Compare(item.Email1Address, email, true) == 0 ||
@@ -106,7 +106,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
 
             // Numbers must match character for character, so "+49 89 1234" does not find a contact
             // stored as "+49891234".
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (number == item.PrimaryTelephoneNumber ||
@@ -138,7 +138,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
 
             // The business search also covers the primary and assistant numbers, not only the two
             // business fields.
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (number == item.PrimaryTelephoneNumber ||
@@ -163,7 +163,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
             if (String.IsNullOrWhiteSpace(number)) return null;
 
             // Car numbers count as mobile numbers here.
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (number == item.MobileTelephoneNumber ||
@@ -186,7 +186,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
             if (String.IsNullOrWhiteSpace(number)) return null;
 
             // Only the two home fields are checked. Primary and other numbers are not.
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (number == item.HomeTelephoneNumber ||
@@ -209,7 +209,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
             if (String.IsNullOrWhiteSpace(number)) return null;
 
             // The callback and other fields form this group. No other field is checked.
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (number == item.CallbackTelephoneNumber ||
@@ -236,7 +236,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
             // "Ann".
             name = name.ToUpper();
 
-            IEnumerable<Outlook.ContactItem> query = from Outlook.ContactItem item in items
+            IEnumerable<Outlook.ContactItem> query = from item in items.OfType<Outlook.ContactItem>()
                                                      where
                                                          item != null &&
                                                          (item.FullName.ToUpper().Contains(name) ||
