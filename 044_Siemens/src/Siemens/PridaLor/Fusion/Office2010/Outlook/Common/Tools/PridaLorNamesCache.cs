@@ -114,7 +114,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
         }
         public string getPridaLorID(string exchangeAddress)
         {
-            PridaLorNamesCacheEntry entry = this.getByExchangeAddress(exchangeAddress);
+            PridaLorNamesCacheEntry entry = null;
+            lock (this.locker)
+            {
+                entry = this.getByExchangeAddress(exchangeAddress);
+            }
             if (entry != null)
                 return entry.PridaLorID;
             return null;
@@ -158,7 +162,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
             if (item != null)
             {
                 AddressEntry organizer = item.GetOrganizer();
-                ret = getPridaLorID(organizer.Address);
+                if (organizer != null)
+                    ret = getPridaLorID(organizer.Address);
                 if (string.IsNullOrWhiteSpace(ret))
                 {
                     string sender = Cache.Instance.GetSmtpOfSender(item);
