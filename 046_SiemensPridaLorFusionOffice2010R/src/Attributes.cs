@@ -49,7 +49,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.RibbonControls
         }
         internal static String getLabel(string label)
         {
-            return " label=\"" + label + "\"";
+            return " label=\"" + System.Security.SecurityElement.Escape(label) + "\"";
         }
         internal static string getKeytip(string keytip)
         {
