@@ -260,7 +260,8 @@ namespace Siemens.NorsaRio.Office.Common
         }
 
         /// <summary>
-        /// The property is cleared by setting its value to null, not by removing it from the item.
+        /// The property is cleared by setting its value to null (false for a yes/no property), not by
+        /// removing it from the item.
         /// Exceptions are logged and not rethrown.
         /// </summary>
         public static void DeleteUserProperty(_AppointmentItem item, string propertyName, bool bSave)
@@ -268,9 +269,9 @@ namespace Siemens.NorsaRio.Office.Common
             try
             {
                 log.debug("DeleteUserProperty - start: propertyName=" + propertyName);
-                // Uses the same olText type that AddTextUserProperty uses for the same names.
-                UserProperty property = item.UserProperties.Add(propertyName, OlUserPropertyType.olText, null, 1);
-                property.Value = null;
+                // An existing property keeps its type; a missing one is added as olText, as AddTextUserProperty does.
+                UserProperty property = item.UserProperties.Find(propertyName) ?? item.UserProperties.Add(propertyName, OlUserPropertyType.olText, null, 1);
+                property.Value = property.Type == OlUserPropertyType.olYesNo ? (object)false : null;
                 if (bSave)
                 {
                     item.Save();
