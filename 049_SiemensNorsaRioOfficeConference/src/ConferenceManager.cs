@@ -244,7 +244,7 @@ namespace Siemens.NorsaRio.Office.Conference
                     Stopwatch stopWatch = new Stopwatch();
                     while (webConCreated == false && i < MAX_NUMBER_OF_WEBCON_REREAD)
                     {
-                        stopWatch.Start();
+                        stopWatch.Restart();
                         while (stopWatch.ElapsedMilliseconds < 1000) // wait 1 sec.
                         {
                             Thread.Sleep(10);
@@ -1018,7 +1018,7 @@ namespace Siemens.NorsaRio.Office.Conference
                         string emailOwner = null;
                         string ownerDisplayName = null;
                         string myAddress = getEmailFromOwner(appointment, ref emailOwner, ref ownerDisplayName);
-                        string additionalParticipantsEmailAddresses = null;
+                        string additionalParticipantsEmailAddresses = "";
                         foreach (var u in confData.users)
                         {
                             if (!string.IsNullOrWhiteSpace(u.invitationAddress))
@@ -1486,7 +1486,7 @@ namespace Siemens.NorsaRio.Office.Conference
                                         Stopwatch stopWatch = new Stopwatch();
                                         while (webConCreated == false && i < MAX_NUMBER_OF_WEBCON_REREAD)
                                         {
-                                            stopWatch.Start();
+                                            stopWatch.Restart();
                                             while (stopWatch.ElapsedMilliseconds < 1000) // wait 1 sec.
                                             {
                                                 Thread.Sleep(10);
