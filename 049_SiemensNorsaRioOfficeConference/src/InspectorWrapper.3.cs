@@ -2077,7 +2077,16 @@ namespace Siemens.NorsaRio.Office.Conference
             }
             else if (oc == AppointmentOwnershipCode.SHARED_BOSS)
             {
-                string appointmentOwnerSmtpAddress = AddinUtil.GetSmtpOfRecipient(recipient);
+                string appointmentOwnerSmtpAddress = null;
+                try
+                {
+                    appointmentOwnerSmtpAddress = AddinUtil.GetSmtpOfAddressEntry(AddinUtil.GetAppointmentOwnerAddressEntry(appointment));
+                }
+                catch (System.Exception e)
+                {
+                    log.warning("failed to get smtpOfAppointmentOwner: {0}", e);
+                    appointmentOwnerSmtpAddress = "";
+                }
                 if ((newParticipant.getEMails().Count > 0) && newParticipant.getEMails().Contains(appointmentOwnerSmtpAddress))
                 {
                     newParticipant.setIsManager(true);
