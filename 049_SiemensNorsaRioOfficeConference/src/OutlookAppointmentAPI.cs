@@ -17,7 +17,7 @@ namespace Siemens.NorsaRio.Office.Conference
             {
                 log.debug("Checking attachment name: " + attachment.FileName);
                 log.debug("OUTLOOKEUCDATAFILENAME=" + AddinResources.OUTLOOKEUCDATAFILENAME);
-                if ("OUTLOOKEUCDATAFILENAME".Equals(attachment.FileName))
+                if (AddinResources.OUTLOOKEUCDATAFILENAME.Equals(attachment.FileName))
                 {
                     log.debug("Eu_uc_data file found");
                     return attachment;
