@@ -183,7 +183,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
                 // First pass: handlers registered for the event's exact runtime type.
                 if (eventTypeHandlerMap.ContainsKey(eventToDispatch.GetType()))
                 {
-                    handlerList = eventTypeHandlerMap[eventToDispatch.GetType()];
+                    lock (subscriptionLock)
+                    {
+                        handlerList = eventTypeHandlerMap[eventToDispatch.GetType()];
+                        if (handlerList != null)
+                            handlerList = new List<Subscription>(handlerList);
+                    }
                     if (handlerList != null)
                     {
                         // Handlers run synchronously on the caller's thread, in subscription
@@ -202,7 +207,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
                 Type eventGroupType = getEventGroupType();
                 if (eventGroupType != null && eventTypeHandlerMap.ContainsKey(eventGroupType))
                 {
-                    handlerList = eventTypeHandlerMap[eventGroupType];
+                    lock (subscriptionLock)
+                    {
+                        handlerList = eventTypeHandlerMap[eventGroupType];
+                        if (handlerList != null)
+                            handlerList = new List<Subscription>(handlerList);
+                    }
                     if (handlerList != null)
                     {
                         foreach (Subscription subscription in handlerList)
