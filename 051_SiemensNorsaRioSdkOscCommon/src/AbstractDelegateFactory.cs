@@ -12,7 +12,6 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
     {
         private static LogDispatcher log = LogDispatcher.Instance;
 
-        private static ObjectHandle wrappedObject;
         private static SdkConfiguration sdkConfig = null;
 
         private AbstractDelegateFactory() { }
@@ -51,7 +50,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
                                         string instance = target.instance;
                                         // CreateInstance takes an assembly name and a type name.
                                         // The loaded object is unwrapped before it is returned.
-                                        wrappedObject = Activator.CreateInstance(assembly, instance);
+                                        ObjectHandle wrappedObject = Activator.CreateInstance(assembly, instance);
 
                                         type = wrappedObject.Unwrap();
                                         instances.Add(type);
@@ -105,7 +104,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
                             {
                                 string assembly = target.assembly;
                                 string instance = target.instance;
-                                wrappedObject = Activator.CreateInstance(assembly, instance);
+                                ObjectHandle wrappedObject = Activator.CreateInstance(assembly, instance);
 
                                 return wrappedObject.Unwrap();
                             }
@@ -145,7 +144,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common
                             {
                                 string assembly = tg.assembly;
                                 string instance = tg.instance;
-                                wrappedObject = Activator.CreateInstance(assembly, instance);
+                                ObjectHandle wrappedObject = Activator.CreateInstance(assembly, instance);
 
                                 return wrappedObject.Unwrap();
                             }
