@@ -23,7 +23,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication
 
         private const string DIALABLE_DIGITS = "01234567890+*#";
         /// <summary>
-        /// Characters kept by format and normalize and allowed by isCompletelyDialable. Brackets,
+        /// Characters kept by format and allowed by isCompletelyDialable. Brackets,
         /// hyphens and spaces are included.
         /// </summary>
         private const string NUMBER_DIGITS = "01234567890+*#()- ";
@@ -308,8 +308,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication
         }
 
         /// <summary>
-        /// Uses the same filter as format, so the dialable form also keeps brackets, hyphens and
-        /// spaces.
+        /// Keeps only the characters in DIALABLE_DIGITS, so brackets, hyphens and spaces are
+        /// dropped from the dialable form.
         /// </summary>
         public static string normalize(string phoneNumber)
         {
@@ -317,7 +317,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication
             for (int ix = 0; ix < phoneNumber.Length; ix++)
             {
                 char ch = phoneNumber[ix];
-                if (NUMBER_DIGITS.IndexOf(ch) >= 0)
+                if (DIALABLE_DIGITS.IndexOf(ch) >= 0)
                 {
                     buff.Append(ch);
                 }
