@@ -90,13 +90,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
             _communicatorUpAndRunning = 0;
             // UpAndRunning is read from the current user's registry and defaults to 1 when the
             // value is absent. OpenSubKey returns null for a missing key, so a missing Software\IM
-            // Providers\Communicator key throws here, and getInstance turns that into
-            // SDKRequestFailedException.
+            // Providers\Communicator key also yields the default of 1.
             _communicatorUpAndRunning = Convert.ToInt32(Registry.CurrentUser
                 .OpenSubKey("Software")
-                .OpenSubKey("IM Providers")
-                .OpenSubKey("Communicator")
-                .GetValue("UpAndRunning", 1)
+                ?.OpenSubKey("IM Providers")
+                ?.OpenSubKey("Communicator")
+                ?.GetValue("UpAndRunning", 1) ?? 1
             );
             // When the client is already signed in, no sign-in is attempted. Otherwise a failed
             // AutoSignin is swallowed and _connected stays false, so every lookup and status call
@@ -862,13 +861,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
                     log.info("createEnhanceContactWithPhoneNumbers() Exception while trying to get display name from contact {0}", exi);
                 }
                 // This starts as "" rather than null, so ToString below is safe if the property
-                // read throws. If get_Property itself returns null, ToString throws. The exception
-                // propagates to the enclosing catch in getContact2, which skips that stage's
-                // result.
+                // read throws. A null returned by get_Property is also replaced by "".
                 object email = "";
                 try
                 {
-                    email = (object)messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL);
+                    email = (object)messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL) ?? "";
                 }
                 catch (Exception exi)
                 {
