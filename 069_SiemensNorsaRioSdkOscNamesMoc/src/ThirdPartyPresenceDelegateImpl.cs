@@ -35,13 +35,19 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
                         {
                             MocAutomationWrapper.getInstance().setMyStatusAvailable();
                         }
+                        // The saved state is used up here, so a busy the user chooses later is
+                        // saved afresh by the next busy request.
+                        WriteStatus(MISTATUS.MISTATUS_UNKNOWN);
                         break;
                     case "busy":
                         myStatus = MocAutomationWrapper.getInstance().GetMyPresenceStatus();
-                        // The prior state is saved on every busy request, even when the status is
-                        // left unchanged, so the later "available" check compares against the
-                        // latest state.
-                        WriteStatus(myStatus);
+                        // The prior state is saved on a busy request, unless a saved online state
+                        // already stands behind the current busy, so the later "available" check
+                        // can still restore it.
+                        if (!(myStatus == MISTATUS.MISTATUS_BUSY && ReadSaveStatus() == MISTATUS.MISTATUS_ONLINE))
+                        {
+                            WriteStatus(myStatus);
+                        }
                         // Only an online user is switched; away, do-not-disturb or other states
                         // are left as they are.
                         if (myStatus == MISTATUS.MISTATUS_ONLINE)
