@@ -221,9 +221,15 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Common
 				case STUserPresenceState.USER_STATUS_OFFLINE_ID:
 					returnValue = ODCUserPresenceStates.ST_USER_STATUS_OFFLINE;
 					break;
-				// STUserPresenceState USER_STATUS_NOT_USING, UNKNOWN and USER_STATUS_UNKNOWN of
-				// OCS have no case here, so states that mapToAPIState can produce, for example
-				// from ST code 64 or OCS code -1, throw ArgumentException when mapped back.
+				case STUserPresenceState.USER_STATUS_NOT_USING_ID:
+					returnValue = ODCUserPresenceStates.ST_USER_STATUS_NOT_USING;
+					break;
+				case STUserPresenceState.USER_STATUS_UNKNOWN_ID:
+					returnValue = ODCUserPresenceStates.ST_USER_STATUS_UNKNOWN;
+					break;
+				case OCSUserPresenceState.USER_STATUS_UNKNOWN_ID:
+					returnValue = ODCUserPresenceStates.OCS_USER_STATUS_UNKNOWN;
+					break;
 				default:
 					throw new ArgumentException("Invalid User Presence ComponentStatus Identifier(" + stateToMap.getID().ToString() + ")");
 			}
