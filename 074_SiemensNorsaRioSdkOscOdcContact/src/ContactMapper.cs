@@ -238,21 +238,30 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Contact
                     odcContact.emailList = new OptiClient.RemoteControlObjects.EmailAddress[0];
                 }
 
-                // IM addresses are appended after the existing decorator properties as "ImAddress"
-                // entries. For example, 2 properties and 3 IM addresses give an array of 5, with
+                // IM addresses are appended after the other decorator properties as "ImAddress"
+                // entries, replacing any "ImAddress" entries already among them. For example,
+                // 2 other properties and 3 IM addresses give an array of 5, with
                 // the IM entries at indices 2 to 4.
                 if (apiContact.getIMAddressList() != null)
                 {
                     int lengthIM = apiContact.getIMAddressList().Count;
                     // Assumes the property mapper returned a non-null array for the decorator
                     // properties.
-                    int lengthDecoratorProps = odcContact.decoratorProperties.Length;
+                    List<OptiClient.RemoteControlObjects.Property> keptProps = new List<OptiClient.RemoteControlObjects.Property>();
+                    foreach (OptiClient.RemoteControlObjects.Property odcProperty in odcContact.decoratorProperties)
+                    {
+                        if (odcProperty.key == null || odcProperty.key.ToLower() != IMADDRESS_KEY.ToLower())
+                        {
+                            keptProps.Add(odcProperty);
+                        }
+                    }
+                    int lengthDecoratorProps = keptProps.Count;
                     int i = 0;
 
                     OptiClient.RemoteControlObjects.Property[] odcProperties = new OptiClient.RemoteControlObjects.Property[lengthIM + lengthDecoratorProps];
                     if (lengthDecoratorProps > 0)
                     {
-                        odcContact.decoratorProperties.CopyTo(odcProperties, 0);
+                        keptProps.CopyTo(odcProperties, 0);
                         i = lengthDecoratorProps;
                     }
                     foreach (IMAddress imAddress in apiContact.getIMAddressList())
