@@ -107,7 +107,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Target
 
         /// <summary>
         /// Returns null for null input. Incoming and outgoing targets are always created, and both
-        /// are filled from the single preferred target of the API object.
+        /// are filled from the single preferred target of the API object when it is present.
         /// </summary>
         internal ODC.Targets mapToODCObject(OSC.Targets objectToMap)
         {
@@ -118,13 +118,16 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Target
                 var deviceLists = DeviceListMapper.mapToODCObject(objectToMap.getDeviceLists());
 
                 var inComingTarget = new ODC.PreferredTarget();
-
-                inComingTarget.idField = objectToMap.getPreferredTarget().getIncomingTargetID();
-                inComingTarget.isDeviceField = objectToMap.getPreferredTarget().isIncomingDevice();
-
                 var outGoingTarget = new ODC.PreferredTarget();
-                outGoingTarget.idField = objectToMap.getPreferredTarget().getOutgoingTargetID();
-                outGoingTarget.isDeviceField = objectToMap.getPreferredTarget().isOutgoingDevice();
+
+                if (objectToMap.getPreferredTarget() != null)
+                {
+                    inComingTarget.idField = objectToMap.getPreferredTarget().getIncomingTargetID();
+                    inComingTarget.isDeviceField = objectToMap.getPreferredTarget().isIncomingDevice();
+
+                    outGoingTarget.idField = objectToMap.getPreferredTarget().getOutgoingTargetID();
+                    outGoingTarget.isDeviceField = objectToMap.getPreferredTarget().isOutgoingDevice();
+                }
 
                 return new ODC.Targets
                 {
