@@ -61,6 +61,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Tasks
         {
             try
             {
+                process = null;
                 // Only look for an open window when a title was given; with the default empty
                 // title a new process is always started.
                 if (!onlyOnceWindowName.Equals(""))
