@@ -127,6 +127,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Tasks
                         parent.rescheduleTask();
                     }
                 }
+                else
+                {
+                    parent.handleFailure(new Exception("Device capabilities request was not successful"));
+                }
             }
 
             //Summary:
