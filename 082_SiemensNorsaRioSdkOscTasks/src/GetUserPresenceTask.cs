@@ -49,13 +49,14 @@ namespace Siemens.NorsaRio.Sdk.Osc.Tasks
 		}
 
 		/// <summary>
-		/// This constructor leaves the internal adapter unset, so execute only works here when ACL
-		/// monitoring is on.
+		/// This constructor leaves ACL monitoring off, so execute requests presence for all users
+		/// directly.
 		/// </summary>
 		public GetUserPresenceTask(string[] userIds, int attempts, TaskExecutionListener listener) :
 			base(PRECENSE_DEFAULT_TIMEOUT, attempts, listener)
 		{
 			this.myGetUserPresenceCallbackAdapter = new MyPresenceCallbackAdapter(this, userIds);
+			this.myGetUserPresenceCallbackAdapterInternal = (MyPresenceCallbackAdapter)myGetUserPresenceCallbackAdapter;
 			try
 			{
 				presenceDelegate = PresenceDelegateFactory.getInstance();
