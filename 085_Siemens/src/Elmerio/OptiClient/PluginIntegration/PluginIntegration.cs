@@ -126,7 +126,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 			if (pluginConfiguration == null)
 				return;
 
-			string[] parameters = pluginConfiguration.Split(new char[] { ';' });
+			string[] parameters = pluginConfiguration.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
 			for (int i = 0; i < parameters.Length; i++)
 			{
@@ -141,7 +141,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 					case "CallOut":
 						// Notes sends words rather than digits. "true" in any letter case enables
 						// the flag, and every other value, including "1", disables it.
-						m_param.CallOutUserControllable = (parameter[1].ToUpperInvariant().Equals("TRUE")) ? true : false;
+						m_param.AudioConferenceDialoutDefault = (parameter[1].ToUpperInvariant().Equals("TRUE")) ? true : false;
 						break;
 
 					case "OneClickConference":
@@ -185,7 +185,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 						break;
 
 					case "ExecutionDelay":
-						m_param.AppointmentGracePeriod = Int32.Parse(parameter[1]);
+						m_param.PresenceSynchronization = Int32.Parse(parameter[1]);
 						break;
 				}
 			}
@@ -235,7 +235,8 @@ namespace Elmerio.OptiClient.PluginIntegration
 						m_param.UsePresenceSynchronization = (Int32.Parse(parameter[1]) == 0) ? false : true;
 						break;
 					case "PresenceSynchronization":
-						m_param.AppointmentGracePeriod = Int32.Parse(parameter[1]);
+					case "PresenceSynchronizationInterval":
+						m_param.PresenceSynchronization = Int32.Parse(parameter[1]);
 						break;
 					case "UseDefaultConferencingOptions":
 						m_param.UseDefaultConferencingOptions = (Int32.Parse(parameter[1]) == 0) ? false : true;
@@ -308,9 +309,8 @@ namespace Elmerio.OptiClient.PluginIntegration
 						strConfiguration.Append(";");
 
 						strConfiguration.Append("UsePresenceSynchronization:");
-						// This value is encoded from its own ToString(), not converted to 1/0 like
-						// the flags around it.
-						strConfiguration.Append(Convert.ToBase64((m_param.UsePresenceSynchronization).ToString()));
+						// This value is converted to 1/0 like the flags around it.
+						strConfiguration.Append(Convert.ToBase64(((m_param.UsePresenceSynchronization) ? 1 : 0).ToString()));
 						strConfiguration.Append(";");
 
 						strConfiguration.Append("PresenceSynchronizationInterval:");
