@@ -472,7 +472,7 @@ namespace Siemens.OptiClient.PluginIntegration.Options
             m_param.UsePresenceSynchronization = checkBoxUsePresenceSync.Checked;
 
             int iTmpLanguageValue = 0;
-            if (int.TryParse(comboBoxLanguage.SelectedValue.ToString(), out iTmpLanguageValue))
+            if (int.TryParse(System.Convert.ToString(comboBoxLanguage.SelectedValue), out iTmpLanguageValue))
             {
                 m_param.StandardLanguageAsInteger = iTmpLanguageValue;
             }
