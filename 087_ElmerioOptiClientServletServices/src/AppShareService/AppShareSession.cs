@@ -16,8 +16,8 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService {
     /// </summary>
     internal class AppShareSession {
         /// <summary>
-        /// Manual reset, so once set it stays signalled; a second CreateWebConferenceSync on the
-        /// same session returns at once without waiting.
+        /// Manual reset, so once set it stays signalled until CreateWebConferenceSync resets it
+        /// before its next request.
         /// </summary>
         private System.Threading.EventWaitHandle _eventWaitHandleCreateConferece;
         private Trace Trace = new Trace( "USAPS" );
@@ -418,6 +418,8 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService {
         public ErrorState CreateWebConferenceSync( Participant[] participants ) {
             try {
                 if( _callControlService == null ) return ErrorState.CANT_ADD_WEB_CONFERENCE;
+
+                _eventWaitHandleCreateConferece.Reset();
 
                 // hook the event
                 _callControlService.WebConferenceCreated += new EventHandler<WebConferenceInfoEventArgs>( CallControlService_WebConferenceCreated );
