@@ -50,13 +50,13 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService {
 
         /// <summary>
         /// Raises the "resetwcbuttons" event first, then FailureEvent. Both are skipped when
-        /// AppShareWebSocketEvent has no subscriber, and FailureEvent is invoked without its own
-        /// null check.
+        /// AppShareWebSocketEvent has no subscriber, and FailureEvent is also skipped when it has
+        /// no subscriber of its own.
         /// </summary>
         protected virtual void OnFailureEvent(EventArgs e) {
             if (AppShareWebSocketEvent != null) {
                 OnAppShareWebSocketEvent(new AppShareWebSocketEventArgs("resetwcbuttons", ""));
-                FailureEvent(this, e);
+                if (FailureEvent != null) FailureEvent(this, e);
             }
         }
 
