@@ -148,7 +148,7 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService
         try
         {
           Version ver = new Version(cacheVersion);
-          if (ver.Major <= 3 && ver.Minor <= 20 && ver.Build <= 51)
+          if (ver.Major < 3 || (ver.Major == 3 && (ver.Minor < 20 || (ver.Minor == 20 && ver.Build <= 51))))
           {
             return false;
           }
@@ -178,7 +178,10 @@ namespace Elmerio.OptiClient.ServletServices.AppShareService
       try
       {
         if (File.Exists(localFile))
+        {
           File.Delete(localFile);
+          lock (locker) { state = CacheState.Dirty; }
+        }
         if (GetFastViewerExecutable(localResource, conferenceId, appShareService, 10000))
         {
           lock (locker)
