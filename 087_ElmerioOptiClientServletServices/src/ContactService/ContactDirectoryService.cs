@@ -691,7 +691,10 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
 
                         // The team-contact cache is emptied together with the team list, so
                         // members are fetched again.
-                        m_dictTeamContacts.Clear();
+                        lock (m_dictTeamContacts)
+                        {
+                            m_dictTeamContacts.Clear();
+                        }
 
                         foreach (global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.Team servletTeam in servletTeams)
                         {
