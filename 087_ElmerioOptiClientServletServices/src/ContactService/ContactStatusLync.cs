@@ -494,7 +494,7 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
 							contactSubscription.Subscribe(ContactSubscriptionRefreshRate.Medium, this.subscriptionScope);
 
 							OccaContact occaContact = this.GetOccaContact(c);
-							if (occaContact != null)
+							if (occaContact != null && !string.IsNullOrEmpty(occaContact.WorkEmail))
 							{
 								// Runs on every sign-in for every known contact, so a contact
 								// whose Contact object is returned again by GetContactByUri can
@@ -676,6 +676,11 @@ namespace Elmerio.OptiClient.ServletServices.ContactService
 				if (disposing)
 				{
 					// release resources here
+					if (m_TimerLyncReconnection != null)
+					{
+						m_TimerLyncReconnection.Stop();
+						m_TimerLyncReconnection.Dispose();
+					}
 					if (m_LyncClient != null)
 					{
 						m_LyncClient.StateChanged -= new EventHandler<ClientStateChangedEventArgs>(Client_StateChanged);
