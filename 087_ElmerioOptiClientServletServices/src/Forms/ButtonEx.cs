@@ -83,6 +83,11 @@ namespace Elmerio.OptiClient.ServletServices.Forms
         {
             _menuDialog = menuDialog;
             InitializeComponent();
+
+            _mouseLeaveTimerToClose = new System.Timers.Timer();
+            _mouseLeaveTimerToClose.Interval = 500;
+            _mouseLeaveTimerToClose.AutoReset = false;
+            _mouseLeaveTimerToClose.Elapsed += new System.Timers.ElapsedEventHandler(MouseLeaveTimerToClose_Elapsed);
         }
 
         /// <summary>
@@ -108,6 +113,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
             // The 500 ms delay lets the cursor cross between child controls, each of which raises
             // MouseLeave, without reporting a leave if it is back inside by the tick.
             _mouseLeaveTimerToClose.Interval = 500;
+            _mouseLeaveTimerToClose.AutoReset = false;
             _mouseLeaveTimerToClose.Elapsed += new System.Timers.ElapsedEventHandler(MouseLeaveTimerToClose_Elapsed);
             Utils.getInstance().EnableAccessibility(this);
         }
