@@ -819,11 +819,10 @@ namespace Elmerio.OptiClient.ServletServices.Forms
 
                 if (url != null)
                 {
-                    // IndexOf returns -1 when the marker is missing, which passes the check below;
-                    // only a marker at position 0 skips parsing.
+                    // IndexOf returns -1 when the marker is missing, which skips parsing below.
                     pos = url.IndexOf("tweb/portal/req?clickToConference=");
 
-                    if (pos != 0)
+                    if (pos >= 0)
                     {
                         // Decoding happens after the position was taken on the raw string, so
                         // encoded characters before the marker shift the offsets.
