@@ -321,16 +321,16 @@ namespace Elmerio.OptiClient.ServletServices.JournalService
                     }
                     else
                     {
-                        // On first use (lastUpdate == 0), only the first entry's time is stored
-                        // and the outer loop stops. The inner loop compares the same missedCall
-                        // each pass, so its first pass sets the value and later passes change
-                        // nothing. No notification is raised in this branch.
+                        // On first use (lastUpdate == 0), the newest entry's time is stored
+                        // and the outer loop stops. The inner loop compares every entry
+                        // and keeps the largest CreatedTime.
+                        // No notification is raised in this branch.
                         foreach (global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.JournalEntry missedCallOld in omMissedCalls)
                         {
-                            if (lastUpdate < missedCall.CreatedTime.Value)
+                            if (lastUpdate < missedCallOld.CreatedTime.Value)
                             {
-                                lastUpdate = (int)missedCall.CreatedTime.Value;
-                                parameter.Journal.LastUpdate = (int)missedCall.CreatedTime.Value;
+                                lastUpdate = (int)missedCallOld.CreatedTime.Value;
+                                parameter.Journal.LastUpdate = (int)missedCallOld.CreatedTime.Value;
                             }
                         }
                         break;
