@@ -273,10 +273,11 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 				}
 			}
 			rs.freeFormNote = contact.Note;
-			// Time zone and location are read outside the PresenceState null check, so they need
-			// PresenceState to be non-null.
-			rs.timeZone = contact.PresenceState.Timezone;
-			rs.location = contact.PresenceState.Location;
+			// Time zone and location are only read when PresenceState is non-null.
+			if (contact.PresenceState != null) {
+				rs.timeZone = contact.PresenceState.Timezone;
+				rs.location = contact.PresenceState.Location;
+			}
 			return rs;
 		}
 
