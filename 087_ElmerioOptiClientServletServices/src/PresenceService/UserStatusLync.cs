@@ -275,7 +275,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                // publish is not synced back to UC. If BeginPublishContactInformation throws, the
                // counter is still incremented.
                m_UserStatusService.PendingLyncSyncWithUC++; // if pending Sync from lync to UC, then ignore the uc callback
-               m_LyncClient.Self.BeginPublishContactInformation(properties, PublishContactInformationCallback, null);
+               m_LyncClient.Self.BeginPublishContactInformation(properties, PublishContactInformationCallback, m_LyncClient);
             }
             catch (LyncClientException ex)
             {
@@ -733,7 +733,11 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             if(TraceActive) TWE("PublishContactInformationCallback", null);
             // Runs on an SDK callback thread. An exception from EndPublishContactInformation is
             // not caught here.
-            m_LyncClient.Self.EndPublishContactInformation(result);
+            Microsoft.Lync.Model.LyncClient client = result.AsyncState as Microsoft.Lync.Model.LyncClient;
+            if (client != null)
+            {
+                client.Self.EndPublishContactInformation(result);
+            }
             if(TraceActive) TWL("PublishContactInformationCallback", null);
         }
 
@@ -747,7 +751,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
 
         /// <summary>
         /// Only the disposing path releases anything: it detaches all three handlers and drops the
-        /// client. The reconnection timer is neither stopped nor disposed here. m_disposed makes
+        /// client. The reconnection timer is stopped and disposed here. m_disposed makes
         /// repeated calls do nothing.
         /// </summary>
         private void Dispose(bool disposing)
@@ -757,6 +761,8 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             {
                 if (disposing)
                 {
+                    m_TimerLyncReconnection.Stop();
+                    m_TimerLyncReconnection.Dispose();
                     if (m_LyncClient != null)
                     {
                         m_LyncClient.StateChanged -= LyncClient_StateChanged;
