@@ -49,6 +49,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 					state = UserPresenceState.PresenceState.Away;
 					break;
 				case UserStatus.DoNotDisturb:
+				case UserStatus.Donotdisturb:
 				case UserStatus.NoInterruptions:
 					state = UserPresenceState.PresenceState.Dnd;
 					break;

@@ -624,7 +624,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                     Microsoft.Lync.Model.ContactAvailability currentAvailability = _userStatusLync.GetLyncAvailability();
                     LyncActivity currentActivity = _userStatusLync.GetLyncActivity();
 
-                    if (!((currentAvailability == Microsoft.Lync.Model.ContactAvailability.DoNotDisturb) || currentActivity == LyncActivity.InPresentation) || !(currentAvailability == Microsoft.Lync.Model.ContactAvailability.Offline))
+                    if (!((currentAvailability == Microsoft.Lync.Model.ContactAvailability.DoNotDisturb) || currentActivity == LyncActivity.InPresentation) && !(currentAvailability == Microsoft.Lync.Model.ContactAvailability.Offline))
                     {
                         Trace.TWL("ConnectionManager_ConnectionRemoved", "UC presence are going to change to: " + _userStatusLync.ConvertLyncStatusToUCStatus(Microsoft.Lync.Model.ContactAvailability.Free, LyncActivity.Free).ToString());
                         ChangeOwnStatus(ConvertToPresenceServiceStatus(_userStatusLync.ConvertLyncStatusToUCStatus(currentAvailability, currentActivity)));
@@ -1117,6 +1117,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
                         switch (sUserStatus.ToLowerInvariant())
                         {
                             case "osc_donotdisturb":
+                            case "donotdisturb":
                             case "dnd":
                                 return PresenceManagement31.UserStatus.Donotdisturb;
                             case "osc_berightback":
@@ -1945,12 +1946,12 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
         }
 
         /// <summary>
-        /// Status ids are lower-case enum names such as "ocs_available". The check uses a
-        /// substring, so both deployment modes match with one test.
+        /// Status ids are lower-case enum names such as "ocs_available". The check accepts the
+        /// prefixed and the plain id, so both deployment modes match.
         /// </summary>
         private bool IsCurrentStatusAvailable()
         {
-            return OwnStatus.Id != null && OwnStatus.Id.ToLowerInvariant().Contains("_available");
+            return OwnStatus.Id != null && (OwnStatus.Id.ToLowerInvariant().Contains("_available") || OwnStatus.Id.ToLowerInvariant() == "available");
         }
 
         private bool IsCurrentStatusBeRightBack()
