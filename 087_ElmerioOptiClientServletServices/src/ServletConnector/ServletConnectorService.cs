@@ -252,7 +252,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
         private const string PRIDALOR_APPID = "pridalorappid";
         private const string PRIDALOR_TENANTID = "pridalorapptenantid";
         private const string OFFICEINTEGRATION_PROCESSLOGIN = "officeintegration.processlogin";
-        private const string OFFICEINTEGRATION_LOGINSTATUS = "officeintegration.loginStatus";
+        private const string OFFICEINTEGRATION_LOGINSTATUS = "officeintegration.loginstatus";
 
 
         private const string ENABLE_EXTENDED_OPTIONS_TO_MAKE_AND_RECEIVE_CALLS = "enableextendedoptionstomakeandreceivecalls";
@@ -504,7 +504,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
             {
                 // With single sign-on the connector gets an empty user ID, since the identity
                 // comes from the sign-on itself.
-                _connector = new IxdefenServletConnector(_logonParameters.SingleSignOn ? "" : _logonParameters.UserId, _sServerAddress, _encryptionType, Application.CurrentEditionText, Application.AddInsProductVersion.ToString(), _sslProtocolsType, _lServletConnectorTimeout);
+                _connector = new IxdefenServletConnector(_logonParameters.SingleSignOn ? "" : _logonParameters.UserId, _sServerAddress, _logonParameters.UseHttps ? IxdefenServletConnector.EncryptionType.Ssl : IxdefenServletConnector.EncryptionType.NoEncryption, Application.CurrentEditionText, Application.AddInsProductVersion.ToString(), _sslProtocolsType, _lServletConnectorTimeout);
             }
 
             _connector.ContactEventHandler += IxdefenServletConnector_ContactEventHandler;
@@ -1415,7 +1415,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                                         // sign-on is on.
                                         TextWriter tw = new StreamWriter(Path.DataPath + "\\" + EXTENSIONS_DATA_FILE);
                                         tw.WriteLine(_dialogCredentialsDialog.UserId);
-                                        tw.WriteLine(Convert.ToBase64(System.Text.Encoding.UTF8.GetString(ProtectedData.Protect(Encoding.UTF8.GetBytes(_dialogCredentialsDialog.Password), null, DataProtectionScope.CurrentUser))));
+                                        tw.WriteLine(System.Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(_dialogCredentialsDialog.Password), null, DataProtectionScope.CurrentUser)));
                                         tw.Close();
 
                                         if (_provider.Parameters.Connection.AllowedToSaveCredentials)
@@ -1932,8 +1932,8 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                                 sb.Append("\n");
                             }
 
-                            // Keys are compared in lower case. The mixed-case constant
-                            // "officeintegration.loginStatus" can never match the lowered key.
+                            // Keys are compared in lower case. All key constants are
+                            // lower case, so they match the lowered key.
                             String key = configEntry.Key.ToLower();
                             switch (key)
                             {
@@ -2769,7 +2769,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                                 // ExtensionsData file instead of appending to it.
                                 TextWriter tw = new StreamWriter(Path.DataPath + "\\" + EXTENSIONS_DATA_FILE, false);
                                 tw.WriteLine(_dialogCredentialsDialog.UserId);
-                                tw.WriteLine(Convert.ToBase64(System.Text.Encoding.UTF8.GetString(ProtectedData.Protect(Encoding.UTF8.GetBytes(_dialogCredentialsDialog.Password), null, DataProtectionScope.CurrentUser))));
+                                tw.WriteLine(System.Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(_dialogCredentialsDialog.Password), null, DataProtectionScope.CurrentUser)));
                                 tw.Close();
 
                                 if (_provider.Parameters.Connection.AllowedToSaveCredentials)
@@ -3954,6 +3954,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
             if (_connector != null)
             {
                 UnregisterConnectorEvents();
+                UnregisterImAndWebConfEvents();
 
                 if (InstantMessagingConnector != null)
                 {
