@@ -1056,6 +1056,7 @@ namespace Elmerio.OptiClient.ServletServices
 
 				// Get the web response
 				WebResponse response = request.GetResponse();
+				response.Close();
 			}
 			catch (WebException ex)
 			{
