@@ -795,6 +795,7 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
                         _tellMeWhenManagement = null;                                                                        
                             _tellMeWhenManagement = new TellMeWhenManagement(_servletConnectorService);
 						result = new ServiceResultArgs(true);
+                        if (!_provider.KeepConnected) Thread.Sleep(1000);
 
                     } while (!_provider.KeepConnected || !result.Successful);
 
@@ -965,10 +966,10 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
             tmwInfo.TellMeWhenID = obsData.observationId.observationId;
 
             // 8) contact
-            if (tmwInfo.ContactUserID != null && tmwInfo.ContactUserID != string.Empty)
+            if (tmwInfo.ContactUserID != null && tmwInfo.ContactUserID != string.Empty && ContactDirectoryService != null)
             {
                 IList<Contact> contacts = ContactDirectoryService.SearchByUserId(tmwInfo.ContactUserID, 1, false);
-                tmwInfo.ContactInfo = contacts[0];
+                if (contacts != null && contacts.Count > 0) tmwInfo.ContactInfo = contacts[0];
             }
             
             return tmwInfo;
