@@ -523,8 +523,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
                 }
             }
@@ -592,8 +592,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
 
                 }
@@ -639,8 +639,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
                 }
             }
@@ -705,8 +705,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
 
                 }
@@ -751,8 +751,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
                 }
             }
@@ -816,8 +816,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (Trace.Active)
                         {
                             if (Trace.Active) Trace.TW("UserDeviceService:SetPreferredDevice Exception " + e.StackTrace);
-                            throw new Exception(l_sErrorDeviceSetPreferred);
                         }
+                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
 
                 }
@@ -1078,6 +1078,10 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         devinfo.TechnicalDevice = dev.TechnicalDevice;
                         devinfo.RegisteredDevice = dev.RegisteredDevice;
                         devinfo.RingNoAnswerTimeOut = dev.RingNoAnswerTimeOut;
+                        devinfo.Preferable = dev.Preferable;
+                        devinfo.Assigned = dev.Assigned;
+                        devinfo.AssociatedDevice = dev.AssociatedDevice;
+                        devinfo.Onsable = dev.Onsable;
                         devinfo.Type = dev.Type;
 
                         if (String.IsNullOrEmpty(dev.ID) == false)
@@ -1450,7 +1454,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         this.incomingOutgoingDeviceInfo.PreferredDeviceIDForIncominCall = prefTargetDTO.id;
                         // An incoming preference of type 0 also replaces the outgoing preference
                         // ID from the server's preferredOutgoingTarget.
-                        this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO.id;
+                        this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO != null ? prefOutgoingTargetDTO.id : null;
                         DeviceInfo devPref = GetDevice(prefTargetDTO.id);
 
                         if (Trace.Active) Trace.TW("UserDeviceService:GetInitialDevicesFromServerAndUpdateInternalStore. preferred target is a device" + devPref.ToString());
@@ -1466,9 +1470,14 @@ namespace Elmerio.OptiClient.ServletServices.UserService
 
                         this.incomingOutgoingDeviceInfo.PreferredDeviceTypeForIncominCall = TARGETDTO_TYPE_NAMED_DEVICE_LIST;
                         this.incomingOutgoingDeviceInfo.PreferredDeviceIDForIncominCall = prefTargetDTO.id;
-                        this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO.id;
+                        this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO != null ? prefOutgoingTargetDTO.id : null;
 
                         NamedDeviceList namedDeviceList = GetNamedDeviceListByID(prefTargetDTO.id);
+                        if (namedDeviceList == null)
+                        {
+                            if (Trace.Active) Trace.TWL("GetInitialDevicesFromServerAndUpdateInternalStore", "preferred named device list not found");
+                            return;
+                        }
                         DeviceInfo[] devInfoList = namedDeviceList.List;
                         DeviceInfo preferredDevice = null;
                         DeviceDTO preferredDeviceDTO = null;
@@ -1486,7 +1495,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         if (preferredDevice != null)
                         {
                             preferredDeviceDTO = ConvertDeviceInfotoDeviceDTO(preferredDevice);
-                            this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO.id;
+                            this.incomingOutgoingDeviceInfo.PreferredDeviceIDForOutGoingCall = prefOutgoingTargetDTO != null ? prefOutgoingTargetDTO.id : null;
                         }
 
                         TargetDTO targetnamedDeviceListDTO = new TargetDTO();
@@ -1861,6 +1870,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                             throw new Exception(l_sErrorDeviceCreate);
                         }
                     }
+                    throw new Exception(l_sErrorDeviceCreate);
                 }
 
                 if (returndevDtoToBeAdded != null)
