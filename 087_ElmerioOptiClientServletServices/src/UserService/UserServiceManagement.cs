@@ -249,8 +249,9 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                                 // A named list can be the inbound preferred target. It is then the
                                 // only entry that sets preferredNamedDeviceListId. A phone that is
                                 // preferred leaves that id untouched.
-                                if (servletDevice.Id ==
-                                    servletPrefDevSettings.InBoundPreferredDevice.Id)
+                                if ((servletPrefDevSettings.InBoundPreferredDevice != null) &&
+                                    (servletDevice.Id ==
+                                    servletPrefDevSettings.InBoundPreferredDevice.Id))
                                 {
                                     deviceDto.preferred = true;
 
@@ -271,16 +272,18 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                             // The inbound and outbound checks are independent. One device can
                             // carry both flags and fill both preferredTarget and
                             // preferredOutgoingTarget.
-                            if (servletDevice.Id ==
-                                servletPrefDevSettings.InBoundPreferredDevice.Id)
+                            if ((servletPrefDevSettings.InBoundPreferredDevice != null) &&
+                                (servletDevice.Id ==
+                                servletPrefDevSettings.InBoundPreferredDevice.Id))
                             {
                                 deviceDto.preferred = true;
 
                                 deviceListDto.preferredTarget =
                                     CreateTargetDTO(servletDevice);
                             }
-                            if (servletDevice.Id ==
-                                servletPrefDevSettings.OutBoundPreferredDevice.Id)
+                            if ((servletPrefDevSettings.OutBoundPreferredDevice != null) &&
+                                (servletDevice.Id ==
+                                servletPrefDevSettings.OutBoundPreferredDevice.Id))
                             {
                                 deviceDto.preferredOutgoing = true;
 
@@ -741,9 +744,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
         }
 
         /// <summary>
-        /// The inner call's result is discarded, and the inner call handles its own exceptions. The
-        /// value returned here is always a ServiceResultArgs built with false, whatever the server
-        /// did.
+        /// The inner call's result is returned, and the inner call handles its own exceptions. A
+        /// ServiceResultArgs built with false is returned only if the inner call throws.
         /// </summary>
         public ServiceResultArgs SetPreferredDevice(
             DeviceDTO dtoDevice,
@@ -751,9 +753,11 @@ namespace Elmerio.OptiClient.ServletServices.UserService
         {
             if (Trace.Active) Trace.TWE("SetPreferredDevice");
 
+            ServiceResultArgs result = new ServiceResultArgs(false);
+
             try
             {
-                SetPreferredTargetAndDevice(
+                result = SetPreferredTargetAndDevice(
                     dtoUser,
                     null,
                     dtoDevice);
@@ -763,21 +767,22 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                 if (Trace.Active) Failure.DoException(ex);
             }
             if (Trace.Active) Trace.TWL("SetPreferredDevice");
-            return new ServiceResultArgs(false);
+            return result;
         }
 
         /// <summary>
         /// This passes a target with no device, so the inbound builder uses the target. As in
-        /// SetPreferredDevice, the return value is always built with false.
+        /// SetPreferredDevice, the inner call's result is returned.
         /// </summary>
         public ServiceResultArgs SetPreferredTarget(
             UserIdentityDTO dtoUser,
             TargetDTO dtoTarget)
         {
             if (Trace.Active) Trace.TWE("SetPreferredTarget");
+            ServiceResultArgs result = new ServiceResultArgs(false);
             try
             {
-                SetPreferredTargetAndDevice(
+                result = SetPreferredTargetAndDevice(
                     dtoUser,
                     dtoTarget,
                     null);
@@ -787,7 +792,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                 if (Trace.Active) Failure.DoException(ex);
             }
             if (Trace.Active) Trace.TWL("SetPreferredTarget");
-            return new ServiceResultArgs(false);
+            return result;
         }
 
         /// <summary>
