@@ -96,7 +96,7 @@ namespace Siemens.OptiClient.SharedServices.AppShareService
                     }
                     else
                     {
-                        state = CacheState.Clean;
+                        state = File.Exists(cacheFolder + "master") ? CacheState.Clean : CacheState.Dirty;
                     }
                 }
             }
@@ -144,6 +144,10 @@ namespace Siemens.OptiClient.SharedServices.AppShareService
                 if (File.Exists(targetPath)) 
                 {
                     File.Delete(targetPath);
+                }
+                lock(locker)
+                {
+                    state = CacheState.Dirty;
                 }
 
                 if (Http.Download(targetPath2, masterURL, 10000))
