@@ -41,9 +41,9 @@ namespace Siemens.OptiClient.SharedServices.AppShareService
                         using (Stream instream = response.GetResponseStream())
                         {
                             long bytes_total = 0;
-                            while (bytes_total < response.ContentLength)
+                            while (response.ContentLength < 0 || bytes_total < response.ContentLength)
                             {
-                                if ((response.ContentLength - bytes_total - buf.Length) < 0)
+                                if (response.ContentLength >= 0 && (response.ContentLength - bytes_total - buf.Length) < 0)
                                 {
                                     byte_count = (int)(response.ContentLength - bytes_total);
                                 }
@@ -53,6 +53,14 @@ namespace Siemens.OptiClient.SharedServices.AppShareService
                                 }
 
                                 byte_count = instream.Read(buf, 0, byte_count);
+                                if (byte_count == 0)
+                                {
+                                    if (response.ContentLength < 0)
+                                    {
+                                        break;
+                                    }
+                                    throw new IOException("Connection closed before all content was received.");
+                                }
                                 fs.Write(buf, 0, byte_count);
                                 bytes_total += byte_count;
                             }
