@@ -501,9 +501,9 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 
         /// <summary>
         /// Copies an event broker DTO field by field into the controller-service DTO, because the
-        /// two web service proxies generate distinct types with the same shape. A null section in
-        /// the event clears that section locally. Null user, journal or participant entries are
-        /// skipped.
+        /// two web service proxies generate distinct types with the same shape. A null attribute or
+        /// voice section in the event keeps the local section; other null sections clear it locally.
+        /// Null user, journal or participant entries are skipped.
         /// </summary>
         internal void UpdateFromEventBrokerDto(EbWebService.VirtualConferenceDTO dtoEb)
         {
@@ -524,7 +524,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 
             if (dtoEb.conferenceAttribute == null)
             {
-                m_dto.conferenceAttribute = null;
+                m_dto.conferenceAttribute = m_dto.conferenceAttribute ?? new VccWebService.ConferenceAttributeDTO();
             }
             else
             {
@@ -588,7 +588,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 
             if (dtoEb.voiceConference == null)
             {
-                m_dto.voiceConference = null;
+                m_dto.voiceConference = m_dto.voiceConference ?? new VccWebService.VoiceConferenceDTO();
             }
             else
             {
@@ -2201,7 +2201,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
         #region RegeneratePin
         /// <summary>
         /// Arms m_ManualResetEventConfSaved like a save does, so Start waits for it. The PIN task
-        /// itself never signals the event, so Start times out after 10 s and refuses to run.
+        /// signals the event when it ends.
         /// </summary>
         public ResultArgs RegeneratePin()
         {
@@ -2236,9 +2236,13 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 			VccService.ConferenceDtoResultArgs result = new VccService.ConferenceDtoResultArgs(); 
             try
             {
-                if (String.IsNullOrEmpty(m_dto.id))
+                if (String.IsNullOrEmpty(m_dto.id) || m_dto.id == "new")
                 {
                     result = m_serviceConference.VirtualConferenceControllerManagement.CreateConferenceEx(GetAsDto(false, false));
+                    if (result.Successful == true && result.Dto != null)
+                    {
+                        UpdateFromVccDto(result.Dto, false);
+                    }
                 }
                 if (String.IsNullOrEmpty(Pin))
                 {
@@ -2248,12 +2252,18 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                         Pin = PIN;
                     }
                 }
+				// Saved only when the conference exists on the server, i.e. a needed create succeeded.
+				m_bConfSavedSuccessfull = !String.IsNullOrEmpty(m_dto.id) && m_dto.id != "new";
 				TWL("RegeneratePinPinTask", result);
             }
             catch (Exception ex)
             {
                 Failure.DoException(ex);
 				TWL("RegeneratePinPinTask", result);
+            }
+            finally
+            {
+                m_ManualResetEventConfSaved.Set();
             }
         }
 
@@ -2395,7 +2405,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                     {
                         m_serviceConference.Provider.AddUserItem(UserInfoItem.InfoStates.Error, l_sServerErrorMessage, String.Format(l_sSolution, result.ProblemText, result.SolutionText), null);
                     }
-					m_bConfSavedSuccessfull = true;
+					m_bConfSavedSuccessfull = false;
 				}
 
 
