@@ -342,7 +342,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                         if (!result.Successful)
                         {
                             m_boolVCCError = true;
-                            if (!m_provider.KeepConnected || m_boolVCCError)
+                            if (!m_provider.KeepConnected)
                             {
                                 break;
                             }
@@ -387,14 +387,14 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                         m_managementVirtualConferenceController.WaitingForReconnect(reconnectFactor);
                     }
 
-                    // A successful pass leaves the loop only when KeepConnected is set. Otherwise
-                    // the loop condition on m_boolVCCError decides whether it runs again.
-                    if (m_provider.KeepConnected && result.Successful)
+                    // A successful pass leaves the loop. A failed pass runs again only when the
+                    // retry branches above did not break out.
+                    if (result.Successful)
                     {
                         break;
                     }
 
-                } while (!m_boolVCCError);
+                } while (!result.Successful);
 
                 int i;
                 // A missing or non-numeric server parameter counts as 0. TryParse leaves i at 0 on
@@ -1091,8 +1091,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 			{
 				// The running conference is searched locally only. The block below runs only when
 				// it is not yet held.
-				conference = GetConferenceById(ebdtoConference.id, true, false, true);
-				if (conference == null)
+				if (GetConferenceById(ebdtoConference.id, true, false, true) == null)
 				{
 					AddConference(conference);
 					TW("ConferenceCreated: added Conference " + conference.ToString());
