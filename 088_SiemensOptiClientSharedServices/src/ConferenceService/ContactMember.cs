@@ -874,7 +874,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 			else
 			{
 				dto.type = 1; // UserType.USERTYPE_INTERNAL
-				dto.userId = SymUserId;
+				dto.userId = SymUserId.ToLowerInvariant();
 				if (this.Moderator)
 				{
 					dto.role = "MODERATOR";
