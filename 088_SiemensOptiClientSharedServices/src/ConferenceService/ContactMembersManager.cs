@@ -133,7 +133,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
                 {
                     foreach (ContactMember member in Conference.ContactMembersManager.Items)
                     {
-                        if ((member != null) && (member.Uri != null) && (member.Uri.ToString() == sTel))
+                        if ((member != null) && (member.SaveState != ContactMember.SaveStates.Removed) && (member.Uri != null) && (member.Uri.ToString() == sTel))
                         {
                             int iTelCount = 0;
                             foreach (CommAddr commaddr in member.Contact.CommAddrs)
