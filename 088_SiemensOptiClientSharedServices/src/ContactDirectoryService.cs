@@ -2085,8 +2085,10 @@ namespace Siemens.OptiClient.SharedServices
             {
                 TW("AddNewContactToLocalContactListByUserID Error: The User could not be added to the contact list.'" + ex.Message + "'");
                 Failure.DoDevelopmentRequest(ex);
+                TWL("AddNewContactToLocalContactListBySymUserId", false);
+                return false;
             }
-            // The result is also true when an exception was caught above.
+            // The result is true only when the contact was added without an exception.
             TWL("AddNewContactToLocalContactListBySymUserId", true);
             return true;
         }
