@@ -71,8 +71,9 @@ namespace Siemens.OptiClient.SharedServices.CredentialsService
 			{
 			if(asFeatureId.Length < 2) { Failure.DoDevelopmentRequest("Less parts in FeatureId = " + sFeatureId); return null; }
 
-			// The cast result is not checked; other parameter types cause a null reference below.
+			// Without SharedServicesParameters no address is available.
 			SharedServicesParameters ssp = m_provider.Parameter as SharedServicesParameters;
+			if(ssp == null) return null;
 
 			// sub-FeatureId
 			string sub = asFeatureId[1];
