@@ -173,6 +173,7 @@ namespace Siemens.OptiClient.SharedServices
                     foreach (SearchInformation searchInformation in m_listSearches)
                     {
                         TW("Searching for '" + uri.Address + "' in '" + searchInformation.DirectoryService.Id + "' - Directory = " + searchInformation.Directories[0].Text);  // in LDAPDirectories ist 'Directories' immer ein Eintrag!
+                        searchInformation.DirectoryService.SearchCompleted -= new EventHandler<SearchResultEventArgs>(DirectoryService_SearchCompleted);
                         searchInformation.DirectoryService.SearchCompleted += new EventHandler<SearchResultEventArgs>(DirectoryService_SearchCompleted);
                         searchInformation.DirectoryService.Search(searchInformation.SearchFilter, searchInformation.Directories[0], searchInformation.SearchId);
                     }
@@ -180,11 +181,14 @@ namespace Siemens.OptiClient.SharedServices
                     // max warten 10 Sek...
                     if (!m_whThreadMain.WaitOne(10000, false))
                     {
-                        TWL("SearchRemoteEndPointContact - WaitHandle Timeout for SearchQueue", null);
-                        return;
+                        TW("SearchRemoteEndPointContact - WaitHandle Timeout for SearchQueue");
                     }
                     // Es darf kein SearchCompleted mehr auftreten, wenn abgearbeitet wird...
                     m_whThreadMain = null;
+                    foreach (SearchInformation searchInformation in m_listSearches)
+                    {
+                        searchInformation.DirectoryService.SearchCompleted -= new EventHandler<SearchResultEventArgs>(DirectoryService_SearchCompleted);
+                    }
                     TW(m_listContacts.Count + " Contacts found for '" + uri.Address);
 
                     // erster gefundener Kontakt wird genommen
@@ -201,12 +205,12 @@ namespace Siemens.OptiClient.SharedServices
                         return;
                     }
                 }
-                // Contact was not found and no match was found in search... so add uri-address and empty contact to Dictionary:
+                // Contact was not found and no match was found in search... so add uri-address and null contact to Dictionary:
                 if (!m_dictionaryContacts.ContainsKey(uri.Address))
                 {
-                    // Caching an empty contact prevents the same unresolved address from starting
+                    // Caching a null entry prevents the same unresolved address from starting
                     // a fresh directory search on every event.
-                    m_dictionaryContacts.Add(uri.Address, new Contact());
+                    m_dictionaryContacts.Add(uri.Address, null);
                     TW("SearchRemoteEndPointContact - Uri.Address = '" + uri.Address + "' was added to Cache with no Contact");
                 }
                 else if (!string.IsNullOrEmpty(uri.Address) && (string.IsNullOrEmpty(m_dictionaryContacts[uri.Address].FullName)) && !string.IsNullOrEmpty(endPoint.Contact.FullName))
@@ -237,9 +241,8 @@ namespace Siemens.OptiClient.SharedServices
                 if (sender != null)
                 {
                     DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
-                    // Detached on the first callback, so a service holding several directories
-                    // stops reporting after its first completion.
-                    directoryService.SearchCompleted -= new EventHandler<SearchResultEventArgs>(DirectoryService_SearchCompleted);
+                    // Stays attached until the waiting search has finished, so a service holding
+                    // several directories reports every completion.
 
                     TW("DirectoryService_SearchCompleted - Directory Service = " + directoryService.Id + " - Results = " + e.Contacts.Length + " - SID(" + e.SearchId + ")");
                     // Results of an aborted search are dropped but still count as a completed
@@ -318,7 +321,7 @@ namespace Siemens.OptiClient.SharedServices
                 // to 10 seconds never block the connection event and do not keep the process
                 // alive.
                 Thread thread = new Thread(new ParameterizedThreadStart(SearchRemoteEndPointContact));
-                thread.Name = "SearchRemoteEndPointContact" + connection.Remote.Uri.Address + "; ManagedThreadId: " + thread.ManagedThreadId;
+                thread.Name = "SearchRemoteEndPointContact" + (connection.Remote.Uri != null ? connection.Remote.Uri.Address : null) + "; ManagedThreadId: " + thread.ManagedThreadId;
                 thread.Priority = ThreadPriority.Lowest;
                 thread.IsBackground = true;
                 thread.Start(connection.Remote);
