@@ -279,7 +279,7 @@ namespace Siemens.OptiClient.SharedServices
             catch (SoapException e)
             {
                 // Logs the SOAP detail XML together with the stack trace.
-                Failure.DoStackTrace(e, e.Detail.InnerXml);
+                Failure.DoStackTrace(e, e.Detail != null ? e.Detail.InnerXml : "");
 
                 m_infoitemMain.ChangeTo(ComponentStates.Failure, l_sUnableToConnect + " " + e.Message, l_sUnableToConnectHelp);
                 IsConnected = false;
@@ -626,7 +626,10 @@ namespace Siemens.OptiClient.SharedServices
                                     info.AddEventHandler(clientEvent);
                                     // Success is also reported when the handler only joins
                                     // subscriptions that already exist for the class.
-                                    resultargs.ChangeTo(true);
+                                    if (listFilter.Count == 0 || resultargs.Successful)
+                                    {
+                                        resultargs.ChangeTo(true);
+                                    }
                                 }
                             }
                         }
@@ -642,7 +645,10 @@ namespace Siemens.OptiClient.SharedServices
                             if (info.EventClass == sEventClass)
                             {
                                 info.AddEventHandler(clientEvent);
-                                resultargs.ChangeTo(true);
+                                if (listFilter.Count == 0 || resultargs.Successful)
+                                {
+                                    resultargs.ChangeTo(true);
+                                }
                             }
                         }
                     }
