@@ -766,7 +766,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
             if (record.callerInfoB != null &&
                 record.callerInfoB.Length > 0)
             {
-                szDisplayName = record.callerInfoB[0].displayName;
+                szDisplayName = record.callerInfoB[0].displayName ?? "";
                 if (szDisplayName.ToUpper() == "$CONFERENCE$")
                 {
                     szDisplayName = l_sConference;
