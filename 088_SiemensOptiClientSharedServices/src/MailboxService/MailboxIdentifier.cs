@@ -70,6 +70,10 @@ namespace Siemens.OptiClient.SharedServices.MailboxService
 			Symphonia.Services.UserService.ExternalIdentifierDtoResultArgs edrares = m_provider.UserDeviceService.UserServiceManagement.AddANIIdentifier(uraLocalActivationNumber.Uri.Address, m_userIdentityDto);
 			if (!edrares.Successful)
 				{
+				// restore old phone number
+				Symphonia.Services.UserService.ExternalIdentifierDtoResultArgs rbres = m_provider.UserDeviceService.UserServiceManagement.AddANIIdentifier(ExternalIdentifierDto.externalIdentifier, m_userIdentityDto);
+				if (rbres.Successful)
+					ExternalIdentifierDto = rbres.ExternalIdentifierDto;
 				TWL("ChangeMailboxIdentifierRequest", edrares);
 				return edrares;
 				}
