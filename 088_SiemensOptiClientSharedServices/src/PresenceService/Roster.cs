@@ -31,9 +31,8 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
 		{
 			if (!(itemAdd.Id.ToLowerInvariant() == m_sOwnId))
 			{
-				// The key is the id as given, while Remove lowercases it, so mixed-case ids cannot
-				// be removed.
-				base.Add(itemAdd.Id, itemAdd);
+				// The key is lowercased, matching the lookup in Remove.
+				base.Add(itemAdd.Id.ToLowerInvariant(), itemAdd);
 			}
 		}
 
