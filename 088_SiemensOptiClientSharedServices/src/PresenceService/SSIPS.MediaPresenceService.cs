@@ -161,7 +161,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
           if (serv1.Id == "Connection.XmpChat")
           {
             this.SetFormat("xmp");
-            isOcsSupported = false;
+            isOcsSupported = true;
             TW("OpenFire (Xmpp) chat provider installed");
             break;
           }
