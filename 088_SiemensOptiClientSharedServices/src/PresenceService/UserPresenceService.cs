@@ -569,7 +569,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
                     base.ClearAutoSubscriptions();
                     // m_listStartupSubscriptions is still null at this point, so the user's own id
                     // is subscribed right away instead of being buffered.
-                    SubscribePresenceStatus(new CommAddr(m_provider.Parameters.Connection.SymUserId, "presence", string.Empty));
+                    SubscribeUserStatus(m_provider.Parameters.Connection.SymUserId.Trim().ToLowerInvariant());
 
                     m_iSubscriptions = 0;
                     m_iSubscriptionsSuccessfull = 0;
