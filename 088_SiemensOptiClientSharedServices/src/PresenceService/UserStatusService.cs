@@ -578,7 +578,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
 
                         m_managementPresence.WaitingForReconnect(iTime);
                     }
-                } while (resultconnect.Successful == false || m_provider.KeepConnected == false);
+                } while (resultconnect.Successful == false && m_provider.KeepConnected == true);
 
                 // All three conditions are checked, because the loop can also end through the
                 // break with no connection.
@@ -650,7 +650,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
 
                         }
 
-                    } while (resultDeploymentMode.Successful == false || m_provider.KeepConnected == false);
+                    } while (resultDeploymentMode.Successful == false && m_provider.KeepConnected == true);
 
 
                 }
@@ -1363,16 +1363,22 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
                         switch (sUserStatus.ToLowerInvariant())
                         {
                             case "ocs_donotdisturb":
+                            case "ocsdonotdisturb":
                                 return PresenceManagement31.UserStatus.ocsDoNotDisturb;
                             case "ocs_berightback":
+                            case "ocsberightback":
                                 return PresenceManagement31.UserStatus.ocsBeRightBack;
                             case "ocs_appearoffline":
+                            case "ocsappearoffline":
                                 return PresenceManagement31.UserStatus.ocsAppearOffline;
                             case "ocs_busy":
+                            case "ocsbusy":
                                 return PresenceManagement31.UserStatus.ocsBusy;
                             case "ocs_away":
+                            case "ocsaway":
                                 return PresenceManagement31.UserStatus.ocsAway;
                             case "ocs_available":
+                            case "ocsavailable":
                                 return PresenceManagement31.UserStatus.ocsAvailable;
                             default:
                                 Failure.DoDevelopmentRequest(
