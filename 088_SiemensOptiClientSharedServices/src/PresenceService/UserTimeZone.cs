@@ -17,8 +17,8 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
 		{
 			get
 			{
-				// Returns null when the current standard name has no entry in the table.
-				return FindSystemTzTimeZoneById(TimeZone.CurrentTimeZone.StandardName);
+				// Returns null when the current zone's id has no entry in the table.
+				return FindSystemTzTimeZoneById(TimeZoneInfo.Local.Id);
 			}
 		}
 
