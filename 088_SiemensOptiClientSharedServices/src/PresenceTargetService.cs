@@ -207,6 +207,10 @@ namespace Siemens.OptiClient.SharedServices {
           ServiceResultArgs symphoniaResultArgs;
           do {
             // A fresh manager per attempt, so a failed attempt leaves no state behind.
+            if (m_PresenceTargetManagement != null) {
+              m_PresenceTargetManagement.ConnectedChanged -= new EventHandler(PresenceTargetManagement_ConnectedChanged);
+              m_PresenceTargetManagement.CleanUp();
+            }
             m_PresenceTargetManagement = null;
             m_PresenceTargetManagement = new Siemens.Symphonia.Services.PresenceTargetService.PresenceTargetManagement();
             symphoniaResultArgs = m_PresenceTargetManagement.Start(m_providerSharedService.Parameters.Connection.Server, m_providerSharedService.Parameters.Connection.Port, m_providerSharedService.Parameters.Connection.Userid, m_providerSharedService.Parameters.Connection.PasswordDecrypt, m_providerSharedService.Parameters.Connection.UseHttps, m_providerSharedService.Parameters.Connection.UseStandardProxy, m_providerSharedService.Parameters.Connection.SingleSignOn);
