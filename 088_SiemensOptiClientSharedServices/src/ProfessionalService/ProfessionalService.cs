@@ -307,7 +307,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
         {
             get
             {
-                if (m_sharedservicesprovider != null && m_sharedservicesprovider.UserDataService != null && m_sharedservicesprovider.UserDataService.IsConnected)
+                if (m_sharedservicesprovider != null && m_sharedservicesprovider.UserDeviceService != null && m_sharedservicesprovider.UserDeviceService.IsConnected)
                 {
                     return m_sharedservicesprovider.UserDeviceService.UserServiceManagement;
                 }
