@@ -335,10 +335,10 @@ namespace Siemens.OptiClient.SharedServices
 				m_tmrNewRequest.Stop();
 				m_bPlullEventsRequestPending = false;
 		
-				// A failed issue is retried through a full reinitialization, and only while still
-				// connected, so a disconnect does not spin here.
+				// A failed issue is retried later through the timer, which runs a full
+				// reinitialization, and only while still connected, so a disconnect does not spin here.
 				if (this.IsConnected)
-					this.InitializePullEvents();
+					this.OnNetworkChanged(this, EventArgs.Empty);
 			}
 
 			TWL("PullEvents", null);
@@ -457,6 +457,10 @@ namespace Siemens.OptiClient.SharedServices
 									TWL("PullEventsService - ServiceOverloadException", soapExceptionConvertToSymphoniaException.Message);
 
 									this.IsConnected = false;
+									m_bIsThreadReceivedEventsStarted = false;
+									// stop queue
+									lock (m_Queue.SyncRoot)
+										Monitor.Pulse(m_Queue.SyncRoot);
 
 									// Same backoff as the connect loop, but the counter is a field
 									// that is never reset in this class, so every overload raises
