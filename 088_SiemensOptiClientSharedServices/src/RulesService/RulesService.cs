@@ -191,7 +191,7 @@ namespace Siemens.OptiClient.SharedServices.RulesService
 						m_managementRules.WaitingForReconnect(tenthdelay);
 					}
 				}
-				while (m_provider.KeepConnected == false || serviceresultargs.Successful == false);
+				while (serviceresultargs.Successful == false);
 				// in case of service can't reconnect due to any wrongness. or DCM disconnect it.
 
 				if (serviceresultargs.Successful)
