@@ -182,6 +182,8 @@ namespace Siemens.OptiClient.SharedServices
         private Thread m_threadStartProvider;
         private Thread m_threadInitializeAfterPowerMode;
         private bool m_bIsSuspended;
+        private volatile int m_iStartGeneration;
+        private volatile int m_iSearchId;
 
         public bool IsSuspended
         {
@@ -623,9 +625,9 @@ namespace Siemens.OptiClient.SharedServices
                 // The flag makes Network_NetworkAvailabilityChanged ignore network changes while
                 // the system sleeps and resumes.
                 m_bIsSuspended = true;
-                if( m_serviceUserStatus.SyncLyncStatus )
+                if( m_serviceUserStatus != null && m_serviceUserStatus.SyncLyncStatus )
                     m_serviceUserStatus.SyncLyncStatusAfterResume = true;
-                else if( m_serviceUserStatus.SetAwayWhenHibernate )
+                else if( m_serviceUserStatus != null && m_serviceUserStatus.SetAwayWhenHibernate )
                 {
                     // Setting the status to away runs on its own STA background thread, so the
                     // power event handler returns without waiting for it.
@@ -708,7 +710,7 @@ namespace Siemens.OptiClient.SharedServices
                 TW( "InitializeAfterPowerMode - allow new login on Symphonia Services" );
             }
             Service.NewLoginAllowed = true;
-            if( m_serviceUserStatus.SetAwayWhenHibernate && !m_serviceUserStatus.SyncLyncStatus )
+            if( m_serviceUserStatus != null && m_serviceUserStatus.SetAwayWhenHibernate && !m_serviceUserStatus.SyncLyncStatus )
             {
                 m_serviceUserStatus.WindowsSessionUnlocked();
             }
@@ -811,7 +813,7 @@ namespace Siemens.OptiClient.SharedServices
                 }
                 // The logon retries run on a thread-pool thread, so Start returns at once and the
                 // caller is never blocked by delays.
-                System.Threading.ThreadPool.QueueUserWorkItem( StartProviderTask );
+                System.Threading.ThreadPool.QueueUserWorkItem( StartProviderTask, m_iStartGeneration );
             }
             if( TraceActive )
             {
@@ -827,6 +829,7 @@ namespace Siemens.OptiClient.SharedServices
                 {
                     TWE( "StartProviderTask", null );
                 }
+                int iGeneration = (int)o;
                 // A parameter error still calls base.Start, so the base provider is started but no
                 // logon is ever tried.
                 if( !CheckParameters() )
@@ -846,18 +849,22 @@ namespace Siemens.OptiClient.SharedServices
                 Random rnd = new Random();
 
                 TestLogonResultArgs testLogonResultArgs;
-                // The loop ends only on success or on a configuration error, so this task can run
-                // for as long as the server stays unreachable.
+                // The loop ends only on success, on a configuration error or after Stopp, so this
+                // task can run for as long as the server stays unreachable.
                 do
                 {
                     // TestLogon is only tried after the server stops reporting overload. This loop
                     // has no timeout and checks every 100 ms.
-                    while( Service.IsServerOverloaded )
+                    while( Service.IsServerOverloaded && iGeneration == m_iStartGeneration )
                     {
                         System.Threading.Thread.Sleep( 100 );
                     }
 
                     testLogonResultArgs = Service.TestLogon( m_LogonParameters );
+                    if( iGeneration != m_iStartGeneration )
+                    {
+                        return;
+                    }
                     if( testLogonResultArgs.Successful )
                     {
                         m_infoitemMain.ChangeTo( ComponentStates.Normal, "", "" );
@@ -928,7 +935,7 @@ namespace Siemens.OptiClient.SharedServices
                         // The wait is slept in 100 ms slices, so any remainder under 100 ms is
                         // dropped; a computed delay below 100 ms gives no wait at all.
                         int i = iDelayTime_effective / 100;
-                        for( int i2 = 0; i2 < i; i2++ )
+                        for( int i2 = 0; i2 < i && iGeneration == m_iStartGeneration; i2++ )
                         {
                             System.Threading.Thread.Sleep( 100 );
                         }
@@ -1158,6 +1165,7 @@ namespace Siemens.OptiClient.SharedServices
         {
             // The flag is cleared before the Join so the services loop sees it and exits on its
             // own within the 3-second wait.
+            m_iStartGeneration++;
             m_bKeepConnected = false;
 
             if( m_threadStartProvider != null )
@@ -1741,7 +1749,7 @@ namespace Siemens.OptiClient.SharedServices
             SearchCriteria searchCriteria = new SearchCriteria( Operation.Equal );
             searchCriteria.Add( Criterions.PridaLorUserId, sSymUserId );
             searchFilter.Add( searchCriteria );
-            int searchId = 1;
+            int searchId = ++m_iSearchId;
 
             if( symphoniadirectory != null )
             {
@@ -1782,6 +1790,10 @@ namespace Siemens.OptiClient.SharedServices
                 if( sender != null )
                 {
                     DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
+                    if( e.SearchId != m_iSearchId )
+                    {
+                        return;
+                    }
                     // The handler unregisters itself so each search gets exactly one completion.
                     directoryService.SearchCompleted -= DirectoryService_SearchCompleted;
                     if( TraceActive )
