@@ -151,6 +151,8 @@ namespace Siemens.OptiClient.SharedServices
         {
             TWE("TellMeWhenService._ctor", null);
 
+            m_provider = provider as SharedServicesProvider;
+
             if (eventBrokerService != null)
             {
                 try
@@ -300,7 +302,7 @@ namespace Siemens.OptiClient.SharedServices
                 if (eventBrokerService is EventBrokerService)
                 {
                     EventBrokerService eventBroker = (EventBrokerService)eventBrokerService;
-                    string userID = "Teste";
+                    string userID = m_provider.Parameters.Connection.SymUserId;
 
                     string filter = "ObservingUser = '" + userID + "'";
 
@@ -486,8 +488,9 @@ namespace Siemens.OptiClient.SharedServices
             // Presence IDs differ by deployment mode. PridaLor and SoftPhone use the small codes,
             // and MsOcs uses the codes in the 3500 to 18500 range. The IDs must match what the
             // server sends in observedUserState.
-            DeploymentMode deploymentMode = m_provider.UserPresenceService.DeploymentMode;
-            switch (deploymentMode)
+            // Without a user presence service no presence trigger values are set up.
+            DeploymentMode deploymentMode = m_provider.UserPresenceService != null ? m_provider.UserPresenceService.DeploymentMode : default(DeploymentMode);
+            if (m_provider.UserPresenceService != null) switch (deploymentMode)
             {
                 case DeploymentMode.PridaLor:
                 case DeploymentMode.SoftPhone:
@@ -522,12 +525,15 @@ namespace Siemens.OptiClient.SharedServices
                     }
             }
 
-            triggerValuePresenceTable.Add(triggerValuePresenceAvailablePresenceStatus.ID, triggerValuePresenceAvailablePresenceStatus);
-            triggerValuePresenceTable.Add(triggerValuePresenceDoNotDisturbPresenceStatus.ID, triggerValuePresenceDoNotDisturbPresenceStatus);
-            triggerValuePresenceTable.Add(triggerValuePresenceBeRightBackPresenceStatus.ID, triggerValuePresenceBeRightBackPresenceStatus);
-            triggerValuePresenceTable.Add(triggerValuePresenceBusyPresenceStatus.ID, triggerValuePresenceBusyPresenceStatus);
-            triggerValuePresenceTable.Add(triggerValuePresenceInMeetingPresenceStatus.ID, triggerValuePresenceInMeetingPresenceStatus);
-            triggerValuePresenceTable.Add(triggerValuePresenceUnavailablePresenceStatus.ID, triggerValuePresenceUnavailablePresenceStatus);
+            if (m_provider.UserPresenceService != null)
+            {
+                triggerValuePresenceTable.Add(triggerValuePresenceAvailablePresenceStatus.ID, triggerValuePresenceAvailablePresenceStatus);
+                triggerValuePresenceTable.Add(triggerValuePresenceDoNotDisturbPresenceStatus.ID, triggerValuePresenceDoNotDisturbPresenceStatus);
+                triggerValuePresenceTable.Add(triggerValuePresenceBeRightBackPresenceStatus.ID, triggerValuePresenceBeRightBackPresenceStatus);
+                triggerValuePresenceTable.Add(triggerValuePresenceBusyPresenceStatus.ID, triggerValuePresenceBusyPresenceStatus);
+                triggerValuePresenceTable.Add(triggerValuePresenceInMeetingPresenceStatus.ID, triggerValuePresenceInMeetingPresenceStatus);
+                triggerValuePresenceTable.Add(triggerValuePresenceUnavailablePresenceStatus.ID, triggerValuePresenceUnavailablePresenceStatus);
+            }
 
             // create and add TellMeWhenNotificationType objects
             tmwNotificationTypeEmail = new TellMeWhenNotificationType("1", l_tmwNotificationTypeEmail);
@@ -970,10 +976,11 @@ namespace Siemens.OptiClient.SharedServices
             {
 
                 // Only the first search result is taken, and the search is limited to one hit. An
-                // empty result makes the indexer throw.
-                IList<Contact> lstContact = this.ContactDirectoryService.SearchByUserId(tellMeWhenInfo.ContactUserID, 1, false);
+                // empty result, or a missing directory service, leaves ContactInfo unset.
+                IList<Contact> lstContact = this.ContactDirectoryService != null ? this.ContactDirectoryService.SearchByUserId(tellMeWhenInfo.ContactUserID, 1, false) : null;
 
-                tellMeWhenInfo.ContactInfo = lstContact[0];
+                if (lstContact != null && lstContact.Count > 0)
+                    tellMeWhenInfo.ContactInfo = lstContact[0];
 
             }
             return tellMeWhenInfo;
