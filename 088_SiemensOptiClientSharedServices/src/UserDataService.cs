@@ -122,9 +122,10 @@ namespace Siemens.OptiClient.SharedServices
           }
         }
       }
-      // Builds commands for every location in the list, including those added by the handlers
-      // above, so a location may get a second command here.
-      this.InitializeUserDataManager();
+      // Builds commands for every location only on the direct call from the constructor, before
+      // the item handlers are attached; afterwards the add handler builds each command.
+      if (sender == this)
+        this.InitializeUserDataManager();
       this.TWL("UserPreferencesService_Connected", _userPreferencesService);
     }
     private void UserPresenceService_OwnPresenceUserStatusUpdateEvent(object sender, UserPresenceService.UserStatusUpdateEventArgs e)
@@ -229,6 +230,8 @@ namespace Siemens.OptiClient.SharedServices
     {
       // The existing pair is reused if present; the key is deleted and saved again with the full
       // current list, so the stored value always mirrors _listLocation.
+      if (_userPreferencesService == null)
+        return;
       KeyValuePair[] keyValuePairArray = _userPreferencesService.Get("Location");
       KeyValuePair keyValuePair = null;
       if (keyValuePairArray != null && keyValuePairArray.Length != 0)
