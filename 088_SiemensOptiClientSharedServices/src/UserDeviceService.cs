@@ -312,7 +312,7 @@ namespace Siemens.OptiClient.SharedServices
                             m_UserDeviceManagement.WaitingForReconnect(delayMilliSec);
 
                         }
-                    } while (!m_provider.KeepConnected || !connectRes.Successful);
+                    } while (!connectRes.Successful);
                     if (connectRes.Successful)
                     {
                         // A missing or invalid licence returns here before the event subscription
@@ -1077,9 +1077,13 @@ namespace Siemens.OptiClient.SharedServices
                 assDevicesTable.Remove(curDevDTO.id);
                 try
                 {
-                    // The result of the server call is not checked. Only a thrown exception stops
-                    // the loop, and the local entry is removed whatever the server reported.
-                    this.m_UserDeviceManagement.DeleteAssociatedDevice(curDevDTO, userDTO);
+                    // An unsuccessful result or a thrown exception stops the loop before the
+                    // local entry is removed.
+                    var deleteResult = this.m_UserDeviceManagement.DeleteAssociatedDevice(curDevDTO, userDTO);
+                    if (!deleteResult.Successful)
+                    {
+                        throw new Exception(l_sErrorDeviceDelete);
+                    }
                     this.DeleteEntry(curDevDTO.id);
 
                 }
@@ -1204,10 +1208,8 @@ namespace Siemens.OptiClient.SharedServices
             // Update Web Client User Device Service
             Siemens.Symphonia.Services.UserWebService.UserIdentityDTO userDTO = new UserIdentityDTO();
             userDTO.fullyQualifiedUserId = m_provider.Parameters.Connection.SymUserId;
-            // Nothing is changed when there is no current preferred device or when the ID is
-            // already the preferred one. On a fresh store with no preferred device, this call
-            // therefore does nothing.
-            if ((baseDev is DeviceInfo) && (this.GetPreferredDevice() != null) && (baseDev.ID != this.GetPreferredDevice().ID))
+            // Nothing is changed when the ID is already the preferred one.
+            if ((baseDev is DeviceInfo) && ((this.GetPreferredDevice() == null) || (baseDev.ID != this.GetPreferredDevice().ID)))
             {
                 // ensure that there is need to change the preferred device
                 Siemens.Symphonia.Services.UserWebService.DeviceDTO devDTO = this.ConvertDeviceInfotoDeviceDTO(baseDev as DeviceInfo);
@@ -1235,13 +1237,12 @@ namespace Siemens.OptiClient.SharedServices
                 }
                 catch (Exception exc)
                 {
-                    // Failures are rethrown only while tracing is active; otherwise
-                    // SetPreferredDevice returns as if it had succeeded.
+                    // Failures are traced while tracing is active and always rethrown.
                     if (TraceActive)
                     {
                         TW("UserDeviceService:SetPreferredDevice Exception " + exc.StackTrace);
-                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
+                    throw new Exception(l_sErrorDeviceSetPreferred);
                 }
             }
 
@@ -2131,8 +2132,8 @@ namespace Siemens.OptiClient.SharedServices
                     }
                     else
                     {
-                        // The in-place update copies only these fields. Associated, Onsable,
-                        // Preferable, Assigned and IsNameEditable keep their stored values.
+                        // The in-place update copies these fields. IsNameEditable keeps its
+                        // stored value.
                         tempDev.Address = dev.Address;
                         tempDev.Name = dev.Name;
                         tempDev.OneNumberService = dev.OneNumberService;
@@ -2142,6 +2143,10 @@ namespace Siemens.OptiClient.SharedServices
                         tempDev.RegisteredDevice = dev.RegisteredDevice;
                         tempDev.RingNoAnswerTimeOut = dev.RingNoAnswerTimeOut;
                         tempDev.Type = dev.Type;
+                        tempDev.AssociatedDevice = dev.AssociatedDevice;
+                        tempDev.Onsable = dev.Onsable;
+                        tempDev.Preferable = dev.Preferable;
+                        tempDev.Assigned = dev.Assigned;
 
                         deviceTable[dev.ID] = tempDev;
                         this.FireDeviceUpdatedEvent(tempDev);

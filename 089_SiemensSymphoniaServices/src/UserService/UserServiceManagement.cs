@@ -121,9 +121,14 @@ namespace Siemens.Symphonia.Services.UserService
             });
         }
 
-        public void DeleteAssociatedDevice(DeviceDTO associatedDevice, UserIdentityDTO userId)
+        void IUserServiceManagement.DeleteAssociatedDevice(DeviceDTO associatedDevice, UserIdentityDTO userId)
         {
-            Call("DeleteAssociatedDevice", () =>
+            DeleteAssociatedDevice(associatedDevice, userId);
+        }
+
+        public ServiceResultArgs DeleteAssociatedDevice(DeviceDTO associatedDevice, UserIdentityDTO userId)
+        {
+            return Call("DeleteAssociatedDevice", () =>
             {
                 var request = new DeleteAssociatedDeviceRequest();
                 request.userId = userId;
