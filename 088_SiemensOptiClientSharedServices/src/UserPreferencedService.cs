@@ -267,7 +267,8 @@ namespace Siemens.OptiClient.SharedServices
             // Search for key and return value. default mechanism...
             //
             UserPreferencesDTO userPreferencesDTO = result.UserPreferencesDTO;
-            // A stored scope with a null pair array throws here, unlike Save, which tolerates it.
+            // A stored scope with a null pair array is treated as empty, as Save does.
+            if (userPreferencesDTO.keyValuePairs == null) { userPreferencesDTO.keyValuePairs = new KeyValuesPairDTO[0]; }
             for (int i = 0; i < userPreferencesDTO.keyValuePairs.Length; i++)
             {
                 if (userPreferencesDTO.keyValuePairs[i].key.CompareTo(sKey) == 0)
@@ -315,6 +316,7 @@ namespace Siemens.OptiClient.SharedServices
 
             UserPreferencesDTO userPreferencesDTO = result.UserPreferencesDTO;
             // The result keeps the server's order of the pairs.
+            if (userPreferencesDTO.keyValuePairs == null) { userPreferencesDTO.keyValuePairs = new KeyValuesPairDTO[0]; }
             KeyValuePair[] returnPairs = new KeyValuePair[userPreferencesDTO.keyValuePairs.Length];
             for (int i = 0; i < userPreferencesDTO.keyValuePairs.Length; i++)
             {
@@ -407,11 +409,28 @@ namespace Siemens.OptiClient.SharedServices
             if (aList.Length != pairList.Count)
             {
                 KeyValuePair[] cleanedUpList = (KeyValuePair[])pairList.ToArray(typeof(KeyValuePair));
-                // Deleting the keys is done by dropping the whole scope and saving the remaining
-                // pairs; between the two calls the scope is empty, and if Save fails the remaining
-                // pairs are lost.
-                Delete(sScope);
-                Save(sScope, cleanedUpList);
+                // The remaining pairs are written over the stored scope in one call, so the stored
+                // pairs stay in place if the write fails.
+                UserPreferencesManagement management = m_managementUserPreferences;
+                UserPreferencesDtoResultArgs resultRetrieve = (management == null) ? null : management.Retrieve(sScope, GetUserIdentity());
+                if ((resultRetrieve != null) && resultRetrieve.Successful && (resultRetrieve.UserPreferencesDTO != null))
+                {
+                    List<KeyValuesPairDTO> remainingPairs = new List<KeyValuesPairDTO>();
+                    foreach (KeyValuePair pair in cleanedUpList)
+                    {
+                        KeyValuesPairDTO remaining = new KeyValuesPairDTO();
+                        remaining.key = pair.Key;
+                        remaining.values = pair.Values;
+                        remainingPairs.Add(remaining);
+                    }
+                    UserPreferencesDTO userPreferencesDTO = resultRetrieve.UserPreferencesDTO;
+                    userPreferencesDTO.keyValuePairs = remainingPairs.ToArray();
+                    ServiceResultArgs resultModify = management.ModifyOrCreate(userPreferencesDTO);
+                    if (!resultModify.Successful)
+                    {
+                        m_Infoitem.ChangeTo(ComponentStates.Error, resultModify.ProblemText, resultModify.SolutionText);
+                    }
+                }
             }
 
             #region Logging
