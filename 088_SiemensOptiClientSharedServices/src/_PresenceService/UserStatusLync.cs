@@ -516,9 +516,20 @@ namespace Siemens.OptiClient.SharedServices._PresenceService
         private void PublishContactInformationCallback(IAsyncResult result)
         {
             TWE("PublishContactInformationCallback", null);
-            // Calling End completes the asynchronous publish. Any exception it raises surfaces on
-            // the callback thread without being caught here.
-            lyncClient.Self.EndPublishContactInformation(result);
+            // Calling End completes the asynchronous publish. Any exception it raises is traced
+            // here on the callback thread.
+            LyncClient client = lyncClient;
+            if (client != null)
+            {
+                try
+                {
+                    client.Self.EndPublishContactInformation(result);
+                }
+                catch (Exception ex)
+                {
+                    TW("PublishContactInformationCallback Exception: " + ex.ToString());
+                }
+            }
             TWL("PublishContactInformationCallback", null);
         }
 
@@ -555,6 +566,7 @@ namespace Siemens.OptiClient.SharedServices._PresenceService
                     {
                         // By start lync client the lync client object could be not found in the work list
                         // if we try to get the lync state it is a rejected callException
+                        lyncClient = null;
                         return false;
 
                     }
@@ -606,8 +618,17 @@ namespace Siemens.OptiClient.SharedServices._PresenceService
                     {
                         if (lyncClient != null)
                         {
-                            // Only StateChanged is detached here before the reference is dropped.
+                            // The client handlers are detached here before the reference is dropped.
                             lyncClient.StateChanged -= Client_StateChanged;
+                            lyncClient.ClientDisconnected -= Client_Disconnected;
+                            try
+                            {
+                                lyncClient.Self.Contact.ContactInformationChanged -= SelfContact_ContactInformationChanged;
+                            }
+                            catch (Exception e)
+                            {
+                                TW("Dispose detach Exception : " + e.ToString());
+                            }
                             //release the managed object reference
                             lyncClient = null;
                         }
