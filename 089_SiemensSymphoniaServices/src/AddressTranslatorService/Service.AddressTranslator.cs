@@ -252,7 +252,7 @@ namespace Siemens.Symphonia.Services.AddressTranslatorService
             }
 
             // Starts out successful with no number. If PrepareServiceParameter fails, the caller
-            // gets a successful result whose Gnf is null.
+            // gets a failed result.
             var ret = new ConvertResultArgs((Exception)null);
             ConvertLocalToNormalizedNumberReply l_SOAPConvertLocalToNormalizedNumberReply = null;
             try
@@ -269,6 +269,10 @@ namespace Siemens.Symphonia.Services.AddressTranslatorService
                     // A null reply or a null normalizednumber throws here, and the catch then
                     // reports it as a failure.
                     ret.ChangeTo(l_SOAPConvertLocalToNormalizedNumberReply.normalizednumber.normalizednumber);
+                }
+                else
+                {
+                    ret.ChangeTo(new Exception("no AddressTranslator service available"));
                 }
             }
             catch (Exception ex)
