@@ -1073,9 +1073,8 @@ namespace Siemens.Symphonia.Services.ConferencingService
         }
         else
         {
-          // With no server prepared, the result is derived from the Connected flag set during
-          // selection.
-          oResult.ChangeTo(!Connected);
+          // With no server prepared, no request was sent, so the result is unsuccessful.
+          oResult.ChangeTo(false);
         }
       }
       catch (System.Exception oException)
@@ -1184,7 +1183,7 @@ namespace Siemens.Symphonia.Services.ConferencingService
         }
         else
         {
-          oResult.ChangeTo(!Connected);
+          oResult.ChangeTo(false);
         }
       }
       catch (System.Exception oException)
