@@ -419,9 +419,12 @@ namespace Siemens.Symphonia.Services.ContactService
 
             try
             {
-                // Url and Proxy are set without SetConnectionPool, unlike SetParameter.
-                m_contactService.Url = m_ServiceInfo.URI;
-                m_contactService.Proxy = m_ServiceInfo.Proxy;
+                // Url, Proxy and the connection pool are set through PrepareServiceParameter.
+                if (!PrepareServiceParameter())
+                {
+                    TWL("FindContactByIdAndConnector", null);
+                    return null;
+                }
 
 
                 // The header is set only when a statement exists, so an empty statement leaves any
@@ -1571,9 +1574,9 @@ namespace Siemens.Symphonia.Services.ContactService
             }
 
 
-            // A reply whose contactsDeltaInfo is null is dereferenced here and is not guarded.
-            // Only a null deltaList is treated as "nothing found".
-            if (cSResult == null || cSResult.contactsDeltaInfo.deltaList == null)
+            // A reply without contactsDeltaInfo or without a deltaList is treated as "nothing
+            // found".
+            if (cSResult == null || cSResult.contactsDeltaInfo == null || cSResult.contactsDeltaInfo.deltaList == null)
             {
                 TWL("FindContactByUpdateId", null);
                 return null;
