@@ -326,10 +326,11 @@ namespace Siemens.Symphonia.Services
                     // The completion handler only stores its result while this event is non-null,
                     // so it must exist before the async call starts. After 20000 ms the method
                     // returns even though the request may still run for up to the 100000 ms
-                    // service timeout; the event is then left set and a late completion still
-                    // writes its arguments into the shared member.
+                    // service timeout; the handler is then detached from this proxy object, so a
+                    // late completion does not reach this instance.
                     if (m_autoResetEventDiscoveryService.WaitOne(20000, false) == false)
                     {
+                        service.discoverService2Completed -= new SSRDWS2.discoverService2CompletedEventHandler(DiscoveryService_DiscoverService2Completed);
                         TW("DiscoveryService2 - Timeout of discoverService2Async call (20000ms)");
                         oResult.ChangeTo("Timeout of discoverService2Async call (20000ms)", l_sSolutionText);
                         return oResult;
@@ -338,20 +339,19 @@ namespace Siemens.Symphonia.Services
                     m_autoResetEventDiscoveryService = null;
 
                     // Errors from the async call arrive in the event arguments instead of being
-                    // thrown. Because of that they never reach the overload check in the catch
-                    // block below.
+                    // thrown. They are thrown here so that they reach the overload check in the
+                    // catch block below.
                     if (m_DiscoverService2CompletedEventArgs.Error == null)
                     {
                         scuri = m_DiscoverService2CompletedEventArgs.Result;
-                        // The handler is detached only on success. On error or timeout it stays
+                        // The handler is detached on success and on timeout. On error it stays
                         // attached to this short-lived proxy object.
                         service.discoverService2Completed -= new SSRDWS2.discoverService2CompletedEventHandler(DiscoveryService_DiscoverService2Completed);
                     }
                     else
                     {
                         Siemens.Diagnostics.Failure.DoStackTrace(m_DiscoverService2CompletedEventArgs.Error, "m_DiscoverService2CompletedEventArgs.Error");
-                        oResult.ChangeTo(m_DiscoverService2CompletedEventArgs.Error);
-                        return oResult;
+                        throw m_DiscoverService2CompletedEventArgs.Error;
                     }
                 }
 
@@ -616,7 +616,9 @@ namespace Siemens.Symphonia.Services
         internal string StripServer(string sServerUri)
         {
             string sServer = sServerUri.Substring(sServerUri.IndexOf("://") + 3);
-            sServer = sServer.Substring(0, sServer.IndexOf(":"));
+            int iEnd = sServer.IndexOfAny(new char[] { ':', '/' });
+            if (iEnd > -1)
+                sServer = sServer.Substring(0, iEnd);
 
             return sServer;
         }
