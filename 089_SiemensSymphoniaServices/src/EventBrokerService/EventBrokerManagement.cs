@@ -667,7 +667,7 @@ namespace Siemens.Symphonia.Services.EventBrokerService
             { this.TWE("SubscribeEx", "SessionId = '" + sSessionId + "' - EventClass = '" + sEventClass + "' - EventFilter = '" + sEventFilter + "'"); }
 
             // Starts not done, unlike the other methods, so the loop repeats until a call succeeds
-            // or CheckServiceInfo ends it; a false prepare repeats without limit.
+            // or CheckServiceInfo ends it; a false prepare leaves the loop with the result not done.
             SubscribeResultArgs result = new SubscribeResultArgs(false);
             do
             {
@@ -683,6 +683,10 @@ namespace Siemens.Symphonia.Services.EventBrokerService
                         // A successful reply replaces the result with a done one holding the
                         // subscription id.
                         result = new SubscribeResultArgs(m_EventBrokerWebService.subscribe(Request).subscriptionId);
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
                 catch (System.Exception Ex)
