@@ -412,7 +412,8 @@ namespace Siemens.Symphonia.Services.JournalFacadeService
             // For tracing only, lDateStamp is shown as Unix seconds. For example, 86400 is traced
             // as 1970-01-02 00:00:00. This value is not sent in the request.
             TWE(sName, "DeviceId = '" + sDeviceId + "' - ModifiedSince = " + lModifiedSince.ToString() + " - DateStamp = " + lDateStamp.ToString()
-                + " (UTC=" + new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(lDateStamp).ToString("G") + ")"
+                + " (UTC=" + ((lDateStamp >= (DateTime.MinValue - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds && lDateStamp <= (DateTime.MaxValue - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds)
+                    ? new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(lDateStamp).ToString("G") : "-") + ")"
                 + " - JournalFilter = " + journalfilter.enumValue + " - MaxResults = " + iMaxResults.ToString() + " - UserId = '" + sUserId + "'");
             GetJournalRecordListReply result = null;
             try
