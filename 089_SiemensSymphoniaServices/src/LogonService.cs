@@ -489,8 +489,9 @@ namespace Siemens.Symphonia.Services
         }
 
         /// <summary>
-        /// Uses m_LogonService, which only GetLogonService creates, and authenticates with the
-        /// current statement in the SOAP header.
+        /// With the passphrase login service the change goes through LogonAndChangePassPhrase;
+        /// otherwise it uses m_LogonService, which only GetLogonService creates, and authenticates
+        /// with the current statement in the SOAP header.
         /// </summary>
         public void ChangePassPhrase (string sNewPassPhrase, string sOldPassPhrase)
         {
@@ -498,6 +499,12 @@ namespace Siemens.Symphonia.Services
 
             try
             {
+                if (m_bPassphraseLogin)
+                {
+                    LogonAndChangePassPhrase (m_sUserName, sNewPassPhrase, sOldPassPhrase);
+                    TWL ("ChangePassPhrase", null);
+                    return;
+                }
                 m_LogonService.Url = m_LogonServiceInfo.URI;
 
                 var soapHeaderAuthentication = new Siemens.Symphonia.Services.LogonWebService.SoapHeaderAuthentication();
