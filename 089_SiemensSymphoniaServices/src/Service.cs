@@ -651,6 +651,12 @@ namespace Siemens.Symphonia.Services
             Siemens.Diagnostics.Failure.DoStackTrace(soapEx);
           }
           SymphoniaException sympEx = ConvertSoapException2SymphoniaException(soapEx);
+          if (sympEx == null)
+          {
+            r.ChangeTo(soapEx);
+            TWL("TestLogon", r);
+            return r;
+          }
           TW("TestLogon - Error: " + sympEx.ToString());
           if (sympEx is SymphoniaLogonConfigurationException)
           {
@@ -769,7 +775,12 @@ namespace Siemens.Symphonia.Services
             {
               if (bSingleSignOn)
               {
-                m_sAuthenticationStatement = serviceLogon.Logon(false).AutenticationStatement;
+                TestLogonResultArgs rSso = serviceLogon.Logon(false);
+                if (!rSso.Successful)
+                {
+                  return rSso;
+                }
+                m_sAuthenticationStatement = rSso.AutenticationStatement;
               }
               else
               {
@@ -990,7 +1001,9 @@ namespace Siemens.Symphonia.Services
         // Setting Connected to false before rediscovery raises the change events whenever the
         // state actually flips.
         Connected = false;
-        m_ListServiceParameter.AddRange(GetServiceInfosEx(m_sServiceName, m_sSearchFilter).Services);
+        ServiceParameter[] foundServices = GetServiceInfosEx(m_sServiceName, m_sSearchFilter).Services;
+        if (foundServices != null)
+          m_ListServiceParameter.AddRange(foundServices);
       }
 
       switch (m_ListServiceParameter.Count)
@@ -1141,6 +1154,11 @@ namespace Siemens.Symphonia.Services
       else if (r.Exception is SoapException)
       {
         SymphoniaException sympEx = ConvertSoapException2SymphoniaException(r.Exception as SoapException);
+        if (sympEx == null)
+        {
+          TWL("GetServiceInfo", "Exception is a SoapException");
+          return r;
+        }
         if (Diagnostics.Trace.Active)
         {
           Diagnostics.Failure.DoStackTrace(sympEx, sympEx.ToString());
@@ -1377,7 +1395,7 @@ namespace Siemens.Symphonia.Services
         else if (m_bNewLoginAllowed)
         {
           TW("AuthenticationStatement Key not found; User part of the Key: " + m_sUser);
-          if (LogonToSymphonia(m_sUser, m_sPassword, m_bSingleSignOn).Successful == true)
+          if (LogonToSymphonia(m_sUser, m_sPassword, m_bSingleSignOn, m_bUseWinAuth).Successful == true)
           {
             TW("get_AuthenticatioStatement - new Authetication statement created");
             return m_sAuthenticationStatement;
