@@ -61,9 +61,10 @@ namespace Siemens.Symphonia.Services
     /// <param name="sProblemText">additional text on the problem</param>
     public ServiceResultArgs(Exception exception, string sProblemText) : base(exception, sProblemText)
     {
-      // ChangeTo resets the base with null texts, so the problem text passed here does not survive
-      // this constructor.
+      // ChangeTo resets the base with null texts, so the problem text passed here is stored again
+      // afterwards.
       ChangeTo(exception);
+      base.ChangeTo(exception, sProblemText, null);
     }
 
     /// <summary>
@@ -110,9 +111,10 @@ namespace Siemens.Symphonia.Services
       ) : 
       base(exception, sProblemText, sSolutionText)
     {
-      // As above, the problem and solution texts given here are cleared by ChangeTo; only the
-      // exception and the done flag remain.
+      // As above, the problem and solution texts given here are cleared by ChangeTo, so they are
+      // stored again afterwards together with the exception; the done flag stays as ChangeTo set it.
       ChangeTo(exception);
+      base.ChangeTo(exception, sProblemText, sSolutionText);
     }
     #endregion
 
