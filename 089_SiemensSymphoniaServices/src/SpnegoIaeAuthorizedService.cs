@@ -19,9 +19,9 @@ namespace Siemens.Symphonia.Services
     protected override WebRequest GetWebRequest(System.Uri uri)
     {
       WebRequest request = base.GetWebRequest(uri);
-      // Only null skips the headers; the empty string left by the reset still passes this test, so
-      // later requests get the headers with an empty ticket.
-      if (KerberosTicket != null)
+      // Null or the empty string left by the reset skips the headers, so later requests carry
+      // no ticket.
+      if (!string.IsNullOrEmpty(KerberosTicket))
       {
         request.Headers.Add("SOAPAction", "LogonRequest");
         request.Headers.Add("Authorization", KerberosTicket);
