@@ -468,10 +468,12 @@ namespace PridaLor.Connector
         public ConferenceDtoResultArgs UpdateOccurrence(string conferenceId, byte[] calenderData, string recurrenceId, string requesterId)
         {
             log.debug("UpdateOccurrence with the ID " + conferenceId, new object[] { });
-            // Throws if the conference cannot be found, because Dto is null on failure. The whole
-            // conference is sent back with only the calendar data replaced; recurrenceId is not
-            // used.
+            // Dto is null when the conference cannot be found; a failed result is returned then.
+            // The whole conference is sent back with only the calendar data replaced;
+            // recurrenceId is not used.
             ConferenceDataDTO dto = GetConferenceEx(conferenceId).Dto;
+            if (dto == null)
+                return new ConferenceDtoResultArgs() { Done = true, Successful = false };
             dto.recurrenceInfo.calendarData = calenderData;
             return UpdateConference(dto, requesterId);
         }
