@@ -252,10 +252,11 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService {
 				}
 			}
 			rs.freeFormNote = user.Comment;
-			// Time zone and location are read outside the State null check, so they need State to
-			// be non-null.
-			rs.timeZone = user.State.Timezone;
-			rs.location = user.State.Location;
+			// Time zone and location are only read when State is non-null.
+			if (user.State != null) {
+				rs.timeZone = user.State.Timezone;
+				rs.location = user.State.Location;
+			}
 			return rs;
 		}
 
