@@ -1956,18 +1956,18 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
 
         private bool IsCurrentStatusBeRightBack()
         {
-            return OwnStatus.Id != null && OwnStatus.Id.ToLowerInvariant().Contains("_berightback");
+            return OwnStatus.Id != null && (OwnStatus.Id.ToLowerInvariant().Contains("_berightback") || OwnStatus.Id.ToLowerInvariant() == "berightback");
         }
 
         private bool IsCurrentStatusBusy()
         {
             Trace.TW("IsCurrentStatusBusy - OwnStatus.Id: " + OwnStatus.Id);
-            return OwnStatus.Id != null && OwnStatus.Id.ToLowerInvariant().Contains("_busy");
+            return OwnStatus.Id != null && (OwnStatus.Id.ToLowerInvariant().Contains("_busy") || OwnStatus.Id.ToLowerInvariant() == "busy");
         }
 
         private bool IsCurrentStatusInMeeting()
         {
-            return OwnStatus.Id != null && OwnStatus.Id.ToLowerInvariant().Contains("_inmeeting");
+            return OwnStatus.Id != null && (OwnStatus.Id.ToLowerInvariant().Contains("_inmeeting") || OwnStatus.Id.ToLowerInvariant() == "inmeeting");
         }
 
         /// <summary>
@@ -1979,7 +1979,7 @@ namespace Elmerio.OptiClient.ServletServices.PresenceService
             if (OwnStatus.Id != null)
             {
                 string ownStatusIdLowerInvariant = OwnStatus.Id.ToLowerInvariant();
-                return ownStatusIdLowerInvariant.Contains("_unavailable") || ownStatusIdLowerInvariant.Contains("_away");
+                return ownStatusIdLowerInvariant.Contains("_unavailable") || ownStatusIdLowerInvariant.Contains("_away") || ownStatusIdLowerInvariant == "unavailable" || ownStatusIdLowerInvariant == "away";
             }
 
             return false;
