@@ -122,6 +122,12 @@ namespace Connector.Tests
             return Connector.DeleteConferenceEx(conferenceId).Successful;
         }
 
+        /// <summary>Outlook's changed calendar data for one occurrence; whether the update succeeded.</summary>
+        public bool UpdateOccurrence(string conferenceId, string requesterId)
+        {
+            return Connector.UpdateOccurrence(conferenceId, new byte[] { 4, 5, 6 }, null, requesterId).Successful;
+        }
+
         /// <summary>Whether the server (not the add-in's cache) still knows the conference.</summary>
         public bool IsActive(string conferenceId, string userId)
         {

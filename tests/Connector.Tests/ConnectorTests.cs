@@ -129,5 +129,37 @@ namespace Connector.Tests
                 DesktopClientRegistration.Unregister();
             }
         }
+
+        [Fact]
+        public void DesktopClientRegistered_OccurrenceOfAnUnknownConference_GivesAFailedUpdate()
+        {
+            const string odcUser = "carol";
+            DesktopClientRegistration.Register();
+            try
+            {
+                using (new StandIn("Elmerio.PridaLor.exe", "--user " + odcUser, "ODC stand-in ready"))
+                {
+                    AppDomain domain;
+                    AddinSession addin = AddinSession.Start(out domain);
+                    try
+                    {
+                        Assert.True(addin.ConnectPipe());
+                        Assert.True(addin.ConnectServer(null, 0, null, null).Successful);
+
+                        Assert.False(addin.UpdateOccurrence("conference-unknown", odcUser));
+
+                        addin.Disconnect();
+                    }
+                    finally
+                    {
+                        AddinSession.Stop(domain);
+                    }
+                }
+            }
+            finally
+            {
+                DesktopClientRegistration.Unregister();
+            }
+        }
     }
 }
