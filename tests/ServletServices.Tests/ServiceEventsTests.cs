@@ -128,6 +128,28 @@ namespace ServletServices.Tests
             Assert.True(ClientFixture.WaitFor(() => status.OwnStatus.Id == "donotdisturb"), "the status did not follow");
         }
 
+        // Behind the refused presence licence: do not disturb, chosen by the user, is set on the
+        // server.
+        [Fact]
+        public void DoNotDisturbChosenIsSetOnTheServer()
+        {
+            var status = ClientFixture.Service<Elmerio.OptiClient.ServletServices.PresenceService.UserStatusService>();
+            Behind(status, "InitializeUserStatus");
+            Assert.True(status.ChangeOwnStatus(status.Statuses.Single(s => s.Id == "donotdisturb")).Successful);
+            Assert.Equal(Proto.UserPresenceState.PresenceState.Dnd, _client.Server.LoggedIn().GetUserConnector().GetUser().State.UserPresence.State);
+        }
+
+        // Bob's entry in the global contact list carries no presence state: asked for bob and the
+        // user, the presence service answers for both.
+        [Fact]
+        public void PresenceIsReadForAContactWithoutPresenceState()
+        {
+            var presence = (Siemens.Symphonia.Services.PresenceService.IPresenceManagement31)Field(
+                ClientFixture.Service<Elmerio.OptiClient.ServletServices.PresenceService.UserPresenceService>(), "m_managementPresence");
+            var states = presence.GetPresenceStatus(new[] { "bob", UcServerFixture.User }, UcServerFixture.User);
+            Assert.Equal(new[] { "bob", UcServerFixture.User }, states.Select(s => s.userId));
+        }
+
         // Behind the refused device licence: the devices the server keeps are read into the
         // device service.
         [Fact]
@@ -137,6 +159,21 @@ namespace ServletServices.Tests
             var devices = PluginManager.GetServices<Siemens.OptiClient.UserDeviceService.UserDeviceService>().First(s => s.GetType().Namespace.StartsWith("Elmerio"));
             Behind(devices, "InitService");
             Assert.Contains(devices.GetAllDevices(), d => d.Name == "desk");
+        }
+
+        // Behind the refused device licence: a device the user makes the preferred target is set
+        // on the server and reported as set.
+        [Fact]
+        public void PreferredTargetSetIsReportedAsSet()
+        {
+            var server = _client.Server.LoggedIn().GetUserConnector();
+            string id = server.CreateDevice("+4989700166", Proto.Device.DeviceType.Phone, "home office", 20).Id;
+            var devices = PluginManager.GetServices<Siemens.OptiClient.UserDeviceService.UserDeviceService>().First(s => s.GetType().Namespace.StartsWith("Elmerio"));
+            var management = (Siemens.Symphonia.Services.UserService.IUserServiceManagement)Field(devices, "m_managementUser");
+            var result = management.SetPreferredTarget(new Siemens.Symphonia.Services.UserWebService.UserIdentityDTO { fullyQualifiedUserId = UcServerFixture.User },
+                new Siemens.Symphonia.Services.UserWebService.TargetDTO { id = id, type = 0 });
+            Assert.True(result.Successful);
+            Assert.Equal(id, server.GetPreferredDeviceSettings().InBoundPreferredDevice.Id);
         }
 
         // The server's add-ins are newer than the client's: the update check asks the user's
