@@ -1247,7 +1247,7 @@ namespace Siemens.OptiClient.SharedServices
             }
 
             // if already preferred device is the baseDev, there is no need to call the SharedSerivesProvider for updating user device manager
-            if ((baseDev is NamedDeviceList) && (this.GetPreferredDevice() != null) && (baseDev.ID != this.GetPreferredDevice().ID))
+            if ((baseDev is NamedDeviceList) && ((this.GetPreferredDevice() == null) || (baseDev.ID != this.GetPreferredDevice().ID)))
             {
                 // 1st: set the named device list as preferred target
                 Siemens.Symphonia.Services.UserWebService.TargetDTO trgtDTO = new TargetDTO();
@@ -1307,8 +1307,8 @@ namespace Siemens.OptiClient.SharedServices
                     if (TraceActive)
                     {
                         TW("UserDeviceService:SetPreferredDevice Exception " + exc.StackTrace);
-                        throw new Exception(l_sErrorDeviceSetPreferred);
                     }
+                    throw new Exception(l_sErrorDeviceSetPreferred);
                 }
             }
 
