@@ -178,6 +178,17 @@ namespace SharedServices.Tests
             Assert.Equal(new[] { "blue" }, preferences.Get("tests", "colour").Values);
         }
 
+        // A preference deleted is gone; the scope it leaves without pairs still reads.
+        [Fact]
+        public void UserPreferenceIsDeleted()
+        {
+            var preferences = _client.Service<UserPreferencesService>();
+            Behind(preferences, "StartServiceTask");
+            preferences.Save("deleted", new Siemens.OptiClient.UserPreferencesService.KeyValuePair { Key = "colour", Values = new[] { "blue" } });
+            preferences.Delete("deleted", "colour");
+            Assert.Null(preferences.Get("deleted", "colour"));
+        }
+
         // The device a presence status forwards to is kept on the server and read back.
         [Fact]
         public void PresenceTargetIsKeptAndRead()
@@ -203,6 +214,40 @@ namespace SharedServices.Tests
             Assert.True(conference.SaveChanges().Successful);
             Assert.True(ClientFixture.WaitFor(() => conferences.TemplatesManager.Items.Any(c => c.Title == "planning"), 20), "not listed");
             Assert.DoesNotContain(conferences.ConferencesManager.Items, c => c.Title == "planning");
+        }
+
+        // A running conference another user creates with the user is among the user's running
+        // conferences.
+        [Fact]
+        public void ConferenceRunningWithAnotherUserIsListed()
+        {
+            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
+            Assert.True(ClientFixture.WaitFor(() => conferences.IsConnected), "the conference service did not connect");
+            var bob = new Siemens.Symphonia.Services.VirtualConferenceControllerService.VirtualConferenceControllerManagement();
+            Assert.True(bob.Start("127.0.0.1", _client.Port, "bob", "bob-secret", false, false, false).Successful);
+            var created = bob.CreateConferenceEx(new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.VirtualConferenceDTO
+            {
+                conferenceAttribute = new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.ConferenceAttributeDTO { title = "stand-up", creator = "bob", vccType = 2, preventEmailNotification = true },
+                voiceConference = new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.VoiceConferenceDTO(),
+                users = new[] { new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.ConferenceUserDTO { userId = ClientFixture.User, displayName = ClientFixture.User, role = "PARTICIPANT", vccType = 2 } }
+            });
+            Assert.True(created.Successful, created.ProblemText);
+            Assert.True(ClientFixture.WaitFor(() => conferences.ConferencesManager.Items.Any(c => c != null && c.Title == "stand-up"), 20), "not listed as running");
+        }
+
+        // A conference saved, then given a new PIN, starts.
+        [Fact]
+        public void ConferenceStartsAfterItsPinIsChanged()
+        {
+            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
+            Assert.True(ClientFixture.WaitFor(() => conferences.IsConnected), "the conference service did not connect");
+            var conference = conferences.NewTemplate();
+            conference.ChangeTitleRequest("review");
+            Assert.True(conference.SaveChanges().Successful);
+            Assert.True(ClientFixture.WaitFor(() => conferences.TemplatesManager.Items.Any(c => c.Title == "review"), 20), "not listed");
+            conference.ChangePinRequest("4711");
+            var started = conference.Start(null, false);
+            Assert.True(started.Successful, started.ProblemText);
         }
 
         // A tell-me-when on bob's presence is kept on the server and listed; when bob becomes
