@@ -523,7 +523,7 @@ namespace Siemens.OptiClient.PluginIntegration.Options
         {
             if (!m_bReady) return;
             int iValue = 0;
-            if (int.TryParse(comboBoxLanguage.SelectedValue.ToString(), out iValue))
+            if (int.TryParse(System.Convert.ToString(comboBoxLanguage.SelectedValue), out iValue))
             {
                 ListBox.ObjectCollection oc = new ListBox.ObjectCollection(listBoxInvitationText);
                 oc = listBoxInvitationText.Items;
