@@ -1177,9 +1177,9 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                 }
                 else
                 {
-                    // When no endpoint could be prepared, the outcome is derived from the
-                    // Connected flag rather than left at its default.
-                    result.ChangeTo(!Connected);
+                    // When no endpoint could be prepared, no request was sent, so the result is
+                    // unsuccessful.
+                    result.ChangeTo(false);
                 }
             }
             catch (Exception exc)
@@ -1262,7 +1262,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                 }
                 else
                 {
-                    result.ChangeTo(!Connected);
+                    result.ChangeTo(false);
                 }
             }
             catch (Exception exc)
