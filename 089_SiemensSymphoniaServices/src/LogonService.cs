@@ -281,6 +281,12 @@ namespace Siemens.Symphonia.Services
             catch (SoapException e)
             {
                 SymphoniaException st =  Service.ConvertSoapException2SymphoniaException(e);
+                if (st == null)
+                {
+                    result.ChangeTo (e);
+                    TWL ("Logon", result);
+                    return result;
+                }
 
                 TWL("Logon", st);
                 // All error types currently end the same way: the converted exception is put in
