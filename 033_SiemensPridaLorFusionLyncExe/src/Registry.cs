@@ -143,7 +143,7 @@ namespace Siemens.PridaLorFusion.Lync.Exe
                         }
                         break;
                     case RegistryValueKind.QWord:
-                        ulong regValQWord = (ulong)rk.GetValue(keyName);
+                        ulong regValQWord = unchecked((ulong)(long)rk.GetValue(keyName));
                         keyValue = regValQWord.ToString();
                         break;
                     default:
