@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Siemens.Symphonia.Services.ConferencingService;
 using Siemens.Symphonia.Services.ConferencingWebService;
 using Siemens.Symphonia.Services.ContactService;
@@ -15,6 +16,7 @@ using Siemens.Symphonia.Services.TellMeWhenWebService;
 using Siemens.Symphonia.Services.UserPreferencesService;
 using Siemens.Symphonia.Services.UserPreferencesWebService;
 using UserIdentityDTO = Siemens.Symphonia.Services.UserPreferencesWebService.UserIdentityDTO;
+using Tests.Shared;
 using Xunit;
 using Status = Siemens.Symphonia.Services.PresenceService.PresenceManagement31.UserStatus;
 
@@ -69,6 +71,17 @@ namespace SymphoniaServices.Tests
             var update = broker.PullEvents(session).Select(e => e.content).OfType<V2PresenceStatusUpdateEvent>().Single();
             Assert.Equal(Bob, update.userId);
             Assert.Equal((int)Status.osc_DoNotDisturb, update.userStatus);
+        }
+
+        [Fact]
+        public void ASubscriptionWithoutAnEventBrokerComesBackFailed()
+        {
+            var broker = new EventBrokerManagement();
+            Assert.False(broker.Start("127.0.0.1", UcServerProcess.FreePort(), Alice, UcServerFixture.Password, false, true, false).Successful);
+
+            var subscribe = Task.Run(() => broker.SubscribeEx("tests", "com.siemens.symphonia.presence31.generated.interf.V2PresenceStatusUpdateEvent", "ObservedUser IN ('" + Bob + "')"));
+            Assert.True(subscribe.Wait(30000), "the subscription did not come back");
+            Assert.False(subscribe.Result.Successful);
         }
 
         [Fact]
@@ -142,6 +155,14 @@ namespace SymphoniaServices.Tests
             _server.Logon(conferencing.Start);
             ConferenceDataDTO created = conferencing.CreateConference(new ConferenceDataDTO { subject = "Weekly" });
             Assert.Equal("Weekly", conferencing.GetConference(created.conferenceId).subject);
+        }
+
+        [Fact]
+        public void AParticipantIsNotReportedAddedWithoutAConferencingServer()
+        {
+            var conferencing = new ConferencingControllerManagement();
+            Assert.False(conferencing.Start("127.0.0.1", UcServerProcess.FreePort(), Alice, UcServerFixture.Password, false, true, false).Successful);
+            Assert.False(conferencing.AddParticipantEx("conference", new Siemens.Symphonia.Services.ConferencingWebService.ConferenceUserDTO { userId = Bob }).Successful);
         }
 
         [Fact]
