@@ -6,9 +6,11 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
+using System.Threading.Tasks;
 using contactcard.remote;
 using Lync = Microsoft.Lync.Model.Extensibility;
 using Siemens.OptiClient.RemoteControlAdapter.Service;
+using Tests.Shared;
 using UCCollaborationLib;
 using Xunit;
 
@@ -94,6 +96,17 @@ namespace ContactCard.Tests
             var contacts = ContactManagementFactory.getInstance().FindContactByEmail("bob@uc.local", 1, null, false);
 
             Assert.Equal("bob", Assert.Single(contacts).symIdentityOfContact);
+        }
+
+        [Fact]
+        public void ALookupWithoutAContactServiceComesBackEmpty()
+        {
+            var contacts = new ContactManagement();
+            contacts.Start("127.0.0.1", UcServerProcess.FreePort(), "alice", "alice-secret", false, true, false);
+
+            var lookup = Task.Run(() => contacts.FindContactByEmail("bob@uc.local", 1, null, false));
+            Assert.True(lookup.Wait(30000), "the look-up did not come back");
+            Assert.Null(lookup.Result);
         }
 
         [Fact]
