@@ -32,6 +32,26 @@ namespace LyncExe.Tests
         }
 
         /// <summary>
+        /// Tracing switched on with a DWORD 1 starts the exe with its log on.
+        /// </summary>
+        [Fact]
+        public void TraceSwitchedOnByADwordStartsTheExeWithItsLog()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Siemens\NorsaRio\AppIntegration"))
+            {
+                key.SetValue("EnableTraceEx", 1, RegistryValueKind.DWord);
+            }
+            try
+            {
+                Assert.Contains("Exit: url=", LyncUser.RunUntil("", "en_US.UTF-8", "Exit: url="));
+            }
+            finally
+            {
+                LyncUser.Set(@"SOFTWARE\Siemens\NorsaRio\AppIntegration", "EnableTraceEx", "True");
+            }
+        }
+
+        /// <summary>
         /// Started as the Run key starts it, the exe waits its start delay (3 s in the registry)
         /// and then starts Lync from the folder the registry names.
         /// </summary>
