@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Elmerio.OptiClient.PluginIntegration;
+using Elmerio.Symphonia.Services.PluginIntegration;
 using Siemens.OptiClient.Options;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Runtime;
@@ -57,6 +58,36 @@ namespace UCClient.Tests
             {
                 StartupParameter.OpenSettings = false;
                 ForgetRecordName();
+            }
+        }
+
+        // The Outlook add-in sends back the configuration it was given: the plug-in takes it.
+        [Fact]
+        public void TheOutlookConfigurationSentBackIsTaken()
+        {
+            TakeBack(PluginName.Outlook);
+        }
+
+        // The Notes add-in sends back the configuration it was given (it ends with ';'): the
+        // plug-in takes it.
+        [Fact]
+        public void TheNotesConfigurationSentBackIsTaken()
+        {
+            TakeBack(PluginName.Notes);
+        }
+
+        private static void TakeBack(PluginName addIn)
+        {
+            try
+            {
+                var plugin = new PluginIntegration(new PluginIntegrationParameters());
+                Assert.True(plugin.FromRemoteAdapterString(addIn, plugin.ToRemoteAdapterString(addIn)));
+            }
+            finally
+            {
+                using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Elmerio\PridaLor\Config"))
+                    foreach (string name in config.GetValueNames().Where(n => n.StartsWith("elmerio.opticlient.pluginintegration.pluginintegration/")))
+                        config.DeleteValue(name);
             }
         }
 
