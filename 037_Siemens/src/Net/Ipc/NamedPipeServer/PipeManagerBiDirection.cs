@@ -46,7 +46,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
           foreach (int key in keys)
           {
             ServerNamedPipeBiDirection pipe = (ServerNamedPipeBiDirection)this.Pipes[key];
-            bool toDelete = DateTime.Now.Subtract(pipe.LastAction).Milliseconds > PipeManager.PIPE_MAX_STUFFED_TIME;
+            bool toDelete = (pipe != null) && DateTime.Now.Subtract(pipe.LastAction).Milliseconds > PipeManager.PIPE_MAX_STUFFED_TIME;
             // Pipes still waiting for a client are kept.
             if ((pipe != null) && toDelete && pipe.PipeConnection.GetState() != InterProcessConnectionState.WaitingForClient)
             {

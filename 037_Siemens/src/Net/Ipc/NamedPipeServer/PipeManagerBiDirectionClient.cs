@@ -214,6 +214,8 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                     foreach (int idx in pipeIdx)
                     {
                         ServerNamedPipeBiDirectionClient s = (ServerNamedPipeBiDirectionClient)this.Pipes[idx];
+                        if (s == null)
+                            continue;
                         // Determine the state of the pipe inside
                         InterProcessConnectionState ipcState = InterProcessConnectionState.NotSet;
                         if (s != null)
