@@ -40,6 +40,33 @@ namespace Logging.Tests
             Assert.DoesNotContain("a debug", text);
         }
 
+        /// <summary>
+        /// At rollover another reader holds the log open without sharing it for reading, so the
+        /// copy fails; the sink goes on writing, also once the reader has let go.
+        /// </summary>
+        [Fact]
+        public void DefaultFileSinkKeepsWritingWhenTheRolloverCopyFails()
+        {
+            var installDir = NewDir();
+            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
+            var config = "roll-" + Guid.NewGuid().ToString("N") + ".ini";
+            File.WriteAllLines(Path.Combine(installDir, "logconfig", config),
+                new[] { "WriteLog: yes", "Verbosity: warning", "MaxFileSize: 100" });
+
+            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            Directory.CreateDirectory(settings.Directory);
+            DefaultFileSink sink;
+            using (new FileStream(settings.FullPath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Write))
+            {
+                sink = new DefaultFileSink(settings);
+                LogDispatcher.Instance.error(new string('x', 120));
+            }
+            LogDispatcher.Instance.error("after the rollover");
+            sink.Stop();
+
+            Assert.Contains("after the rollover", File.ReadAllText(settings.FullPath));
+        }
+
         [Fact]
         public void IniSettingsWithLoggingOffOpenNoFile()
         {
