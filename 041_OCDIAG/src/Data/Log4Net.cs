@@ -141,10 +141,9 @@ namespace OCDIAG.Data
                     }
                     catch (Exception)
                     {
-                        // The inner try is empty, so result stays true and the copy below still
-                        // runs after a failed rewrite.
                         result = false;
                     }
+                    result = false;
                     System.Console.Write("Exception...");
                 }
                 if (result == true)
@@ -251,6 +250,7 @@ namespace OCDIAG.Data
                     {
                         result = false;
                     }
+                    result = false;
                     System.Console.Write("Exception...");
                 }
                 if (result == true)

@@ -260,6 +260,7 @@ namespace OCDIAG.Data
                 {
                     isDone = false;
                 }
+                isDone = false;
                 Console.Write("Exception...");
             }
 
@@ -390,6 +391,7 @@ namespace OCDIAG.Data
                 {
                     isDone = false;
                 }
+                isDone = false;
                 Console.Write("Exception...");
             }
 

@@ -258,6 +258,7 @@ namespace OCDIAG.Data
                 {
                     successful = false;
                 }
+                successful = false;
                 Console.Write("Exception...");
             }
 
@@ -380,6 +381,7 @@ namespace OCDIAG.Data
                 {
                     successful = false;
                 }
+                successful = false;
                 Console.Write("Exception...");
             }
 

@@ -448,6 +448,7 @@ namespace OCDIAG.Data
                 {
                     success = false;
                 }
+                success = false;
                 Console.Write("Exception...");
             }
 

@@ -284,6 +284,7 @@ namespace OCDIAG.Data
                 {
                     success = false;
                 }
+                success = false;
                 Console.Write("Exception...");
             }
 
@@ -435,6 +436,7 @@ namespace OCDIAG.Data
                 {
                     success = false;
                 }
+                success = false;
                 Console.Write("Exception...");
             }
 
