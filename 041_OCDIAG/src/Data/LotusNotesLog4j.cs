@@ -327,7 +327,7 @@ namespace OCDIAG.Data
         /// Creates logPath if it is missing, then rewrites the File param of the "FILE" appender.
         /// That line is rebuilt from scratch with two tabs of indentation, the forward-slash
         /// lowercase form of logPath and LOGFILE, so any other attributes on it are dropped.
-        /// logPath must end with a separator, or the file name is glued onto the last folder name.
+        /// A missing trailing separator is added, so the file name is not glued onto the folder name.
         /// </summary>
         public bool setLoggingPath(String logPath)
         {            
@@ -385,6 +385,10 @@ namespace OCDIAG.Data
                                     String first = "\t\t<param name=\"File\" value=\"";
                                     String last =  "\" />";
                                     String path = LotusNotesLog4j.normalizePath(logPath);
+                                    if (!path.EndsWith("/"))
+                                    {
+                                        path += "/";
+                                    }
 
                                     line = first + path + LOGFILE + last;
                                     isDone = true;

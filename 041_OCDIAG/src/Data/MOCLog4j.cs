@@ -339,6 +339,10 @@ namespace OCDIAG.Data
                             String first = "\t\t<param name=\"File\" value=\"";
                             String last = "\" />";
                             String path = normalizePath(logPath);
+                            if (!path.EndsWith("/"))
+                            {
+                                path += "/";
+                            }
 
                             line = first + path + LOGFILE + last;
                             isDone = true;

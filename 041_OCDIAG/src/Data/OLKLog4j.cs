@@ -303,7 +303,7 @@ namespace OCDIAG.Data
         /// <summary>
         /// Creates logPath if needed, then replaces the whole File param line in the FILE appender.
         /// The new line has a fixed two-tab indent, so any other attributes on that line are lost.
-        /// logPath should end in a separator; otherwise ucs-plugin.log is joined onto the last
+        /// A missing trailing separator is added, so ucs-plugin.log is not joined onto the last
         /// folder name. Example: "C:\Logs\" becomes value="c:/logs/ucs-plugin.log".
         /// </summary>
         public bool setLoggingPath(string logPath)
@@ -360,6 +360,10 @@ namespace OCDIAG.Data
                             string ends = "\" />";
 
                             string path = normalizePath(logPath);
+                            if (!path.EndsWith("/"))
+                            {
+                                path += "/";
+                            }
                             
                             s = first + path + LOGFILE + ends;
                             successful = true;
