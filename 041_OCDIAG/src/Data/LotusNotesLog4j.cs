@@ -83,11 +83,12 @@ namespace OCDIAG.Data
         /// </summary>
         public void init()
         {                 
+                    StreamReader sr = null;
                     try
                     {
                         string line = "";
 
-                        StreamReader sr = new StreamReader(_path + LOG4J);
+                        sr = new StreamReader(_path + LOG4J);
                 
                         bool inLogger = false;
 
@@ -180,6 +181,13 @@ namespace OCDIAG.Data
                     catch (Exception e)
                     {
                         System.Console.WriteLine("Exception... " + e.Message);
+                    }
+                    finally
+                    {
+                        if (sr != null)
+                        {
+                            sr.Close();
+                        }
                     }
         }
 

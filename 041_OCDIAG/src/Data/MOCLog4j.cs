@@ -46,11 +46,12 @@ namespace OCDIAG.Data
         /// </summary>
         private void init()
         {
+            StreamReader sr = null;
             try
             {
                 string line = "";
 
-                StreamReader sr = new StreamReader(_confPath + LOG4J);
+                sr = new StreamReader(_confPath + LOG4J);
 
                 bool inLogger = false;
 
@@ -147,6 +148,13 @@ namespace OCDIAG.Data
             catch (Exception e)
             {
                 Console.WriteLine("Exception... " + e);
+            }
+            finally
+            {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
             }
         }
 

@@ -64,6 +64,7 @@ namespace OCDIAG.Data
         /// </summary>
         private void init()
         {
+            StreamReader sreader = null;
             try
             {
 
@@ -71,7 +72,7 @@ namespace OCDIAG.Data
                 
                 // Lines are read in order, so a level or File param only counts when it comes
                 // after its opening logger or appender line.
-                StreamReader sreader = new StreamReader(confPath + LOG4J);
+                sreader = new StreamReader(confPath + LOG4J);
                 
 
                 // Flags mark whether the current line is inside the sametime logger element or the
@@ -194,6 +195,13 @@ namespace OCDIAG.Data
             catch (Exception e)
             {
                 Console.WriteLine("Exception... " + e);
+            }
+            finally
+            {
+                if (sreader != null)
+                {
+                    sreader.Close();
+                }
             }
         }
 
