@@ -53,6 +53,34 @@ namespace Executor.Tests
             endpoint.releaseCall();
         }
 
+        /// <summary>
+        /// Outlook text whose number label is on the first line, as MakeCall gets it.
+        /// </summary>
+        [Fact]
+        public void OutlookTextWithTheLabelOnTheFirstLineResolvesToItsNumber()
+        {
+            ContactList contacts = AddressResolver.getContacts("Business Phone: +49 89 1234", false);
+
+            Assert.Equal(1, contacts.getCount());
+            Assert.Equal("+49 89 1234", contacts.getContact(0).getPhoneAddress(0).getNumber());
+        }
+
+        /// <summary>
+        /// An address with a plus sign and no tab goes to the Outlook 2010 parser, which must
+        /// still come to an end.
+        /// </summary>
+        [Fact]
+        public void AddressWithAPlusSignAndNoTabIsResolvedToAnEnd()
+        {
+            ContactList contacts = null;
+            Thread resolver = new Thread(() => contacts = AddressResolver.getContacts("bob+work@example.com", false));
+            resolver.IsBackground = true;
+            resolver.Start();
+
+            Assert.True(resolver.Join(10000), "the address resolution did not end");
+            Assert.Equal(0, contacts.getCount());
+        }
+
         [Fact]
         public void GroupChatTaskOpensTheChat()
         {
