@@ -202,7 +202,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Tools
         }
         public string getExchangeAddress(string pridaLorID)
         {
-            PridaLorNamesCacheEntry entry = this.getByPridaLorID(pridaLorID);
+            PridaLorNamesCacheEntry entry = null;
+            lock (this.locker)
+            {
+                entry = this.getByPridaLorID(pridaLorID);
+            }
             if (entry != null)
                 return entry.ExchangeAddress;
             return null;
