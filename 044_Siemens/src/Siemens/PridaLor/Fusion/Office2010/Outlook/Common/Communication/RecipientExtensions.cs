@@ -50,8 +50,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
         /// </summary>
         public static string getBusinessTelephoneNumber(this Recipient recipient) {
             PropertyAccessor propertyAccessor = recipient.PropertyAccessor;
-            return (propertyAccessor.GetProperty(MapiPropertyTags.PR_BUSINESS_TELEPHONE_NUMBER) as string) ??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_BUSINESS2_TELEPHONE_NUMBER) as string);
+            return getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_BUSINESS_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_BUSINESS2_TELEPHONE_NUMBER);
         }
         
         /// <summary>
@@ -66,8 +66,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
         /// </summary>
         public static string getHomeTelephoneNumber(this Recipient recipient) {
             PropertyAccessor propertyAccessor = recipient.PropertyAccessor;
-            return (propertyAccessor.GetProperty(MapiPropertyTags.PR_HOME_TELEPHONE_NUMBER) as string)??
-                   (propertyAccessor.GetProperty(MapiPropertyTags.PR_HOME2_TELEPHONE_NUMBER) as string);
+            return getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_HOME_TELEPHONE_NUMBER) ??
+                   getStringPropertyOrNull(propertyAccessor, MapiPropertyTags.PR_HOME2_TELEPHONE_NUMBER);
         }
         /// <summary>
         /// Returns null, not an empty string, when the property is missing.
