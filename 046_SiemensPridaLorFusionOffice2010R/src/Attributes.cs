@@ -21,7 +21,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.RibbonControls
         }
         internal static String getDescription(string description)
         {
-            return " description=\"" + description + "\"";
+            return " description=\"" + System.Security.SecurityElement.Escape(description) + "\"";
         }
         internal static String getEnabled(string enabled)
         {
@@ -57,7 +57,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.RibbonControls
         }
         internal static string getScreentip(string screentip)
         {
-            return " screentip=\"" + screentip + "\"";
+            return " screentip=\"" + System.Security.SecurityElement.Escape(screentip) + "\"";
         }
         internal static string getShowImage(string showImage)
         {
@@ -73,7 +73,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.RibbonControls
         }
         internal static string getSupertip(string supertip)
         {
-            return " supertip=\"" + supertip + "\"";
+            return " supertip=\"" + System.Security.SecurityElement.Escape(supertip) + "\"";
         }
         internal static string getTag(string tag)
         {
@@ -81,7 +81,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.RibbonControls
         }
         internal static string getTitle(string title)
         {
-            return " title=\"" + title + "\"";
+            return " title=\"" + System.Security.SecurityElement.Escape(title) + "\"";
         }
         internal static string getVisible(string visible)
         {
