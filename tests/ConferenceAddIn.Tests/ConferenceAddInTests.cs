@@ -150,6 +150,34 @@ namespace ConferenceAddIn.Tests
         }
 
         [Fact]
+        public void TheOptionsDialog_SavesWhenTheStoredLanguageIsNotOffered()
+        {
+            ConfigurationData config = ConfigurationManager.Instance.LastLoadedConfiguration;
+            int storedLcid = config.DefaultLcid;
+            var offered = config.AvailableLanguages;
+            config.DefaultLcid = 1031; // German is stored, the server offers English only
+            config.AvailableLanguages = new System.Collections.Generic.List<int> { 1033 };
+            try
+            {
+                AddinHost.Answer<PridaLorConfiguration>(form =>
+                {
+                    form.Controls.Find("textBox_password", true)[0].Text = AddinHost.Password;
+                    AddinHost.Click(form, "button_ok");
+                    if (form.Visible) form.Close(); // OK did not go through: the user gives up
+                });
+
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, new PridaLorConfiguration().ShowDialog());
+            }
+            finally
+            {
+                config = ConfigurationManager.Instance.LastLoadedConfiguration;
+                config.DefaultLcid = storedLcid;
+                config.AvailableLanguages = offered;
+                ConfigurationManager.Instance.writeConfiguration(config);
+            }
+        }
+
+        [Fact]
         public void TheConnectionChecker_NoticesTheServerGoAndComeBack()
         {
             var counter = new RefreshCounter();
