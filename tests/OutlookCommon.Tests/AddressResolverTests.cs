@@ -81,5 +81,16 @@ namespace OutlookCommon.Tests
             ICommunicationAddress dave = CommunicationAddressResolverFactory.getCommunicationAddressResolver("dave@example.com", session).resolve(PhoneNumber.FindMode.All);
             Assert.Equal("+49 89 7004", dave.getPhoneNumbers().Single().Number);
         }
+
+        [Fact]
+        public void AnInternetRecipientKeepsItsSmtpAddress()
+        {
+            ExchangeUser("Dave Exchange", "dave@example.com", "+49 89 7004");
+            OutlookMail mail = new OutlookMail(outlook.Session);
+            mail.To = "Dave Exchange; frank@example.net";
+            mail.Recipients.ResolveAll();
+
+            Assert.Equal(new[] { "dave@example.com", "frank@example.net" }, new SmtpFromRecipients(mail.Recipients).ToArray());
+        }
     }
 }
