@@ -115,6 +115,26 @@ namespace ConferenceAddIn.Tests
         }
 
         [Fact]
+        public void LyncSharingOfAConferenceWithNoOtherParticipant_Starts()
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Alone", "Alice");
+            AddinHost.CreateConference(appointment);
+            using (var root = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32))
+            using (var config = root.CreateSubKey(@"Software\Siemens\NorsaRio\AppIntegration\Outlook\Config"))
+            {
+                config.SetValue("UseLyncForChat", "1"); // sharing goes through Lync
+                try
+                {
+                    Assert.Null(Record.Exception(() => new Siemens.NorsaRio.Office.Conference.ConferenceManager().startWebConference(appointment)));
+                }
+                finally
+                {
+                    config.DeleteValue("UseLyncForChat", false);
+                }
+            }
+        }
+
+        [Fact]
         public void ATimeProposalReply_MovesTheAppointmentOpenedNextInItsTimeZone()
         {
             var appointment = (OutlookAppointment)host.Outlook.CreateItem(OlItemType.olAppointmentItem);
