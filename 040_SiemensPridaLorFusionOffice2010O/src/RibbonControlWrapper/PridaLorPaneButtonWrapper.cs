@@ -326,6 +326,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (contacts) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -358,6 +359,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (callhistory) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -389,6 +391,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (conferences) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -421,6 +424,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (voicemail) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else
@@ -516,6 +520,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 catch (Exception e)
                 {
                   log.error("Error while opening Extended View window (surveys) {0}", e);
+                  extendedViewTask = null;
                 }
               }
               else

@@ -130,14 +130,15 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                     var loc = ConnectToGlobal.Instance.GetScreenPosition();
                     try
                     {
-                        // A failure here is only logged. The field stays set, so later clicks are
-                        // ignored unless a listener callback clears it.
+                        // A failure here is logged and clears the field, so later clicks can
+                        // open the window again.
                         extendedViewTask = new ShowExtendedViewWindowTask("connectTo", loc.X, loc.Y, this);
                         extendedViewTask.run();
                     }
                     catch (Exception e)
                     {
                         log.error("Error while opening Extended View window (connectTo) {0}", new object[] { e.ToString() });
+                        extendedViewTask = null;
                     }
                 }
                 else
