@@ -125,8 +125,9 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 log.info ("Set Preferred Target");
                 bool sameAsIncomingSelection = controlId.EndsWith (".sameasincoming_out");
                 bool isDeviceListInIncomingMenu = controlId.EndsWith (".list__in");
-                string incomingTargetID = targetProvider.getPreferredTarget ().getIncomingTargetID ();
-                string outgoingTargetID = targetProvider.getPreferredTarget ().getOutgoingTargetID ();
+                PreferredTarget currentTarget = targetProvider.getPreferredTarget ();
+                string incomingTargetID = currentTarget != null ? currentTarget.getIncomingTargetID () : null;
+                string outgoingTargetID = currentTarget != null ? currentTarget.getOutgoingTargetID () : null;
 
                 // Outgoing cannot follow incoming when incoming is a list, since a list has no
                 // single device to place calls from.
