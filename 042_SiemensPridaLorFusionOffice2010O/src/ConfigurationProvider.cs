@@ -281,6 +281,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 catch (Exception e)
                 {
                     initialized = false;
+                    voicemailInfoTask = null;
                     log.error("Error while starting tasks {0}", new object[] { e });
                 }
             }

@@ -632,6 +632,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 catch (Exception e)
                 {
                     initialized = false;
+                    targetInfoTask = null;
                     log.error("Error while starting tasks {0}", e);
                 }
             }

@@ -274,6 +274,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 {
                     // Reset so the next availability event retries starting the fetch.
                     initialized = false;
+                    voicemailInfoTask = null;
                     log.error("Error while starting tasks {0}", e);
                 }
             }
