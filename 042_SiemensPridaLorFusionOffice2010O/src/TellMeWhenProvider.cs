@@ -70,6 +70,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
 
         // Flag getAllObservations
         private bool isGetObservationsActive = false;
+        private int getObservationsGeneration;
 
         // Log specific things that are currently under test
         private bool logEnabled = false;
@@ -144,6 +145,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
                 lifecycleManager.removeLifecycleEventListener((IPridaLorLifecycleEventListener)this);
                 lifecycleManager = null;
             }
+            onPridaLorUnavailable();
             myTellMeWhenEventAdapter = null;
         }
 
@@ -861,7 +863,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
         private void getAllObservations()
         {
             //Optional methods to retrieve all Observations in use
-            while (isGetObservationsActive)
+            int generation = getObservationsGeneration;
+            while (isGetObservationsActive && generation == getObservationsGeneration)
             {
                 log.debug("GetAllObservations thread starts the task");
                 log.debug("Start the internal adderss entry acessor - this is to improve the first use of Fusion resolve names");
@@ -878,6 +881,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
         private void stopThreadForGettingAllObservations()
         {
             isGetObservationsActive = false;
+            getObservationsGeneration++;
         }
 
         public void startGetObservations()
