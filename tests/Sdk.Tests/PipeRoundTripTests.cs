@@ -44,6 +44,25 @@ namespace Sdk.Tests
         }
 
         [Fact]
+        public void HandlerUnsubscribingDuringDispatchLetsTheNextHandlerRun()
+        {
+            SelfUnsubscriber first = new SelfUnsubscriber(odc.Delegate);
+            first.Subscription = odc.Delegate.subscribe(typeof(PresenceInfoChangedEvent), first);
+            EventRecorder second = new EventRecorder();
+            Siemens.NorsaRio.Sdk.Osc.Common.Subscription secondSubscription = odc.Delegate.subscribe(typeof(PresenceInfoChangedEvent), second);
+            try
+            {
+                odc.Delegate.sendRequest(new SetPresenceStateRequest { state = 2 }, null).awaitReply();
+
+                Assert.True(second.Received.Wait(10000), "the handler after the unsubscribing one did not run");
+            }
+            finally
+            {
+                odc.Delegate.unsubscribe(secondSubscription);
+            }
+        }
+
+        [Fact]
         public void RefusedLicenceRequestIsThrownAsTheTypedSdkException()
         {
             Assert.Throws<SDKNotAuthorizedException>(
@@ -62,6 +81,22 @@ namespace Sdk.Tests
             Reply reply = odc.Delegate.sendRequest(new GetOwnUserIdRequest(), null).awaitReply();
 
             Assert.IsType<GetOwnUserIdReply>(reply);
+        }
+
+        private class SelfUnsubscriber : Siemens.NorsaRio.Sdk.Osc.Common.EventHandler
+        {
+            private readonly PresenceTestDelegate owner;
+            public Siemens.NorsaRio.Sdk.Osc.Common.Subscription Subscription;
+
+            public SelfUnsubscriber(PresenceTestDelegate owner)
+            {
+                this.owner = owner;
+            }
+
+            public void handleEvent(Event evt)
+            {
+                owner.unsubscribe(Subscription);
+            }
         }
 
         private class EventRecorder : Siemens.NorsaRio.Sdk.Osc.Common.EventHandler
