@@ -79,6 +79,19 @@ namespace DelegatesSecond.Tests
             Assert.Equal(MISTATUS.MISTATUS_ONLINE, new MessengerClass().MyStatus);
         }
 
+        [Fact]
+        public void ThirdPartyBusyAskedTwiceIsStillLeftOnAvailable()
+        {
+            CommunicatorAccount.Ensure();
+            ThirdPartyPresenceDelegate presence = ThirdPartyPresenceDelegateFactory.getInstance();
+
+            presence.setPresenceStatus("busy");
+            presence.setPresenceStatus("busy");
+            presence.setPresenceStatus("available");
+
+            Assert.Equal(MISTATUS.MISTATUS_ONLINE, new MessengerClass().MyStatus);
+        }
+
         /// <summary>
         /// As AddressResolver does: the first delegate of the chain that knows the address wins.
         /// </summary>
