@@ -241,6 +241,25 @@ namespace DelegatesSecond.Tests
         }
 
         [Fact]
+        public void ContactImAddressStaysSingleWhenTheContactIsSavedAgain()
+        {
+            ContactDelegate contacts = ContactDelegateFactory.getInstance();
+            Contact contact = new Contact(null, "", "", "", "", null,
+                new Person(Person.Gender.MALE, "", "", "Finn Hale", "Finn", "Hale", "", ""),
+                new PostalAddress("Example Ltd", "Sales", "", "", "Munich", "80331", "Main Street 1", "", "DE", ""),
+                new List<IMAddress> { new IMAddress("ImAddress", "finn@example.com") }, new List<EmailAddress>(),
+                new List<PhoneAddress> { new PhoneAddress(CommunicationAddress.AddressType.BUSINESS, "Business", "+49 89 7007-124") },
+                null, null);
+            ContactId id = contacts.addContact(contact);
+
+            contacts.modifyContact(Assert.Single(contacts.findContactByNumber("+49897007124", 10, null)));
+
+            Contact saved = Assert.Single(contacts.findContactByNumber("+49897007124", 10, null));
+            Assert.Equal("finn@example.com", Assert.Single(saved.getIMAddressList()).getAddress());
+            contacts.deleteContact(id);
+        }
+
+        [Fact]
         public void FindContactRefusesAnEmptyNumberBeforeAsking()
         {
             ContactDelegate contacts = ContactDelegateFactory.getInstance();
