@@ -111,42 +111,12 @@ namespace Connector.Tests
                         Assert.True(addin.IsActive(id, odcUser));
                         Assert.True(addin.DeleteConference(id));
                         Assert.False(addin.IsActive(id, odcUser));
+                        // An occurrence of a conference the desktop client does not find gives a failed update.
+                        Assert.False(addin.UpdateOccurrence("conference-unknown", odcUser));
 
                         Assert.Equal(new[] { 10, 3, 1, 2, 4, 5 }, addin.AvailablePresenceStates());
                         Assert.True(addin.SetPresence(PresenceManagement31.UserStatus.OSC_InMeeting));
                         Assert.Equal((int)PresenceManagement31.UserStatus.OSC_InMeeting, addin.ReadPresence(odcUser));
-
-                        addin.Disconnect();
-                    }
-                    finally
-                    {
-                        AddinSession.Stop(domain);
-                    }
-                }
-            }
-            finally
-            {
-                DesktopClientRegistration.Unregister();
-            }
-        }
-
-        [Fact]
-        public void DesktopClientRegistered_OccurrenceOfAnUnknownConference_GivesAFailedUpdate()
-        {
-            const string odcUser = "carol";
-            DesktopClientRegistration.Register();
-            try
-            {
-                using (new StandIn("Elmerio.PridaLor.exe", "--user " + odcUser, "ODC stand-in ready"))
-                {
-                    AppDomain domain;
-                    AddinSession addin = AddinSession.Start(out domain);
-                    try
-                    {
-                        Assert.True(addin.ConnectPipe());
-                        Assert.True(addin.ConnectServer(null, 0, null, null).Successful);
-
-                        Assert.False(addin.UpdateOccurrence("conference-unknown", odcUser));
 
                         addin.Disconnect();
                     }
