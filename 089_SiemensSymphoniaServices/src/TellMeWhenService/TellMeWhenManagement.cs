@@ -285,7 +285,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				// Non-network errors are logged, including SOAP fault details when present, and
 				// rethrown; "throw ex" resets the stack trace, which is why the trace is logged
@@ -325,7 +325,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -360,7 +360,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -393,7 +393,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -426,7 +426,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -461,7 +461,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -505,7 +505,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
@@ -539,7 +539,7 @@ namespace Siemens.Symphonia.Services.TellMeWhenService
 			{
 				TW(ex.Message + "\n" + ex.StackTrace);
 				SoapException sea = ex as SoapException;
-				if (sea != null)
+				if (sea != null && sea.Detail != null)
 					TW("SoapException Details: " + sea.Detail.InnerXml);
 				throw ex;
 			}
