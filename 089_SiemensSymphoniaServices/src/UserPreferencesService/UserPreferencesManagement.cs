@@ -289,7 +289,8 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 				if (ex is System.Web.Services.Protocols.SoapException)
 				{
 					System.Web.Services.Protocols.SoapException soapEx = (ex as System.Web.Services.Protocols.SoapException);
-					TW("SoapException Details: " + soapEx.Detail.InnerXml);
+					if (soapEx.Detail != null)
+						TW("SoapException Details: " + soapEx.Detail.InnerXml);
 				}
 				throw ex;
 			}
@@ -338,7 +339,8 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 				if (ex is System.Web.Services.Protocols.SoapException)
 				{
 					System.Web.Services.Protocols.SoapException soapEx = (ex as System.Web.Services.Protocols.SoapException);
-					TW("SoapException Details: " + soapEx.Detail.InnerXml);
+					if (soapEx.Detail != null)
+						TW("SoapException Details: " + soapEx.Detail.InnerXml);
 				}
 				throw ex;
 			}
@@ -385,7 +387,8 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 				if (ex is System.Web.Services.Protocols.SoapException)
 				{
 					System.Web.Services.Protocols.SoapException soapEx = (ex as System.Web.Services.Protocols.SoapException);
-					TW("SoapException Details: " + soapEx.Detail.InnerXml);
+					if (soapEx.Detail != null)
+						TW("SoapException Details: " + soapEx.Detail.InnerXml);
 				}
 				throw ex;
 			}
@@ -466,7 +469,8 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 				if (ex is System.Web.Services.Protocols.SoapException)
 				{
 					System.Web.Services.Protocols.SoapException soapEx = (ex as System.Web.Services.Protocols.SoapException);
-					TW("SoapException Details: " + soapEx.Detail.InnerXml);
+					if (soapEx.Detail != null)
+						TW("SoapException Details: " + soapEx.Detail.InnerXml);
 				}
 				throw ex;
 			}
@@ -554,7 +558,8 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 				if (ex is System.Web.Services.Protocols.SoapException)
 				{
 					System.Web.Services.Protocols.SoapException soapEx = (ex as System.Web.Services.Protocols.SoapException);
-					TW("SoapException Details: " + soapEx.Detail.InnerXml);
+					if (soapEx.Detail != null)
+						TW("SoapException Details: " + soapEx.Detail.InnerXml);
 				}
 				throw ex;
 			}
