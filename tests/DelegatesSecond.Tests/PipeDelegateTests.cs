@@ -225,7 +225,7 @@ namespace DelegatesSecond.Tests
             Contact contact = new Contact(null, "", "", "", "", null,
                 new Person(Person.Gender.FEMALE, "", "", "Eva Miller", "Eva", "Miller", "", ""),
                 new PostalAddress("Example Ltd", "Sales", "", "", "Munich", "80331", "Main Street 1", "", "DE", ""),
-                null, new List<EmailAddress>(),
+                new List<IMAddress> { new IMAddress("ImAddress", "eva@example.com") }, new List<EmailAddress>(),
                 new List<PhoneAddress> { new PhoneAddress(CommunicationAddress.AddressType.BUSINESS, "Business", "+49 (89) 7007-123") },
                 null, null);
 
@@ -235,28 +235,13 @@ namespace DelegatesSecond.Tests
             Assert.Equal(id.getId(), found.getContactId().getId());
             Assert.Equal("Miller", found.getPerson().getLastName());
 
+            contacts.modifyContact(found);
+            Contact saved = Assert.Single(contacts.findContactByNumber("+49897007123", 10, null));
+            Assert.Equal("eva@example.com", Assert.Single(saved.getIMAddressList()).getAddress());
+
             contacts.deleteContact(id);
 
             Assert.Empty(OrEmpty(contacts.findContactByNumber("+49897007123", 10, null)));
-        }
-
-        [Fact]
-        public void ContactImAddressStaysSingleWhenTheContactIsSavedAgain()
-        {
-            ContactDelegate contacts = ContactDelegateFactory.getInstance();
-            Contact contact = new Contact(null, "", "", "", "", null,
-                new Person(Person.Gender.MALE, "", "", "Finn Hale", "Finn", "Hale", "", ""),
-                new PostalAddress("Example Ltd", "Sales", "", "", "Munich", "80331", "Main Street 1", "", "DE", ""),
-                new List<IMAddress> { new IMAddress("ImAddress", "finn@example.com") }, new List<EmailAddress>(),
-                new List<PhoneAddress> { new PhoneAddress(CommunicationAddress.AddressType.BUSINESS, "Business", "+49 89 7007-124") },
-                null, null);
-            ContactId id = contacts.addContact(contact);
-
-            contacts.modifyContact(Assert.Single(contacts.findContactByNumber("+49897007124", 10, null)));
-
-            Contact saved = Assert.Single(contacts.findContactByNumber("+49897007124", 10, null));
-            Assert.Equal("finn@example.com", Assert.Single(saved.getIMAddressList()).getAddress());
-            contacts.deleteContact(id);
         }
 
         [Fact]
