@@ -7,23 +7,20 @@ namespace Logging.Tests
 {
     public class LoggerTests
     {
-        static string NewDir()
+        /// <summary>The settings of a new install folder whose logconfig holds an ini file of these lines.</summary>
+        static IniLogSettings Settings(params string[] lines)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "logtests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
+            var installDir = Path.Combine(Path.GetTempPath(), "logtests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
+            var config = Guid.NewGuid().ToString("N") + ".ini";
+            File.WriteAllLines(Path.Combine(installDir, "logconfig", config), lines);
+            return new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
         }
 
         [Fact]
         public void DefaultFileSinkWritesAtAndAboveTheVerbosityFromTheIniFile()
         {
-            var installDir = NewDir();
-            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
-            var config = "sink-" + Guid.NewGuid().ToString("N") + ".ini";
-            File.WriteAllLines(Path.Combine(installDir, "logconfig", config),
-                new[] { "# factory defaults", "WriteLog: yes", "Verbosity: warning" });
-
-            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            var settings = Settings("# factory defaults", "WriteLog: yes", "Verbosity: warning");
             Assert.Equal(Level.W, settings.Verbosity);
 
             var sink = new DefaultFileSink(settings);
@@ -47,13 +44,7 @@ namespace Logging.Tests
         [Fact]
         public void DefaultFileSinkKeepsWritingWhenTheRolloverCopyFails()
         {
-            var installDir = NewDir();
-            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
-            var config = "roll-" + Guid.NewGuid().ToString("N") + ".ini";
-            File.WriteAllLines(Path.Combine(installDir, "logconfig", config),
-                new[] { "WriteLog: yes", "Verbosity: warning", "MaxFileSize: 100" });
-
-            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            var settings = Settings("WriteLog: yes", "Verbosity: warning", "MaxFileSize: 100");
             Directory.CreateDirectory(settings.Directory);
             DefaultFileSink sink;
             using (new FileStream(settings.FullPath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Write))
@@ -70,12 +61,7 @@ namespace Logging.Tests
         [Fact]
         public void IniSettingsWithLoggingOffOpenNoFile()
         {
-            var installDir = NewDir();
-            Directory.CreateDirectory(Path.Combine(installDir, "logconfig"));
-            var config = "off-" + Guid.NewGuid().ToString("N") + ".ini";
-            File.WriteAllLines(Path.Combine(installDir, "logconfig", config), new[] { "WriteLog: 0", "Verbosity: heroic" });
-
-            var settings = new IniLogSettings("client", "tests-" + Guid.NewGuid().ToString("N"), config, installDir);
+            var settings = Settings("WriteLog: 0", "Verbosity: heroic");
             var sink = new DefaultFileSink(settings);
             LogDispatcher.Instance.fatal("not written");
 
