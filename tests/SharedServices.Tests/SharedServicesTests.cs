@@ -203,9 +203,9 @@ namespace SharedServices.Tests
         }
 
         // A conference saved is created on the server; the server's event of it brings it into the
-        // user's templates (not among the running ones) without a reconnect.
+        // user's templates (not among the running ones) without a reconnect. Given a new PIN, it starts.
         [Fact]
-        public void ConferenceIsCreatedAndListed()
+        public void ConferenceIsCreatedListedAndStartsAfterItsPinIsChanged()
         {
             var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
             Assert.True(ClientFixture.WaitFor(() => conferences.IsConnected), "the conference service did not connect");
@@ -214,6 +214,9 @@ namespace SharedServices.Tests
             Assert.True(conference.SaveChanges().Successful);
             Assert.True(ClientFixture.WaitFor(() => conferences.TemplatesManager.Items.Any(c => c.Title == "planning"), 20), "not listed");
             Assert.DoesNotContain(conferences.ConferencesManager.Items, c => c.Title == "planning");
+            conference.ChangePinRequest("4711");
+            var started = conference.Start(null, false);
+            Assert.True(started.Successful, started.ProblemText);
         }
 
         // A running conference another user creates with the user is among the user's running
@@ -233,21 +236,6 @@ namespace SharedServices.Tests
             });
             Assert.True(created.Successful, created.ProblemText);
             Assert.True(ClientFixture.WaitFor(() => conferences.ConferencesManager.Items.Any(c => c != null && c.Title == "stand-up"), 20), "not listed as running");
-        }
-
-        // A conference saved, then given a new PIN, starts.
-        [Fact]
-        public void ConferenceStartsAfterItsPinIsChanged()
-        {
-            var conferences = _client.Service<Siemens.OptiClient.SharedServices.ConferenceService.ConferenceService>();
-            Assert.True(ClientFixture.WaitFor(() => conferences.IsConnected), "the conference service did not connect");
-            var conference = conferences.NewTemplate();
-            conference.ChangeTitleRequest("review");
-            Assert.True(conference.SaveChanges().Successful);
-            Assert.True(ClientFixture.WaitFor(() => conferences.TemplatesManager.Items.Any(c => c.Title == "review"), 20), "not listed");
-            conference.ChangePinRequest("4711");
-            var started = conference.Start(null, false);
-            Assert.True(started.Successful, started.ProblemText);
         }
 
         // A tell-me-when on bob's presence is kept on the server and listed; when bob becomes
