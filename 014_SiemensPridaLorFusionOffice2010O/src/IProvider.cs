@@ -1,17 +1,11 @@
-using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
 namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
 {
-	/// <summary>
-	/// Lifecycle of a provider; start and stop may be called repeatedly.
-	/// </summary>
-	public interface IProvider {
-		void start();
-		void stop();
-	}
-
-	public interface IUserPresenceProviderListener
-	{
-		void onPresenceStateForUserChanged(string userId, UserPresenceState userPresenceState);
-		void onMediaStateForUserChanged(string userId, MediaState[] mediaStates);
-	}
+    /// <summary>
+    /// Minimal lifecycle contract: only start and stop, both without arguments or results.
+    /// </summary>
+    public interface IProvider
+    {
+        void start();
+        void stop();
+    }
 }
