@@ -223,10 +223,10 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                             ipcState = s.PipeConnection.GetState();
                         }
                         // Determine the last access on the pipe
-                        Boolean huhu = System.DateTime.Now.Subtract(s.LastAction).Milliseconds > 5000;
+                        Boolean pipeIdle = System.DateTime.Now.Subtract(s.LastAction).Milliseconds > 5000;
                         // Pipes still waiting for the host to connect are left alone in both
                         // branches.
-                        if (s != null && huhu && ipcState != InterProcessConnectionState.WaitingForClient)
+                        if (s != null && pipeIdle && ipcState != InterProcessConnectionState.WaitingForClient)
                         {
                             LogDispatcher.Instance.heroic("Idle pipe found: " + idx);
                             // Inform the client-side Pipe Listener Thread
