@@ -273,14 +273,14 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                                     if (this.serverNamedPipeBiDirectionClient != null)
                                     {
                                         LogDispatcher.Instance.heroic("Waiting for termination of PipeListener Thread.");
-                                        bool thec = this.serverNamedPipeBiDirectionClient.IsRunning();
+                                        bool listenerRunning = this.serverNamedPipeBiDirectionClient.IsRunning();
                                         // A new listener for the same pipe name must not be
                                         // created while the previous listener thread is still
                                         // reading.
-                                        while (thec)
+                                        while (listenerRunning)
                                         {
                                             Thread.Sleep(100);
-                                            thec = this.serverNamedPipeBiDirectionClient.IsRunning();
+                                            listenerRunning = this.serverNamedPipeBiDirectionClient.IsRunning();
                                         }
                                         LogDispatcher.Instance.heroic("PipeListener Thread has terminated.");
                                     }
