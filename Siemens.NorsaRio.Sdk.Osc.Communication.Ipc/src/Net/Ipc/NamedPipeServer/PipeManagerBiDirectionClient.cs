@@ -223,7 +223,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                             ipcState = s.PipeConnection.GetState();
                         }
                         // Determine the last access on the pipe
-                        Boolean pipeIdle = System.DateTime.Now.Subtract(s.LastAction).Milliseconds > 5000;
+                        Boolean pipeIdle = System.DateTime.Now.Subtract(s.LastAction).Milliseconds > PIPE_MAX_STUFFED_TIME;
                         // Pipes still waiting for the host to connect are left alone in both
                         // branches.
                         if (s != null && pipeIdle && ipcState != InterProcessConnectionState.WaitingForClient)
@@ -321,7 +321,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                                     {
                                         try
                                         {
-                                            Thread.Sleep(5000);
+                                            Thread.Sleep(RECONNECT_PIPE_SYNC_DELAY);
                                         }
                                         catch (Exception)
                                         {
