@@ -16,7 +16,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
         /// Constructor.
         /// </summary>
         public ServerNamedPipe(string name, IChannelManager manager, IServerConnectionObserver conObserver) 
-            : this(name, 1024, 1024, Int32.MaxValue, manager, conObserver)
+            : this(name, DEFAULT_OUTBUFFER_SIZE, DEFAULT_INBUFFER_SIZE, Int32.MaxValue, manager, conObserver)
 		{
 		}
 

@@ -39,7 +39,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
         /// Constructor.
         /// </summary>
         public ServerNamedPipeBiDirection(string name, IChannelManagerBiDirection manager, IServerConnectionObserver conObserver)
-            : this(name, 1024, 1024, Int32.MaxValue, manager, conObserver)
+            : this(name, DEFAULT_OUTBUFFER_SIZE, DEFAULT_INBUFFER_SIZE, Int32.MaxValue, manager, conObserver)
 		{
 		}
 

@@ -21,7 +21,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
         /// </summary>
         /// 
         public ServerNamedPipeBiDirectionClient(string name, IChannelManagerBiDirectionClient manager, IServerConnectionObserver conObserver) 
-            : this(name, 1024, 1024, Int32.MaxValue, manager, conObserver)
+            : this(name, DEFAULT_OUTBUFFER_SIZE, DEFAULT_INBUFFER_SIZE, Int32.MaxValue, manager, conObserver)
 		{
 		}
 
