@@ -180,7 +180,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication.Ipc
 
             while (timedOutRequestHandleEnumerator.MoveNext())
             {
-                RequestHandle timedOutRequestHandle = (RequestHandle)timedOutRequestHandleEnumerator.Current.Value;
+                RequestHandle timedOutRequestHandle = timedOutRequestHandleEnumerator.Current.Value;
                 if (timedOutRequestHandle != null && timedOutRequestHandle.isTimedOut())
                 {
                     updatedKeys.Add(timedOutRequestHandleEnumerator.Current.Key);
