@@ -76,7 +76,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Windows
 
             // Limits the failure log to the first process that throws, so a long list of
             // inaccessible processes logs only one line.
-            bool f = true;
+            bool firstFailure = true;
 
 
             if (string.IsNullOrEmpty(processName))
@@ -141,10 +141,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Windows
                 }
                 catch (Exception e)
                 {
-                    if (f == true)
+                    if (firstFailure == true)
                     {
                         log.debug("Open Token failed for the process: " + p.ProcessName + " error: " + e.Message);
-                        f = false;
+                        firstFailure = false;
                     }
                     continue;
                 }
