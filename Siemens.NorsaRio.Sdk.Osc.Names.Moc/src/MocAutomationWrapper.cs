@@ -787,7 +787,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
                             object email = null;
                             try
                             {
-                                email = (object)messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL);
+                                email = messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL);
                                 log.info("getContact(): check email " + (email != null ? email.ToString() : null) + " via contact list search: ");
                                 // The e-mail is compared with Object.Equals against the string
                                 // address. The match is case-sensitive and counts only when the
@@ -865,7 +865,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.Moc
                 object email = "";
                 try
                 {
-                    email = (object)messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL) ?? "";
+                    email = messengerContact.get_Property(MCONTACTPROPERTY.MCONTACTPROP_EMAIL) ?? "";
                 }
                 catch (Exception exi)
                 {
