@@ -69,8 +69,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common.Exception
             }
             // For a failure this gives, for example, <ExecutionResult success="False"
             // cause="SDKException(text)" /ExecutionResult> followed by a newline.
-            string ret = "<ExecutionResult success=\"" + success + "\" cause=\"" + causeAsString + "\" /ExecutionResult>\n";
-            return ret;
+            return "<ExecutionResult success=\"" + success + "\" cause=\"" + causeAsString + "\" /ExecutionResult>\n";
         }
         
 
