@@ -121,10 +121,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Tasks
 
         private void setFusionExecuterPath()
         {
-            string a = getAddInInstallationPath();
-            if (!string.IsNullOrEmpty(a))
+            string installationPath = getAddInInstallationPath();
+            if (!string.IsNullOrEmpty(installationPath))
             {
-                executer = a + FUSION_EXECUTER;
+                executer = installationPath + FUSION_EXECUTER;
 				log.debug("The path of the selected Fusion Executer is: " + executer);
 				return;
             }
