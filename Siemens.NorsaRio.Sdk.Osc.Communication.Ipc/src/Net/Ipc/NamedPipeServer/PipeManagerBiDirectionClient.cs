@@ -213,30 +213,30 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                     }
                     foreach (int idx in pipeIdx)
                     {
-                        ServerNamedPipeBiDirectionClient s = (ServerNamedPipeBiDirectionClient)this.Pipes[idx];
-                        if (s == null)
+                        ServerNamedPipeBiDirectionClient pipe = (ServerNamedPipeBiDirectionClient)this.Pipes[idx];
+                        if (pipe == null)
                             continue;
                         // Determine the state of the pipe inside
                         InterProcessConnectionState ipcState = InterProcessConnectionState.NotSet;
-                        if (s != null)
+                        if (pipe != null)
                         {
-                            ipcState = s.PipeConnection.GetState();
+                            ipcState = pipe.PipeConnection.GetState();
                         }
                         // Determine the last access on the pipe
-                        Boolean pipeIdle = System.DateTime.Now.Subtract(s.LastAction).Milliseconds > PIPE_MAX_STUFFED_TIME;
+                        Boolean pipeIdle = System.DateTime.Now.Subtract(pipe.LastAction).Milliseconds > PIPE_MAX_STUFFED_TIME;
                         // Pipes still waiting for the host to connect are left alone in both
                         // branches.
-                        if (s != null && pipeIdle && ipcState != InterProcessConnectionState.WaitingForClient)
+                        if (pipe != null && pipeIdle && ipcState != InterProcessConnectionState.WaitingForClient)
                         {
                             LogDispatcher.Instance.heroic("Idle pipe found: " + idx);
                             // Inform the client-side Pipe Listener Thread
-                            s.Listen = false;
+                            pipe.Listen = false;
                             // Try to do so-called warm stop, that is to interrupt an blocking connect()-call on the connect-back pipe:
-                            s.Stop();
+                            pipe.Stop();
                             // Stop the pipes working thread
-                            s.Stop(false);
+                            pipe.Stop(false);
                             // Release and Remove the pipe
-                            this.RemoveServerChannel(s.PipeConnection.NativeHandle);
+                            this.RemoveServerChannel(pipe.PipeConnection.NativeHandle);
                         }
                         // Check for pipes, that remain in the list and contain a ServerNamedPipe, 
                         // but where the pipe has been closed on the client side
@@ -244,13 +244,13 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                         {
                             LogDispatcher.Instance.heroic("Removing pipe: " + idx + " state: " + ipcState.ToString());
                             // Inform the client-side Pipe Listener Thread
-                            s.Listen = false;
+                            pipe.Listen = false;
                             // Try to do so-called warm stop, that is to interrupt an blocking connect()-call on the connect-back pipe:
-                            s.Stop();
+                            pipe.Stop();
                             // Stop the pipes working thread
-                            s.Stop(false);
+                            pipe.Stop(false);
                             // Release and Remove the pipe
-                            this.RemoveServerChannel(s.PipeConnection.NativeHandle);
+                            this.RemoveServerChannel(pipe.PipeConnection.NativeHandle);
 
                         }
                     }
@@ -428,11 +428,11 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                 this.Pipes.Keys.CopyTo(pipeIdx, 0);
                 foreach (int idx in pipeIdx)
                 {
-                    ServerNamedPipeBiDirectionClient s = this.Pipes[idx] as ServerNamedPipeBiDirectionClient;
-                    if (s != null)
+                    ServerNamedPipeBiDirectionClient pipe = this.Pipes[idx] as ServerNamedPipeBiDirectionClient;
+                    if (pipe != null)
                     {
-                        s.Listen = false;               // Inform the Pipe Listener Thread
-                        s.Stop();     // Try to do so-called warm stop, that is to interrupt an blocking peek()-call on the Pipe
+                        pipe.Listen = false;               // Inform the Pipe Listener Thread
+                        pipe.Stop();     // Try to do so-called warm stop, that is to interrupt an blocking peek()-call on the Pipe
                     }
                     else
                     {
