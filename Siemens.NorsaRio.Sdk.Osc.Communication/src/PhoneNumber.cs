@@ -60,7 +60,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication
             ///Only return the phone numbers for the 'Business' and 'Mobile' locations
             /// </summary>
             BusinessMobile = 3,
-            // the names of the Outlook add-in's address resolvers (044) and their callers (040)
+            // the names of the Outlook add-in's address resolvers and their callers
             FIND_STANDARD = Business, Normal = Business, FIND_CHANGE_ON_WAY = BusinessMobile,
             FIND_OTHER_THAN_DIALABLE = BusinessMobileHome, FIND_ALL = All, ALL = All, Full = All, SEARCH_EVERYTHING = All,
             UNKNOWN = 4, New = 5, INSTANT_MESSAGING = 6, OnlyFromDataSourceLookup = 7, FORCE = 8,
@@ -102,14 +102,14 @@ namespace Siemens.NorsaRio.Sdk.Osc.Communication
             CarPhone = CarTelephoneNumber,
             CarPhone2 = CarTelephoneNumber,
             PhoneFax = OtherTelephoneNumber, // a fax is none of the locations a call goes to
-            // the names of the Outlook add-in's address resolvers (044)
+            // the names of the Outlook add-in's address resolvers
             WORK = BusinessTelephoneNumber, BUSINESS = BusinessTelephoneNumber, WORK2 = Business2TelephoneNumber,
             BUSINESS2 = Business2TelephoneNumber, CALLBACK = CallbackTelephoneNumber, CAR = CarTelephoneNumber,
             COMPANY = CompanyMainTelephoneNumber, Company = CompanyMainTelephoneNumber, HOME = HomeTelephoneNumber,
             HOME2 = Home2TelephoneNumber, ISDN = IsdnNumber, MOBILE = MobileTelephoneNumber, OTHER = OtherTelephoneNumber,
             Other = OtherTelephoneNumber, PAGER = PagerTelephoneNumber, PRIMARY = PrimaryTelephoneNumber,
             RADIO = RadioTelephoneNumber, Fax = OtherTelephoneNumber, Assistant = OtherTelephoneNumber,
-            // the names of the Outlook add-in (040): a voice number is a business one, a PC or Lync call goes to the e-mail address
+            // the names of the Outlook add-in: a voice number is a business one, a PC or Lync call goes to the e-mail address
             Business = BusinessTelephoneNumber, Business2 = Business2TelephoneNumber, BusinessMobile = MobileTelephoneNumber,
             BusinessFax = OtherTelephoneNumber, Primary = PrimaryTelephoneNumber, Home2 = Home2TelephoneNumber,
             Callback = CallbackTelephoneNumber, Car = CarTelephoneNumber, Radio = RadioTelephoneNumber,

@@ -82,13 +82,13 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Common
 			ATA_TelNbr1 = TYPE_CUSTOM,
 			ATA_TelNbr2 = TYPE_CUSTOM2,
 			ATA_TelNbr4 = TYPE_FAX,
-			// the UC directory's names in the Outlook add-in's address resolvers (044); no own type for pager, voicemail and inbox
+			// the UC directory's names in the Outlook add-in's address resolvers; no own type for pager, voicemail and inbox
 			WorkPhone = TYPE_BUSINESS,
 			MobilePhone = TYPE_MOBILE,
 			Pager = TYPE_CUSTOM,
 			VoicemailPhone = TYPE_CUSTOM2,
 			UnifiedInbox = TYPE_CUSTOM2,
-			// the Outlook add-in's speed dial (040), each its own type
+			// the Outlook add-in's speed dial, each its own type
 			BusinessFax = TYPE_FAX, BusinessMobile = TYPE_MOBILE, BusinessPrimaryFax = TYPE_CUSTOM, BusinessSecondary = TYPE_BUSINESS2,
 			BusinessSecondaryFax = TYPE_CUSTOM2, HomeFax = TYPE_PRIVATE2, HomeMobile = TYPE_MOBILE2, HomeSecondary = TYPE_HOME2
 		}

@@ -123,7 +123,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 			MODERATOR = 0, PARTICIPANT = 1,
 			STANDARD = PARTICIPANT,
 			HOST = MODERATOR, EXTENDED_PARTICIPANT = PARTICIPANT,
-			MANDATORY = MODERATOR, OPTIONAL = PARTICIPANT // the Outlook add-in's names (044)
+			MANDATORY = MODERATOR, OPTIONAL = PARTICIPANT // the Outlook add-in's names
 		}
 		/// <summary>
 		/// DOMAIN_USER is 0 and so is the default. EXTERNAL_USER marks someone outside the domain.
@@ -133,7 +133,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 			DOMAIN_USER = 0, EXTERNAL_USER = 1,
 			NORMAL = DOMAIN_USER, GUEST = EXTERNAL_USER,
 			INITIAL_PARTICIPANT = DOMAIN_USER, MEMBER = DOMAIN_USER,
-			VOICE = DOMAIN_USER, VOICE_AND_WEB = DOMAIN_USER // the Outlook add-in's names (044)
+			VOICE = DOMAIN_USER, VOICE_AND_WEB = DOMAIN_USER // the Outlook add-in's names
 		}
 	}
 }
