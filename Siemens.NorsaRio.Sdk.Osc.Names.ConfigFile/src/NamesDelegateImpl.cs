@@ -131,10 +131,10 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ConfigFile
                         {
                             String name;
 
-                            System.Xml.XmlNode newNode2 = numberNode.SelectSingleNode("Number");
-                            if (newNode2 != null)
+                            System.Xml.XmlNode numberValueNode = numberNode.SelectSingleNode("Number");
+                            if (numberValueNode != null)
                             {
-                                String number = newNode2.InnerText;
+                                String number = numberValueNode.InnerText;
 
                                 if (!string.IsNullOrEmpty(number))
                                 { 
