@@ -146,29 +146,29 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.AppShare
         /// participant or cached URL; any non-empty URL, or a failed result, yields false. Null and
         /// empty strings count alike as absent.
         /// </summary>
-        private bool calculateLyncProvider(ExecutionResult result, CreateAppShareReply r0)
+        private bool calculateLyncProvider(ExecutionResult result, CreateAppShareReply reply)
         {
             if (!result.isSuccessful())
             {
                 return false;
             }
 
-            if (r0.masterURL != null && r0.masterURL.Length > 0)
+            if (reply.masterURL != null && reply.masterURL.Length > 0)
             {
                 return false;
             }
 
-            if (r0.participantURL != null && r0.participantURL.Length > 0)
+            if (reply.participantURL != null && reply.participantURL.Length > 0)
             {
                 return false;
             }
 
-            if (r0.cachedMasterURL != null && r0.cachedMasterURL.Length > 0)
+            if (reply.cachedMasterURL != null && reply.cachedMasterURL.Length > 0)
             {
                 return false;
             }
 
-            if (r0.cachedParticipantURL != null && r0.cachedParticipantURL.Length > 0)
+            if (reply.cachedParticipantURL != null && reply.cachedParticipantURL.Length > 0)
             {
                 return false;
             }
