@@ -799,8 +799,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
             }
             else
             {
-                String[] sim = new String[]{"CN="};
-                String[] cnList = address.Split(sim,StringSplitOptions.RemoveEmptyEntries);
+                String[] cnSeparator = new String[]{"CN="};
+                String[] cnList = address.Split(cnSeparator,StringSplitOptions.RemoveEmptyEntries);
                 contactArray = new string[cnList.Length];
                 for(int i = 0 ; i < cnList.Length ; i++)
                 {
@@ -1008,8 +1008,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                         break;
 
                     case RegistryValueKind.QWord:
-                        ulong qq = (ulong)key.GetValue(keyName);
-                        ret = qq.ToString();
+                        ulong qwordValue = (ulong)key.GetValue(keyName);
+                        ret = qwordValue.ToString();
                         break;
 
                     default:
@@ -1080,8 +1080,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                             break;
 
                         case RegistryValueKind.QWord:
-                            ulong qq = (ulong)key.GetValue(keyName);
-                            ret = qq.ToString();
+                            ulong qwordValue = (ulong)key.GetValue(keyName);
+                            ret = qwordValue.ToString();
                             break;
 
                         default:
