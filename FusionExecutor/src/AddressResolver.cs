@@ -279,7 +279,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                 string address = uri.LocalPath;
 
                 long number;
-                if (long.TryParse((String)address, out number)) // if 'address' is numeric do not normalize
+                if (long.TryParse(address, out number)) // if 'address' is numeric do not normalize
                 {
                    address += ";normalize=false";
                 }
@@ -1036,11 +1036,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
             RegistryHive regHive = RegistryHive.LocalMachine;
             try
             {
-                if ((RegistryKey)Registry.LocalMachine == regKey)
+                if (Registry.LocalMachine == regKey)
                 {
                     regHive = RegistryHive.LocalMachine;
                 }
-                else if ((RegistryKey)Registry.CurrentUser == regKey)
+                else if (Registry.CurrentUser == regKey)
                 {
                     regHive = RegistryHive.CurrentUser;
                 }

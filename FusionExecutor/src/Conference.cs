@@ -77,7 +77,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
 
             Dictionary<String, int> webConfProviderDict = new Dictionary<string, int>();
 
-            int[] providerTypes = (int[])confDelegate.getAvailableWebConferenceProviderTypes();
+            int[] providerTypes = confDelegate.getAvailableWebConferenceProviderTypes();
 
             if (providerTypes != null)
             {
