@@ -19,7 +19,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Target
 			if(objectToMap != null)
 			{
 				Device[] devices = DeviceMapper.mapToAPIObject(objectToMap.devices);
-				return new DeviceList(objectToMap.id, objectToMap.name, (Device[])devices);
+				return new DeviceList(objectToMap.id, objectToMap.name, devices);
 			}
 			return null;
 		}
