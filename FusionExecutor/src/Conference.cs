@@ -187,9 +187,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
 
             ConferenceOptions options = new ConferenceOptions(isOpen, recordName, preventEmail);
 
-            FormConferenceSettings confDialog = new FormConferenceSettings(locale, title, participants, providerNameList, options, callback);
-
-            return confDialog;
+            return new FormConferenceSettings(locale, title, participants, providerNameList, options, callback);
         }
 
         /// <summary>

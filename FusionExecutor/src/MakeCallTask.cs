@@ -340,8 +340,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
         {
             try
             {
-                bool bRes = Regex.IsMatch(s, @"\S+?@\S+");
-                return bRes;
+                return Regex.IsMatch(s, @"\S+?@\S+");
             }
             catch { }
             return false;

@@ -286,8 +286,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Executor
                     break;
             }
 
-            Notification notif = new Notification(notifyType, subject, body);
-            return notif;
+            return new Notification(notifyType, subject, body);
         }
     }
 }
