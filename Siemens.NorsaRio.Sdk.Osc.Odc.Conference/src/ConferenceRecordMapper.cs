@@ -47,9 +47,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Conference
 
                 Delegates.Conference.ConferenceParticipant[] participants = Odc.Conference.ConferenceParticipantMapper.getInstance().mapToAPIObject(odcRecord.conferenceParticipants);
 
-                Delegates.Conference.ConferenceRecord record = new Delegates.Conference.ConferenceRecord(attribs, voiceConf, webConf, participants);
-
-                return record;
+                return new Delegates.Conference.ConferenceRecord(attribs, voiceConf, webConf, participants);
             }
 
             return null;
