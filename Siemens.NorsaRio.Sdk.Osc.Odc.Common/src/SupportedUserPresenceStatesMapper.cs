@@ -70,62 +70,62 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Common
          {
 
             //ST basic desktop states (deprecated)
-            case -0x8000:
+            case ODCUserPresenceStates.ST_USER_STATUS_UNKNOWN:
                return STUserPresenceState.USER_STATUS_UNKNOWN;
 
-            case 0x0000:
+            case ODCUserPresenceStates.ST_USER_STATUS_OFFLINE:
                return STUserPresenceState.USER_STATUS_OFFLINE;
 
             //PridaLor Desktop Client proprietary ones
             case -1:
                return PridaLorUserPresenceState.USER_STATUS_UNKNOWN;
 
-            case 1:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_NO_INTERRUPTIONS:
                return PridaLorUserPresenceState.USER_STATUS_NO_INTERRUPTIONS;
 
-            case 2:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_BE_RIGHT_BACK:
                return PridaLorUserPresenceState.USER_STATUS_BE_RIGHT_BACK;
 
-            case 3:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_UNAVAILABLE:
                return PridaLorUserPresenceState.USER_STATUS_UNAVAILABLE;
 
-            case 4:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_BUSY:
                return PridaLorUserPresenceState.USER_STATUS_BUSY;
 
-            case 5:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_IN_MEETING:
                return PridaLorUserPresenceState.USER_STATUS_IN_MEETING;
 
-            case 8:
+            case ODCUserPresenceStates.ST_USER_STATUS_IN_MEETING:
                return STUserPresenceState.USER_STATUS_IN_MEETING;
 
-            case 10:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_AVAILABLE:
                return PridaLorUserPresenceState.USER_STATUS_AVAILABLE;
 
-            case 12:
+            case ODCUserPresenceStates.PRIDALOR_USER_STATUS_INACALL:
                return PridaLorUserPresenceState.USER_STATUS_IN_A_CALL;
 
             //ST configurable desktop states (see ST HiPath 8000 LDAP Provisioning Document)
-            case 0x0020:
+            case ODCUserPresenceStates.ST_USER_STATUS_ACTIVE:
                return STUserPresenceState.USER_STATUS_ACTIVE;
 
-            case 0x0040:
+            case ODCUserPresenceStates.ST_USER_STATUS_NOT_USING:
                return STUserPresenceState.USER_STATUS_NOT_USING;
 
-            case 0x0060:
+            case ODCUserPresenceStates.ST_USER_STATUS_AWAY:
                return STUserPresenceState.USER_STATUS_AWAY;
 
-            case 0x0080:
+            case ODCUserPresenceStates.ST_USER_STATUS_DND:
                return STUserPresenceState.USER_STATUS_DND;
 
-            case 0x00200:
+            case ODCUserPresenceStates.ST_USER_STATUS_MOBILE:
                return STUserPresenceState.USER_STATUS_MOBILE;
 
-            case 0x0220:
+            case ODCUserPresenceStates.ST_USER_STATUS_ACTIVE_MOBILE:
                return STUserPresenceState.USER_STATUS_ACTIVE_MOBILE;
 
 
             //ST OSC Not officially supported presence states (for internal use)
-            case 0x4000:
+            case ODCUserPresenceStates.ST_USER_STATUS_DONTCARE:
                return STUserPresenceState.USER_STATUS_DONTCARE;
 
 
@@ -133,25 +133,25 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Common
             case 1500:
                return OCSUserPresenceState.USER_STATUS_UNKNOWN;
 
-            case 3500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_ONLINE:
                return OCSUserPresenceState.USER_STATUS_ONLINE;
 
-            case 6500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_BUSY:
                return OCSUserPresenceState.USER_STATUS_BUSY;
 
-            case 9500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_DND:
                return OCSUserPresenceState.USER_STATUS_DND;
 
-            case 12500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_BE_RIGHT_BACK:
                return OCSUserPresenceState.USER_STATUS_BE_RIGHT_BACK;
 
-            case 15500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_AWAY:
                return OCSUserPresenceState.USER_STATUS_AWAY;
 
-            case 18500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_OFFLINE:
                return OCSUserPresenceState.USER_STATUS_OFFLINE;
 
-            case 20500:
+            case ODCUserPresenceStates.OCS_USER_STATUS_INACALL:
                return OCSUserPresenceState.USER_STATUS_IN_A_CALL;
          }
 
