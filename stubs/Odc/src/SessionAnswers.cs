@@ -1,4 +1,4 @@
-// Stands in for the desktop client ODC: plugin configurations, chat and application sharing sessions, escape commands and the extended view window of the SDK's second-half delegates.
+// Stands in for the desktop client ODC: plugin configurations, chat and application sharing sessions, escape commands and the extended view window of the SDK's configuration, instant messaging, application sharing, escape and extended view delegates.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
