@@ -13,7 +13,7 @@ namespace Siemens.NorsaRio.Office.Conference
 {
     partial class InspectorWrapper
     {
-#if false // log and CreateParticipant stand in InspectorWrapper.Core.cs too, which is built (PLAN.md: each member once)
+#if false // log and CreateParticipant stand in InspectorWrapper.Core.cs too, which is built, so each member is built once
         private static LogDispatcher log = LogDispatcher.Instance;
 
 
