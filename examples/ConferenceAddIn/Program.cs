@@ -1,4 +1,4 @@
-// Does Outlook's part for the conference add-in (049 ConferenceAddIn) against the in-memory Outlook of stubs/Office.
+// Does Outlook's part for the conference add-in (ConferenceAddIn in Siemens.NorsaRio.Office.Conference) against the in-memory Outlook of stubs/Office.
 using System;
 using System.IO;
 using System.Linq;
