@@ -733,21 +733,21 @@ namespace Siemens.NorsaRio.Office.Common
                     string value = pi.GetValue(data) as string;
                     // A null string property would throw here; none of the exported cases is a
                     // string.
-                    byte[] sendy = Encoding.UTF8.GetBytes(value);
-                    bytedata[remoteKey] = sendy;
+                    byte[] externalValue = Encoding.UTF8.GetBytes(value);
+                    bytedata[remoteKey] = externalValue;
                     continue;
                 }
                 if (vType == boolType)
                 {
                     bool value;
-                    string sendy0 = pi.GetValue(data).ToString();
-                    if (bool.TryParse(sendy0, out value))
+                    string stringValue = pi.GetValue(data).ToString();
+                    if (bool.TryParse(stringValue, out value))
                     {
                         // Booleans are sent as "1"/"0", which the import side reads back through
                         // its integer fallback.
-                        sendy0 = value ? "1" : "0";
-                        byte[] sendy = Encoding.UTF8.GetBytes(sendy0);
-                        bytedata[remoteKey] = sendy;
+                        stringValue = value ? "1" : "0";
+                        byte[] externalValue = Encoding.UTF8.GetBytes(stringValue);
+                        bytedata[remoteKey] = externalValue;
                         continue;
                     }
                     log.error("property {0} is not bool", pi.Name);
@@ -757,8 +757,8 @@ namespace Siemens.NorsaRio.Office.Common
                 if (vType == intType)
                 {
                     int value;
-                    string sendy0 = pi.GetValue(data).ToString();
-                    if (int.TryParse(sendy0, out value))
+                    string stringValue = pi.GetValue(data).ToString();
+                    if (int.TryParse(stringValue, out value))
                     {
                         if (timeVariable)
                         {
@@ -766,9 +766,9 @@ namespace Siemens.NorsaRio.Office.Common
                             // "60", so values below 1000 become "0".
                             value = value / 1000;
                         }
-                        sendy0 = value.ToString();
-                        byte[] sendy = Encoding.UTF8.GetBytes(sendy0);
-                        bytedata[remoteKey] = sendy;
+                        stringValue = value.ToString();
+                        byte[] externalValue = Encoding.UTF8.GetBytes(stringValue);
+                        bytedata[remoteKey] = externalValue;
                         continue;
                     }
                     log.error("property {0} is not int", pi.Name);
@@ -793,8 +793,8 @@ namespace Siemens.NorsaRio.Office.Common
                         value = value + i.ToString();
                     }
 
-                    byte[] sendy = Encoding.UTF8.GetBytes(value);
-                    bytedata[remoteKey] = sendy;
+                    byte[] externalValue = Encoding.UTF8.GetBytes(value);
+                    bytedata[remoteKey] = externalValue;
                     continue;
                 }
 
