@@ -240,8 +240,7 @@ namespace Siemens.NorsaRio.Office.Common
                 ItemProperty prop = item.ItemProperties[propertyName];
                 if (prop != null)
                 {
-                    object retvalue = prop.Value;
-                    return retvalue;
+                    return prop.Value;
                 }
                 else
                 {
