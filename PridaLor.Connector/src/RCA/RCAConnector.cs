@@ -369,11 +369,11 @@ namespace PridaLor.Connector.RCA
 
 			ConferenceUserDTO r = null;
 
-			ConferenceDataDTO s = GetConference(conferenceId);
+			ConferenceDataDTO conference = GetConference(conferenceId);
 
-			if (s != null)
+			if (conference != null)
 			{
-				foreach (ConferenceUserDTO user in s.users)
+				foreach (ConferenceUserDTO user in conference.users)
 				{
 					if (user.userId == userId)
 					{
