@@ -50,7 +50,7 @@ namespace PridaLor.Connector
                             ConferenceUserDTO user = new ConferenceUserDTO()
                             {
                                 invitationAddress = participant.email,
-                                role = participant.isModerator ? 1202 : 1201,
+                                role = participant.isModerator ? ConferencingConstants.USERROLE_MODERATOR : ConferencingConstants.USERROLE_PARTICIPANT,
                                 userId = participant.user.userId,
                                 displayName = participant.user.display,
                                 voiceData = new VoiceUserDTO()
@@ -152,7 +152,7 @@ namespace PridaLor.Connector
                         ConferenceUserDTO user = new ConferenceUserDTO()
                         {
                             invitationAddress = participant.email,
-                            role = participant.isModerator ? 1202 : 1201,
+                            role = participant.isModerator ? ConferencingConstants.USERROLE_MODERATOR : ConferencingConstants.USERROLE_PARTICIPANT,
                             userId = participant.user.userId,
                             displayName = participant.user.display,
                             voiceData = new VoiceUserDTO()
@@ -264,7 +264,7 @@ namespace PridaLor.Connector
                                 ConferenceUserDTO user = new ConferenceUserDTO()
                                 {
                                     invitationAddress = participant.email,
-                                    role = participant.isModerator ? 1202 : 1201,
+                                    role = participant.isModerator ? ConferencingConstants.USERROLE_MODERATOR : ConferencingConstants.USERROLE_PARTICIPANT,
                                     userId = tmpUsername,
                                     displayName = tmpDisplayname,
                                     voiceData = new VoiceUserDTO()
@@ -377,7 +377,7 @@ namespace PridaLor.Connector
                             ConferenceUserDTO user = new ConferenceUserDTO()
                             {
                                 invitationAddress = participant.email,
-                                role = participant.isModerator ? 1202 : 1201,
+                                role = participant.isModerator ? ConferencingConstants.USERROLE_MODERATOR : ConferencingConstants.USERROLE_PARTICIPANT,
                                 userId = tmpUsername,
                                 displayName = tmpDisplayname,
                                 voiceData = new VoiceUserDTO()
@@ -464,7 +464,7 @@ namespace PridaLor.Connector
                         {
                             user = new net.pridalor.clientapi.ServletConnector.proto.UserInfo() { display = participant.displayName },
                             address = participant.voiceData != null ? participant.voiceData.calloutAddress : "",
-                            isModerator = (participant.role == 1202) ? true : false,
+                            isModerator = (participant.role == ConferencingConstants.USERROLE_MODERATOR) ? true : false,
                             dialIn = participant.voiceData != null ? !participant.voiceData.isDialout : false,
                             email = participant.invitationAddress
                         };
@@ -525,7 +525,7 @@ namespace PridaLor.Connector
                         {
                             user = new net.pridalor.clientapi.ServletConnector.proto.UserInfo() { display = participant.displayName },
                             address = participant.voiceData != null ? participant.voiceData.calloutAddress : "",
-                            isModerator = (participant.role == 1202) ? true : false,
+                            isModerator = (participant.role == ConferencingConstants.USERROLE_MODERATOR) ? true : false,
                             dialIn = participant.voiceData != null ? !participant.voiceData.isDialout : false,
                             email = participant.invitationAddress
                         };
@@ -1062,7 +1062,7 @@ namespace PridaLor.Connector
                             {
                                 user = new UserInfo() { display = participant.displayName },
                                 address = (participant.voiceData != null) ? participant.voiceData.calloutAddress : "",
-                                isModerator = (participant.role == 1202) ? true : false,
+                                isModerator = (participant.role == ConferencingConstants.USERROLE_MODERATOR) ? true : false,
                                 dialIn = (participant.voiceData != null) ? !participant.voiceData.isDialout : false,
                                 email = participant.invitationAddress
                             };
