@@ -17,7 +17,7 @@ namespace Siemens.NorsaRio.Office.Conference
         volatile bool newInspectorEventRegistered = false;
         volatile static InspectorTable instance = new InspectorTable();
         bool initialized = false;
-        System.Collections.Generic.Dictionary<string, InspectorWrapper> dic = new System.Collections.Generic.Dictionary<string, InspectorWrapper>();
+        System.Collections.Generic.Dictionary<string, InspectorWrapper> wrappersById = new System.Collections.Generic.Dictionary<string, InspectorWrapper>();
         LogDispatcher log = PridaLor.Logger.LogDispatcher.Instance;
         readonly object locker = new object();
 
@@ -66,8 +66,8 @@ namespace Siemens.NorsaRio.Office.Conference
             {
                 // The key is the wrapper's guid as a string. Adding a wrapper with the same guid
                 // replaces the earlier entry and does not add a second one.
-                this.dic[newInspector.getGuid.ToString()] = newInspector;
-                log.verbose("count of active inspectors: " + this.dic.Keys.Count);
+                this.wrappersById[newInspector.getGuid.ToString()] = newInspector;
+                log.verbose("count of active inspectors: " + this.wrappersById.Keys.Count);
             }
         }
 
@@ -80,11 +80,11 @@ namespace Siemens.NorsaRio.Office.Conference
             {
                 // Removing a wrapper that is not in the table returns null, so callers can tell
                 // that nothing was removed.
-                if (!this.dic.ContainsKey(closedInspector.getGuid.ToString()))
+                if (!this.wrappersById.ContainsKey(closedInspector.getGuid.ToString()))
                     return null;
 
-                this.dic.Remove(closedInspector.getGuid.ToString());
-                log.verbose("count of active inspectors: " + this.dic.Keys.Count);
+                this.wrappersById.Remove(closedInspector.getGuid.ToString());
+                log.verbose("count of active inspectors: " + this.wrappersById.Keys.Count);
 
                 return closedInspector;
             }
@@ -97,12 +97,12 @@ namespace Siemens.NorsaRio.Office.Conference
 
             lock (locker)
             {
-                if (!this.dic.ContainsKey(inspectorId))
+                if (!this.wrappersById.ContainsKey(inspectorId))
                     return null;
 
-                InspectorWrapper wrapper = this.dic[inspectorId];
-                this.dic.Remove(inspectorId);
-                log.verbose("count of active inspectors: " + this.dic.Keys.Count);
+                InspectorWrapper wrapper = this.wrappersById[inspectorId];
+                this.wrappersById.Remove(inspectorId);
+                log.verbose("count of active inspectors: " + this.wrappersById.Keys.Count);
 
                 return wrapper;
             }
@@ -126,14 +126,14 @@ namespace Siemens.NorsaRio.Office.Conference
             lock (locker)
             {
                 //first try to compare objects by hash code (fast)
-                InspectorWrapper inspectorFoundByHashCode = this.dic.Values.Where(
+                InspectorWrapper inspectorFoundByHashCode = this.wrappersById.Values.Where(
                     wrapper => wrapper != null && wrapper.getInspector() != null && wrapper.getInspector().GetHashCode() == inspector.GetHashCode()).FirstOrDefault();
 
                 //if not found, try to compare objects by window handle (slow)
                 if (inspectorFoundByHashCode == null)
                 {
                     log.verbose("comparing inspectors by hash code failed. trying by window handles.");
-                    InspectorWrapper inspectorFoundByWindowHandle = this.dic.Values.Where(
+                    InspectorWrapper inspectorFoundByWindowHandle = this.wrappersById.Values.Where(
                         wrapper => wrapper != null && wrapper.getInspector() != null && wrapper.WindowHandleEquals(inspector)).FirstOrDefault();
                     return inspectorFoundByWindowHandle;
                 }
