@@ -1938,7 +1938,7 @@ namespace Siemens.NorsaRio.Office.Conference
         /// for the boss when a delegate creates the conference.
         /// </summary>
         public static ConferenceSettingsParticipant CreateParticipant(Recipient recipient, AppointmentItem appointment, bool bDialOutModeratorRequired
-                                                                      , AppointmentOwnershipCode oc, bool isUCV11OrHigher)
+                                                                      , AppointmentOwnershipCode ownershipCode, bool isUCV11OrHigher)
         {
             log.debug("processing reccipient " + recipient.Name);
 
@@ -2053,7 +2053,7 @@ namespace Siemens.NorsaRio.Office.Conference
             // The recipient is the organizer only for an owned calendar, and only when one of its
             // emails equals the current user's SMTP address. The moderator flag and dial-out are
             // set only when a phone number is known.
-            if (oc == AppointmentOwnershipCode.OWNED &&
+            if (ownershipCode == AppointmentOwnershipCode.OWNED &&
                 !string.IsNullOrEmpty(AppointmentUserPropertyManager.CurrentUserSmtpAddress) &&
                 newParticipantEmails.Contains(AppointmentUserPropertyManager.CurrentUserSmtpAddress))
             {
@@ -2075,7 +2075,7 @@ namespace Siemens.NorsaRio.Office.Conference
                     newParticipant.setIsModerator(config.ModeratedConference);
                 }
             }
-            else if (oc == AppointmentOwnershipCode.SHARED_BOSS)
+            else if (ownershipCode == AppointmentOwnershipCode.SHARED_BOSS)
             {
                 string appointmentOwnerSmtpAddress = null;
                 try
