@@ -436,11 +436,11 @@ namespace Siemens.NorsaRio.Office.Conference
                     {
                         creatorUserId = config.SymUserId;
                     }
-                    int participantStatus = item.getIsModerator() ? UserRole.ROLE_HOST_ATTENDEE : UserRole.ROLE_ATTENDEE;
+                    int participantRole = item.getIsModerator() ? UserRole.ROLE_HOST_ATTENDEE : UserRole.ROLE_ATTENDEE;
 
                     string eMail = item.getEMails().Count > 0 ? item.getEMails()[0] : null;
                     var dtoCreatorAsConferenceUser = createConferenceUser(creatorUserId
-                        , participantStatus
+                        , participantRole
                         , UserType.USER_TYPE_INTERNAL
                         , item.getSelectedNumber()
                         , eMail
@@ -626,7 +626,7 @@ namespace Siemens.NorsaRio.Office.Conference
                     log.debug("Problem getting conference DTO");
                 }
 
-                int participantStatus = existentConference.isModerated ? UserRole.ROLE_ATTENDEE : UserRole.ROLE_HOST_ATTENDEE;
+                int participantRole = existentConference.isModerated ? UserRole.ROLE_ATTENDEE : UserRole.ROLE_HOST_ATTENDEE;
 
                 // for all the attendees of the current appointment
                 foreach (Recipient attendee in appointment.Recipients)
@@ -647,7 +647,7 @@ namespace Siemens.NorsaRio.Office.Conference
                     {
                         ConferenceUserDTO dtoParticipant =
                             createConferenceUser(null,
-                            participantStatus,
+                            participantRole,
                             UserType.USER_TYPE_INTERNAL,
                             resolveUserCallOutAddress(attendee.AddressEntry),
                             userInvitationAddress,
