@@ -425,7 +425,7 @@ namespace Siemens.NorsaRio.Office.Conference
         private ConferenceUserDTO[] createConferenceUsers(_AppointmentItem appointment,
                                                           ConferenceFormData conferenceParams)
         {
-            List<ConferenceUserDTO> edUsers = new List<ConferenceUserDTO>();
+            List<ConferenceUserDTO> conferenceUsers = new List<ConferenceUserDTO>();
 
             if (conferenceParams.getAttendees() != null)
             {
@@ -439,7 +439,7 @@ namespace Siemens.NorsaRio.Office.Conference
                     int participantRole = item.getIsModerator() ? UserRole.ROLE_HOST_ATTENDEE : UserRole.ROLE_ATTENDEE;
 
                     string eMail = item.getEMails().Count > 0 ? item.getEMails()[0] : null;
-                    var dtoCreatorAsConferenceUser = createConferenceUser(creatorUserId
+                    var conferenceUser = createConferenceUser(creatorUserId
                         , participantRole
                         , UserType.USER_TYPE_INTERNAL
                         , item.getSelectedNumber()
@@ -447,10 +447,10 @@ namespace Siemens.NorsaRio.Office.Conference
                         , item.getName()
                         , item.getIsDialOut());
 
-                    edUsers.Add(dtoCreatorAsConferenceUser);
+                    conferenceUsers.Add(conferenceUser);
                 }
             }
-            return edUsers.ToArray();
+            return conferenceUsers.ToArray();
         }
 
         string ConferenceDTO2DebugString(ConferenceDataDTO dtoConference)
