@@ -216,7 +216,7 @@ namespace Siemens.NorsaRio.Office.Conference
         /// A recipient outside Exchange (an SMTP address or a contact): its address and the numbers
         /// the address book has for it.
         /// </summary>
-        private static void is_ExternalOutlookUser(RDOSession session, RDOAddressEntry addressEntry, ConferenceSettingsParticipant participant)
+        private static void fillExternalParticipant(RDOSession session, RDOAddressEntry addressEntry, ConferenceSettingsParticipant participant)
         {
             participant.setEMails(GetSmtpOfRecipient(session, addressEntry));
             var phones = new List<PhoneNumber>();

@@ -188,7 +188,7 @@ namespace Siemens.NorsaRio.Office.Conference
             else
             {//NOT AN EXCHANGE USER , SEND OUTLOOK ITEM to check for Email 
                 log.debug("user is not an exchange address");
-                isNotExchangeUser(session, addrAdEn, participant);
+                fillNonExchangeParticipant(session, addrAdEn, participant);
             }
             log.debug("************ PARTICIPANT NUMBER: " + participant.getSelectedNumber());
         }
@@ -226,11 +226,11 @@ namespace Siemens.NorsaRio.Office.Conference
             }
         }
 
-        private static void isNotExchangeUser(RDOSession session,
+        private static void fillNonExchangeParticipant(RDOSession session,
                                                RDOAddressEntry recAddEnt,
                                                ConferenceSettingsParticipant participant)
             {
-            is_ExternalOutlookUser(session, recAddEnt, participant);
+            fillExternalParticipant(session, recAddEnt, participant);
         }
         #endregion
     }
