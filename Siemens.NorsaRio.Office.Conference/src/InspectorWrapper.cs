@@ -96,22 +96,22 @@ namespace Siemens.NorsaRio.Office.Conference
 #endif
         #region private funcs
 
-        private static void async_AnalyzeAddress(RDOSession session, Recipient address, RDOAddressEntry addrAdEn, AppointmentItem inspecItem, ConferenceSettingsParticipant participant)
+        private static void async_AnalyzeAddress(RDOSession session, Recipient address, RDOAddressEntry addressEntry, AppointmentItem inspecItem, ConferenceSettingsParticipant participant)
         {
             log.debug("entered async_AnalyzeAddress");
-            participant.setName(addrAdEn.Name);
+            participant.setName(addressEntry.Name);
             log.debug("setting users display name as conference users name at this stage seems a bit too much but.. : " + participant.getName());
-            if (addrAdEn.Type == EXCHANGE_ADDRESS_TYPE)
+            if (addressEntry.Type == EXCHANGE_ADDRESS_TYPE)
             {
                 log.debug("user is an exchange address");
                 //NOW retrieve the SMTP Address
-                participant.setEMails(GetSmtpOfRecipient(session, addrAdEn));
-                log.debug("email: " + GetSmtpOfRecipient(session, addrAdEn));
-                participant.setName(addrAdEn.Name);
+                participant.setEMails(GetSmtpOfRecipient(session, addressEntry));
+                log.debug("email: " + GetSmtpOfRecipient(session, addressEntry));
+                participant.setName(addressEntry.Name);
                 log.debug("displayname: " + participant.getName());
 
                 // is this user me?
-                if (address.Name == addrAdEn.Name && addrAdEn.Name == session.CurrentUser.Name)
+                if (address.Name == addressEntry.Name && addressEntry.Name == session.CurrentUser.Name)
                 {
                     log.debug("this address is me");
 
@@ -157,24 +157,24 @@ namespace Siemens.NorsaRio.Office.Conference
                     log.debug("this address is NOT me");
                     List<PhoneNumber> phones = new List<PhoneNumber>();
 
-                    if (!string.IsNullOrEmpty(addrAdEn.BusinessTelephoneNumber))
+                    if (!string.IsNullOrEmpty(addressEntry.BusinessTelephoneNumber))
                     {
-                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.business, addrAdEn.BusinessTelephoneNumber);
+                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.business, addressEntry.BusinessTelephoneNumber);
                         phones.Add(nmbr);
                     }
-                    log.debug("business number" + addrAdEn.BusinessTelephoneNumber);
-                    if (!string.IsNullOrEmpty(addrAdEn.MobileTelephoneNumber))
+                    log.debug("business number" + addressEntry.BusinessTelephoneNumber);
+                    if (!string.IsNullOrEmpty(addressEntry.MobileTelephoneNumber))
                     {
-                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.mobile, addrAdEn.MobileTelephoneNumber);
+                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.mobile, addressEntry.MobileTelephoneNumber);
                         phones.Add(nmbr);
                     }
-                    log.debug("mobile number" + addrAdEn.MobileTelephoneNumber);
-                    if (!string.IsNullOrEmpty(addrAdEn.HomeTelephoneNumber))
+                    log.debug("mobile number" + addressEntry.MobileTelephoneNumber);
+                    if (!string.IsNullOrEmpty(addressEntry.HomeTelephoneNumber))
                     {
-                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.home, addrAdEn.HomeTelephoneNumber);
+                        PhoneNumber nmbr = new PhoneNumber(PhoneNumber.PhoneType.home, addressEntry.HomeTelephoneNumber);
                         phones.Add(nmbr);
                     }
-                    log.debug("home number" + addrAdEn.HomeTelephoneNumber);
+                    log.debug("home number" + addressEntry.HomeTelephoneNumber);
                     log.debug(string.Format("found: {0} telephone numbers", phones.Count));
 
                     participant.setTelNumber(phones);
@@ -188,7 +188,7 @@ namespace Siemens.NorsaRio.Office.Conference
             else
             {//NOT AN EXCHANGE USER , SEND OUTLOOK ITEM to check for Email 
                 log.debug("user is not an exchange address");
-                fillNonExchangeParticipant(session, addrAdEn, participant);
+                fillNonExchangeParticipant(session, addressEntry, participant);
             }
             log.debug("************ PARTICIPANT NUMBER: " + participant.getSelectedNumber());
         }
@@ -227,10 +227,10 @@ namespace Siemens.NorsaRio.Office.Conference
         }
 
         private static void fillNonExchangeParticipant(RDOSession session,
-                                               RDOAddressEntry recAddEnt,
+                                               RDOAddressEntry addressEntry,
                                                ConferenceSettingsParticipant participant)
             {
-            fillExternalParticipant(session, recAddEnt, participant);
+            fillExternalParticipant(session, addressEntry, participant);
         }
         #endregion
     }
