@@ -3566,81 +3566,81 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
             switch (iErrorCode)
             {
                 // VirtualConferenceDTO
-                case 1000:
+                case VirtualConferenceConstants.VIRTUAL_CONFERENCE_DTO_ERRORS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "VIRTUAL_CONFERENCE_DTO_ERRORS"), "SYVCC"); break;
-                case 1001:
+                case VirtualConferenceConstants.TITLE_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "TITLE_MISSING"), "SYVCC"); break;
-                case 1002:
+                case VirtualConferenceConstants.CREATOR_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CREATOR_MISSING"), "SYVCC"); break;
-                case 1003:
+                case VirtualConferenceConstants.START_DATETIME_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "START_DATETIME_MISSING"), "SYVCC"); break;
-                case 1004:
+                case VirtualConferenceConstants.COUNT_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "COUNT_MISSING"), "SYVCC"); break;
-                case 1005:
+                case VirtualConferenceConstants.DURATION_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "DURATION_MISSING"), "SYVCC"); break;
-                case 1006:
+                case VirtualConferenceConstants.CONFERENCE_MEDIA_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_MEDIA_MISSING"), "SYVCC"); break;
-                case 1007:
+                case VirtualConferenceConstants.CREATOR_NOT_IN_DOMAIN:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CREATOR_NOT_IN_DOMAIN"), "SYVCC"); break;
-                case 1008:
+                case VirtualConferenceConstants.CONFERENCE_MEDIA_ELEMENT_0_MUST_BE_VOICE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_MEDIA_ELEMENT_0_MUST_BE_VOICE"), "SYVCC"); break;
-                case 1009:
+                case VirtualConferenceConstants.CONFERENCE_MEDIA_ELEMENT_1_MUST_BE_WEB:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_MEDIA_ELEMENT_1_MUST_BE_WEB"), "SYVCC"); break;
-                case 1010:
+                case VirtualConferenceConstants.CONFERENCE_MEDIA_NOT_WELL_FORMED:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_MEDIA_NOT_WELL_FORMED"), "SYVCC"); break;
-                case 1011:
+                case VirtualConferenceConstants.DESCRIPTION_MISSING:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "DESCRIPTION_MISSING"), "SYVCC"); break;
-                case 1012:
+                case VirtualConferenceConstants.LEADER_CONFERENCE_HAS_NO_MODERATOR:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "LEADER_CONFERENCE_HAS_NO_MODERATOR"), "SYVCC"); break;
-                case 1013:
+                case VirtualConferenceConstants.CONFERENCE_HAS_NO_INVITEES:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_HAS_NO_INVITEES"), "SYVCC"); break;
-                case 1014:
+                case VirtualConferenceConstants.CREATOR_IS_NOT_AN_INVITEE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CREATOR_IS_NOT_AN_INVITEE"), "SYVCC"); break;
-                case 1015:
+                case VirtualConferenceConstants.LEADERLESS_CONFERENCE_MUST_HAVE_ALL_MODERATORS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "LEADERLESS_CONFERENCE_MUST_HAVE_ALL_MODERATORS"), "SYVCC"); break;
-                case 1016:
+                case VirtualConferenceConstants.CREATOR_IS_NOT_A_MODERATOR:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CREATOR_IS_NOT_A_MODERATOR"), "SYVCC"); break;
 
                 // VoiceConference
-                case 2000:
+                case VirtualConferenceConstants.VOICE_CONFERENCE_DTO_ERRORS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "VOICE_CONFERENCE_DTO_ERRORS"), "SYVCC"); break;
-                case 2001:
+                case VirtualConferenceConstants.CANNOT_CREATE_VOICE_CONFERENCE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CANNOT_CREATE_VOICE_CONFERENCE"), "SYVCC"); break;
-                case 2002:
+                case VirtualConferenceConstants.INVALID_CALL_OUT_MODE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "INVALID_CALL_OUT_MODE"), "SYVCC"); break;
 
                 // WebConference
-                case 3000:
+                case VirtualConferenceConstants.WEB_CONFERENCE_DTO_ERRORS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "WEB_CONFERENCE_DTO_ERRORS"), "SYVCC"); break;
-                case 3001:
+                case VirtualConferenceConstants.CANNOT_CREATE_WEB_CONFERENCE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CANNOT_CREATE_WEB_CONFERENCE"), "SYVCC"); break;
 
                 // ConferenceUser
-                case 4000:
+                case VirtualConferenceConstants.CONFERENCE_USER_ERRORS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_ERRORS"), "SYVCC"); break;
-                case 4001:
+                case VirtualConferenceConstants.CONFERENCE_USER_ROLE_UNDEFINED:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_ROLE_UNDEFINED"), "SYVCC"); break;
-                case 4002:
+                case VirtualConferenceConstants.CONFERENCE_USER_ID_UNDEFINED:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_ID_UNDEFINED"), "SYVCC"); break;
-                case 4004:
+                case VirtualConferenceConstants.CONFERENCE_USER_UNUSABLE_FOR_WEB_CONFERENCE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_UNUSABLE_FOR_WEB_CONFERENCE"), "SYVCC"); break;
-                case 4005:
+                case VirtualConferenceConstants.CONFERENCE_USER_NOT_IN_DOMAIN:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_NOT_IN_DOMAIN"), "SYVCC"); break;
-                case 4006:
+                case VirtualConferenceConstants.CONFERENCE_USER_ID_NOT_UNIQUE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_ID_NOT_UNIQUE"), "SYVCC"); break;
-                case 4007:
+                case VirtualConferenceConstants.CONFERENCE_USER_CALL_OUT_ADDRESS_NOT_UNIQUE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_CALL_OUT_ADDRESS_NOT_UNIQUE"), "SYVCC"); break;
-                case 4008:
+                case VirtualConferenceConstants.CONFERENCE_USER_ALREADY_EXISTS_IN_VIRTUALCONFERENCE:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_ALREADY_EXISTS_IN_VIRTUALCONFERENCE"), "SYVCC"); break;
-                case 4009:
+                case VirtualConferenceConstants.CONFERENCE_USER_TYPE_UNDEFINED:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_TYPE_UNDEFINED"), "SYVCC"); break;
-                case 4010:
+                case VirtualConferenceConstants.EXTERNAL_USER_CANT_BE_A_MODERATOR:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "EXTERNAL_USER_CANT_BE_A_MODERATOR"), "SYVCC"); break;
 
                 // Warnings
-                case 10000:
+                case VirtualConferenceConstants.CONFERENCE_USER_WARNINGS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_WARNINGS"), "SYVCC"); break;
-                case 10001:
+                case VirtualConferenceConstants.CONFERENCE_USER_HAS_NO_CALL_OUT_ADDRESS:
                     Siemens.Diagnostics.Trace.WriteLine(String.Format("{0} : {1}", sMessage, "CONFERENCE_USER_HAS_NO_CALL_OUT_ADDRESS"), "SYVCC"); break;
 
             }
