@@ -1675,7 +1675,7 @@ namespace Siemens.Symphonia.Services
               m_sExceptionType = dom.ChildNodes[0].Name;
 
               foreach (XmlNode node in dom.ChildNodes)
-                ExtractNode1(node);
+                ExtractNodeText(node);
 
               SymphoniaException.ErrorTypes errorType;
               if (Enum.IsDefined(typeof(SymphoniaException.ErrorTypes), m_sExceptionType) == true)
@@ -2023,7 +2023,7 @@ namespace Siemens.Symphonia.Services
     /// extracts Text out of the soap error message
     /// </summary>
     /// <param name="node">Soap error message</param>
-    private static void ExtractNode1(XmlNode node)
+    private static void ExtractNodeText(XmlNode node)
     {
       // Walks the tree depth-first. An element whose first child is text adds "name: value" plus a
       // newline to the collected text. An element whose first child is an element is searched
@@ -2032,8 +2032,8 @@ namespace Siemens.Symphonia.Services
       {
         if (node.FirstChild.NodeType == XmlNodeType.Element)
         {
-          foreach (XmlNode node1 in node.ChildNodes)
-            ExtractNode1(node1);
+          foreach (XmlNode child in node.ChildNodes)
+            ExtractNodeText(child);
         }
         else if (node.FirstChild.NodeType == XmlNodeType.Text)
         {
