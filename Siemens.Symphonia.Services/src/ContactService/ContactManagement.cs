@@ -1173,9 +1173,9 @@ namespace Siemens.Symphonia.Services.ContactService
                     {
                         Siemens.Symphonia.Services.ContactWebService.ConnectionDTO connectionParameter = new Symphonia.Services.ContactWebService.ConnectionDTO();
                         connectionParameter.decoratorClassOfContact = "com.siemens.symphonia.contactservice.generated.interf.ExtendedContact";
-                        List<String> ddd = new List<string>();
-                        ddd.Add("svc-globalcontactlist");
-                        connectionParameter.directoryConnectorList = ddd.ToArray();
+                        List<String> directoryConnectors = new List<string>();
+                        directoryConnectors.Add("svc-globalcontactlist");
+                        connectionParameter.directoryConnectorList = directoryConnectors.ToArray();
 
                         Siemens.Symphonia.Services.ContactWebService.FindContactBySymUserRequest cFind = new Siemens.Symphonia.Services.ContactWebService.FindContactBySymUserRequest();
                         cFind.symUser = sSymUser;
