@@ -632,7 +632,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                 return null;
             }
 
-            TWL("SaveConference", (object)replySaveConference.virtualConference);
+            TWL("SaveConference", replySaveConference.virtualConference);
             return replySaveConference.virtualConference;
         }
 
