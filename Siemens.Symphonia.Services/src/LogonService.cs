@@ -280,27 +280,27 @@ namespace Siemens.Symphonia.Services
             }
             catch (SoapException e)
             {
-                SymphoniaException st =  Service.ConvertSoapException2SymphoniaException(e);
-                if (st == null)
+                SymphoniaException symphoniaException =  Service.ConvertSoapException2SymphoniaException(e);
+                if (symphoniaException == null)
                 {
                     result.ChangeTo (e);
                     TWL ("Logon", result);
                     return result;
                 }
 
-                TWL("Logon", st);
+                TWL("Logon", symphoniaException);
                 // All error types currently end the same way: the converted exception is put in
                 // the result instead of being thrown.
-                switch (st.ErrorType)
+                switch (symphoniaException.ErrorType)
                 {
                     case SymphoniaException.ErrorTypes.UserNotFoundOrPassphraseInvalidException:
-                        result.ChangeTo(st);
+                        result.ChangeTo(symphoniaException);
                         return result;
                     case SymphoniaException.ErrorTypes.ConnectionToAuthenticationBackendFailedException:
-                        result.ChangeTo(st);
+                        result.ChangeTo(symphoniaException);
                         return result;
                     default:
-                        result.ChangeTo(st);
+                        result.ChangeTo(symphoniaException);
                         return result;
                 }
             }
