@@ -98,9 +98,9 @@ namespace Siemens.Symphonia.Services.PresenceTargetService
 
             if (m_listServices.Count > 1)
             {
-                int iErmittlung = new Random((int)DateTime.Now.Ticks).Next() % m_listServices.Count;
+                int iIndex = new Random((int)DateTime.Now.Ticks).Next() % m_listServices.Count;
 
-                oServiceParameter = m_listServices[iErmittlung];
+                oServiceParameter = m_listServices[iIndex];
                 Connected = true;
 
                 if (Trace.Active) Trace.WriteLine("service found and select on this server: " + oServiceParameter.URI, "SYTEL");
