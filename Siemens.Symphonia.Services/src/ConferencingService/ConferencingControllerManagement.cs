@@ -2237,15 +2237,15 @@ namespace Siemens.Symphonia.Services.ConferencingService
 		{
 			TWE("ActivateConference", "ConferenceId = '" + sConferenceId + "'");
 			ServiceResultArgs oResult = new ServiceResultArgs(false);
-			ActivateConferenceReply activateConferenceReplayValue = null;
+			ActivateConferenceReply activateConferenceReplyValue = null;
 			try
 			{
 				if (PrepareServiceParameter())
 				{
 					ActivateConferenceRequest Request = new ActivateConferenceRequest();
 					Request.conferenceId = sConferenceId;
-					activateConferenceReplayValue = m_ConferencingService.activateConference(Request);
-					oResult.ChangeTo(activateConferenceReplayValue != null);
+					activateConferenceReplyValue = m_ConferencingService.activateConference(Request);
+					oResult.ChangeTo(activateConferenceReplyValue != null);
 				}
 			}
 			catch (System.Exception oException)
