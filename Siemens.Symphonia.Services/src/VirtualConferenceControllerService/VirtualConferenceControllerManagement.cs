@@ -2451,7 +2451,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
         public bool UnmuteConference(string conferenceId)
         {
             if (Diagnostics.Trace.Active) Diagnostics.Trace.WriteLine("UnmuteConference-->", "SYVCC");
-            Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceReply teplyUnmute = null;
+            Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceReply replyUnmute = null;
             try
             {
                 if (PrepareServiceParameter())
@@ -2459,7 +2459,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                     Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceRequest requestUnmute =
                         new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceRequest();
                     requestUnmute.conferenceId = conferenceId;
-                    teplyUnmute = m_VirtualConferenceControllerService.unmuteConference(requestUnmute);
+                    replyUnmute = m_VirtualConferenceControllerService.unmuteConference(requestUnmute);
                 }
             }
             catch (Exception exc)
@@ -2467,13 +2467,13 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                 Diagnostics.Failure.DoStackTrace(exc);
                 ServiceInfo = null;
             }
-            if (teplyUnmute == null)
+            if (replyUnmute == null)
             {
                 TWL("UnmuteConference", false);
                 return false;
             }
-            TWL("UnmuteConference", teplyUnmute.unmuteConferenceResult);
-            return teplyUnmute.unmuteConferenceResult;
+            TWL("UnmuteConference", replyUnmute.unmuteConferenceResult);
+            return replyUnmute.unmuteConferenceResult;
         }
 
         public ServiceResultArgs UnmuteConferenceEx(string sConferenceId)
@@ -2481,7 +2481,7 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
             TWE("UnmuteConferenceEx", "ConferenceId = '" + sConferenceId + "'");
 
             ServiceResultArgs result = new ServiceResultArgs(false);
-            Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceReply teplyUnmute = null;
+            Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceReply replyUnmute = null;
 
             try
             {
@@ -2490,8 +2490,8 @@ namespace Siemens.Symphonia.Services.VirtualConferenceControllerService
                     Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceRequest requestUnmute =
                         new Siemens.Symphonia.Services.VirtualConferenceControllerWebService.UnmuteConferenceRequest();
                     requestUnmute.conferenceId = sConferenceId;
-                    teplyUnmute = m_VirtualConferenceControllerService.unmuteConference(requestUnmute);
-                    result.ChangeTo(teplyUnmute.unmuteConferenceResult);
+                    replyUnmute = m_VirtualConferenceControllerService.unmuteConference(requestUnmute);
+                    result.ChangeTo(replyUnmute.unmuteConferenceResult);
                 }
             }
             catch (Exception exc)
