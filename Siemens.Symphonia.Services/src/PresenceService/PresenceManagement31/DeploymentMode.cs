@@ -22,7 +22,7 @@ namespace Siemens.Symphonia.Services.PresenceService
         SoftPhone,
         Avaya,
         CEBP,
-        // the servlet services' (087) modes
+        // the servlet services' modes
         OnPremises, OfflineSupported, NotOfflineSupported, PresenceOnly, UC, osc_with_ocsfe, osp,
         // the names tell-me-when gives the modes whose status codes it knows
         PridaLor = OSC_V2, MsOcs = OCS2007R2, osc = NotOfflineSupported, ocs = OfflineSupported

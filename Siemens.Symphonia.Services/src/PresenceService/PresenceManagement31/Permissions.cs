@@ -16,7 +16,7 @@ namespace Siemens.Symphonia.Services.PresenceService
       DENIED,
       PENDING,
       ERROR,
-      NONE = None, // the servlet services' (087) name
+      NONE = None, // the servlet services' name
     }
   }
 }

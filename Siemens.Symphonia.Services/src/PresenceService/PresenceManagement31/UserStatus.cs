@@ -71,7 +71,7 @@ namespace Siemens.Symphonia.Services.PresenceService
         CEBPAway = 0x1004,
         CEBPBusy = 0x1005,
         CEBPDoNotDisturb = 0x1006,
-        // the servlet services' (087) states
+        // the servlet services' states
         Active, Absent, CustomActive, CustomBusy, DoNotDisturb, Engaged, ExpressAvailable, ExpressAway, ExpressBeRightBack,
         ExpressBusy, ExpressDoNotDisturb, InAMeeting, InCall, Invalid, Invisible, Locked, NoChange, NoInterruptions,
         NotAvailable, Other, TemporarilyAway

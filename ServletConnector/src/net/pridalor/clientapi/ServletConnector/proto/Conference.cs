@@ -171,7 +171,7 @@ namespace net.pridalor.clientapi.ServletConnector.proto
             [EnumMember]
             DOWN,
 
-            // the names the servlet services (087) handle
+            // the names the servlet services handle
             [EnumMember]
             NOT_REGISTERED
         }

@@ -299,7 +299,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
 				[EnumMember(Value = "NOLOGIN")]
 				Nologin,
 
-				// the names the servlet services (087) handle
+				// the names the servlet services handle
 				[EnumMember(Value = "DEAUTHENTICATED")]
 				DEAUTHENTICATED,
 				[EnumMember(Value = "FORCED_DEAUTHENTICATED")]

@@ -813,7 +813,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [System.Runtime.Serialization.EnumMember(Value = "ERROR")]
             Error = 5,
 
-            // the names the servlet services (087) handle
+            // the names the servlet services handle
             [System.Runtime.Serialization.EnumMember(Value = "UPDATE")]
             UPDATE = 6,
 

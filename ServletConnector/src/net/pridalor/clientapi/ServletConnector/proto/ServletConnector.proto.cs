@@ -36,7 +36,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [EnumMember(Value = "GROUP")]
             Group,
 
-            // the names the servlet services (087) handle
+            // the names the servlet services handle
             [EnumMember(Value = "CALL_EVENTLIST")]
             CALL_EVENTLIST
         }
@@ -112,7 +112,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
             [EnumMember(Value = "CONNECTION_STATUS")]
             ConnectionStatus,
 
-            // the names the servlet services (087) handle
+            // the names the servlet services handle
             [EnumMember(Value = "STATE_CHANGED")]
             STATE_CHANGED
         }

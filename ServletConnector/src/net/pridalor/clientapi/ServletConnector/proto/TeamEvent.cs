@@ -43,7 +43,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
                 [System.Runtime.Serialization.EnumMember(Value = "REMOVED")]
                 Removed,
 
-                // the names the servlet services (087) handle
+                // the names the servlet services handle
                 [System.Runtime.Serialization.EnumMember(Value = "MEMBERINVITED")]
                 MEMBERINVITED
             }

@@ -251,7 +251,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
 			[EnumMember(Value = "SYNCHRONIZE_CLIENTS")]
 			SynchronizeClients,
 
-			// the names the servlet services (087) handle
+			// the names the servlet services handle
 			[EnumMember(Value = "STATE_CHANGED")]
 			STATE_CHANGED
 		}
