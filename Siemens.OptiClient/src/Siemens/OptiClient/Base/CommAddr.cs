@@ -31,7 +31,7 @@ namespace Siemens.OptiClient.Base
       PreferredHome,
       PreferredLoc,
       PreferredMobile,
-      // the kinds of a UC server's contact (the servlet services, 087)
+      // the kinds of a UC server's contact (Elmerio.OptiClient.ServletServices)
       business,
       business2,
       businessfax,

@@ -15,7 +15,7 @@ namespace Siemens.OptiClient.Base
     MEDIA_TYPE_VIDEO = Video,
     MEDIA_TYPE_IM = 16,
     MEDIA_TYPE_SCREEN = 32,
-    // the servlet services' (087) names
+    // the names Elmerio.OptiClient.ServletServices uses
     AUDIO = Voice,
     AudioOut = Voice,
     Speech = Voice
@@ -29,7 +29,7 @@ namespace Siemens.OptiClient.Base
     Connected,
     Held,
     Disconnected,
-    // the servlet services' (087) names
+    // the names Elmerio.OptiClient.ServletServices uses
     Active = Connected,
     Hold = Held,
     Incoming = Alerting,

@@ -17,7 +17,7 @@ namespace Siemens.Platform.Licensing
     Valid,
     Ok,
     Passed,
-    // the servlet services' (087) names
+    // the names Elmerio.OptiClient.ServletServices uses
     Invalid = LicenseInvalid,
     NotInstalled = LicenseNotFound
   }

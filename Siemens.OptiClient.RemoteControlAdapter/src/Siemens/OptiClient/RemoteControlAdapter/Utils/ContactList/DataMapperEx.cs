@@ -14,7 +14,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.ContactList
                 case UserStatus.osc_Available:
                 case UserStatus.ocsAvailable:
                 case UserStatus.ST_Active:
-                case UserStatus.Available: case UserStatus.Active: // the servlet services' (087) states
+                case UserStatus.Available: case UserStatus.Active: // the states Elmerio.OptiClient.ServletServices uses
                     return "available";
                 case UserStatus.osc_Busy:
                 case UserStatus.ocsBusy:
