@@ -28,9 +28,6 @@ namespace Siemens.Diagnostics
     }
 
     /// <summary>
-    /// Writes one line; sCategory is the short name of the component that writes, e.g. "EXE".
-    /// </summary>
-    /// <summary>
     /// Writes an object's public properties, one line.
     /// </summary>
     public static void WriteObject(object value, string sCategory)
@@ -49,6 +46,9 @@ namespace Siemens.Diagnostics
       WriteLine(text.ToString(), sCategory);
     }
 
+    /// <summary>
+    /// Writes one line; sCategory is the short name of the component that writes, e.g. "EXE".
+    /// </summary>
     public static void WriteLine(string sMessage, string sCategory)
     {
       System.Diagnostics.Trace.WriteLine(sMessage, sCategory);
