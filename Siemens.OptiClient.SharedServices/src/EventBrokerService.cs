@@ -247,7 +247,7 @@ namespace Siemens.OptiClient.SharedServices
                     {
                         m_sSessionId = sessionInitiationReply.sessionId;
                         TW("A new Session was initialized - SessionId = '" + m_sSessionId + "'");
-                        m_lLeaseDuration = (long)sessionInitiationReply.leaseDuration;
+                        m_lLeaseDuration = sessionInitiationReply.leaseDuration;
 
                         //Create and start 80% of the sessiontime a timer to refreshing the session.
                         m_Timer = new System.Timers.Timer((m_lLeaseDuration / 10) * 8);
@@ -364,9 +364,9 @@ namespace Siemens.OptiClient.SharedServices
                 if (e.Error is SoapException)
                 {
                     SymphoniaException except = Siemens.Symphonia.Services.Service.ConvertSoapException2SymphoniaException((SoapException)e.Error);
-                    Failure.DoStackTrace((SymphoniaException)except, except.ToString());
-                    m_infoitemMain.ChangeTo(ComponentStates.Failure, l_sUnableToConnect + " " + ((SymphoniaException)except).Message, l_sUnableToConnectHelp);
-                    m_provider.AddUserItem(UserInfoItem.InfoStates.Failure, l_sSoapProblemCaption, string.Format(l_sSoapProblemText, ((SymphoniaException)except).Message));
+                    Failure.DoStackTrace(except, except.ToString());
+                    m_infoitemMain.ChangeTo(ComponentStates.Failure, l_sUnableToConnect + " " + except.Message, l_sUnableToConnectHelp);
+                    m_provider.AddUserItem(UserInfoItem.InfoStates.Failure, l_sSoapProblemCaption, string.Format(l_sSoapProblemText, except.Message));
                 }
                 else
                 {
@@ -382,7 +382,7 @@ namespace Siemens.OptiClient.SharedServices
             {
                 m_sSessionId = e.Result.sessionId;
                 TW("A new Session was initialized - SessionId = '" + m_sSessionId + "'");
-                m_lLeaseDuration = (long)e.Result.leaseDuration;
+                m_lLeaseDuration = e.Result.leaseDuration;
                 //Create and start half of the sessiontime a timer to refreshing the session.
                 m_Timer = new System.Timers.Timer(m_lLeaseDuration / 2);
                 m_Timer.Enabled = true;

@@ -472,7 +472,7 @@ namespace Siemens.OptiClient.SharedServices
 									}
 									TW("delayTime for new pullevents request = " + iDelayTime.ToString());
 
-									int iReConnWaitTime = (int)(iDelayTime / 10);
+									int iReConnWaitTime = iDelayTime / 10;
 									m_managementEventBroker.WaitingForReconnect(iReConnWaitTime);
 
 									this.InitializePullEvents();

@@ -399,7 +399,7 @@ namespace Siemens.OptiClient.SharedServices
                     string observedUser = null;
                     string eventCause = null;
                     string observationId = null;
-                    TmwConditionMetEvent tmwConditionMetEvent = e as TmwConditionMetEvent;
+                    TmwConditionMetEvent tmwConditionMetEvent = e;
                     if (tmwConditionMetEvent != null)
                     {
                         eventCause = tmwConditionMetEvent.eventCause;

@@ -1894,7 +1894,7 @@ namespace Siemens.OptiClient.SharedServices.ConferenceService
 			if (m_listAllWebConferenceProviders.ContainsValue(virtualConferenceDTO.webConference.meetingSvcType))
 			{
 				TW("updateWebConferenceUrl: setting WebProviderType to '" + virtualConferenceDTO.webConference.meetingSvcType.ToString() + "'");
-				conference.ChangeWebProviderTypeRequest((int)virtualConferenceDTO.webConference.meetingSvcType);
+				conference.ChangeWebProviderTypeRequest(virtualConferenceDTO.webConference.meetingSvcType);
 				
 				String sWebProvider = "";
 				// If several names share one type id, the last one enumerated is used as the

@@ -333,7 +333,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
             }
             // WaitingForReconnect receives a tenth of the computed delay. For example, 12000 ms is
             // passed on as 1200.
-            int iCycleTimeInThousands = (int)iMillSecsToWait / 10;
+            int iCycleTimeInThousands = iMillSecsToWait / 10;
 
             m_managementPresence.WaitingForReconnect(iCycleTimeInThousands);
           }
