@@ -1103,8 +1103,7 @@ namespace Siemens.OptiClient.SharedServices
         /// <returns></returns>
         public override Siemens.OptiClient.UserDeviceService.DeviceInfo[] GetAllDevices()
         {
-            DeviceInfo[] devices = GetDeviceList();
-            return devices;
+            return GetDeviceList();
         }
 
         /// <summary>

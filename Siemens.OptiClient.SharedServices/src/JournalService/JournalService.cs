@@ -772,9 +772,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                     szDisplayName = l_sConference;
                 }
             }
-            JournalItem journalItemResult = GetJournalItemFromJournalRecord(record.recordId, record.createdTime, record.direction.enumValue, record.duration, record.intDevB, record.deviceB, szDisplayName, record.callType.enumValue);
-
-            return journalItemResult;
+            return GetJournalItemFromJournalRecord(record.recordId, record.createdTime, record.direction.enumValue, record.duration, record.intDevB, record.deviceB, szDisplayName, record.callType.enumValue);
         }
 
         private JournalItem GetJournalItemFromEbwsJournalRecord(Siemens.Symphonia.Services.EventBrokerWebService.JFJournalRecord record)
@@ -789,9 +787,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
             {
                 szDisplayName = record.callerInfoB[0].displayName;
             }
-            JournalItem journalItemResult = GetJournalItemFromJournalRecord(record.recordId, record.createdTime, record.direction.enumValue, record.duration, record.intDevB, record.deviceB, szDisplayName, record.callType.enumValue);
-
-            return journalItemResult;
+            return GetJournalItemFromJournalRecord(record.recordId, record.createdTime, record.direction.enumValue, record.duration, record.intDevB, record.deviceB, szDisplayName, record.callType.enumValue);
         }
 
         private JournalItem GetJournalItemFromJournalRecord(string sRecordId, string sCreatedTime, string sDirectionEnumValue, string sDuration,
@@ -940,7 +936,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                 TWL("GetJournalItemFromJournalRecord", "RecordId = '" + sRecordId + "'");
             }
 
-            JournalItem journalItemResult = new JournalItem(
+            return new JournalItem(
                 sRecordId,
                 dateTimeCreated,
                 sMode,
@@ -955,8 +951,6 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                 "",
                 "",
                 caContact);
-                
-            return journalItemResult;
         }
 
         private JournalItem GetJournalItemFromDataRow( DataRow datarow )
@@ -993,7 +987,7 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                     sText = caContact.Text;
                 }
 
-                JournalItem journalItem = new JournalItem(
+                return new JournalItem(
                     datarow,
                     sRecordId,
                     dateTimeCreation,
@@ -1012,8 +1006,6 @@ namespace Siemens.OptiClient.SharedServices.JournalService
                     szLineId,
                     szLineTxt,
                     caContact );
-
-                return journalItem;
             }
             catch( Exception exception )
             {

@@ -1784,10 +1784,7 @@ namespace Siemens.OptiClient.SharedServices.PresenceService
         /// </summary>
         public PresenceManagement31.UserStatus UserStatus(PresenceStatus[] presencestatus)
         {
-            PresenceManagement31.UserStatus eUserStatus =
-                    PresenceManagement31.GetUserStatus(presencestatus[0].userStatus);
-
-            return eUserStatus;
+            return PresenceManagement31.GetUserStatus(presencestatus[0].userStatus);
         }
 
         //method for synchronisation OC and Lync

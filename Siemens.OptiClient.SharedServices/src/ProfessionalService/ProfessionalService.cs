@@ -372,8 +372,7 @@ namespace Siemens.OptiClient.SharedServices.ProfessionalService
                     // parameters. The result is null when the provider is missing or when no
                     // contact matches that id.
                     string sSymUserId = m_sharedservicesprovider.Parameters.Connection.SymUserId;
-                    Siemens.OptiClient.Base.Contacts.Contact contact = m_sharedservicesprovider.GetContactBySymUserId(sSymUserId);
-                    return contact;
+                    return m_sharedservicesprovider.GetContactBySymUserId(sSymUserId);
                 }
 
                 return null;
