@@ -246,8 +246,7 @@ namespace PridaLor.UCConnector.Exe
             // A resource that does not decode as a Bitmap makes bmp null, so GetHicon throws and
             // null is returned.
             Bitmap bmp = Image.FromStream(myAssembly.GetManifestResourceStream(name)) as Bitmap;
-            Icon icon = System.Drawing.Icon.FromHandle(bmp.GetHicon());
-            return icon;
+            return System.Drawing.Icon.FromHandle(bmp.GetHicon());
           }
           catch
           {
