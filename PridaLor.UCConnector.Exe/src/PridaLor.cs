@@ -172,8 +172,8 @@ namespace PridaLor.UCConnector.Exe
 
         // ReleaseMutex throws unless the calling thread owns the mutex, so ownership is taken
         // first with a one second limit.
-        bool s = s_mutexInstance.WaitOne(1000);
-        if (s)
+        bool bOwned = s_mutexInstance.WaitOne(1000);
+        if (bOwned)
         {
           // Only one of the ownership counts taken during CheckMutex and here is released.
           s_mutexInstance.ReleaseMutex();
