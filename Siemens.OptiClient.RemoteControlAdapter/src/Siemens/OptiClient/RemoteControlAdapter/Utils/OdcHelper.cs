@@ -383,9 +383,9 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
             bool result = false;
             // Only the value 1 means Lync integration. The default of 0 and any other value mean
             // no integration.
-            int lynchRegistryValue = Siemens.OptiClient.Runtime.Registry.ReadInt32(REGISTRY_ENTRY, 0);
+            int lyncRegistryValue = Siemens.OptiClient.Runtime.Registry.ReadInt32(REGISTRY_ENTRY, 0);
 
-            switch (lynchRegistryValue)
+            switch (lyncRegistryValue)
             {
                 case 1:
                     log.Info("Lync integration detected");
