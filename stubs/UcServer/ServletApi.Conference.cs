@@ -1,4 +1,4 @@
-// Stand-in for the UC server (ixdefen-servlets REST API): what the conference add-in (049 through 001) asks of scheduled conferences.
+// Stand-in for the UC server (ixdefen-servlets REST API): what the conference add-in (Siemens.NorsaRio.Office.Conference through PridaLor.Connector) asks of scheduled conferences.
 using Newtonsoft.Json.Linq;
 
 namespace UcServer

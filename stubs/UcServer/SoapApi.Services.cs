@@ -1,4 +1,4 @@
-// Stand-in for the UC server's SOAP web services (discovery, logon and the services behind them) that 089's proxies call.
+// Stand-in for the UC server's SOAP web services (discovery, logon and the services behind them) that the proxies of Siemens.Symphonia.Services call.
 using System;
 using System.Collections.Generic;
 using System.Linq;

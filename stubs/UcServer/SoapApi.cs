@@ -1,4 +1,4 @@
-// Stand-in for the UC server's SOAP web services (discovery, logon and the services behind them) that 089's proxies call.
+// Stand-in for the UC server's SOAP web services (discovery, logon and the services behind them) that the proxies of Siemens.Symphonia.Services call.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +20,7 @@ namespace UcServer
     }
 
     /// <summary>
-    /// The SOAP services, document/literal as 089's generated proxies call them. The operations are
+    /// The SOAP services, document/literal as the generated proxies of Siemens.Symphonia.Services call them. The operations are
     /// taken from the proxies themselves (a service is found by the path of its default address, an
     /// operation by the element in the body), and the request and reply are (de)serialized with the
     /// proxies' own contract types. Each operation is answered by the handler registered for its

@@ -1,4 +1,4 @@
-// Stand-in for the UC server (ixdefen-servlets REST API and its WebSocket) that ServletConnector (043) talks to.
+// Stand-in for the UC server (ixdefen-servlets REST API and its WebSocket) that ServletConnector talks to.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
