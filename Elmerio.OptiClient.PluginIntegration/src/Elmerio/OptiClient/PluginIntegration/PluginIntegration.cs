@@ -267,7 +267,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 						// sent.
 						for (int i = 0; i < m_param.AvailableLanguages.Length; i++)
 						{
-							CalendarLanguage lang = (CalendarLanguage)m_param.AvailableLanguages[i];
+							CalendarLanguage lang = m_param.AvailableLanguages[i];
 							if (i > 0)
 								strAvailableLanguages.Append(',');
 							strAvailableLanguages.Append((Int32)lang);
@@ -276,7 +276,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 						StringBuilder strEnabledLanguages = new StringBuilder();
 						for (int i = 0; i < m_param.arrEnabledLanguages.Length; i++)
 						{
-							CalendarLanguage lang = (CalendarLanguage)m_param.arrEnabledLanguages[i];
+							CalendarLanguage lang = m_param.arrEnabledLanguages[i];
 							if (i > 0)
 								strEnabledLanguages.Append(',');
 							strEnabledLanguages.Append((Int32)lang);
@@ -349,7 +349,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 						StringBuilder strAvailableLanguages = new StringBuilder();
 						for (int i = 0; i < m_param.AvailableLanguages.Length; i++)
 						{
-							CalendarLanguage lang = (CalendarLanguage)m_param.AvailableLanguages[i];
+							CalendarLanguage lang = m_param.AvailableLanguages[i];
 							if (i > 0)
 								strAvailableLanguages.Append(',');
 							strAvailableLanguages.Append((Int32)lang);
@@ -358,7 +358,7 @@ namespace Elmerio.OptiClient.PluginIntegration
 						StringBuilder strEnabledLanguages = new StringBuilder();
 						for (int i = 0; i < m_param.arrEnabledLanguages.Length; i++)
 						{
-							CalendarLanguage lang = (CalendarLanguage)m_param.arrEnabledLanguages[i];
+							CalendarLanguage lang = m_param.arrEnabledLanguages[i];
 							if (i > 0)
 								strEnabledLanguages.Append(',');
 							strEnabledLanguages.Append((Int32)lang);
