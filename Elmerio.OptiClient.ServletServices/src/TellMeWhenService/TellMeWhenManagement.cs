@@ -326,7 +326,7 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
       if (observation.ExpireMinutes.HasValue)
       {
         observationData.expiryTime            = new Siemens.Symphonia.Services.TellMeWhenWebService.ExpiryTime();
-        observationData.expiryTime.expiryTime = (long)observation.ExpireTimeMillis.Value;
+        observationData.expiryTime.expiryTime = observation.ExpireTimeMillis.Value;
       }
 
       if (observation.ExpireMinutes.HasValue)

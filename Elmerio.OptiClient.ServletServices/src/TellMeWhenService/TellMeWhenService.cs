@@ -558,7 +558,7 @@ namespace Elmerio.OptiClient.ServletServices.TellMeWhenService
                     string eventCause = null;
                     string obsId = null;
 
-                    TmwConditionMetEvent tmwEvent = e as TmwConditionMetEvent;
+                    TmwConditionMetEvent tmwEvent = e;
                     if (tmwEvent != null)
                     {
                         eventCause = tmwEvent.eventCause;
