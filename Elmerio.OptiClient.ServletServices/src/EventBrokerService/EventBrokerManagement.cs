@@ -478,8 +478,7 @@ namespace Elmerio.OptiClient.ServletServices.EventBrokerService
 
             presenceStatus.mediaStatus = PresenceHelper.GetPresenceMediaStatus(devicePresenceState, imPresenceState);
 
-            EventBrokerEventArgs eventBroker = new EventBrokerEventArgs(presenceStatus);
-            return eventBroker;
+            return new EventBrokerEventArgs(presenceStatus);
         }
 
         /// <summary>
