@@ -381,8 +381,7 @@ namespace Elmerio.OptiClient.ServletServices.RulesService
 
                 if (currentUser != null && currentUser.State != null)
                 {
-                    string iVoiceMailNumber = currentUser.VoiceMailNumber;
-                    return iVoiceMailNumber;
+                    return currentUser.VoiceMailNumber;
                 }
                    
             }
