@@ -4,7 +4,7 @@ using Siemens.OptiClient.Plugins.Providers;
 
 using Siemens.OptiClient.PhoneControls;
 
-using o2wt = Elmerio.OptiClient.ServletServices.Provider.Trace; using Elmerio.OptiClient.ServletServices.Provider;
+using Elmerio.OptiClient.ServletServices.Provider;
 using System.Drawing;
 
 
