@@ -1493,9 +1493,9 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                             {
                                 prefix = prefix.Substring(1);
                             }
-                            int v8 = int.Parse(prefix);
-                            int v10 = int.Parse(webclientMainVersion[1]);
-                            if ((v8 > 10 || (v8 == 10 && v10 >= 3)))
+                            int majorVersion = int.Parse(prefix);
+                            int minorVersion = int.Parse(webclientMainVersion[1]);
+                            if ((majorVersion > 10 || (majorVersion == 10 && minorVersion >= 3)))
                             {
                                 CommandsUtils.getInstance().EnableVideoActivationSupport(true);
                             }
