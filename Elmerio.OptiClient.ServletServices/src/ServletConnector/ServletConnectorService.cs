@@ -266,9 +266,9 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
 
 		private const string ALLOW_RESET_PASSWORD = "allowresetpassword";
 
-        private string _bForwardOnBusy = "";
-        private string _bForwardAfterTime = "";
-        private string _bForwardUnconditionally = "";
+        private string _sForwardOnBusy = "";
+        private string _sForwardAfterTime = "";
+        private string _sForwardUnconditionally = "";
         private readonly object _lock = new object();
         private DelayThread _ReconnectDelayThread;
         private TaskQueue _taskQueue;
@@ -768,7 +768,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
         {
             get
             {
-                return _bForwardOnBusy;
+                return _sForwardOnBusy;
             }
         }
 
@@ -776,7 +776,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
         {
             get
             {
-                return _bForwardAfterTime;
+                return _sForwardAfterTime;
             }
         }
 
@@ -784,7 +784,7 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
         {
             get
             {
-                return _bForwardUnconditionally;
+                return _sForwardUnconditionally;
             }
         }
 
@@ -2407,15 +2407,15 @@ namespace Elmerio.OptiClient.ServletServices.ServletConnector
                                 break;
 
                             case CALL_FORWARDING_FORWARDONBUSY:
-                                _bForwardOnBusy = configEntry.Value;
+                                _sForwardOnBusy = configEntry.Value;
                                 break;
 
                             case CALL_FORWARDING_FORWARDAFTERTIME:
-                                _bForwardAfterTime = configEntry.Value;
+                                _sForwardAfterTime = configEntry.Value;
                                 break;
 
                             case CALL_FORWARDING_FORWARDUNCONDITIONALLY:
-                                _bForwardUnconditionally = configEntry.Value;
+                                _sForwardUnconditionally = configEntry.Value;
                                 break;
 
                             case TILE_BASED_LAYOUT:
