@@ -1446,11 +1446,9 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                 }
                 if (prefTargetDTO != null)
                 {
-                    // 0 and 1 are the same values as TARGETDTO_TYPE_DEVICE and
-                    // TARGETDTO_TYPE_NAMED_DEVICE_LIST.
-                    if (prefTargetDTO.type == 0)
+                    if (prefTargetDTO.type == TARGETDTO_TYPE_DEVICE)
                     {
-                        this.incomingOutgoingDeviceInfo.PreferredDeviceTypeForIncominCall = 0;
+                        this.incomingOutgoingDeviceInfo.PreferredDeviceTypeForIncominCall = TARGETDTO_TYPE_DEVICE;
                         this.incomingOutgoingDeviceInfo.PreferredDeviceIDForIncominCall = prefTargetDTO.id;
                         // An incoming preference of type 0 also replaces the outgoing preference
                         // ID from the server's preferredOutgoingTarget.
@@ -1461,7 +1459,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                         FirePreferredDeviceChangedEvent(devPref);
                     }
 
-                    if (prefTargetDTO.type == 1)
+                    if (prefTargetDTO.type == TARGETDTO_TYPE_NAMED_DEVICE_LIST)
                     {
                         if (Trace.Active)
                         {
