@@ -48,9 +48,9 @@ namespace Elmerio.OptiClient.ServletServices.AudioConnectionService
                 {
                     // Overwrites sDestination with the stripped value, so MakeCall never sees the
                     // suffix.
-                    var normalizeIO = GetNormalizeIO(sDestination, out sDestination);
+                    var addLineOut = GetNormalizeIO(sDestination, out sDestination);
 
-                    _callControlService.MakeCall(sDestination, normalizeIO);
+                    _callControlService.MakeCall(sDestination, addLineOut);
                     return true;
                 }
             }
@@ -74,7 +74,7 @@ namespace Elmerio.OptiClient.ServletServices.AudioConnectionService
         {
             // Without a semicolon, or with a suffix that is not a normalize setting, the result
             // stays true.
-            bool normalizeIO=true;
+            bool addLineOut=true;
             outputDestination = inputDestination;
 
             var extractSemiColonPosition = outputDestination.IndexOf(';');
@@ -87,11 +87,11 @@ namespace Elmerio.OptiClient.ServletServices.AudioConnectionService
                 if (secondAdresspart.StartsWith(NORMALIZE))
                 {
                     var mediaParameter = secondAdresspart.Substring(NORMALIZE.Length);
-                    normalizeIO = mediaParameter == "false";
+                    addLineOut = mediaParameter == "false";
                 }
             }
 
-            return normalizeIO;
+            return addLineOut;
         }
 
         public override ResultArgs InitConnection(MediaTypes eMediaType, Siemens.Runtime.Uri uriDestination)
