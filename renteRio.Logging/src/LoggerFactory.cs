@@ -16,7 +16,7 @@ namespace renteRio.Logging
     public class LoggerFactory
     {
 
-        private static LoggerFactory _log = null;
+        private static LoggerFactory _instance = null;
         private static ILog log = LogManager.GetLogger("main");
         private static bool firstCall = true;
         private static string dataDir = "";
@@ -26,19 +26,19 @@ namespace renteRio.Logging
 
         public static LoggerFactory getInstance()
         {
-            if (_log == null)
+            if (_instance == null)
             {
-                _log = new LoggerFactory();
+                _instance = new LoggerFactory();
             }
 
-            return _log;
+            return _instance;
         }
 
         public static ILog getInstance(string _topic)
         {
-            if (_log == null)
+            if (_instance == null)
             {
-                _log = LoggerFactory.getInstance();
+                _instance = LoggerFactory.getInstance();
             }
             // Replaces the shared static logger, so later info/debug/error calls on any
             // LoggerFactory write under this topic.
