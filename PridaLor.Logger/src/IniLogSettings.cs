@@ -115,7 +115,7 @@ namespace PridaLor.Logger
                                     {
                                         // Marks the value as set from this scope, so
                                         // copyProperties will pick it up.
-                                        pi2.SetValue(result, (SettingsScope)scope);
+                                        pi2.SetValue(result, scope);
                                     }
                                 }
                             }

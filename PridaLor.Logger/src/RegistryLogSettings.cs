@@ -86,7 +86,7 @@ namespace PridaLor.Logger
                                     var pi2 = type.GetProperty(pi.Name + "Scope");
                                     if (pi2 != null)
                                     {
-                                        pi2.SetValue(result, (SettingsScope)scope);
+                                        pi2.SetValue(result, scope);
                                     }
                                 }
                             }
@@ -103,7 +103,7 @@ namespace PridaLor.Logger
                                     var pi2 = type.GetProperty(pi.Name + "Scope");
                                     if (pi2 != null)
                                     {
-                                        pi2.SetValue(result, (SettingsScope)scope);
+                                        pi2.SetValue(result, scope);
                                     }
                                 }
                             }
