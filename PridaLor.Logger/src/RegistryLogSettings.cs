@@ -12,9 +12,9 @@ namespace PridaLor.Logger
             initPaths(logFileName, logFolderName);
             // Machine values are applied last and override per-user ones. There are no factory
             // defaults from the registry.
-            BaseLogSettings previous = readFromRegKey(SettingsScope.CurrentUser, keyPath);
+            BaseLogSettings userSettings = readFromRegKey(SettingsScope.CurrentUser, keyPath);
             BaseLogSettings machine = readFromRegKey(SettingsScope.LocalMachine, keyPath);
-            copyProperties(previous);
+            copyProperties(userSettings);
             copyProperties(machine);
         }
 
