@@ -89,18 +89,18 @@ namespace PridaLor.Logger
                                 if (pi != null)
                                 {
                                     // set property
-                                    var type2 = pi.PropertyType;
-                                    if (type2 == typeof(bool))
+                                    var propertyType = pi.PropertyType;
+                                    if (propertyType == typeof(bool))
                                     {
                                         pi.SetValue(result, ParseBool(val));
                                     }
-                                    else if (type2 == typeof(int))
+                                    else if (propertyType == typeof(int))
                                     {
                                         int iv = 0;
                                         if (Int32.TryParse(val, out iv))
                                             pi.SetValue(result, iv);
                                     }
-                                    else if( type2 == typeof(Level))
+                                    else if( propertyType == typeof(Level))
                                     {
                                         pi.SetValue(result, StringToLevel(val.ToString()));
                                     }
@@ -110,12 +110,12 @@ namespace PridaLor.Logger
                                     }
 
                                     // set scope if available
-                                    var pi2 = type.GetProperty(pi.Name + "Scope");
-                                    if (pi2 != null)
+                                    var scopeProperty = type.GetProperty(pi.Name + "Scope");
+                                    if (scopeProperty != null)
                                     {
                                         // Marks the value as set from this scope, so
                                         // copyProperties will pick it up.
-                                        pi2.SetValue(result, scope);
+                                        scopeProperty.SetValue(result, scope);
                                     }
                                 }
                             }

@@ -83,10 +83,10 @@ namespace PridaLor.Logger
                                     }
 
                                     // set scope if available
-                                    var pi2 = type.GetProperty(pi.Name + "Scope");
-                                    if (pi2 != null)
+                                    var scopeProperty = type.GetProperty(pi.Name + "Scope");
+                                    if (scopeProperty != null)
                                     {
-                                        pi2.SetValue(result, scope);
+                                        scopeProperty.SetValue(result, scope);
                                     }
                                 }
                             }
@@ -100,10 +100,10 @@ namespace PridaLor.Logger
                                 {
                                     var pi = type.GetProperty("Verbosity");
                                     pi.SetValue(result, BaseLogSettings.StringToLevel(val.ToString()));
-                                    var pi2 = type.GetProperty(pi.Name + "Scope");
-                                    if (pi2 != null)
+                                    var scopeProperty = type.GetProperty(pi.Name + "Scope");
+                                    if (scopeProperty != null)
                                     {
-                                        pi2.SetValue(result, scope);
+                                        scopeProperty.SetValue(result, scope);
                                     }
                                 }
                             }
