@@ -385,9 +385,9 @@ namespace fenlaVik
             int lenght = _contactInformationTypes.Length;
             log.Debug("BatchGetContactInformation - <" + lenght.ToString() + ">");
 
-            Array valkey = System.Array.CreateInstance(typeof(Object), _contactInformationTypes.Length);
-            Array valval = System.Array.CreateInstance(typeof(Object), _contactInformationTypes.Length);
-            _dictionary = new ContactInformationDictionaryPridaLor(_contactInformationTypes, this, valkey, valval);
+            Array values = System.Array.CreateInstance(typeof(Object), _contactInformationTypes.Length);
+            Array keys = System.Array.CreateInstance(typeof(Object), _contactInformationTypes.Length);
+            _dictionary = new ContactInformationDictionaryPridaLor(_contactInformationTypes, this, values, keys);
             return _dictionary;
         }
 
