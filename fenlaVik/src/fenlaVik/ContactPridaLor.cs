@@ -420,10 +420,9 @@ namespace fenlaVik
             String declaredEvents = typeof(_IContactEvents).
                 GetCustomAttribute<GuidAttribute>().Value;
 
-            string paragamsInterface = riid.ToString();
-            string ourInterface = declaredEvents;
+            string requestedInterface = riid.ToString();
             ppCP = null;
-            if (paragamsInterface.ToLower().Equals(ourInterface.ToLower()))
+            if (requestedInterface.ToLower().Equals(declaredEvents.ToLower()))
             {
                 ppCP = this;
             }
