@@ -154,28 +154,28 @@ namespace fenlaVik
                             // is skipped with a log entry.
                             if (!string.IsNullOrEmpty(contact.Id) && !string.IsNullOrEmpty(contact.PrimaryEmail) && !string.IsNullOrEmpty(contact.Name))
                             {
-                                string aid;
+                                string imAddress;
                                 // The chat address falls back to the primary email when no IM
                                 // address is present.
                                 if (!string.IsNullOrEmpty(contact.PrimaryIMaddress))
-                                    aid = contact.PrimaryIMaddress;
+                                    imAddress = contact.PrimaryIMaddress;
                                 else
-                                    aid = contact.PrimaryEmail;
+                                    imAddress = contact.PrimaryEmail;
 
-                                string ap;
+                                string presenceStatus;
                                 // An empty status is replaced by the literal "unknow".
                                 if (!string.IsNullOrEmpty(contact.PresenceStatus))
-                                    ap = contact.PresenceStatus;
+                                    presenceStatus = contact.PresenceStatus;
                                 else
-                                    ap = "unknow";
+                                    presenceStatus = "unknow";
 
-                                string apcur;
+                                string presenceCustomLocation;
                                 if (!string.IsNullOrEmpty(contact.PresenceCustomLocation))
-                                    apcur = contact.PresenceCustomLocation;
+                                    presenceCustomLocation = contact.PresenceCustomLocation;
                                 else
-                                    apcur = string.Empty;
+                                    presenceCustomLocation = string.Empty;
 
-                                ContactPridaLor tmpContact = new ContactPridaLor(_contactManager, contact.Name, "SIP", contact.Id, aid, ap, apcur);
+                                ContactPridaLor tmpContact = new ContactPridaLor(_contactManager, contact.Name, "SIP", contact.Id, imAddress, presenceStatus, presenceCustomLocation);
                                 _searchCollection.Add(tmpContact);
                             }
                             else
