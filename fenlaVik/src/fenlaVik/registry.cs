@@ -56,32 +56,32 @@ namespace fenlaVik
             {
                 sKey = sKey.Replace('/', '\\');
 
-                RegistryKey rkcbtKey;
+                RegistryKey rootKey;
                 switch (eRegistryRoot)
                 {
                     case RegistryRoots.CurrentUser:
-                        rkcbtKey = Registry.CurrentUser;
+                        rootKey = Registry.CurrentUser;
                         break;
 
                     case RegistryRoots.LocalMachine:
-                        rkcbtKey = Registry.LocalMachine;
+                        rootKey = Registry.LocalMachine;
                         break;
 
                     case RegistryRoots.ClassesRoot:
-                        rkcbtKey = Registry.ClassesRoot;
+                        rootKey = Registry.ClassesRoot;
                         break;
 
                     default:
                         return null;
                 }
 
-                RegistryKey rkcbtKeyAssoc = OpenRegKeyEx(rkcbtKey, sKey);
-                if (rkcbtKeyAssoc == null)
+                RegistryKey itemKey = OpenRegKeyEx(rootKey, sKey);
+                if (itemKey == null)
                 {
                     return null;
                 }
 
-                return rkcbtKeyAssoc.GetValue(sItem, null);
+                return itemKey.GetValue(sItem, null);
             }
             catch
             {
@@ -135,10 +135,10 @@ namespace fenlaVik
                     return null;
                 }
 
-                object ot = upKey.GetValue(keyName);
-                if (ot != null)
+                object value = upKey.GetValue(keyName);
+                if (value != null)
                 {
-                    retVal = Convert.ToString(ot);
+                    retVal = Convert.ToString(value);
                 }
             }
             catch (Exception)
@@ -358,10 +358,10 @@ namespace fenlaVik
             }
             else
             {
-                object ot = upKey.GetValue(REGKEY_CONTACTCARD_ENTRY);
-                if (ot != null)
+                object value = upKey.GetValue(REGKEY_CONTACTCARD_ENTRY);
+                if (value != null)
                 {
-                    sValue = Convert.ToString(ot);
+                    sValue = Convert.ToString(value);
                 }
                 log.Debug("ACCA status: " + sValue + ". It will be replaced by " + appState.ToString());
                 upKey.SetValue(REGKEY_CONTACTCARD_ENTRY, appState, RegistryValueKind.DWord);
