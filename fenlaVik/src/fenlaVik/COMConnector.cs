@@ -159,22 +159,22 @@ namespace fenlaVik
 
             if (tmpOutContact != null)
             {
-                ContactInformationChangedEventDataPridaLor ocersIDS = new ContactInformationChangedEventDataPridaLor();
+                ContactInformationChangedEventDataPridaLor changedTypes = new ContactInformationChangedEventDataPridaLor();
                 ContactAvailability _contactPresenceStatus = ContactManagerPridaLor.ConvertPresenceStatus(presencemode);
 
-                ocersIDS.Add(ContactInformationType.ucPresenceAvailability);
-                ocersIDS.Add(ContactInformationType.ucPresenceActivityId);
+                changedTypes.Add(ContactInformationType.ucPresenceAvailability);
+                changedTypes.Add(ContactInformationType.ucPresenceActivityId);
 
                 if (!string.IsNullOrEmpty(customLocation))
                 {
                     tmpOutContact.PresenceCustomLocation = customLocation;
-                    ocersIDS.Add(ContactInformationType.ucPresenceDepartment);
+                    changedTypes.Add(ContactInformationType.ucPresenceDepartment);
                 }
 
                 log.Debug("Try to set presence from: " + tmpOutContact.GetHashCode());
                 tmpOutContact.PresenceStatus = _contactPresenceStatus;
                 tmpOutContact.PresenceNote = presencemode;
-                tmpOutContact.ChangePresence(tmpOutContact, ocersIDS);
+                tmpOutContact.ChangePresence(tmpOutContact, changedTypes);
             }
             else
             {
