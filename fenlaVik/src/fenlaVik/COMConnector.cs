@@ -295,7 +295,6 @@ namespace fenlaVik
             get {
                 if (_index >= 0 && _index < Count) {
                     GroupPridalor group = groupCollection.ElementAt<GroupPridalor>(_index);
-                    Group gr = group;
                     return group;
                 }
 

@@ -250,13 +250,11 @@ namespace fenlaVik
 
                 case ContactInformationType.ucPresenceEmailAddresses:
                     {                        
-                        string emailaddress = Name.ToLower().Replace("sip:", string.Empty);
-                        return emailaddress;
+                        return Name.ToLower().Replace("sip:", string.Empty);
                     }
                 case ContactInformationType.ucPresenceDisplayName:
                     {
-                        string displayName = "internal value";
-                        return displayName;
+                        return "internal value";
                     }
 
                 case ContactInformationType.ucPresenceLegacyInstantMessageAddresses:
@@ -264,8 +262,7 @@ namespace fenlaVik
                     {
                         // Returns a one-element array built from the first address only. _address
                         // must hold at least one entry, or indexing throws.
-                        String[] ss = { _address[0] };
-                        return ss;
+                        return new String[] { _address[0] };
                     }
                 case ContactInformationType.ucPresencePhoto:
                     {

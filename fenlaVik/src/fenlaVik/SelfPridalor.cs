@@ -106,8 +106,7 @@ namespace fenlaVik
             get
             {
                 log.Debug("Phones");
-                Phone[] myPhones = this._phones;
-                return myPhones;
+                return this._phones;
             }
         }
 
