@@ -789,25 +789,25 @@ namespace OCDIAG.Utils
             bool retVal = false;
             RegistryUtils registryUtils = new RegistryUtils("LocalMachine");
 
-            SortedList<string, string> myLims = new SortedList<string, string>(registryUtils.getListForSubKey("Software\\Microsoft\\Office\\Outlook\\Addins"));
+            SortedList<string, string> addinEntries = new SortedList<string, string>(registryUtils.getListForSubKey("Software\\Microsoft\\Office\\Outlook\\Addins"));
 
-            IList<string> myLimList = myLims.Values;
+            IList<string> entryValues = addinEntries.Values;
 
-            if (myLimList.Count > 0)
+            if (entryValues.Count > 0)
             {
-                IEnumerator<string> myLimEnum = myLimList.GetEnumerator();
-                myLimEnum.MoveNext();
+                IEnumerator<string> valueEnumerator = entryValues.GetEnumerator();
+                valueEnumerator.MoveNext();
                 // Enumeration stops at the first null value as well as at the end, because Current
                 // is then the default value, null.
-                while (myLimEnum.Current != null)
+                while (valueEnumerator.Current != null)
                 {
-                    string name = myLimEnum.Current;
+                    string name = valueEnumerator.Current;
                     if (name.Contains("PridaLor Fusion"))
                     {
                         retVal = true;
                         break;
                     }
-                    myLimEnum.MoveNext();
+                    valueEnumerator.MoveNext();
                 }
             }
 
