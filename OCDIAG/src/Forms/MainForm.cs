@@ -2415,8 +2415,7 @@ namespace OCDIAG.Forms
             RegistryUtils registry = new RegistryUtils("LocalMachine");
             // Reads the Windows Error Reporting DumpFolder value for the client executable.
             // InitializeDumpButtonWatcher treats null or empty as no dump folder.
-            string dumpFolder = registry.Read("SOFTWARE\\Microsoft\\Windows\\Windows Error Reporting\\LocalDumps\\Elmerio.PridaLor.Exe", "DumpFolder");
-            return dumpFolder;
+            return registry.Read("SOFTWARE\\Microsoft\\Windows\\Windows Error Reporting\\LocalDumps\\Elmerio.PridaLor.Exe", "DumpFolder");
         }
 
         // <summary>

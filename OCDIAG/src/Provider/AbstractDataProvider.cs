@@ -65,8 +65,7 @@ namespace OCDIAG.Provider
         /// </summary>
         public virtual string getInnerZipDirPath(String fileName)
         {
-            string path = "";
-            return path;
+            return "";
         }
 
         public string getLabel()
