@@ -1159,11 +1159,11 @@ namespace OCDIAG.Forms
                     }
                 }
 
-                ApplicationChoose aIViewFlow = null;
+                ApplicationChoose aMOC = null;
 
                 ApplicationChoose aNotes = null;
 
-                ApplicationChoose aMOC = null;
+                ApplicationChoose aLYNC = null;
 
                 ApplicationChoose aExecutor = null;
 
@@ -1178,7 +1178,7 @@ namespace OCDIAG.Forms
                     }
                 }
 
-                ApplicationChooser an = new ApplicationChooser(aODC, aOlk, aNotes, aVSTO, aIViewFlow, aMOC, aExecutor, aProxy, aExtensions, "\nWhich application shall activate/deactivate his trace ? \n\n Please select the appropriate application !");
+                ApplicationChooser an = new ApplicationChooser(aODC, aOlk, aNotes, aVSTO, aMOC, aLYNC, aExecutor, aProxy, aExtensions, "\nWhich application shall activate/deactivate his trace ? \n\n Please select the appropriate application !");
                 an.Activate();
                 an.ShowDialog();
                 // After the modal dialog closes, the form is brought to the front and repainted
