@@ -272,10 +272,10 @@ namespace OCDIAG.Data
 
         public void setTraceOn()
         {
-            _registryHandlerODC.Write(_regRootKey, "WriteToFile", 1, true);
+            _registryHandlerODC.Write(_regRootKey, "WriteToFile", RegistryConst.WRITE_TO_FILE_ON, true);
             // Also mirrors the flag into the WebViewer trace key under HKEY_CURRENT_USER as a
             // DWORD, whatever hive the ODC handler uses.
-            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Siemens\PridaLor\WebViewer\Trace", "WriteToFile", 1, RegistryValueKind.DWord);
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Siemens\PridaLor\WebViewer\Trace", "WriteToFile", RegistryConst.WRITE_TO_FILE_ON, RegistryValueKind.DWord);
             update();
         }
 
@@ -291,14 +291,14 @@ namespace OCDIAG.Data
 
         public void setTraceOnSoftOla()
         {
-            _registryHandlerSOFTOLA.Write(_regSoftOlaSciKey, "WriteToFile", 1, false);
+            _registryHandlerSOFTOLA.Write(_regSoftOlaSciKey, "WriteToFile", RegistryConst.SOFTOLA_WRITE_TO_FILE_ON, false);
             update();
 
         }
 
         public void setTraceOnSci()
         {
-            _registryHandlerSCI.Write(_regSoftOlaSciKey, "SciTrace", 1, false);
+            _registryHandlerSCI.Write(_regSoftOlaSciKey, "SciTrace", RegistryConst.SCI_WRITE_TO_FILE_ON, false);
             update();
 
         }
@@ -306,7 +306,7 @@ namespace OCDIAG.Data
 
         public void setTraceCitrixICAChannelOn()
         {
-            _registryHandlerODC.Write(_regRootKey, "ICATrace", 1, true);
+            _registryHandlerODC.Write(_regRootKey, "ICATrace", RegistryConst.CITRIXICACHANNEL_TRACE_ON, true);
             update();
 
         }
@@ -332,9 +332,9 @@ namespace OCDIAG.Data
 
         public void setTraceOff()
         {
-            _registryHandlerODC.Write(_regRootKey, "WriteToFile", 0, true);
+            _registryHandlerODC.Write(_regRootKey, "WriteToFile", RegistryConst.WRITE_TO_FILE_OFF, true);
             // Keeps the WebViewer mirror in step when turning tracing off.
-            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Siemens\PridaLor\WebViewer\Trace", "WriteToFile", 0, RegistryValueKind.DWord);
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Siemens\PridaLor\WebViewer\Trace", "WriteToFile", RegistryConst.WRITE_TO_FILE_OFF, RegistryValueKind.DWord);
             update();
         }
 
@@ -348,14 +348,14 @@ namespace OCDIAG.Data
 
         public void setTraceOffSoftOla()
         {
-            _registryHandlerSOFTOLA.Write(_regSoftOlaSciKey, "WriteToFile", 0, false);
+            _registryHandlerSOFTOLA.Write(_regSoftOlaSciKey, "WriteToFile", RegistryConst.SOFTOLA_WRITE_TO_FILE_OFF, false);
             update();
 
         }
 
         public void setTraceOffSci()
         {
-            _registryHandlerSCI.Write(_regSoftOlaSciKey, "SciTrace", 0, false);
+            _registryHandlerSCI.Write(_regSoftOlaSciKey, "SciTrace", RegistryConst.SCI_WRITE_TO_FILE_OFF, false);
             update();
 
         }
@@ -363,7 +363,7 @@ namespace OCDIAG.Data
 
         public void setTraceCitrixICAChannelOff()
         {
-            _registryHandlerODC.Write(_regRootKey, "ICATrace", 0, true);
+            _registryHandlerODC.Write(_regRootKey, "ICATrace", RegistryConst.CITRIXICACHANNEL_TRACE_OFF, true);
             update();
 
         }
@@ -488,13 +488,13 @@ namespace OCDIAG.Data
 
         public void setMSITraceOn()
         {
-            _registryHandlerMSI.Write(_regRootKey, "MSITrace", 1, true);
+            _registryHandlerMSI.Write(_regRootKey, "MSITrace", RegistryConst.MSI_TRACE_ON, true);
             update();
         }
 
         public void setMSITraceOff()
         {
-            _registryHandlerMSI.Write(_regRootKey, "MSITrace", 0, true);
+            _registryHandlerMSI.Write(_regRootKey, "MSITrace", RegistryConst.MSI_TRACE_OFF, true);
             update();
         }
 
