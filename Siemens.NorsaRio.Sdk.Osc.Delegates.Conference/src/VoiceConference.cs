@@ -82,7 +82,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Conference
 			ACCEPT_REJECT = 0, ADD_ON_ANSWER = 1,
 			RecordableCallOut = 2, NonRecordableCallOut = 3,
 			MODETYPE_SEQUENTIAL = ACCEPT_REJECT,
-			SIMULTEOUS = ADD_ON_ANSWER // the Outlook add-in's name (044): all are called at once
+			SIMULTEOUS = ADD_ON_ANSWER // the Outlook add-in's name: all are called at once
 		}
 
 	}

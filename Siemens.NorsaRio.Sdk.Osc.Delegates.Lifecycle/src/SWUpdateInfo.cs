@@ -15,7 +15,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Lifecycle
             PROCESS,
             REMIND,
             OFF = NONE,
-            PERIODIC = INTERVAL // the Outlook add-in's name (044)
+            PERIODIC = INTERVAL // the Outlook add-in's name
         }
 
        private readonly UpdateMode modeField;

@@ -23,7 +23,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         BUSINESS = MODE_PRIDALOR,
         ENTERPRISE = MODE_OCS,
         OPTISTANDARD = MODE_SAMETIME,
-        // the Outlook add-in's names (040)
+        // the Outlook add-in's names
         FreeStanding = MODE_PRIDALOR, CM = MODE_OCS, Xpressions = MODE_SAMETIME
     }
 }

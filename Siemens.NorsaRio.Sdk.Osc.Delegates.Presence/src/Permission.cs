@@ -16,6 +16,6 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.Presence
         Allow = ALLOWED,
         Deny = BLOCKED,
         Undefined = NONE,
-        PRESENCE_ACL_ALLOW = ALLOWED // the Outlook add-in's name (040)
+        PRESENCE_ACL_ALLOW = ALLOWED // the Outlook add-in's name
     }
 }

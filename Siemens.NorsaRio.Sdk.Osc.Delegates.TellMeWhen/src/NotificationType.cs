@@ -25,6 +25,6 @@ namespace Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen
         Email = NOTIFICATION_TYPE_EMAIL,
         None = NOTIFICATION_TYPE_UNKNOWN,
         UNKNOWN = NOTIFICATION_TYPE_UNKNOWN,
-        STATUS_AVAILABLE = NOTIFICATION_TYPE_UNKNOWN // an observation known only from its event (040)
+        STATUS_AVAILABLE = NOTIFICATION_TYPE_UNKNOWN // an observation known only from its event (in the Outlook add-in)
     }
 }

@@ -77,7 +77,7 @@ namespace Connector.Tests
             return Connector.GetMySystemId();
         }
 
-        /// <summary>A conference as 049 builds one: moderated, one dial-out participant.</summary>
+        /// <summary>A conference as the conference add-in builds one: moderated, one dial-out participant.</summary>
         public string CreateConference(string subject, string participantEmail)
         {
             var conference = new ConferenceDataDTO

@@ -10,7 +10,7 @@ namespace ContactCard.Tests
 {
     /// <summary>
     /// Runs stubs/UcServer (UcServer.exe --port N, users alice and bob) on a free loopback port,
-    /// writes the client's connection settings that 016 reads and the extension server's port,
+    /// writes the client's connection settings that Siemens.OptiClient.RemoteControlAdapter reads and the extension server's port,
     /// and creates fenlaVik's class once, as Outlook does.
     /// </summary>
     public sealed class ContactCardFixture : IDisposable

@@ -17,8 +17,8 @@ using Xunit;
 namespace ContactCard.Tests
 {
     /// <summary>
-    /// The contact card as Outlook uses it (023, fed by 016's connector) and 016's connector as 023
-    /// uses it, with stubs/UcServer behind 016 and the Lync stand-in in this process.
+    /// The contact card as Outlook uses it (fenlaVik, fed by RemoteControlAdapter's connector) and that connector as fenlaVik
+    /// uses it, with stubs/UcServer behind the connector and the Lync stand-in in this process.
     /// </summary>
     public class ContactCardTests : IClassFixture<ContactCardFixture>, _IContactsAndGroupsCallback, _IContactEvents
     {

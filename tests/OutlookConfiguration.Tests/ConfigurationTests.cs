@@ -95,7 +95,7 @@ namespace OutlookConfiguration.Tests
 
         /// <summary>
         /// DeploymentFactory reads templates\PridaLor4Outlook.Deployments.xml from the install path
-        /// and creates the deployment it names for the host: 005's standalone Outlook deployment.
+        /// and creates the deployment it names for the host: the standalone Outlook deployment.
         /// </summary>
         [Fact]
         public void DeploymentFactoryCreatesTheStandaloneDeployment()

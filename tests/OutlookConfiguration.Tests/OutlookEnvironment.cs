@@ -13,7 +13,7 @@ namespace OutlookConfiguration.Tests
     /// <summary>
     /// A user as the add-in finds one: the user's folder (%APPDATA%) and the registry (Mono's
     /// machine hive) in a folder of their own, Outlook 2016 and the add-in installed (in this
-    /// output folder, which holds 034's templates\), a 1.3 configuration file, and the desktop client (stubs/Odc)
+    /// output folder, which holds the configuration part's templates\), a 1.3 configuration file, and the desktop client (stubs/Odc)
     /// started through the SDK lifecycle as in DelegatesFirst.Tests.
     /// </summary>
     public sealed class OutlookEnvironment : IDisposable

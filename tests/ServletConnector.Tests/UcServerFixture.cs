@@ -26,7 +26,7 @@ namespace ServletConnector.Tests
             _server = UcServerProcess.Run(port, string.Format("--user {0} --password {1} --heartbeat 1", User, Password));
         }
 
-        /// <summary>A connector as 087 makes one, logged in with the server's user.</summary>
+        /// <summary>A connector as Elmerio.OptiClient.ServletServices makes one, logged in with the server's user.</summary>
         public IxdefenServletConnector LoggedIn()
         {
             var connector = new IxdefenServletConnector(User, Address, IxdefenServletConnector.EncryptionType.NoEncryption, "Tests", "1.0");

@@ -12,7 +12,7 @@ using Xunit;
 namespace ServletServices.Tests
 {
     /// <summary>
-    /// Runs stubs/UcServer and the UC client (019's Main) with the servlet provider set up for it
+    /// Runs stubs/UcServer and the UC client (PridaLor.UCConnector.Exe's Main) with the servlet provider set up for it
     /// (the settings the options would keep: the server's address as "rules view" and port, the
     /// user and the encrypted password, here a wrong one), until the provider has logged on and its
     /// WebSocket is open; ends both at the end. The user answers the credentials dialog the wrong password brings: asks for

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace ServletServices.Tests
 {
-    // 016's contact-card connector as the contact card (023) uses it, inside the client: it reads
-    // presence through the client's IOccaContacts service (087's contact service).
+    // RemoteControlAdapter's contact-card connector as the contact card (fenlaVik) uses it, inside the client: it reads
+    // presence through the client's IOccaContacts service (the servlet services' contact service).
     [Collection("Client")]
     public class ContactCardConnectorTests
     {

@@ -15,7 +15,7 @@ namespace SharedServices.Tests
     /// <summary>
     /// Runs stubs/UcServer (UcServer.exe --port N) on a free loopback port, keeps the provider's
     /// connection settings in the client's configuration as its options page would, and runs the
-    /// client (019's Main) until the SOAP provider has logged on; at the end the client is shut
+    /// client (PridaLor.UCConnector.Exe's Main) until the SOAP provider has logged on; at the end the client is shut
     /// down by its topic and the server stopped.
     /// </summary>
     public sealed class ClientFixture : IDisposable

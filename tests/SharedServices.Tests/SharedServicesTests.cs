@@ -16,7 +16,7 @@ using SymphoniaPresence = Siemens.Symphonia.Services.PresenceService.PresenceMan
 
 namespace SharedServices.Tests
 {
-    // The SOAP provider (088) in the client as the README starts it, against stubs/UcServer.
+    // The SOAP provider (Siemens.OptiClient.SharedServices) in the client as the README starts it, against stubs/UcServer.
     [Collection("Client")]
     public class SharedServicesTests
     {

@@ -17,7 +17,7 @@ namespace UCClient.Tests
     {
         private const string Key = "elmerio.opticlient.pluginintegration.pluginintegration/audioconferencerecordname";
 
-        // The client started as the exe starts it (-settings) finds 085 beside it, creates it with
+        // The client started as the exe starts it (-settings) finds Elmerio.OptiClient.PluginIntegration beside it, creates it with
         // its kept parameters and starts it; its page shows in the options dialog; a change
         // confirmed there is kept in the registry and announced (SettingsChanged); the plug-in is
         // stopped when the client ends, and the next start shows the change. Needs a display.
@@ -91,7 +91,7 @@ namespace UCClient.Tests
             }
         }
 
-        // 088's provider, created at the client's start with its connection set (no server needs to
+        // SharedServices' provider, created at the client's start with its connection set (no server needs to
         // answer), offers its services: they are found by their type.
         [Fact]
         public void SharedServicesAreFoundByType()

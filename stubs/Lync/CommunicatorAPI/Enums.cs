@@ -1,4 +1,4 @@
-// Stand-in for Office Communicator's CommunicatorAPI type library (Interop.CommunicatorAPI): the enums 069 uses.
+// Stand-in for Office Communicator's CommunicatorAPI type library (Interop.CommunicatorAPI): the enums Siemens.NorsaRio.Sdk.Osc.Names.Moc uses.
 namespace CommunicatorAPI
 {
     /// <summary>

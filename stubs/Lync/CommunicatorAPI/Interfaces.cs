@@ -1,4 +1,4 @@
-// Stand-in for Office Communicator's CommunicatorAPI type library (Interop.CommunicatorAPI): the interfaces 069 uses.
+// Stand-in for Office Communicator's CommunicatorAPI type library (Interop.CommunicatorAPI): the interfaces Siemens.NorsaRio.Sdk.Osc.Names.Moc uses.
 namespace CommunicatorAPI
 {
     public interface IMessengerContactAdvanced

@@ -1,4 +1,4 @@
-// Stand-in for the Lync (Office Communicator) program that the Lync exe (033) starts: it records each start, so the start can be seen.
+// Stand-in for the Lync (Office Communicator) program that the Lync exe starts: it records each start, so the start can be seen.
 using System;
 using System.IO;
 
