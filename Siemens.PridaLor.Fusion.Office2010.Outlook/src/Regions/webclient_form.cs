@@ -52,7 +52,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
         {
             StringBuilder user_agent_string = new StringBuilder(user_agent);
 
-            UrlMkSetSessionOption((int)URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
+            UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
 
             // The window icon depends on which product the registry says is installed.
             if (Registry.IsPridaLorUcConnector)

@@ -302,7 +302,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
             // Length is in characters, not bytes.
             try
             {
-                UrlMkSetSessionOption((int)URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
+                UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, user_agent_string, (uint)user_agent_string.Length, 0);
             }
             catch (DllNotFoundException)
             {
