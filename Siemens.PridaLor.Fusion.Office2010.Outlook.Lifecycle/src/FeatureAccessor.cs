@@ -651,7 +651,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle
         {
             // Convert.ToInt32 on an enum converts its underlying value. It throws
             // OverflowException if that value does not fit in an int.
-            return (int)Convert.ToInt32(enumValue);
+            return Convert.ToInt32(enumValue);
         }
 
         /// <summary>
