@@ -42,8 +42,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Common.Communication
             {
                 // The organizer is fetched again on each call, not taken from the value read in
                 // the constructor.
-                var entry = this.appointmentItem.GetOrganizer();
-                return entry;
+                return this.appointmentItem.GetOrganizer();
             }
             return null;
         }
