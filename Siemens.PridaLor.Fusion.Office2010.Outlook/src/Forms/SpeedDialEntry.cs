@@ -201,11 +201,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Forms
                 {
                     log.debug(String.Format("Searching address ({0}) over all UC contacts with Exchange fallback", mail));
                     ICommunicationAddress comminfo = null;
-                    var xx = (CommunicationAddressResolverFactory.getCommunicationAddressResolver(mail, rdoSession) as AbstractCommunicationAddressResolver);
-                    if (xx != null)
+                    var resolver = (CommunicationAddressResolverFactory.getCommunicationAddressResolver(mail, rdoSession) as AbstractCommunicationAddressResolver);
+                    if (resolver != null)
                     {
-                        xx.setRightClick(false);
-                        comminfo = xx.resolve(PhoneNumber.FindMode.All, true);
+                        resolver.setRightClick(false);
+                        comminfo = resolver.resolve(PhoneNumber.FindMode.All, true);
                     }
                     if (comminfo != null)
                     {
