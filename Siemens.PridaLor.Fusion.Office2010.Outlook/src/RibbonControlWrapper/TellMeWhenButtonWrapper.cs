@@ -70,9 +70,9 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
             try
             {
                 // find the pridaLorId
-                using (var existext = new SafeCOMObject(Globals.ThisAddIn.Application.ActiveExplorer()))
+                using (var activeExplorer = new SafeCOMObject(Globals.ThisAddIn.Application.ActiveExplorer()))
                 {
-                    var explorer = existext.Explorer;
+                    var explorer = activeExplorer.Explorer;
                     if (null != explorer)
                     {
                         using (var selectionObj = new SafeCOMObject(explorer.Selection))
