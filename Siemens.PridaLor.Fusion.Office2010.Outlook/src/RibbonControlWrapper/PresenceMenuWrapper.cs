@@ -164,10 +164,10 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                         // The button ID is the menu ID with the state ID appended, for example
                         // "menu" plus 2001 gives "menu2001". It must be unique because it keys
                         // ribbonControlWrappers; a duplicate state ID would make Add throw.
-                        string text = supportedUserPresenceStates[i].getID().ToString();
-                        string text2 = controlId + text;
-                        ribbonControlWrappers.Add(text2, new PresenceButtonWrapper(text2, supportedUserPresenceStates[i], enabled: true));
-                        Button ribbonControl = new Button(text2, null);
+                        string stateId = supportedUserPresenceStates[i].getID().ToString();
+                        string buttonId = controlId + stateId;
+                        ribbonControlWrappers.Add(buttonId, new PresenceButtonWrapper(buttonId, supportedUserPresenceStates[i], enabled: true));
+                        Button ribbonControl = new Button(buttonId, null);
                         setButtonCallbacks(ribbonControl);
                         menu.add(ribbonControl);
                     }
