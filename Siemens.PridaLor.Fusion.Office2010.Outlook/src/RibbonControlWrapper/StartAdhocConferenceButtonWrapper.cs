@@ -56,7 +56,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         protected override void init()
         {
             List<ICommunicationAddress> list = null;
-            List<PhoneNumber> list2 = null;
+            List<PhoneNumber> phoneNumbers = null;
             try
             {
                 communicationAddresses.Clear();
@@ -68,8 +68,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                 }
                 foreach (ICommunicationAddress item in list)
                 {
-                    list2 = item.getPhoneNumbers();
-                    if (list2 != null && list2.Count != 0)
+                    phoneNumbers = item.getPhoneNumbers();
+                    if (phoneNumbers != null && phoneNumbers.Count != 0)
                     {
                         communicationAddresses.Add(item);
                     }
@@ -154,7 +154,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
         private List<ICommunicationAddress> resolveCommunicationAddresses()
         {
             List<ICommunicationAddress> list = new List<ICommunicationAddress>();
-            List<ICommunicationAddress> list2 = new List<ICommunicationAddress>();
+            List<ICommunicationAddress> detailedAddresses = new List<ICommunicationAddress>();
             Microsoft.Office.Interop.Outlook.Explorer explorer = get_explorer();
             Selection selection = explorer.Selection;
             if (selection.Count > 0)
@@ -209,15 +209,15 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                                 ICommunicationAddress ica = resolver.resolve(PhoneNumber.FindMode.UNKNOWN, true);
                                 if (ica != null)
                                 {
-                                    list2.Add(ica);
+                                    detailedAddresses.Add(ica);
                                 }
                             }
                         }
                     }
-                    if (list2.Count > 0)
+                    if (detailedAddresses.Count > 0)
                     {
                         list.Clear();
-                        list = list2;
+                        list = detailedAddresses;
                     }
                     #endregion
                 }
