@@ -155,8 +155,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.RibbonControlWrapper
                     // Button ids are the menu id plus the entry name, so ids stay unique per menu
                     // only while entry names are unique.
                     string buttonId = controlId + buttonName.Replace(' ', '_');
-                    PridaLorPaneButtonWrapper scapePaneWrapper = new PridaLorPaneButtonWrapper(buttonName, buttonId, this, true);
-                    ribbonControlWrappers.Add(buttonId, scapePaneWrapper);
+                    PridaLorPaneButtonWrapper paneButtonWrapper = new PridaLorPaneButtonWrapper(buttonName, buttonId, this, true);
+                    ribbonControlWrappers.Add(buttonId, paneButtonWrapper);
 
                     Button button = new Button(buttonId, null);
 
