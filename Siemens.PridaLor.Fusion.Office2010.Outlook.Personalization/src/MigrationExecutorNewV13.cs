@@ -40,19 +40,19 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
                     string source = null;
                     string destin = null;
                     try {
-                        FileInfo source1 = new FileInfo(fileNameAndPath);
-                        FileInfo destin1 = new FileInfo(Path.Combine(configPath, source1.Name));
-                        source = source1.FullName;
-                        destin = destin1.FullName;
+                        FileInfo sourceFile = new FileInfo(fileNameAndPath);
+                        FileInfo destinationFile = new FileInfo(Path.Combine(configPath, sourceFile.Name));
+                        source = sourceFile.FullName;
+                        destin = destinationFile.FullName;
 
-                        log.info("Copy '" + source1.FullName + "' to '" + destin1.FullName + "'");
-                        if (!destin1.Directory.Exists) {
-                            destin1.Directory.Create();
+                        log.info("Copy '" + sourceFile.FullName + "' to '" + destinationFile.FullName + "'");
+                        if (!destinationFile.Directory.Exists) {
+                            destinationFile.Directory.Create();
                         }
                         // CopyTo without overwrite throws when the file already exists, so
                         // existing user files are kept and the failure is logged only at verbose
                         // level.
-                        source1.CopyTo(destin1.FullName);
+                        sourceFile.CopyTo(destinationFile.FullName);
                     } catch (Exception ex) {
                         log.verbose("failed to copy file from {0} to {1}", source, destin);
                         log.verbose("reason {0}", ex);
