@@ -45,11 +45,11 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle
             else
                 log.debug("Do not start timer for polling the Out-Of-Office state. Let's just monitoring the add-in state");
             // The timer runs in both modes; the flag only changes what each tick does.
-            starOffLineModeTimer();
+            startOffLineModeTimer();
 
         }
 
-        private void starOffLineModeTimer()
+        private void startOffLineModeTimer()
         {
             // Repeated activate calls keep the existing timer instead of adding a second one.
             if (offlineModeStatusTimer == null)
