@@ -1081,13 +1081,13 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Regions
                 }
                 if (mailItem.Sender != null) {
                     log.verbose("searching cache for address {0}", mailItem.Sender.Address);
-                    var cical = Fusion4Office.Outlook.Common.Cache.Instance.GetContactInformation(mailItem.Sender.Address);
-                    if (cical != null) {
+                    var cachedContact = Fusion4Office.Outlook.Common.Cache.Instance.GetContactInformation(mailItem.Sender.Address);
+                    if (cachedContact != null) {
                         log.verbose("contact found in cache");
-                        if (cical.UcPhoneNumbers != null && cical.UcPhoneNumbers.Count > 0) {
-                            phones = cical.UcPhoneNumbers;
-                        } else if (cical.PhoneNumbers != null && cical.PhoneNumbers.Count > 0) {
-                            phones = cical.PhoneNumbers;
+                        if (cachedContact.UcPhoneNumbers != null && cachedContact.UcPhoneNumbers.Count > 0) {
+                            phones = cachedContact.UcPhoneNumbers;
+                        } else if (cachedContact.PhoneNumbers != null && cachedContact.PhoneNumbers.Count > 0) {
+                            phones = cachedContact.PhoneNumbers;
                         }
                     }
                 }
