@@ -1077,36 +1077,36 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider
             UserPresenceState userPresenceState = null;
             // Any status not matched below stays USER_STATUS_UNKNOWN and is still returned as a
             // UserPresenceState.
-            PridaLorUserPresenceState oSCUSP = PridaLorUserPresenceState.USER_STATUS_UNKNOWN;
+            PridaLorUserPresenceState pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_UNKNOWN;
             if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.Available))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_AVAILABLE;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_AVAILABLE;
             }
             else if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.BeRightBack))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_BE_RIGHT_BACK;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_BE_RIGHT_BACK;
             }
             else if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.Busy))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_BUSY;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_BUSY;
             }
             else if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.DoNotDisturb))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_NO_INTERRUPTIONS;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_NO_INTERRUPTIONS;
             }
             else if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.IsInAMeeting))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_IN_MEETING;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_IN_MEETING;
             }
             else if (presenceState.Equals(FormTellMeWhenSettings.PresenceStatus.Unavailable))
             {
-                oSCUSP = PridaLorUserPresenceState.USER_STATUS_UNAVAILABLE;
+                pridaLorPresenceState = PridaLorUserPresenceState.USER_STATUS_UNAVAILABLE;
             }
-            // Always true here, because oSCUSP starts at USER_STATUS_UNKNOWN and every branch
+            // Always true here, because pridaLorPresenceState starts at USER_STATUS_UNKNOWN and every branch
             // assigns another constant.
-            if (oSCUSP != null)
+            if (pridaLorPresenceState != null)
             {
-                userPresenceState = new UserPresenceState(oSCUSP.getID(), oSCUSP.getName());
+                userPresenceState = new UserPresenceState(pridaLorPresenceState.getID(), pridaLorPresenceState.getName());
             }
             return userPresenceState;
         }
