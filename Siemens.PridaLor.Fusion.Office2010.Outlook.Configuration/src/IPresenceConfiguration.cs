@@ -38,7 +38,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Configuration
         /// </summary>
         void setVersion(string newVersion);
 
-        // custom menu entries of Lync (033 writes them into Lync's registry)
+        // custom menu entries of Lync (the Lync exe writes them into Lync's registry)
         Menu getCallMenu();
         Menu getAdHocConfMenu();
         Menu getSchedConfMenu();

@@ -1,4 +1,4 @@
-// Does Outlook's part for the Outlook add-in (040): a stand-in Outlook with a few items, the add-in loaded as VSTO loads it, and its ribbon called as Office calls it.
+// Does Outlook's part for the Outlook add-in: a stand-in Outlook with a few items, the add-in loaded as VSTO loads it, and its ribbon called as Office calls it.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

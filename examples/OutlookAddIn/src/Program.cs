@@ -1,4 +1,4 @@
-// Does Outlook's part for the Outlook add-in (040): asks it for each ribbon and calls ribbon callbacks on a selection, printing each result.
+// Does Outlook's part for the Outlook add-in: asks it for each ribbon and calls ribbon callbacks on a selection, printing each result.
 using System;
 using System.IO;
 using System.Threading;
