@@ -58,6 +58,20 @@ namespace Diagnosis.Tests
         }
 
         [Fact]
+        public void SettingTheDlcTracePathsKeepsTheirFlagsOn()
+        {
+            RegistryConfiguration configuration = new RegistryConfiguration(TraceKey, null, null, null, null);
+            configuration.setTraceXmlContentOn();
+            configuration.setTraceTransformVerboseOn();
+
+            configuration.setDLCTraceXMLContentPath(@"C:\Trace\xml\");
+            configuration.setDLCTransformTraceVerbosePath(@"C:\Trace\transform\");
+
+            Assert.True(configuration.isXmlContentTraceOn());
+            Assert.True(configuration.isTransformVerboseTraceOn());
+        }
+
+        [Fact]
         public void TraceOnOffOfALog4NetApplicationRewritesTheThresholdOfItsFile()
         {
             string file = Path.Combine(env.Root, "log4net_outlook.xml");

@@ -443,7 +443,7 @@ namespace OCDIAG.Data
         {
             try
             {
-                _registryHandlerDLC.Write(_regRootKey, "DLCTraceXMLContent", path, true);
+                _registryHandlerDLC.Write(_regRootKey, "DLCTraceXMLContentPath", path, true);
                 update();
             }
             catch (Exception ex)
@@ -455,7 +455,7 @@ namespace OCDIAG.Data
         {
             try
             {
-                _registryHandlerDLC.Write(_regRootKey, "DLCTransformTraceVerbose", path, true);
+                _registryHandlerDLC.Write(_regRootKey, "DLCTransformTraceVerbosePath", path, true);
                 update();
             }
             catch (Exception ex)
