@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using Microsoft.Win32;
+using OCDIAG.Data;
 using OCDIAG.Forms;
 using Xunit;
 
@@ -52,6 +53,26 @@ namespace Diagnosis.Tests
             }
             // The text files built for the zip are temporary.
             Assert.False(File.Exists(Path.Combine(env.Temp, "Network.txt")));
+        }
+
+        [Fact]
+        public void CollectDiagnosisDataFromTheCommandLineWithTheOdcTabHiddenStillWritesTheZip()
+        {
+            IConfiguration config = ConfigurationFactory.getConfiguration();
+            string zip = Path.Combine(env.Root, "diagnosis-without-odc.zip");
+            config.UI.ODC = false;
+            try
+            {
+                using (new MainForm(new[] { "-collectDiagnosisData", zip }))
+                {
+                }
+            }
+            finally
+            {
+                config.UI.ODC = true;
+            }
+
+            Assert.True(File.Exists(zip));
         }
     }
 }

@@ -746,7 +746,8 @@ namespace OCDIAG.Forms
             // after init has assigned that control's Configuration.
             showTraceOverviewItems();
 
-            initTraceOnOffButton();
+            if (bstrC20_Control_ODC != null)
+                initTraceOnOffButton();
 
             InitializeDumpButtonWatcher();
         }
