@@ -2696,7 +2696,7 @@ namespace OCDIAG.Forms
         }
 
         /// <summary>
-        /// Requires bstrC20_Control_ODC to be set; customizeUI nulls it when the ODC tab is hidden.
+        /// customizeUI nulls bstrC20_Control_ODC when the ODC tab is hidden; then only the keys are copied.
         /// </summary>
         private void CorrectRegistryKeys()
         {
@@ -2719,7 +2719,8 @@ namespace OCDIAG.Forms
             {
                 OCDIAG.Utils.RegistryUtils.CopyLocalMachineToCurrentUser(@"SOFTWARE\Siemens\SoftOla\Trace");
             }
-            bstrC20_Control_ODC.setConfigurationCurrentUserSettings();
+            if (bstrC20_Control_ODC != null)
+                bstrC20_Control_ODC.setConfigurationCurrentUserSettings();
         }
 
         private System.ComponentModel.IContainer components = null;
