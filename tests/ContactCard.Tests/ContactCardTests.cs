@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -121,6 +124,19 @@ namespace ContactCard.Tests
             Assert.Equal("hello gina@uc.local chat", listener.Heard);
         }
 
+        [Fact]
+        public void TheExtensionServerIsNotReachedThroughTheNetworkAddress()
+        {
+            // the machine's own network address stands in for a client on another machine
+            IPAddress address = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().UnicastAddresses).Select(u => u.Address)
+                .FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a));
+            if (address == null)
+                return;
+            IServerObject server = Extension(address.ToString());
+
+            Assert.Throws<RemotingException>(() => server.PublishMessage("hello", "gina@uc.local", "chat", "gina@uc.local"));
+        }
+
         private Contact LookUp(string address)
         {
             ILyncClient client = (ILyncClient)_card.Office.GetInterface(Version, OIInterface.oiInterfaceILyncClient);
@@ -145,7 +161,7 @@ namespace ContactCard.Tests
         private static bool s_channel;
 
         /// <summary>The extension's view of the contact-card server, over .NET Remoting.</summary>
-        private IServerObject Extension()
+        private IServerObject Extension(string host = "127.0.0.1")
         {
             lock (s_lock)
             {
@@ -157,7 +173,7 @@ namespace ContactCard.Tests
                     s_channel = true;
                 }
             }
-            return (IServerObject)Activator.GetObject(typeof(IServerObject), "tcp://127.0.0.1:" + _card.ExtensionPort + "/contactcard.server.remote");
+            return (IServerObject)Activator.GetObject(typeof(IServerObject), "tcp://" + host + ":" + _card.ExtensionPort + "/contactcard.server.remote");
         }
 
         public class Listener : MarshalByRefObject

@@ -202,6 +202,7 @@ namespace fenlaVik
                 Hashtable tc = new Hashtable();
                 tc["port"] = settings.port;
                 tc["name"] = serverURI;     // To assign a channel name.
+                tc["rejectRemoteRequests"] = true;  // Clients on this machine only: the full type filter below takes their event handlers.
 
                 BinaryServerFormatterSinkProvider l_sinfo = new BinaryServerFormatterSinkProvider();
                 l_sinfo.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;  // To solve MS security fix in .NET 4.0,
