@@ -347,7 +347,7 @@ namespace PridaLor.Connector
             // preventEmailNotification.
             if (dtoConference != null && string.IsNullOrEmpty(dtoConference.creator))
             {
-                dtoConference.creator = ServletConnectorRequest.Instance.GetUser().UserId;
+                dtoConference.creator = ServletConnectorRequest.Instance.GetUser()?.UserId;
                 global::ServletConnector.net.pridalor.clientapi.ServletConnector.proto.User user = ServletConnectorRequest.Instance.GetUser();
                 if (user != null)
                 {

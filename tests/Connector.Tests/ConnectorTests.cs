@@ -72,6 +72,8 @@ namespace Connector.Tests
                     Assert.Equal(UcServer.User, logon.SymUserId);
                     Assert.Equal("SymPassphrase", logon.LoginType);
                     Assert.False(addin.WaitLogged(0));
+                    // Without a logon there is no user to make the creator: the creation fails.
+                    Assert.Null(addin.CreateConference("Weekly", "bob@example.com"));
                 }
                 finally
                 {
