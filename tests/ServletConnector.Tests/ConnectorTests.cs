@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Threading;
 using net.pridalor.clientapi.ServletConnector.proto;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ServletConnector.Exceptions;
 using ServletConnector.net.pridalor.clientapi.ServletConnector;
 using ServletConnector.net.pridalor.clientapi.ServletConnector.proto;
@@ -91,6 +93,15 @@ namespace ServletConnector.Tests
 
             rules.DeleteRuleCard(id);
             Assert.Throws<NotFoundException>(() => rules.GetRuleCard(id));
+        }
+
+        [Fact]
+        public void RuleCard_PresenceConditionWithSeveralStatuses_IsRead()
+        {
+            JToken statuses = JToken.Parse("{\"statuses\":[\"busy\",\"meeting\"]}");
+            var card = JsonConvert.DeserializeObject<RuleCard>(new JObject { ["name"] = "Meetings", ["presenceConditionn"] = statuses }.ToString());
+
+            Assert.True(JToken.DeepEquals(statuses, JToken.FromObject(card.PresenceCondition)));
         }
 
         [Fact]

@@ -259,7 +259,7 @@ namespace ServletConnector.net.pridalor.clientapi.ServletConnector.proto
         /// Presence statuses
         /// </summary>
         [Newtonsoft.Json.JsonProperty("statuses", ItemConverterType = typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
-        public UserPresence? Statuses { get; set; }
+        public UserPresence[] Statuses { get; set; }
     }
 
     /// <summary>
