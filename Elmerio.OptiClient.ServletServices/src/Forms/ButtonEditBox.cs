@@ -12,7 +12,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
 {
     public partial class ButtonEditBox : UserControl
     {
-        private ButtonExAction action;
+        private ButtonExAction action = new ButtonExAction();
 
         public ButtonEditBox(ButtonExAction Action, string selectedPhoneNumber)
         {
@@ -71,8 +71,7 @@ namespace Elmerio.OptiClient.ServletServices.Forms
                     {
                         ButtonExEventArgs b = new ButtonExEventArgs();
                         // The same action instance is reused, so each valid Enter overwrites its
-                        // result before the event is raised. Enter handling needs a non-null
-                        // Action.
+                        // result before the event is raised. Without an Action it is a device entry.
                         action.result = number;
                         b.action = action;
                         OnClickEvent(b);
