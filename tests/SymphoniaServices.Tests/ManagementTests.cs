@@ -1,5 +1,7 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.ConferencingService;
 using Siemens.Symphonia.Services.ConferencingWebService;
 using Siemens.Symphonia.Services.ContactService;
@@ -146,6 +148,27 @@ namespace SymphoniaServices.Tests
             var pair = new KeyValuesPairDTO { key = "ringtone", values = new[] { "bells" } };
             Assert.True(preferences.ModifyOrCreate(new UserPreferencesDTO { scope = "client", userId = me, keyValuePairs = new[] { pair } }).Successful);
             Assert.Equal("bells", preferences.Retrieve("client", me).UserPreferencesDTO.keyValuePairs.Single(p => p.key == "ringtone").values.Single());
+        }
+
+        /// <summary>The address of the server in use moved to a port where nothing answers, as when that server goes down.</summary>
+        private static void ServerInUseGoesDown(UserPreferencesManagement preferences)
+        {
+            preferences.ServiceInfo.URI = new UriBuilder(preferences.ServiceInfo.URI) { Port = UcServerProcess.FreePort() }.Uri.ToString();
+        }
+
+        [Fact]
+        public void AServerThatWentDownIsNotChosenAgain()
+        {
+            var preferences = new UserPreferencesManagement();
+            _server.Logon(preferences.Start);
+            preferences.ServiceInfo = new ServiceParameter { URI = preferences.ServiceInfo.URI, Proxy = preferences.ServiceInfo.Proxy };
+            // the first failure moves to a server the service looked up itself, which then goes down too
+            for (int i = 0; i < 2; i++)
+            {
+                ServerInUseGoesDown(preferences);
+                Record.Exception(() => preferences.DeleteScope("client"));
+            }
+            Assert.True(preferences.Retrieve("client", new UserIdentityDTO { fullyQualifiedUserId = Alice }).Successful);
         }
 
         [Fact]

@@ -268,7 +268,6 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in DeleteAsync", "SYPRF");
-				base.ServiceInfo = null;
 				// Only the server is switched here; the request itself is not sent again, so the
 				// new server is used from the next call on.
 				base.ServiceInfo = this.GetServiceInfo();
@@ -324,7 +323,6 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in DeleteScope", "SYPRF");
-				base.ServiceInfo = null;
 				base.ServiceInfo = this.GetServiceInfo();
 				if (base.ServiceInfo == null)
 				{
@@ -372,7 +370,6 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in DeleteScopeAsync", "SYPRF");
-				base.ServiceInfo = null;
 				base.ServiceInfo = this.GetServiceInfo();
 				if (base.ServiceInfo == null)
 				{
@@ -454,7 +451,6 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in ModifyOrCreateAsync", "SYPRF");
-				base.ServiceInfo = null;
 				base.ServiceInfo = this.GetServiceInfo();
 				if (base.ServiceInfo == null)
 				{
@@ -543,7 +539,6 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in RetrieveAsync", "SYPRF");
-				base.ServiceInfo = null;
 				base.ServiceInfo = this.GetServiceInfo();
 				if (base.ServiceInfo == null)
 				{
