@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.ConferencingService;
@@ -154,6 +155,17 @@ namespace SymphoniaServices.Tests
         private static void ServerInUseGoesDown(UserPreferencesManagement preferences)
         {
             preferences.ServiceInfo.URI = new UriBuilder(preferences.ServiceInfo.URI) { Port = UcServerProcess.FreePort() }.Uri.ToString();
+        }
+
+        [Fact]
+        public void AScopeNotDeletedBecauseItsServerIsDownIsReportedThoughAnotherServerIsLeft()
+        {
+            var preferences = new UserPreferencesManagement();
+            _server.Logon(preferences.Start);
+            preferences.ServiceInfo = new ServiceParameter { URI = preferences.ServiceInfo.URI, Proxy = preferences.ServiceInfo.Proxy };
+            ServerInUseGoesDown(preferences);
+            Assert.Throws<WebException>(() => preferences.DeleteScope("client"));
+            preferences.DeleteScope("client");
         }
 
         [Fact]

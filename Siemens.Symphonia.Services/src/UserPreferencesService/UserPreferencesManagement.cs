@@ -323,13 +323,12 @@ namespace Siemens.Symphonia.Services.UserPreferencesService
 			{
 				if (Trace.Active)
 					Trace.WriteLine("Error in DeleteScope", "SYPRF");
+				// The scope was not deleted, so the exception is passed on even when another server
+				// was found; that server is used from the next call on.
 				base.ServiceInfo = this.GetServiceInfo();
-				if (base.ServiceInfo == null)
-				{
-					if (Trace.Active)
-						Trace.WriteLine(ex.Message, "SYPRF");
-					throw ex;
-				}
+				if (Trace.Active)
+					Trace.WriteLine(ex.Message, "SYPRF");
+				throw ex;
 			}
 			catch (Exception ex)
 			{
