@@ -202,9 +202,9 @@ namespace Siemens.OptiClient.SharedServices
 
             UserPreferencesDtoResultArgs result = m_managementUserPreferences.Retrieve(sScope, userIdentity);
 
-            // A failed or empty retrieve is treated as "scope not stored yet": a fresh DTO holding
-            // only the new pairs is built, so a transient retrieve failure can replace the whole
-            // stored scope with just these pairs.
+            // An empty retrieve means "scope not stored yet": a fresh DTO holding only the new pairs
+            // is built. A failed retrieve writes nothing, so the stored scope is not replaced by
+            // just these pairs.
             if (result.Successful && (result.UserPreferencesDTO != null))
             {
                 userPreferencesDTO = result.UserPreferencesDTO;
@@ -219,12 +219,18 @@ namespace Siemens.OptiClient.SharedServices
                 }
                 userPreferencesDTO.keyValuePairs = mergedPairs.ToArray();
             }
-            else
+            else if (result.Successful)
             {
                 userPreferencesDTO = new UserPreferencesDTO();
                 userPreferencesDTO.userId = GetUserIdentity();
                 userPreferencesDTO.keyValuePairs = aKeyValuesPair.ToArray();
                 userPreferencesDTO.scope = sScope;
+            }
+            else
+            {
+                m_Infoitem.ChangeTo(ComponentStates.Error, result.ProblemText, result.SolutionText);
+                TWL("Save", "false, retrieve failed");
+                return;
             }
 
             // One round trip writes the whole merged scope; the error state set on failure stays

@@ -189,6 +189,20 @@ namespace SharedServices.Tests
             Assert.Null(preferences.Get("deleted", "colour"));
         }
 
+        // A save while the scope cannot be read (its server has just gone down and another is
+        // taken) leaves the pairs stored before in place.
+        [Fact]
+        public void UserPreferencesAreKeptWhenTheScopeCannotBeRead()
+        {
+            var preferences = _client.Service<UserPreferencesService>();
+            Behind(preferences, "StartServiceTask");
+            preferences.Save("kept", new Siemens.OptiClient.UserPreferencesService.KeyValuePair { Key = "colour", Values = new[] { "blue" } });
+            var management = (Siemens.Symphonia.Services.UserPreferencesService.UserPreferencesManagement)Field(preferences, "m_managementUserPreferences");
+            management.ServiceInfo = new Siemens.Symphonia.Services.ServiceParameter { URI = new UriBuilder(management.ServiceInfo.URI) { Port = global::Tests.Shared.UcServerProcess.FreePort() }.Uri.ToString(), Proxy = management.ServiceInfo.Proxy };
+            preferences.Save("kept", new Siemens.OptiClient.UserPreferencesService.KeyValuePair { Key = "size", Values = new[] { "large" } });
+            Assert.Equal(new[] { "blue" }, preferences.Get("kept", "colour").Values);
+        }
+
         // The device a presence status forwards to is kept on the server and read back.
         [Fact]
         public void PresenceTargetIsKeptAndRead()
