@@ -31,10 +31,9 @@ namespace Siemens.NorsaRio.Sdk.Osc.Common.Exception
 			SDKException ex;
 			if (fullQualifiedExceptionName != null) {
                 // The namespace before the last dot is used as the assembly name, so
-                // "A.B.FooException" loads assembly "A.B". A name with no dot gives index -1,
-                // Substring throws, and the catch below wraps it.
+                // "A.B.FooException" loads assembly "A.B"; a name with no dot is used whole.
                 int index = fullQualifiedExceptionName.LastIndexOf(".");
-                string assemblyStr = fullQualifiedExceptionName.Substring(0, index);
+                string assemblyStr = index >= 0 ? fullQualifiedExceptionName.Substring(0, index) : fullQualifiedExceptionName;
 				try {
                     Type exceptionType = System.Reflection.Assembly.Load(assemblyStr).GetType(fullQualifiedExceptionName, true, true);
                     // Only SDKException subtypes may be created from a remote name; any other type
