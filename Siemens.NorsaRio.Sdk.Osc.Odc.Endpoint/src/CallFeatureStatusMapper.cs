@@ -61,12 +61,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.Endpoint
         }
 
         /// <summary>
-        /// Builds a key/value property: the key is the ODC feature's ToString text and the value is
-        /// the flag's "True" or "False".
+        /// Builds a key/value property: the key is the ODC feature's ToString text with the
+        /// CALL_FEATURE_ prefix and the value is the flag's "True" or "False".
         /// </summary>
         public static OptiClient.RemoteControlObjects.Property mapToODCProperty(CallFeatureStatus apiCallFeatureStatus)
         {
-            return new OptiClient.RemoteControlObjects.Property() { key = CallFeatureMapper.mapToODCObject(apiCallFeatureStatus.getFeature()).ToString(), value = apiCallFeatureStatus.isActive().ToString() };
+            return new OptiClient.RemoteControlObjects.Property() { key = "CALL_FEATURE_" + CallFeatureMapper.mapToODCObject(apiCallFeatureStatus.getFeature()).ToString(), value = apiCallFeatureStatus.isActive().ToString() };
         }
 
         /// <summary>

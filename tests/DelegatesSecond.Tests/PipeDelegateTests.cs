@@ -16,6 +16,8 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.ExtendedView;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.InstantMessaging;
 using Xunit;
 using BComConnection = Siemens.NorsaRio.Sdk.Osc.Delegates.BCom.Connection;
+using CallFeature = Siemens.NorsaRio.Sdk.Osc.Delegates.Endpoint.CallFeature;
+using CallFeatureStatusMapper = Siemens.NorsaRio.Sdk.Osc.Odc.Endpoint.CallFeatureStatusMapper;
 using Contact = Siemens.NorsaRio.Sdk.Osc.Delegates.Common.Contact;
 
 namespace DelegatesSecond.Tests
@@ -142,6 +144,15 @@ namespace DelegatesSecond.Tests
             Assert.Equal(AudioChannel.HANDSET_OUTPUT, handset.getAudioChannel());
             Assert.Equal(70, handset.getVolume());
             Assert.Contains(endpoint.getAudioChannels(), v => v.getAudioChannel() == AudioChannel.HANDSFREE_OUTPUT && v.getVolume() == 50);
+        }
+
+        [Fact]
+        public void CallFeatureStatusPropertyMapsBackToItsFeature()
+        {
+            CallFeatureStatus mapped = CallFeatureStatusMapper.mapToAPIObject(CallFeatureStatusMapper.mapToODCProperty(new CallFeatureStatus(CallFeature.MUTE, true)));
+
+            Assert.Equal(CallFeature.MUTE, mapped.getFeature());
+            Assert.True(mapped.isActive());
         }
 
         [Fact]
