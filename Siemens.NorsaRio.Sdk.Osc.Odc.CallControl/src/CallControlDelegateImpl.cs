@@ -660,8 +660,12 @@ namespace Siemens.NorsaRio.Sdk.Osc.Odc.CallControl
             // Only one event listener is held. Adding a second one replaces the first rather than
             // adding to it.
             this.listener = listener;
-            // Every call subscribes again and overwrites the stored subscription. Only the most
-            // recent subscription is kept for removeCallControlEventListener to release.
+            // A subscription from an earlier call is released before subscribing again, so each
+            // event is handled once and removeCallControlEventListener releases the only one.
+            if (subscription != null)
+            {
+                this.unsubscribe(subscription);
+            }
             subscription = this.subscribe(typeof(OptiClient.RemoteControlObjects.CallControlEvent), this);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Siemens.NorsaRio.Sdk.Osc.Common.Exception;
 using Siemens.NorsaRio.Sdk.Osc.Communication.Request;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.AppShare;
@@ -106,6 +107,30 @@ namespace DelegatesSecond.Tests
 
             Assert.Equal("Call Control", title.Wait());
             Assert.NotEqual(0, listener.ProcessId);
+        }
+
+        [Fact]
+        public void CallControlListenerReplacedByAnotherHearsEachEventOnce()
+        {
+            CallControlDelegate callControl = CallControlDelegateFactory.getInstance();
+            VoiceMailRecorder first = new VoiceMailRecorder();
+            VoiceMailRecorder second = new VoiceMailRecorder();
+            callControl.addCallControlEventListener(first);
+            callControl.addCallControlEventListener(second);
+            try
+            {
+                callControl.showVoiceMailAccessWindow();
+
+                Assert.Equal(0, second.Changed.Wait());
+                // A second delivery of the same event would follow at once on the same thread.
+                Thread.Sleep(500);
+                Assert.Equal(1, second.Calls);
+                Assert.Equal(0, first.Calls);
+            }
+            finally
+            {
+                callControl.removeCallControlEventListener(second);
+            }
         }
 
         [Fact]
@@ -368,6 +393,18 @@ namespace DelegatesSecond.Tests
             {
                 ProcessId = processId;
                 Window.Set(result.isSuccessful() ? windowTitle : "failed: " + result.getCause());
+            }
+        }
+
+        private class VoiceMailRecorder : CallControlEventListener
+        {
+            public readonly Arrival<int> Changed = new Arrival<int>();
+            public int Calls;
+
+            public void onNumberOfUnhearedVoiceMailsChanged(int numberOfUnhearedVoiceMails)
+            {
+                Interlocked.Increment(ref Calls);
+                Changed.Set(numberOfUnhearedVoiceMails);
             }
         }
 
