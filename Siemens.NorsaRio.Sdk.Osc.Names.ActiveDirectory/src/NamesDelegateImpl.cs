@@ -32,6 +32,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
                     throw new ArgumentNullException("URI must not be null.");
                 throw new ArgumentException("URI must not be empty.");
             }
+            DirectoryEntry rootEntry = null;
+            DirectorySearcher mySearcher = null;
             try
             {
                 // fix to manage uri that may have a "sip:" as prefix
@@ -62,13 +64,13 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
                 string[] loadProperties = {"fullname"}; //We want only the fullname. 
 
                 // load the domain into a director entry
-                DirectoryEntry rootEntry = new DirectoryEntry("LDAP://" + domainName, null, null,
+                rootEntry = new DirectoryEntry("LDAP://" + domainName, null, null,
                     AuthenticationTypes.Secure);
                 log.info("findContact() looking for= " + uri + ", domain=" + domainName + ", using filter=" +
                          strFilter);
 
                 // search for users in domain
-                DirectorySearcher mySearcher = new DirectorySearcher(rootEntry)
+                mySearcher = new DirectorySearcher(rootEntry)
                 {
                     SearchScope = SearchScope.Subtree,
                     ReferralChasing = ReferralChasingOption.All
@@ -91,6 +93,8 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
                     log.info("findContact() looking how for contact= " + uri + ", domain=" + domainName +
                              ", using filter=" + strFilter);
 
+                    mySearcher.Dispose();
+                    rootEntry.Dispose();
                     // load the domain into a director entry
                     rootEntry = new DirectoryEntry("LDAP://" + domainName, null, null,
                         AuthenticationTypes.Secure);
@@ -114,7 +118,7 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
 
                     // The attributes are read from the full directory entry rather than from the
                     // search result, so they are not limited by PropertiesToLoad.
-                    DirectoryEntry userEntry = result.GetDirectoryEntry();
+                    using DirectoryEntry userEntry = result.GetDirectoryEntry();
 
                     // Each attribute keeps only its first value; multi-valued attributes lose the
                     // rest. A missing or empty attribute leaves the variable null.
@@ -230,6 +234,11 @@ namespace Siemens.NorsaRio.Sdk.Osc.Names.ActiveDirectory
             catch (Exception e)
             {
                 log.error("Error accessing Active Directory: " + e, e);
+            }
+            finally
+            {
+                mySearcher?.Dispose();
+                rootEntry?.Dispose();
             }
 
             return null;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.Common;
@@ -41,6 +42,24 @@ namespace DelegatesSecond.Tests
                 Contact[] found = directory.findContacts("ran");
                 Assert.Equal(new[] { "frank@example.com", "grant@example.com" }, found.Select(c => c.getContactId().getId()).OrderBy(id => id));
                 Assert.Null(directory.findContact("nobody@example.com"));
+            }
+        }
+
+        [Fact]
+        public void ActiveDirectoryLookupLeavesNoConnectionOpen()
+        {
+            using (new DirectoryServer(
+                User("Frank Ad", "frank", "frank@example.com", "+49 89 7005", "+49 170 7005"),
+                Contact("Grant Contact", "grant@example.com", "+49 89 7006")))
+            {
+                NamesDelegate directory = NamesDelegateFactory.getInstances()[0];
+
+                Assert.NotNull(directory.findContact("frank@example.com"));
+                Assert.NotNull(directory.findContact("Grant Contact"));
+                Assert.Null(directory.findContact("nobody@example.com"));
+
+                Assert.DoesNotContain(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections(),
+                    c => c.RemoteEndPoint.Port == 389 && c.State == TcpState.Established);
             }
         }
 
