@@ -75,6 +75,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
         private void createMigrationTable() {
             Dictionary<string, IMigrationExecutor> to12Version = new Dictionary<string, IMigrationExecutor>();
             to12Version.Add("1.3", new MigrationExecutor12To13());
+            to12Version.Add("1.4", new MigrationExecutor12To14());
             supportedVersionsOld.Add("1.2", to12Version);
 
             Dictionary<string, IMigrationExecutor> to13Version = new Dictionary<string, IMigrationExecutor>();

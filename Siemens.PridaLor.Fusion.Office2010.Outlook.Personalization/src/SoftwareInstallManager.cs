@@ -17,7 +17,7 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Personalization {
         public void start() {
             log.info("Start Software Installation Manager");
             // Must match a target key in the migration table, and the table only has 1.4 entries
-            // from 1.3 and from an empty start.
+            // from 1.2, 1.3 and an empty start.
             MigrationManager migrationManager = new MigrationManager("1.4");
 
             log.info("Check whether it is necessary to migrate from a former version of PridaLor Fusion for MS Outlook.");
