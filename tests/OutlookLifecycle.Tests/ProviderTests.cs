@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Siemens.NorsaRio.Sdk.Osc.Common.Scheduling;
@@ -12,6 +13,7 @@ using Siemens.NorsaRio.Sdk.Osc.Delegates.Target;
 using Siemens.NorsaRio.Sdk.Osc.Delegates.TellMeWhen;
 using Siemens.NorsaRio.Sdk.Osc.Tasks;
 using Siemens.NorsaRio.Sdk.Osc.UI.TellMeWhenSettings;
+using Siemens.PridaLor.Fusion.Office2010.Outlook.Lifecycle;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.MTSupport;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider;
 using Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms;
@@ -111,6 +113,28 @@ namespace OutlookLifecycle.Tests
             Host.WaitFor(() => popup.IsDisposed);
         }
 
+        /// <summary>
+        /// A form made while the desktop client is available (the licence granted) knows it at once,
+        /// before the lifecycle manager's next event.
+        /// </summary>
+        [Fact]
+        public void FormMadeWhileAvailableIsAvailableAtOnce()
+        {
+            FieldInfo available = typeof(PridaLorLifecycleManager).GetField("pridaLorAvailable", BindingFlags.NonPublic | BindingFlags.Instance);
+            available.SetValue(host.Manager, true);
+            try
+            {
+                using (AvailabilityForm form = new AvailabilityForm())
+                {
+                    Assert.True(form.AvailableAtStart);
+                }
+            }
+            finally
+            {
+                available.SetValue(host.Manager, false);
+            }
+        }
+
         [Fact]
         public void ActiveRuleSetIsChosen()
         {
@@ -156,6 +180,19 @@ namespace OutlookLifecycle.Tests
             ConferenceDelegate conferences = ConferenceDelegateFactory.getInstance();
             Host.WaitFor(() => (conferences.getConferences() ?? new ConferenceRecord[0])
                 .Any(c => c.getAttributes().isAdhoc() && c.getParticipant().Any(p => p.getDisplayName() == "Carol")));
+        }
+
+        /// <summary>
+        /// A form of the add-in that notes whether it is available once made.
+        /// </summary>
+        private class AvailabilityForm : AbstractLifecycleDependendForm
+        {
+            public readonly bool AvailableAtStart;
+
+            public AvailabilityForm()
+            {
+                AvailableAtStart = isPridaLorAvailable();
+            }
         }
 
         /// <summary>

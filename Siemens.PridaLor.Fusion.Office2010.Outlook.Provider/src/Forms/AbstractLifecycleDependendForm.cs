@@ -22,9 +22,8 @@ namespace Siemens.PridaLor.Fusion.Office2010.Outlook.Provider.Forms
 			try
 			{
 				lifecycleManager = PridaLorLifecycleManager.getInstance();
-				// The form always starts disabled, even if the connection is already up. It only
-				// becomes enabled on the next availability event.
-				enabled = false;
+				// The form starts with the current availability; later events keep it in step.
+				enabled = lifecycleManager.isPridaLorAvailable();
 				lifecycleManager.addLifecycleEventListener(this);
 			}
 			catch (Exception e)
