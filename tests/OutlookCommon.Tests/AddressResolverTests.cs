@@ -1,4 +1,5 @@
 using System.Linq;
+using Fusion4Office.Outlook.Common;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Outlook.StandIn;
 using Siemens.NorsaRio.Sdk.Osc.Communication;
@@ -91,6 +92,22 @@ namespace OutlookCommon.Tests
             mail.Recipients.ResolveAll();
 
             Assert.Equal(new[] { "dave@example.com", "frank@example.net" }, new SmtpFromRecipients(mail.Recipients).ToArray());
+        }
+
+        /// <summary>
+        /// Contacts already in the add-in's contact cache are found when they are asked for one
+        /// right after the other, as when all recipients of a mail are resolved.
+        /// </summary>
+        [Fact]
+        public void CachedContactsAreFoundOneAfterTheOther()
+        {
+            ContactInformation grace = new ContactInformation { Name = "Grace", EmailAddress = "grace@example.com" };
+            ContactInformation heidi = new ContactInformation { Name = "Heidi", EmailAddress = "heidi@example.com" };
+            Cache.Instance.AddContact(grace.EmailAddress, grace);
+            Cache.Instance.AddContact(heidi.EmailAddress, heidi);
+
+            Assert.Same(grace, Cache.Instance.FindContact("grace@example.com"));
+            Assert.Same(heidi, Cache.Instance.FindContact("Heidi@example.com"));
         }
     }
 }

@@ -368,22 +368,22 @@ namespace Fusion4Office.Outlook.Common
         /// <returns>ContactInformation.</returns>
         public ContactInformation FindContact(string smtpAddress)
         {
+            //try to get it...
+            ContactInformation contact = GetContactInformation(smtpAddress);
+
+            if (contact != null)
+            {
+                return contact;
+            }
+
             DateTime now = DateTime.Now;
-            // Throttle: at most one lookup per DEFAULT_DELAY (100 ms) across all callers. A call
-            // within 100 ms of the previous one returns null even if the contact is already
-            // cached.
+            // Throttle: at most one background lookup per DEFAULT_DELAY (100 ms) across all
+            // callers. A contact not yet cached that is asked for within 100 ms of the previous
+            // lookup gets null and no lookup.
             if (previousInterval.AddMilliseconds(DEFAULT_DELAY) <= now || firstTime)
             {
                 firstTime = false;
                 previousInterval = now;
-
-                //try to get it...
-                ContactInformation contact = GetContactInformation(smtpAddress);
-
-                if (contact != null)
-                {
-                    return contact;
-                }
 
                 log.debug("Fire contact resolution on background");
                 // The contact is not found on this call; the caller gets null now and can look the
