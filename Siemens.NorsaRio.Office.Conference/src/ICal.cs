@@ -419,14 +419,13 @@ namespace Siemens.NorsaRio.Office.Conference
 				// For a daylight-saving zone the STANDARD part goes from the summer offset to the
 				// base offset. For Pacific time that is base -08:00 plus delta 01:00, giving
 				// "-0700" here and "-0800" on the next line. The "hhmm" format drops the sign, so
-				// the sign is added by hand. A zero offset is written as "-0000", because the
-				// check is strictly greater than zero.
-				offsetfrom = ((currbias + currdst) > TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
-				offsetto = ((currbias) > TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
+				// the sign is added by hand. A zero offset is written as "+0000".
+				offsetfrom = ((currbias + currdst) >= TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
+				offsetto = ((currbias) >= TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
 				// daylightoffset to UTC
 
-				tzstandard = ((currbias) > TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
-				tzdaylight = ((currbias + currdst) > TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
+				tzstandard = ((currbias) >= TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
+				tzdaylight = ((currbias + currdst) >= TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
 
 				standard = new TimeZoneSettings
 				{
@@ -450,8 +449,8 @@ namespace Siemens.NorsaRio.Office.Conference
 
 				// currdst is still zero on this path, so offsetfrom and offsetto come out equal.
 				// The empty daylight fields make AddTimeZone leave out the DAYLIGHT part.
-				offsetfrom = ((currbias + currdst) > TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
-				offsetto = ((currbias) > TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
+				offsetfrom = ((currbias + currdst) >= TimeSpan.Zero ? "+" : "-") + (currbias + currdst).ToString("hhmm");
+				offsetto = ((currbias) >= TimeSpan.Zero ? "+" : "-") + (currbias).ToString("hhmm");
 				// daylightoffset to UTC
 
 				standard = new TimeZoneSettings

@@ -88,6 +88,20 @@ namespace ConferenceAddIn.Tests
             Assert.Contains("BEGIN:VTIMEZONE", calendar);
         }
 
+        [Theory]
+        [InlineData("Europe/London")] // daylight saving from offset zero
+        [InlineData("UTC")]
+        public void TheConferencesCalendar_WritesAZeroOffsetWithAPlusSign(string zone)
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Offset zero");
+            appointment.StartTimeZone = appointment.EndTimeZone = new OutlookTimeZone(TimeZoneInfo.FindSystemTimeZoneById(zone));
+            AddinHost.CreateConference(appointment);
+
+            string calendar = Encoding.UTF8.GetString(AddinHost.ServerConference(appointment).recurrenceInfo.calendarData);
+            Assert.Contains("TZOFFSETTO:+0000", calendar);
+            Assert.DoesNotContain("-0000", calendar);
+        }
+
         [Fact]
         public void MovingAndSending_UpdatesTheConference()
         {
