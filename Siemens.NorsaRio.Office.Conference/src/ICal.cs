@@ -606,16 +606,16 @@ namespace Siemens.NorsaRio.Office.Conference
 			{
 				rrule.Frequency = FrequencyType.Monthly;
 				rrule.Interval = RecurrencePattern.Interval;
-				// BySetPosition takes the Outlook Instance as it is. Instance 5 is worded "last"
-				// in the description but stays 5 in the rule.
-				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance };
+				// BySetPosition takes the Outlook Instance, except that Instance 5 means "last",
+				// which iCalendar writes as -1.
+				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance == 5 ? -1 : RecurrencePattern.Instance };
 				return "Recurs on the " + ParseInstance(RecurrencePattern.Instance) + " " + ParseDaysOfWeek(RecurrencePattern.DayOfWeekMask, rrule) + " of each month.";
 			}
 			else
 			{
 				rrule.Frequency = FrequencyType.Monthly;
 				rrule.Interval = RecurrencePattern.Interval;
-				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance };
+				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance == 5 ? -1 : RecurrencePattern.Instance };
 				return "Recurs every " + Convert.ToString(RecurrencePattern.Interval) + " months on the " + ParseInstance(RecurrencePattern.Instance) + " " + ParseDaysOfWeek(RecurrencePattern.DayOfWeekMask, rrule) + ".";
 			}
 		}
@@ -648,7 +648,7 @@ namespace Siemens.NorsaRio.Office.Conference
 			{
 				rrule.Frequency = FrequencyType.Yearly;
 				rrule.Interval = RecurrencePattern.Interval / 12;
-				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance };
+				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance == 5 ? -1 : RecurrencePattern.Instance };
 				rrule.ByMonth = new List<int> { RecurrencePattern.MonthOfYear };
 				return "Recurs each year on the " + ParseInstance(RecurrencePattern.Instance) + " " + ParseDaysOfWeek(RecurrencePattern.DayOfWeekMask, rrule) + " of " + ParseMonth(RecurrencePattern.MonthOfYear) + ".";
 			}
@@ -656,7 +656,7 @@ namespace Siemens.NorsaRio.Office.Conference
 			{
 				rrule.Frequency = FrequencyType.Yearly;
 				rrule.Interval = RecurrencePattern.Interval / 12;
-				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance };
+				rrule.BySetPosition = new List<int> { RecurrencePattern.Instance == 5 ? -1 : RecurrencePattern.Instance };
 				rrule.ByMonth = new List<int> { RecurrencePattern.MonthOfYear };
 				return "Recurs every " + Convert.ToString(RecurrencePattern.Interval / 12) + " years on the " + ParseInstance(RecurrencePattern.Instance) + " " + ParseDaysOfWeek(RecurrencePattern.DayOfWeekMask, rrule) + " of " + ParseMonth(RecurrencePattern.MonthOfYear) + ".";
 			}

@@ -102,6 +102,22 @@ namespace ConferenceAddIn.Tests
             Assert.DoesNotContain("-0000", calendar);
         }
 
+        [Theory]
+        [InlineData(OlRecurrenceType.olRecursMonthNth, 1)]
+        [InlineData(OlRecurrenceType.olRecursYearNth, 12)]
+        public void ASeriesOnTheLastFridayOfTheMonth_IsTheLastFridayInTheCalendar(OlRecurrenceType type, int interval)
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Last Friday");
+            RecurrencePattern pattern = appointment.GetRecurrencePattern();
+            pattern.RecurrenceType = type;
+            pattern.Interval = interval;
+            pattern.DayOfWeekMask = OlDaysOfWeek.olFriday;
+            pattern.Instance = 5; // Outlook's "last"
+
+            string calendar = new Siemens.NorsaRio.Office.Conference.ICal(appointment).ToString();
+            Assert.Contains("BYSETPOS=-1", calendar);
+        }
+
         [Fact]
         public void MovingAndSending_UpdatesTheConference()
         {
