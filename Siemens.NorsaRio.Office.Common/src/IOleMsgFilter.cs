@@ -16,11 +16,11 @@ namespace Siemens.NorsaRio.Office.Common
         /// rather than an HRESULT that throws.
         /// </summary>
         [PreserveSig]
-        int RetryRejectedCall(IntPtr hTaskCallee, int dwTickCount, int dwRejectType);
-
-        [PreserveSig]
         int HandleInComingCall(int dwCallType, IntPtr hTaskCaller, int dwTickCount,
           IntPtr lpInterfaceInfo);
+
+        [PreserveSig]
+        int RetryRejectedCall(IntPtr hTaskCallee, int dwTickCount, int dwRejectType);
 
         [PreserveSig]
         int MessagePending(IntPtr hTaskCallee, int dwTickCount, int dwPendingType);

@@ -255,6 +255,15 @@ namespace ConferenceAddIn.Tests
         }
 
         [Fact]
+        public void TheMessageFilter_HasTheComSlotsOfIMessageFilter()
+        {
+            Type filter = typeof(SplashForm).Assembly.GetType("Siemens.NorsaRio.Office.Common.IOleMsgFilter");
+
+            Assert.Equal(new[] { "HandleInComingCall", "RetryRejectedCall", "MessagePending" }, // slots 3, 4, 5 after IUnknown's
+                filter.GetMethods().OrderBy(System.Runtime.InteropServices.Marshal.GetComSlotForMethodInfo).Select(m => m.Name));
+        }
+
+        [Fact]
         public void TheSplash_ShowsItsTextUntilStopped()
         {
             SplashForm.ShowSplashScreen("Creating the conference");
