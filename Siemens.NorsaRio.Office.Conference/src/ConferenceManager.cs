@@ -1097,7 +1097,9 @@ namespace Siemens.NorsaRio.Office.Conference
                                     {
                                         invitationAddress = AppointmentUserPropertyManager.checkAppointmentForWebConference(appointment,
                                             AppointmentUserPropertyManager.returnOrganizer(appointment));
-                                        if (!String.IsNullOrEmpty(invitationAddress))
+                                        // The link comes with the invitation: it is followed only when the conference
+                                        // server gives a web link of the same origin for this conference.
+                                        if (!String.IsNullOrEmpty(invitationAddress) && isWebLinkOfConference(invitationAddress, confData.users))
                                         {
                                             Joined = true;
                                         }
@@ -2507,6 +2509,29 @@ namespace Siemens.NorsaRio.Office.Conference
                 }
             }
             log.debug("userIsModerator(): user with address <" + smtp_address + "> not found on conference.");
+            return false;
+        }
+
+        /// <summary>
+        /// True when link has the scheme, host and port of a user's web link that the conference
+        /// server gives for the conference.
+        /// </summary>
+        private bool isWebLinkOfConference(string link, ConferenceUserDTO[] users)
+        {
+            Uri linkUri;
+            if (!Uri.TryCreate(link, UriKind.Absolute, out linkUri))
+            {
+                return false;
+            }
+            foreach (ConferenceUserDTO user in users)
+            {
+                Uri userLink;
+                if (user.webData != null && Uri.TryCreate(user.webData.link, UriKind.Absolute, out userLink)
+                    && Uri.Compare(userLink, linkUri, UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) == 0)
+                {
+                    return true;
+                }
+            }
             return false;
         }
 

@@ -113,6 +113,25 @@ namespace ConferenceAddIn.Tests
             return id == null ? null : ResolveConnector.Instance.GetActiveConference(id, User);
         }
 
+        /// <summary>
+        /// A conference of Bob's, with Alice taking part (not as moderator), made on the server with
+        /// a web conference whose link for each of them is the one given; its id.
+        /// </summary>
+        public string WebConferenceOfBob(string link)
+        {
+            using (var server = new System.Net.WebClient { BaseAddress = "http://127.0.0.1:" + Port + "/ixdefen-servlets/" })
+            {
+                server.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                server.UploadString("login", "{\"userId\":\"" + User + "\",\"password\":\"" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Password)) + "\"}");
+                server.Headers[System.Net.HttpRequestHeader.Cookie] = server.ResponseHeaders[System.Net.HttpResponseHeader.SetCookie].Split(';')[0];
+                server.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                string participant = "{{\"email\":\"{0}@example.com\",\"isModerator\":{1},\"user\":{{\"userId\":\"{0}\"}},\"webUserLink\":\"" + link + "\"}}";
+                string created = server.UploadString("callcontrol/conf", "{\"title\":\"Bob's\",\"webConferenceState\":\"CREATED\",\"recurrenceData\":{},\"participants\":["
+                    + string.Format(participant, "bob", "true") + "," + string.Format(participant, User, "false") + "]}");
+                return (string)Newtonsoft.Json.Linq.JObject.Parse(created)["conferenceId"];
+            }
+        }
+
         /// <summary>The user's answer to the next dialog of type T that shows (on the dialog's thread).</summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {

@@ -7,6 +7,7 @@ using Microsoft.Office.Interop.Outlook.StandIn;
 using PridaLor.Connector;
 using Siemens.NorsaRio.Office.Common;
 using Siemens.NorsaRio.Office.Configuration;
+using Tests.Shared;
 using Xunit;
 
 namespace ConferenceAddIn.Tests
@@ -161,6 +162,62 @@ namespace ConferenceAddIn.Tests
                 {
                     config.DeleteValue("UseLyncForChat", false);
                 }
+            }
+        }
+
+        // Alice starts the web conference of Bob's invitation: the web client is fetched from the
+        // invitation's link only where the conference server puts the conference's web links.
+        [Fact]
+        public void AnInvitationsWebConference_IsFetchedOnlyFromTheConferenceServersOrigin()
+        {
+            int port = UcServerProcess.FreePort(), other;
+            while ((other = UcServerProcess.FreePort()) == port) { }
+            var asked = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            using (var web = new System.Net.HttpListener())
+            {
+                web.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                web.Prefixes.Add("http://127.0.0.1:" + other + "/");
+                web.Start();
+                new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        for (;;)
+                        {
+                            System.Net.HttpListenerContext request = web.GetContext();
+                            asked.Enqueue(request.Request.Url.AbsoluteUri);
+                            request.Response.StatusCode = 404; // no client here: nothing is started
+                            request.Response.Close();
+                        }
+                    }
+                    catch (Exception) { } // the listener is closed
+                }) { IsBackground = true }.Start();
+
+                string link = "http://127.0.0.1:" + port + "/fastclient_i_7.exe";
+                string conference = host.WebConferenceOfBob(link);
+                StartWebConferenceOfInvitation(conference, link);
+                StartWebConferenceOfInvitation(conference, "http://127.0.0.1:" + other + "/fastclient_i_7.exe");
+            }
+
+            Assert.Equal(new[] { "http://127.0.0.1:" + port + "/fastclient_i_7.exe" }, asked);
+        }
+
+        private void StartWebConferenceOfInvitation(string conference, string link)
+        {
+            var invitation = (OutlookAppointment)host.Outlook.CreateItem(OlItemType.olAppointmentItem);
+            invitation.Subject = "Bob's";
+            invitation.SetOrganizer(host.Outlook.Session.GlobalAddressList.First(e => e.Name == "Bob"));
+            AppointmentUserPropertyManager.SetUserProperty(invitation, "VCCConferenceID", conference);
+            AppointmentUserPropertyManager.SetUserProperty(invitation, "WebConference", link);
+            string cache = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Siemens\PridaLor\fastclient\");
+            if (Directory.Exists(cache)) Directory.Delete(cache, true); // no client kept from before
+            try
+            {
+                new Siemens.NorsaRio.Office.Conference.ConferenceManager().startWebConference(invitation);
+            }
+            finally
+            {
+                SplashForm.Stop();
             }
         }
 
