@@ -552,17 +552,18 @@ namespace Siemens.NorsaRio.Office.Conference
 
 		private static string ParseWeeklyPattern(Microsoft.Office.Interop.Outlook.RecurrencePattern RecurrencePattern, RecurrencePattern rrule)
 		{
-			// ParseDaysOfWeek fills ByDay as a side effect. For the "weekday" and "weekend day"
-			// sets the Outlook interval is not copied to the rule.
+			// ParseDaysOfWeek fills ByDay as a side effect.
 			string DOWPattern = ParseDaysOfWeek(RecurrencePattern.DayOfWeekMask, rrule);
 			if (DOWPattern == "weekday")
 			{
 				rrule.Frequency = FrequencyType.Weekly;
+				rrule.Interval = RecurrencePattern.Interval;
 				return "Recurs every weekday.";
 			}
 			else if (DOWPattern == "weekend day")
 			{
 				rrule.Frequency = FrequencyType.Weekly;
+				rrule.Interval = RecurrencePattern.Interval;
 				return "Recurs every weekend day.";
 			}
 			else

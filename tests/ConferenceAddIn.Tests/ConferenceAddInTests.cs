@@ -119,6 +119,21 @@ namespace ConferenceAddIn.Tests
             Assert.Contains("BYSETPOS=-1", calendar);
         }
 
+        [Theory]
+        [InlineData(OlDaysOfWeek.olMonday | OlDaysOfWeek.olTuesday | OlDaysOfWeek.olWednesday | OlDaysOfWeek.olThursday | OlDaysOfWeek.olFriday)]
+        [InlineData(OlDaysOfWeek.olSaturday | OlDaysOfWeek.olSunday)]
+        public void ASeriesEveryOtherWeekOnWeekdaysOrWeekends_KeepsItsIntervalInTheCalendar(OlDaysOfWeek days)
+        {
+            OutlookAppointment appointment = host.OpenAppointment("Every other week");
+            RecurrencePattern pattern = appointment.GetRecurrencePattern();
+            pattern.RecurrenceType = OlRecurrenceType.olRecursWeekly;
+            pattern.Interval = 2;
+            pattern.DayOfWeekMask = days;
+
+            string calendar = new Siemens.NorsaRio.Office.Conference.ICal(appointment).ToString();
+            Assert.Contains("INTERVAL=2", calendar);
+        }
+
         [Fact]
         public void MovingAndSending_UpdatesTheConference()
         {
