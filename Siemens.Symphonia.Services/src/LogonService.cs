@@ -38,6 +38,8 @@ namespace Siemens.Symphonia.Services
         string m_sUserName = "";
         string m_sPassword = "";
         string m_sServer = "";
+        int m_iPort;
+        bool m_bUseStandardProxy;
         static System.Timers.Timer m_tmrLogonRenew = null;
         static int m_iHoursLogonRenew = 1;
         int m_iRenewTime = Registry.ReadInt32 (Registry.RegistryRoots.LocalMachine, "SOFTWARE\\Elmerio\\PridaLor", "RenewAuthenticationStatementTime", 3000000, false);
@@ -66,6 +68,8 @@ namespace Siemens.Symphonia.Services
             m_bUseHttps = bUseHttps;
             m_bSingleSignOn = bSingleSignOn;
             m_sServer = sServer;
+            m_iPort = iPort;
+            m_bUseStandardProxy = bUseStandardProxy;
 
             GetServiceResultArgs logonServiceResult;
 
@@ -600,8 +604,8 @@ namespace Siemens.Symphonia.Services
         }
 
         /// <summary>
-        /// Also relies on m_LogonService, so it needs the older logon service to have been created
-        /// by Start.
+        /// Only the older logon service answers this query. With the passphrase login service it
+        /// is looked up here, and m_LogonServiceInfo keeps the passphrase service's address.
         /// </summary>
         public GetPassphrasePolicyReply GetPassphrasePolicy (string sUser)
         {
@@ -610,7 +614,15 @@ namespace Siemens.Symphonia.Services
             GetPassphrasePolicyReply result = null;
             try
             {
-                m_LogonService.Url = m_LogonServiceInfo.URI;
+                ServiceParameter logonServiceInfo = m_LogonServiceInfo;
+                if (m_bPassphraseLogin)
+                {
+                    GetServiceResultArgs logonServiceResult = GetLogonService (m_sServer, m_iPort, m_bUseHttps, m_bUseStandardProxy);
+                    m_LogonServiceInfo = logonServiceInfo;
+                    logonServiceInfo = logonServiceResult.Service;
+                }
+                m_LogonService.Url = logonServiceInfo.URI;
+                m_LogonService.Proxy = logonServiceInfo.Proxy;
 
                 var getPassphrasePolicyRequest = new GetPassphrasePolicyRequest();
                 getPassphrasePolicyRequest.userURI = sUser;
