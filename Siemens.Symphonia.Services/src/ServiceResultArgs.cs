@@ -79,6 +79,7 @@ namespace Siemens.Symphonia.Services
     /// </remarks>
     public ServiceResultArgs(string sProblemText) : base(sProblemText)
     {
+      m_bDone = true;
     }
 
     /// <summary>
@@ -95,6 +96,7 @@ namespace Siemens.Symphonia.Services
     /// </remarks>
     public ServiceResultArgs(string sProblemText, string sSolutionText) : base(sProblemText, sSolutionText)
     {
+      m_bDone = true;
     }
 
     /// <summary>

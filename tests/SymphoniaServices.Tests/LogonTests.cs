@@ -1,4 +1,5 @@
 using System.Threading;
+using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.RulesService;
 using Tests.Shared;
 using Xunit;
@@ -20,6 +21,20 @@ namespace SymphoniaServices.Tests
         {
             _server.Logon(new RulesManagement().Start);
             Assert.False(new RulesManagement().Start("127.0.0.1", _server.Port, UcServerFixture.Other, "wrong", false, true, false).Successful);
+        }
+
+        [Fact]
+        public void ALogonRefusedInStandbyIsDone()
+        {
+            Service.NewLoginAllowed = false;
+            try
+            {
+                Assert.True(new RulesManagement().Init1("127.0.0.1", _server.Port, UcServerFixture.User, UcServerFixture.Password, false, true, false, false).Done);
+            }
+            finally
+            {
+                Service.NewLoginAllowed = true;
+            }
         }
 
         [Fact]
