@@ -168,6 +168,19 @@ namespace SharedServices.Tests
             Assert.True(ClientFixture.WaitFor(() => rules.ActiveRule == commands.Single(c => c.Text == "work").Id), "no rule set event");
         }
 
+        // After the service stops and starts again, deactivate-all is listened to once, so one
+        // click is handled once.
+        [Fact]
+        public void RulesDeactivateAllIsHandledOnceAfterARestart()
+        {
+            var rules = _client.Service<Siemens.OptiClient.SharedServices.RulesService.RulesService>();
+            Assert.True(ClientFixture.WaitFor(() => rules.IsConnected), "the rules service did not connect");
+            Behind(rules, "Stopp");
+            Behind(rules, "StartServiceTask");
+            var invoked = (Delegate)typeof(Siemens.OptiClient.Common.Commands.Command).GetField("Invoked", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rules.RulesManager["null"]);
+            Assert.Single(invoked.GetInvocationList());
+        }
+
         // A preference stored is read back from the server.
         [Fact]
         public void UserPreferenceIsStoredAndRead()

@@ -215,8 +215,10 @@ namespace Siemens.OptiClient.SharedServices.RulesService
 					m_rulesuser.userId = m_provider.Parameters.Connection.SymUserId;
 
 					// Deactivate-all is added once per successful start, before any profile
-					// commands arrive.
+					// commands arrive; the handler of an earlier start is removed first, so a
+					// click is handled once.
 					m_commandmanagerRules.Add(m_commandDeactivateAll);
+					m_commandDeactivateAll.Invoked -= RuleCommand_Invoked;
 					m_commandDeactivateAll.Invoked += RuleCommand_Invoked;
 
 					// Without a license service or license, LicenseRules keeps its previous value.
