@@ -197,6 +197,7 @@ namespace UcServer
                 }
             }
             if (path == "user/userId/device") return PreferredDevices(r);
+            if (path == "user/password" && r.Method == "POST") return ChangePassword((JObject)r.Json);
             if (_documents.ContainsKey(path)) return Document(r, path);
             if (path.StartsWith("user/device"))
             {
@@ -204,6 +205,15 @@ namespace UcServer
                 return Collection(r, list ? _deviceLists : _devices, list ? 3 : 2, list ? 3 : 2, list ? "user/device/list" : "user/device", null);
             }
             return NotServed(r);
+        }
+
+        /// <summary>Both passwords arrive as Base64 of their UTF-8 bytes; a wrong current one is refused.</summary>
+        private ApiReply ChangePassword(JObject body)
+        {
+            Func<string, string> decoded = name => Encoding.UTF8.GetString(Convert.FromBase64String((string)body[name] ?? ""));
+            if (decoded("currentPassword") != _passwords[_caller]) return ApiReply.Error(400, "_error.User-UserIdOrPasswordWrong_");
+            _passwords[_caller] = decoded("newPassword");
+            return ApiReply.Ok(null);
         }
 
         /// <summary>

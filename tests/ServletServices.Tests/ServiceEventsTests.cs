@@ -176,6 +176,17 @@ namespace ServletServices.Tests
             Assert.Equal(id, server.GetPreferredDeviceSettings().InBoundPreferredDevice.Id);
         }
 
+        // A password change with a wrong current password is refused by the server, and the
+        // refusal reaches the caller.
+        [Fact]
+        public void PasswordChangeRefusedReachesTheCaller()
+        {
+            var devices = PluginManager.GetServices<Siemens.OptiClient.UserDeviceService.UserDeviceService>().First(s => s.GetType().Namespace.StartsWith("Elmerio"));
+            var management = Field(devices, "m_managementUser");
+            var refused = Assert.Throws<TargetInvocationException>(() => management.GetType().GetMethod("ChangePassword").Invoke(management, new object[] { "wrong", "new-secret" }));
+            Assert.IsType<global::ServletConnector.Exceptions.BadRequestException>(refused.InnerException);
+        }
+
         // The server's add-ins are newer than the client's: the update check asks the user's
         // clients to warn of it, and the message comes back over the user's WebSocket.
         [Fact]

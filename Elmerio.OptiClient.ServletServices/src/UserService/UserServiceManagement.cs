@@ -75,8 +75,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
         }
 
         /// <summary>
-        /// Both failure paths are traced but not rethrown. The void return leaves callers no way to
-        /// tell that the password change failed or that no connector was present.
+        /// A failure of the server call is traced and passed on to the caller. A missing connector
+        /// is only traced, as in the other operations.
         /// </summary>
         public void ChangePassword(
             string currentPassword,
@@ -101,10 +101,12 @@ namespace Elmerio.OptiClient.ServletServices.UserService
             catch (global::ServletConnector.Exceptions.IxdefenServletConnectorException ex)
             {
                 if (Trace.Active) Trace.DoException(ex);
+                throw;
             }
             catch (Exception ex)
             {
                 if (Trace.Active) Trace.DoException(ex);
+                throw;
             }
             finally
             {
