@@ -1938,8 +1938,8 @@ namespace Elmerio.OptiClient.ServletServices.UserService
                 deviceToBeDeletedTable.Remove(deviceDto.id);
                 try
                 {
-                    // The server result is not checked. The local entry is removed right away
-                    // instead of waiting for the delete event.
+                    // A server failure throws before the local entry is removed. Otherwise it is
+                    // removed right away instead of waiting for the delete event.
                     m_managementUser.DeleteAssociatedDevice(deviceDto, userIdentityDTO);
                     // A later server delete event for this ID finds no entry and raises no second
                     // Deleted event.

@@ -717,7 +717,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
 
         /// <summary>
         /// Deletes by the DTO's id only. A null associatedDevice throws inside the try and is
-        /// swallowed, like server errors. The void return reports no outcome.
+        /// traced and passed on to the caller, like server errors.
         /// </summary>
         public void DeleteAssociatedDevice(
             DeviceDTO associatedDevice,
@@ -741,6 +741,7 @@ namespace Elmerio.OptiClient.ServletServices.UserService
             catch (Exception ex)
             {
                 if (Trace.Active) Failure.DoException(ex);
+                throw;
             }
             if (Trace.Active) Trace.TWL("DeleteAssociatedDevice");
         }
